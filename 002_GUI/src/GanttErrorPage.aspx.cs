@@ -1,0 +1,37 @@
+using DataProvider;
+using GUI.Shared;
+using Resources;
+using Utilities.App;
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using static Resources.DataConstants;
+
+namespace GUI
+{
+    public partial class GanttErrorPage : BasePage
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if(!string.IsNullOrEmpty(Request.QueryString["err"]))
+            {
+                ltrMessage.Text = HttpUtility.HtmlEncode(Request.QueryString["err"]);
+                btnBack.Visible = false;
+            }
+        }
+
+        protected void btnHome_Click(object sender, EventArgs e)
+        {
+            currentProject = null;
+            Response.Redirect(getVirtualPath() + "/Default.aspx", false);
+            Context.ApplicationInstance.CompleteRequest();
+        }
+
+        protected void btnBack_Click(object sender, EventArgs e)
+        {
+            Response.Redirect(HttpContext.Current.Request.Url.PathAndQuery + "&error=true", false);
+            Context.ApplicationInstance.CompleteRequest();
+        }
+    }
+}

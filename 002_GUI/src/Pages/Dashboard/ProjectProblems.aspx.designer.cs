@@ -1,0 +1,13 @@
+namespace GUI.Pages.Dashboard
+{
+    public partial class ProjectProblems
+    {
+        protected global::System.Web.UI.WebControls.Literal Literal1;
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl pageTitle;
+        protected global::System.Web.UI.HtmlControls.HtmlButton btnBack;
+        protected global::System.Web.UI.WebControls.Literal Literal3;
+        protected global::Telerik.Web.UI.RadGrid grdList_User;
+        protected global::Telerik.Web.UI.RadAjaxLoadingPanel RadAjaxLoadingPanel2;
+        protected global::System.Web.UI.WebControls.Literal Literal2;
+    }
+}

@@ -1,0 +1,11 @@
+namespace GUI.Pages.ProjectReports
+{
+    public partial class ProjectPlanReport
+    {
+        protected global::GUI.Controls.ProjectNavTest ProjectNavTest;
+
+        protected global::System.Web.UI.WebControls.Literal Literal4;
+
+        protected global::Telerik.ReportViewer.WebForms.ReportViewer rptViewProjectsOverview;
+    }
+}

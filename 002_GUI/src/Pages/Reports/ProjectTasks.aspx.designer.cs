@@ -1,0 +1,7 @@
+namespace GUI.Pages.Reports
+{
+    public partial class ProjectTasks
+    {
+        protected global::Telerik.ReportViewer.WebForms.ReportViewer rptViewProjectTask;
+    }
+}

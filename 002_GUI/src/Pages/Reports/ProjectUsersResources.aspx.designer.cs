@@ -1,0 +1,7 @@
+namespace GUI.Pages.Reports
+{
+    public partial class ProjectUsersResources
+    {
+        protected global::Telerik.ReportViewer.WebForms.ReportViewer rptViewProjectResources;
+    }
+}

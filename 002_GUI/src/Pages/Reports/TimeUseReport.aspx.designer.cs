@@ -1,0 +1,7 @@
+namespace GUI.Pages.Reports
+{
+    public partial class TimeUseReport
+    {
+        protected global::Telerik.ReportViewer.WebForms.ReportViewer rptViewProjectsOverview;
+    }
+}

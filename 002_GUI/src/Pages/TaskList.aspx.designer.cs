@@ -1,0 +1,15 @@
+namespace GUI.Pages
+{
+    public partial class TaskList
+    {
+        protected global::System.Web.UI.WebControls.Literal Literal3;
+        protected global::Telerik.Web.UI.RadAjaxPanel RadAjaxPanel1;
+        protected global::System.Web.UI.WebControls.CheckBox chkShowAllData;
+        protected global::System.Web.UI.WebControls.Button btnPdf;
+        protected global::System.Web.UI.WebControls.Button btnExcel;
+        protected global::System.Web.UI.WebControls.Button btnWord;
+        protected global::Telerik.Web.UI.RadGrid grdTaskList;
+        protected global::Telerik.Web.UI.RadAjaxLoadingPanel RadAjaxLoadingPanel1;
+        protected global::System.Web.UI.WebControls.Literal ltrPLeaseWait;
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using ProjectManagement.Model.EntityDataModel;
+using Repository;
+
+namespace GUI {
+    public partial class TwoColumns : System.Web.UI.MasterPage {
+        protected void Page_Load(object sender, EventArgs e) {
+            
+        }
+    }
+}
