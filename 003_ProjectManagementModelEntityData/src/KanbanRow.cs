@@ -1,7 +1,6 @@
 using System;
 using System.Data.Objects.DataClasses;
 using System.Linq.Expressions;
-using Utilities.Attributes;
 using System.ComponentModel;
 using System.Runtime.Serialization;
 using System.Web;

@@ -1,0 +1,218 @@
+using System;
+using System.ComponentModel;
+using System.Data.Objects.DataClasses;
+using System.Linq;
+using System.Runtime.Serialization;
+using System.Xml.Serialization;
+
+namespace ProjectManagement.Model.EntityDataModel
+{
+    [Serializable]
+    [EdmEntityType(NamespaceName = "ProjectManagementModel", Name = "Currency")]
+    [DataContract(IsReference = true)]
+    public partial class Currency : EntityObject, IDomainObject
+    {
+        /// <summary>
+        /// Name in the current UI language, read from CurrencyLocalizeds; the stored Name when no row exists for it.
+        /// </summary>
+        public string NameLocalized
+        {
+            get
+            {
+                string language = DomainObjectHelpers.CurrentLanguage;
+                using (var context = new ProjectManagementEntities())
+                {
+                    var localized = context.CurrencyLocalizeds.FirstOrDefault(l => l.ParentId == _Id && l.LanguageCode == language);
+                    return localized != null && !string.IsNullOrEmpty(localized.Name) ? localized.Name : Name;
+                }
+            }
+        }
+
+        #region Primitive Properties
+
+        [EdmScalarProperty(EntityKeyProperty = true, IsNullable = false)]
+        [DataMember]
+        public long Id
+        {
+            get { return _Id; }
+            set
+            {
+                if (_Id != value)
+                {
+                    OnIdChanging(value);
+                    ReportPropertyChanging("Id");
+                    _Id = StructuralObject.SetValidValue(value, "Id");
+                    ReportPropertyChanged("Id");
+                    OnIdChanged();
+                }
+            }
+        }
+        private long _Id;
+        partial void OnIdChanging(long value);
+        partial void OnIdChanged();
+
+        [EdmScalarProperty(EntityKeyProperty = false, IsNullable = true)]
+        [DataMember]
+        public string Code
+        {
+            get { return _Code; }
+            set
+            {
+                OnCodeChanging(value);
+                ReportPropertyChanging("Code");
+                _Code = StructuralObject.SetValidValue(value, true, "Code");
+                ReportPropertyChanged("Code");
+                OnCodeChanged();
+            }
+        }
+        private string _Code;
+        partial void OnCodeChanging(string value);
+        partial void OnCodeChanged();
+
+        [EdmScalarProperty(EntityKeyProperty = false, IsNullable = true)]
+        [DataMember]
+        public string Display
+        {
+            get { return _Display; }
+            set
+            {
+                OnDisplayChanging(value);
+                ReportPropertyChanging("Display");
+                _Display = StructuralObject.SetValidValue(value, true, "Display");
+                ReportPropertyChanged("Display");
+                OnDisplayChanged();
+            }
+        }
+        private string _Display;
+        partial void OnDisplayChanging(string value);
+        partial void OnDisplayChanged();
+
+        [EdmScalarProperty(EntityKeyProperty = false, IsNullable = false)]
+        [DataMember]
+        public bool IsDefault
+        {
+            get { return _IsDefault; }
+            set
+            {
+                OnIsDefaultChanging(value);
+                ReportPropertyChanging("IsDefault");
+                _IsDefault = StructuralObject.SetValidValue(value, "IsDefault");
+                ReportPropertyChanged("IsDefault");
+                OnIsDefaultChanged();
+            }
+        }
+        private bool _IsDefault;
+        partial void OnIsDefaultChanging(bool value);
+        partial void OnIsDefaultChanged();
+
+        [EdmScalarProperty(EntityKeyProperty = false, IsNullable = true)]
+        [DataMember]
+        public string Name
+        {
+            get { return _Name; }
+            set
+            {
+                OnNameChanging(value);
+                ReportPropertyChanging("Name");
+                _Name = StructuralObject.SetValidValue(value, true, "Name");
+                ReportPropertyChanged("Name");
+                OnNameChanged();
+            }
+        }
+        private string _Name;
+        partial void OnNameChanging(string value);
+        partial void OnNameChanged();
+
+        [EdmScalarProperty(EntityKeyProperty = false, IsNullable = false)]
+        [DataMember]
+        public decimal Rate
+        {
+            get { return _Rate; }
+            set
+            {
+                OnRateChanging(value);
+                ReportPropertyChanging("Rate");
+                _Rate = StructuralObject.SetValidValue(value, "Rate");
+                ReportPropertyChanged("Rate");
+                OnRateChanged();
+            }
+        }
+        private decimal _Rate;
+        partial void OnRateChanging(decimal value);
+        partial void OnRateChanged();
+
+        [EdmScalarProperty(EntityKeyProperty = false, IsNullable = true)]
+        [DataMember]
+        public string Symbol
+        {
+            get { return _Symbol; }
+            set
+            {
+                OnSymbolChanging(value);
+                ReportPropertyChanging("Symbol");
+                _Symbol = StructuralObject.SetValidValue(value, true, "Symbol");
+                ReportPropertyChanged("Symbol");
+                OnSymbolChanged();
+            }
+        }
+        private string _Symbol;
+        partial void OnSymbolChanging(string value);
+        partial void OnSymbolChanged();
+
+        [EdmScalarProperty(EntityKeyProperty = false, IsNullable = false)]
+        [DataMember]
+        public long CreatedBy
+        {
+            get { return _CreatedBy; }
+            set
+            {
+                OnCreatedByChanging(value);
+                ReportPropertyChanging("CreatedBy");
+                _CreatedBy = StructuralObject.SetValidValue(value, "CreatedBy");
+                ReportPropertyChanged("CreatedBy");
+                OnCreatedByChanged();
+            }
+        }
+        private long _CreatedBy;
+        partial void OnCreatedByChanging(long value);
+        partial void OnCreatedByChanged();
+
+        [EdmScalarProperty(EntityKeyProperty = false, IsNullable = false)]
+        [DataMember]
+        public DateTime DateCreated
+        {
+            get { return _DateCreated; }
+            set
+            {
+                OnDateCreatedChanging(value);
+                ReportPropertyChanging("DateCreated");
+                _DateCreated = StructuralObject.SetValidValue(value, "DateCreated");
+                ReportPropertyChanged("DateCreated");
+                OnDateCreatedChanged();
+            }
+        }
+        private DateTime _DateCreated;
+        partial void OnDateCreatedChanging(DateTime value);
+        partial void OnDateCreatedChanged();
+
+        [EdmScalarProperty(EntityKeyProperty = false, IsNullable = true)]
+        [DataMember]
+        public Nullable<DateTime> DeactivationDate
+        {
+            get { return _DeactivationDate; }
+            set
+            {
+                OnDeactivationDateChanging(value);
+                ReportPropertyChanging("DeactivationDate");
+                _DeactivationDate = StructuralObject.SetValidValue(value, "DeactivationDate");
+                ReportPropertyChanged("DeactivationDate");
+                OnDeactivationDateChanged();
+            }
+        }
+        private Nullable<DateTime> _DeactivationDate;
+        partial void OnDeactivationDateChanging(Nullable<DateTime> value);
+        partial void OnDeactivationDateChanged();
+
+        #endregion
+    }
+}

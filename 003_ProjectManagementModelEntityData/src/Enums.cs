@@ -1,0 +1,84 @@
+namespace ProjectManagement.Model.EntityDataModel
+{
+    public enum NotificationTypes
+    {
+        Notification = 1
+    }
+
+    public enum ActivityStatus
+    {
+        Canceled = 0
+    }
+
+    public static class Enums
+    {
+        /// <summary>Ids of the EnumPriority rows.</summary>
+        public enum PriorityIDs
+        {
+            High = 1,
+            Low = 2,
+            Normal = 3
+        }
+
+        public enum MessageType
+        {
+            Reminder = 1
+        }
+
+        public enum MessagePriority
+        {
+            High = 1,
+            Medium = 2
+        }
+    }
+}
+
+namespace ProjectManagement.Model.Enums
+{
+    public static class Enums
+    {
+        /// <summary>Role ids: 1 system administrator, 7 external user.</summary>
+        public enum UserRoles
+        {
+            Admin = 1,
+            Client = 7
+        }
+
+        public enum MessageTypes
+        {
+            ToDo = 1
+        }
+
+        public enum MessagePriorities
+        {
+            Normal = 2
+        }
+    }
+}
+
+namespace ProjectManagement.Model.Constants
+{
+    /// <summary>Role ids: 1 system administrator, 4 member, 7 external user.</summary>
+    public enum ERole
+    {
+        Admin = 1,
+        User = 4,
+        ExternalUser = 7
+    }
+
+    public enum EMessageType
+    {
+        Activity = 1
+    }
+
+    public enum EMessagePriority
+    {
+        Medium = 2
+    }
+
+    /// <summary>Role ids within a project (UserProject.RoleId).</summary>
+    public enum RoleProjectIDs
+    {
+        SUPERADMIN = 1
+    }
+}
