@@ -1556,5 +1556,27 @@ namespace Repository
         }
 
 
+
+        /// <summary>
+        /// Active activities (milestones too) assigned to the user in active, not archived projects.
+        /// </summary>
+        public List<Activity> GetAllActiveByUserId3(long userId)
+        {
+            return entities.Activities.Join(entities.ActivityUsers, a => a.Id, au => au.ActivityId, (a, au) => new { a, au })
+                .Where(h => h.au.UserId == userId && h.a.DeactivationDate == null && !h.a.Project.IsArchived && h.a.Project.DeactivationDate == null)
+                .Select(h => h.a)
+                .Distinct()
+                .ToList();
+        }
+
+        /// <summary>
+        /// Like GetAllActivitysByUserId, restricted to one project.
+        /// </summary>
+        public List<ActivityUser> GetAllActivitysByUserIdAndProjectId(long userId, long projectId, bool justMilestones)
+        {
+            if (justMilestones)
+                return entities.ActivityUsers.Include(t => t.Activity).Where(o => o.UserId == userId && o.Activity.ProjectId == projectId && o.Activity.DeactivationDate == null && o.Activity.IsMilestone).ToList();
+            return entities.ActivityUsers.Include(t => t.Activity).Where(o => o.UserId == userId && o.Activity.ProjectId == projectId && o.Activity.DeactivationDate == null).ToList();
+        }
     }
 }

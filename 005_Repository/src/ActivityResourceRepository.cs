@@ -69,6 +69,48 @@ namespace Repository
         {
             return entities.ActivityResources.Where(u => u.DeactivationDate == null && u.ActivityId == id && u.ProjectResourceId == projectresourceId).OrderByDescending(o => o.DateCreated).FirstOrDefault();
         }
+
+        /// <summary>
+        /// Grid rows of the activity's active resources: resource and type names (type in the
+        /// language), the unit code, amounts and costs, and who changed the row last.
+        /// </summary>
+        public System.Collections.Generic.List<ActivityProjectResourceNamedGrid> GetAllActiveResourcesForActivityById(long id, string language)
+        {
+            var grid = new System.Collections.Generic.List<ActivityProjectResourceNamedGrid>();
+            foreach (ActivityResource ar in GetByActivityId(id))
+            {
+                var pr = entities.projectresources.FirstOrDefault(o => o.Id == ar.ProjectResourceId);
+                if (pr == null)
+                {
+                    continue;
+                }
+                var resource = entities.Resources.FirstOrDefault(o => o.Id == pr.ResourceId);
+                var type = entities.ResourceTypeLocalizeds.FirstOrDefault(o => o.ParentId == pr.ResourceTypeId && o.LanguageCode == language);
+                var unit = entities.ResourceMesurmentUnits.FirstOrDefault(o => o.Id == pr.ValueProjectResource);
+                grid.Add(new ActivityProjectResourceNamedGrid
+                {
+                    id = ar.Id,
+                    projectid = pr.ProjectId,
+                    resourceid = pr.ResourceId,
+                    activityid = ar.ActivityId,
+                    resourcename = resource != null ? resource.ResourceName : ar.Name,
+                    resourcetypeid = pr.ResourceTypeId,
+                    resourcetypenamelocalized = type != null ? type.Name : "",
+                    projectresourceid = pr.Id,
+                    resourcedescription = ar.ResourceDescription,
+                    amount = ar.Amount,
+                    value = pr.ValueProjectResource,
+                    valuecode = unit != null ? unit.Code : "",
+                    cost = ar.UnitPrice,
+                    projectcost = ar.Cost.HasValue ? Math.Round(ar.Cost.Value, 2) : (decimal?)null,
+                    userupdatedid = ar.UpdatedBy,
+                    usernameupdated = ar.UpdatedBy.HasValue ? userRepo.GetNameUser(ar.UpdatedBy.Value) : "",
+                    dateupdated = ar.DateUpdated.HasValue ? ar.DateUpdated.Value.ToString("dd.MM.yyyy HH:mm") : "",
+                    vrijednost = ar.Cost
+                });
+            }
+            return grid;
+        }
     }
 
     /// <summary>

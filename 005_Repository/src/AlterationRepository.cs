@@ -225,5 +225,24 @@ namespace Repository
         {
             entities.SaveChanges();
         }
+
+        /// <summary>
+        /// Active alterations of the project assigned to the user through an active link.
+        /// </summary>
+        public List<Alteration> GetAllActiveByUserAndProjectId1(long userId, long projectId)
+        {
+            return entities.Alterations
+                .Join(entities.AlterationUsers,
+                    a => a.Id,
+                    au => au.AlterationId,
+                    (a, au) => new { a, au })
+                .Where(h => h.au.UserId == userId
+                    && h.au.DeactivationDate == null
+                    && h.a.ProjectId == projectId
+                    && h.a.DeactivationDate == null)
+                .Select(h => h.a)
+                .Distinct()
+                .ToList();
+        }
     }
 }

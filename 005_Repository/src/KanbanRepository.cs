@@ -1171,5 +1171,132 @@ namespace Repository
         {
             entities.SaveChanges();
         }
+
+        /// <summary>
+        /// The project's board columns for one user, localized: one entry per column (a column has
+        /// a setting for each board row), with its colour, and hide and position taken from the
+        /// user's own column settings where he has them.
+        /// </summary>
+        public List<KanbanProjectSettingLocalized> GetAllSettingsForProject(long projectid, string langCode, long userId)
+        {
+            var settings = entities.KanbanProjectSettings.Where(u => u.DeactivationDate == null && u.ProjectId == projectid).OrderBy(u => u.kanbanrowId).ToList();
+            return LocalizeSettings(projectid, settings, langCode, userId);
+        }
+
+        /// <summary>
+        /// Same as GetAllSettingsForProject, for the settings of the default row (kanbanrowId 0) only.
+        /// </summary>
+        public List<KanbanProjectSettingLocalized> GetAllSettingsForProjectDeafultRow(long projectid, string langCode, long userId)
+        {
+            var settings = entities.KanbanProjectSettings.Where(u => u.DeactivationDate == null && u.ProjectId == projectid && u.kanbanrowId == 0).ToList();
+            return LocalizeSettings(projectid, settings, langCode, userId);
+        }
+
+        List<KanbanProjectSettingLocalized> LocalizeSettings(long projectid, List<KanbanProjectSetting> settings, string langCode, long userId)
+        {
+            var columns = entities.KanbanColumns.ToList();
+            var localized = entities.KanbanColumnsLocalizeds.Where(u => u.LanguageCode == langCode).ToList();
+            var colors = entities.KanbanColors.ToList();
+            var userSettings = entities.KanbanUserProjectSettings.Where(u => u.ProjectId == projectid && u.UserId == userId && u.DeactivationDate == null).ToList();
+
+            List<KanbanProjectSettingLocalized> list = new List<KanbanProjectSettingLocalized>();
+            foreach (KanbanProjectSetting setting in settings.GroupBy(s => s.ColumnId).Select(g => g.First()))
+            {
+                var column = columns.FirstOrDefault(c => c.Id == setting.ColumnId);
+                if (column == null || column.DeactivationDate != null)
+                {
+                    continue;
+                }
+                var local = localized.FirstOrDefault(l => l.ParentId == column.Id);
+                var color = colors.FirstOrDefault(c => c.Id == setting.ColumnColor);
+                var userSetting = userSettings.FirstOrDefault(u => u.ColumnId == column.Id);
+                list.Add(new KanbanProjectSettingLocalized
+                {
+                    id = setting.Id,
+                    columnid = column.Id,
+                    columnname = column.Name,
+                    columndescriptionlocalized = local != null ? local.Description : column.Description,
+                    projectid = setting.ProjectId,
+                    columncolor = color != null ? color.Code : "",
+                    colorname = color != null ? color.Name : "",
+                    colorid = setting.ColumnColor,
+                    hide = userSetting != null && userSetting.Hide,
+                    ordinalnumber = userSetting != null ? userSetting.OrdinalNumber : setting.ColumnOrdinalNumber
+                });
+            }
+            return list.OrderBy(s => s.ordinalnumber).ToList();
+        }
+
+        /// <summary>
+        /// Hex colour of the column the activity's card is in (the project's setting of the
+        /// column, else the column's own colour); empty when the card is in no column.
+        /// </summary>
+        public string GetKanbanAcitivityColumnColor(long activityId)
+        {
+            var card = entities.KanbanProjectActivities.Where(kpa => kpa.ActivityId == activityId).FirstOrDefault();
+            if (card == null)
+            {
+                return string.Empty;
+            }
+            var setting = entities.KanbanProjectSettings.Where(s => s.ProjectId == card.ProjectId && s.ColumnId == card.ColumnId && s.DeactivationDate == null).FirstOrDefault();
+            long colorId;
+            if (setting != null)
+            {
+                colorId = setting.ColumnColor;
+            }
+            else
+            {
+                var column = GetColumnById(card.ColumnId);
+                if (column == null)
+                {
+                    return string.Empty;
+                }
+                colorId = column.ColumnColor;
+            }
+            var color = entities.KanbanColors.Where(c => c.Id == colorId).FirstOrDefault();
+            return color != null ? color.Code : string.Empty;
+        }
+
+        /// <summary>
+        /// The project's board rows (swimlanes; the default row 0 left out), localized, in row order.
+        /// </summary>
+        public List<KanbanRowLocalizedDto> GetKanbanProjectRowsAllRows(long projectId, string lang)
+        {
+            return GetRowsInProjectSetting(projectId, lang).Where(r => r.RowIndex != 0).ToList();
+        }
+
+        /// <summary>
+        /// Every row the project's settings use, the default row 0 included, once each.
+        /// </summary>
+        public List<KanbanRowLocalizedDto> GetAllRowsInProjectSettingDistinct(long projectId, string languageCode)
+        {
+            return GetRowsInProjectSetting(projectId, languageCode);
+        }
+
+        List<KanbanRowLocalizedDto> GetRowsInProjectSetting(long projectId, string lang)
+        {
+            var settings = entities.KanbanProjectSettings.Where(kp => kp.ProjectId == projectId && kp.DeactivationDate == null).ToList();
+            var localized = entities.KanbanRowsLocalizeds.Where(krl => krl.LanguageCode == lang).ToList();
+            var colors = entities.KanbanColors.ToList();
+
+            List<KanbanRowLocalizedDto> rows = new List<KanbanRowLocalizedDto>();
+            foreach (var group in settings.GroupBy(s => s.kanbanrowId))
+            {
+                var local = localized.FirstOrDefault(l => l.ParentId == group.Key);
+                var row = group.Key != 0 ? GetRowById(group.Key) : null;
+                var color = row != null && row.RowColor.HasValue ? colors.FirstOrDefault(c => c.Id == row.RowColor.Value) : null;
+                rows.Add(new KanbanRowLocalizedDto
+                {
+                    ParentId = group.Key,
+                    Name = local != null ? local.Name : (row != null ? row.Name : ""),
+                    Description = local != null ? local.Description : (row != null ? row.Description : ""),
+                    RowIndex = (int)group.Key,
+                    RowOrdinalNumber = group.Min(s => s.RowOrdinalNumber),
+                    Type = local != null && local.Name != null ? local.Name.Trim().ToLower() : "default",
+                    Boja = color != null ? color.Code : ""
+                });
+            }
+            return rows.OrderBy(r => r.RowOrdinalNumber).ToList();
+        }
     }
 }

@@ -1,5 +1,4 @@
 using ProjectManagement.Model.EntityDataModel;
-using Utilities.Constants;
 using Repository.Helpers;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.Common;

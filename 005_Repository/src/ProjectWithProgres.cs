@@ -1,6 +1,5 @@
 using ProjectManagement.Model.EntityDataModel;
 using System;
-using Utilities.Constants;
 using Repository.Helpers;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.Common;

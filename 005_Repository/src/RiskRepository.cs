@@ -366,5 +366,24 @@ namespace Repository
             // the project is not deactivated.
             return entities.Risks.Where(o => o.DeactivationDate == null && o.Project.DeactivationDate == null && o.ProjectId == id).ToList();
         }
+
+        public List<Risk> GetAllActiveByUserAndProjectId1(long userId, long projectId)
+        {
+            // Unlike GetAllActiveByUserAndProjectId, only risks assigned to the user through an
+            // active link count.
+            return entities.Risks.Join(
+                entities.RiskUsers,
+                a => a.Id,
+                au => au.RiskId,
+                (a, au) => new { a, au }
+                )
+                .Where(h => h.au.UserId == userId
+                && h.au.DeactivationDate == null
+                && h.a.ProjectId == projectId
+                && h.a.DeactivationDate == null)
+                .Select(h => h.a)
+                .Distinct()
+                .ToList();
+        }
     }
 }

@@ -1,6 +1,5 @@
 using ProjectManagement.Model.EntityDataModel;
 using System.Collections.Generic;
-using Utilities.Constants;
 using System.Linq;
 namespace Repository
 {

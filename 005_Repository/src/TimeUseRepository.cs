@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using ProjectManagement.Model.EntityDataModel;
-using Utilities.Constants;
 
 namespace Repository
 {

@@ -215,5 +215,29 @@ namespace Repository
             }
             Save();
         }
+
+        /// <summary>
+        /// Active users linked to the project through UserProjects; a user linked twice is listed once.
+        /// </summary>
+        public List<User> GetAllActiveByProjectId(long projectId)
+        {
+            return entities.Users.Join(entities.UserProjects, u => u.Id, up => up.UserId, (u, up) => new { u, up })
+                .Where(h => h.up.ProjectId == projectId && h.u.DeactivationDate == null)
+                .Select(h => h.u)
+                .Distinct()
+                .ToList();
+        }
+
+        /// <summary>
+        /// Active users who hold a project-manager role in the project.
+        /// </summary>
+        public List<User> GetAllActivePMByProjectId(long projectId)
+        {
+            return entities.Users.Join(entities.UserProjects, u => u.Id, up => up.UserId, (u, up) => new { u, up })
+                .Where(h => h.up.ProjectId == projectId && h.up.Role.IsProjectManager && h.u.DeactivationDate == null)
+                .Select(h => h.u)
+                .Distinct()
+                .ToList();
+        }
     }
 }
