@@ -309,6 +309,66 @@ namespace Resources {
             get { return ResourceManager.GetString("Common_Yes", resourceCulture); }
         }
 
+        internal static string Dashboard_all {
+            get { return ResourceManager.GetString("Dashboard_all", resourceCulture); }
+        }
+
+        internal static string Dashboard_archived {
+            get { return ResourceManager.GetString("Dashboard_archived", resourceCulture); }
+        }
+
+        internal static string Dashboard_critical {
+            get { return ResourceManager.GetString("Dashboard_critical", resourceCulture); }
+        }
+
+        internal static string Dashboard_done {
+            get { return ResourceManager.GetString("Dashboard_done", resourceCulture); }
+        }
+
+        internal static string Dashboard_finished {
+            get { return ResourceManager.GetString("Dashboard_finished", resourceCulture); }
+        }
+
+        internal static string Dashboard_high {
+            get { return ResourceManager.GetString("Dashboard_high", resourceCulture); }
+        }
+
+        internal static string Dashboard_late {
+            get { return ResourceManager.GetString("Dashboard_late", resourceCulture); }
+        }
+
+        internal static string Dashboard_low {
+            get { return ResourceManager.GetString("Dashboard_low", resourceCulture); }
+        }
+
+        internal static string Dashboard_normal {
+            get { return ResourceManager.GetString("Dashboard_normal", resourceCulture); }
+        }
+
+        internal static string Dashboard_notStarted {
+            get { return ResourceManager.GetString("Dashboard_notStarted", resourceCulture); }
+        }
+
+        internal static string Dashboard_soon {
+            get { return ResourceManager.GetString("Dashboard_soon", resourceCulture); }
+        }
+
+        internal static string Dashboard_started {
+            get { return ResourceManager.GetString("Dashboard_started", resourceCulture); }
+        }
+
+        internal static string Dashboard_today {
+            get { return ResourceManager.GetString("Dashboard_today", resourceCulture); }
+        }
+
+        internal static string Dashboard_upcoming {
+            get { return ResourceManager.GetString("Dashboard_upcoming", resourceCulture); }
+        }
+
+        internal static string Dashboard_working {
+            get { return ResourceManager.GetString("Dashboard_working", resourceCulture); }
+        }
+
         internal static string DEMO {
             get { return ResourceManager.GetString("DEMO", resourceCulture); }
         }
@@ -433,6 +493,10 @@ namespace Resources {
             get { return ResourceManager.GetString("Error_ResourceAlreadyAddedActivity", resourceCulture); }
         }
 
+        internal static string error_server {
+            get { return ResourceManager.GetString("error_server", resourceCulture); }
+        }
+
         internal static string Error_TaskDateProjectDateViolation {
             get { return ResourceManager.GetString("Error_TaskDateProjectDateViolation", resourceCulture); }
         }
@@ -471,10 +535,6 @@ namespace Resources {
 
         internal static string Error_YouMustChooseUSer {
             get { return ResourceManager.GetString("Error_YouMustChooseUSer", resourceCulture); }
-        }
-
-        internal static string error_server {
-            get { return ResourceManager.GetString("error_server", resourceCulture); }
         }
 
         internal static string Expense_AddedNewCost {
