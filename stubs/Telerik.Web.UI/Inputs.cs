@@ -15,6 +15,7 @@ using System.Web.UI.WebControls;
 
 namespace Telerik.Web.UI
 {
+    [ParseChildren(true), PersistChildren(false), ControlBuilder(typeof(ControlBuilder))]
     public class RadInputControl : TextBox
     {
         public string EmptyMessage { get; set; }
@@ -70,6 +71,7 @@ namespace Telerik.Web.UI
         public string DisplayDateFormat { get; set; }
     }
 
+    [ParseChildren(true), PersistChildren(false), ControlBuilder(typeof(ControlBuilder))]
     public class RadDatePicker : TextBox
     {
         private readonly DateInput dateInput = new DateInput();
