@@ -1,7 +1,9 @@
 -- Schema of the ProjectManagement database for MariaDB (10.3 or later): tables and the view behind the EF4 model
 -- (003_ProjectManagementModelEntityData/Model/ProjectManagementModel.ssdl), the stored procedures the code calls, and the
--- rows a fresh install needs. Load it into an empty database: mariadb <database> < schema.sql
-SET NAMES utf8;
+-- rows a fresh install needs. Load it into an empty database made with CHARACTER SET utf8mb4: mariadb <database> < schema.sql
+-- Tables are utf8mb4: MySql.Data 6.9.12 knows no character set named utf8mb3. It also reads information_schema (utf8mb3)
+-- to check stored-procedure parameters, so its connection strings need CheckParameters=false.
+SET NAMES utf8mb4;
 SET SESSION sql_mode = CONCAT(@@sql_mode, ',NO_AUTO_VALUE_ON_ZERO');
 SET FOREIGN_KEY_CHECKS = 0;
 
@@ -35,7 +37,7 @@ CREATE TABLE `Activity` (
   CONSTRAINT `FK_Activity_Project` FOREIGN KEY (`ProjectId`) REFERENCES `Project` (`Id`),
   CONSTRAINT `FK_Activity_Currency` FOREIGN KEY (`CurrencyId`) REFERENCES `Currency` (`Id`),
   CONSTRAINT `FK_Activity_Activity` FOREIGN KEY (`ParentId`) REFERENCES `Activity` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ActivityDocument` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -50,7 +52,7 @@ CREATE TABLE `ActivityDocument` (
   `OriginId` BIGINT NULL,
   `UploadType` INT NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ActivityDocumentNote` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -62,7 +64,7 @@ CREATE TABLE `ActivityDocumentNote` (
   `DocumentName` VARCHAR(255) NULL,
   `FileName` VARCHAR(255) NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ActivityPreprocess` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -77,7 +79,7 @@ CREATE TABLE `ActivityPreprocess` (
   CONSTRAINT `FK_ActivityPreprocess_Activity` FOREIGN KEY (`ActivityId`) REFERENCES `Activity` (`Id`),
   CONSTRAINT `FK_ActivityPreprocess_Activity1` FOREIGN KEY (`ReferingActivityId`) REFERENCES `Activity` (`Id`),
   CONSTRAINT `FK_ActivityPreprocess_EnumPreprocessType` FOREIGN KEY (`PreprocessType`) REFERENCES `EnumPreprocessType` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ActivityResource` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -96,7 +98,7 @@ CREATE TABLE `ActivityResource` (
   `ResourceDescription` LONGTEXT NULL,
   `ValueResource` BIGINT NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ActivityUpdate` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -106,7 +108,7 @@ CREATE TABLE `ActivityUpdate` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ActivityUser` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -115,7 +117,7 @@ CREATE TABLE `ActivityUser` (
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_ActivityUser_Activity` FOREIGN KEY (`ActivityId`) REFERENCES `Activity` (`Id`),
   CONSTRAINT `FK_ActivityUser_User` FOREIGN KEY (`UserId`) REFERENCES `User` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `Addomain` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -126,7 +128,7 @@ CREATE TABLE `Addomain` (
   `DeactivationDate` DATETIME NULL,
   `IsActive` TINYINT(1) NOT NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `Alteration` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -148,7 +150,7 @@ CREATE TABLE `Alteration` (
   `SolveDescription` LONGTEXT NULL,
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_Alteration_Project` FOREIGN KEY (`ProjectId`) REFERENCES `Project` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `AlterationActivity` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -158,7 +160,7 @@ CREATE TABLE `AlterationActivity` (
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_AlterationActivity_Alteration` FOREIGN KEY (`AlterationId`) REFERENCES `Alteration` (`Id`),
   CONSTRAINT `FK_AlterationActivity_Activity` FOREIGN KEY (`ActivityId`) REFERENCES `Activity` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `AlterationUser` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -168,7 +170,7 @@ CREATE TABLE `AlterationUser` (
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_AlterationUser_Alteration` FOREIGN KEY (`AlterationId`) REFERENCES `Alteration` (`Id`),
   CONSTRAINT `FK_AlterationUser_User` FOREIGN KEY (`UserId`) REFERENCES `User` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `AlternationDocument` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -180,7 +182,7 @@ CREATE TABLE `AlternationDocument` (
   `CreatedBy` BIGINT NOT NULL,
   `DateCreated` DATETIME NOT NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `AlternationDocumentNote` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -197,7 +199,7 @@ CREATE TABLE `AlternationDocumentNote` (
   `FilePath` VARCHAR(255) NULL,
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_AlternationDocumentNote_AlternationUpdate` FOREIGN KEY (`AlternationUpdateId`) REFERENCES `AlternationUpdate` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `AlternationUpdate` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -208,7 +210,7 @@ CREATE TABLE `AlternationUpdate` (
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_AlternationUpdate_Alteration` FOREIGN KEY (`AlternationId`) REFERENCES `Alteration` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `Currency` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -222,7 +224,7 @@ CREATE TABLE `Currency` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `CurrencyLocalized` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -236,13 +238,13 @@ CREATE TABLE `CurrencyLocalized` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `EnumInfluence` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
   `Name` VARCHAR(255) NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `EnumInfluenceLocalized` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -251,13 +253,13 @@ CREATE TABLE `EnumInfluenceLocalized` (
   `Name` VARCHAR(255) NOT NULL,
   `Description` LONGTEXT NOT NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `EnumPreprocessType` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
   `Name` VARCHAR(255) NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `EnumPreprocessTypeLocalized` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -269,13 +271,13 @@ CREATE TABLE `EnumPreprocessTypeLocalized` (
   `Description` LONGTEXT NULL,
   `Name` VARCHAR(255) NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `EnumPriority` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
   `Name` VARCHAR(255) NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `EnumPriorityLocalized` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -285,14 +287,14 @@ CREATE TABLE `EnumPriorityLocalized` (
   `Description` LONGTEXT NOT NULL,
   `FileName` VARCHAR(255) NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `EnumProbability` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
   `Name` VARCHAR(255) NOT NULL,
   `Description` LONGTEXT NOT NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `EnumProbabilityLocalized` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -301,14 +303,14 @@ CREATE TABLE `EnumProbabilityLocalized` (
   `Name` VARCHAR(255) NOT NULL,
   `Description` LONGTEXT NOT NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `EnumUploadType` (
   `Id` INT NOT NULL AUTO_INCREMENT,
   `Name` VARCHAR(255) NOT NULL,
   `Description` LONGTEXT NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `Expense` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -341,7 +343,7 @@ CREATE TABLE `Expense` (
   CONSTRAINT `FK_Expense_Currency` FOREIGN KEY (`AlternativeCurrencyId`) REFERENCES `Currency` (`Id`),
   CONSTRAINT `FK_Expense_ExpenseType` FOREIGN KEY (`ExpenseTypeId`) REFERENCES `ExpenseType` (`Id`),
   CONSTRAINT `FK_Expense_Project` FOREIGN KEY (`ProjectId`) REFERENCES `Project` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ExpenseActivity` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -353,7 +355,7 @@ CREATE TABLE `ExpenseActivity` (
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_ExpenseActivity_Activity` FOREIGN KEY (`ActivityId`) REFERENCES `Activity` (`Id`),
   CONSTRAINT `FK_ExpenseActivity_Expense` FOREIGN KEY (`ExpenseId`) REFERENCES `Expense` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ExpenseNote` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -363,7 +365,7 @@ CREATE TABLE `ExpenseNote` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ExpenseType` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -373,7 +375,7 @@ CREATE TABLE `ExpenseType` (
   `CreatedBy` BIGINT NOT NULL,
   `DateCreated` DATETIME NOT NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ExpenseTypeLocalized` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -385,7 +387,7 @@ CREATE TABLE `ExpenseTypeLocalized` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `InstitutionType` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -395,7 +397,7 @@ CREATE TABLE `InstitutionType` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `InstitutionTypeLocalized` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -407,7 +409,7 @@ CREATE TABLE `InstitutionTypeLocalized` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `KanbanColor` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -417,7 +419,7 @@ CREATE TABLE `KanbanColor` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `KanbanColumn` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -428,7 +430,7 @@ CREATE TABLE `KanbanColumn` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `KanbanColumnsLocalized` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -438,7 +440,7 @@ CREATE TABLE `KanbanColumnsLocalized` (
   `Description` LONGTEXT NOT NULL,
   PRIMARY KEY (`Id`),
   CONSTRAINT `KanbanColumnKanbanColumnsLocalized` FOREIGN KEY (`ParentId`) REFERENCES `KanbanColumn` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `KanbanProjectActivity` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -452,7 +454,7 @@ CREATE TABLE `KanbanProjectActivity` (
   `LastUpdatedDate` DATETIME NOT NULL,
   `OrdinalNumber` INT NOT NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `KanbanProjectSetting` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -467,7 +469,7 @@ CREATE TABLE `KanbanProjectSetting` (
   `RowOrdinalNumber` INT NOT NULL,
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_KanbanProjectSettings_KanbanColumns` FOREIGN KEY (`ColumnId`) REFERENCES `KanbanColumn` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `KanbanRow` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -478,7 +480,7 @@ CREATE TABLE `KanbanRow` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `KanbanRowsLocalized` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -488,7 +490,7 @@ CREATE TABLE `KanbanRowsLocalized` (
   `Description` LONGTEXT NOT NULL,
   PRIMARY KEY (`Id`),
   CONSTRAINT `KanbanRowKanbanRowsLocalized` FOREIGN KEY (`ParentId`) REFERENCES `KanbanRow` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `KanbanUserProjectSetting` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -502,14 +504,14 @@ CREATE TABLE `KanbanUserProjectSetting` (
   `Hide` TINYINT(1) NOT NULL,
   `OrdinalNumber` INT NOT NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `Language` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
   `Name` VARCHAR(255) NOT NULL,
   `Code` VARCHAR(255) NOT NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `Logframe` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -538,7 +540,7 @@ CREATE TABLE `Logframe` (
   `Assumptions` LONGTEXT NULL,
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_Logframe_Project` FOREIGN KEY (`ProjectId`) REFERENCES `Project` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `Mailsetting` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -556,7 +558,7 @@ CREATE TABLE `Mailsetting` (
   `useWebService` TINYINT(1) NOT NULL,
   `IsActive` TINYINT(1) NOT NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `Message` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -574,7 +576,7 @@ CREATE TABLE `Message` (
   `Type` INT NULL,
   `Url` VARCHAR(255) NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `MessageUser` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -588,7 +590,7 @@ CREATE TABLE `MessageUser` (
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_MessageUser_Message` FOREIGN KEY (`MessageId`) REFERENCES `Message` (`Id`),
   CONSTRAINT `FK_MessageUser_User` FOREIGN KEY (`UserId`) REFERENCES `User` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `Milestone` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -605,7 +607,7 @@ CREATE TABLE `Milestone` (
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_Milestone_Activity` FOREIGN KEY (`ActivityId`) REFERENCES `Activity` (`Id`),
   CONSTRAINT `FK_Milestone_Project` FOREIGN KEY (`ProjectId`) REFERENCES `Project` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `MilestoneUser` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -614,7 +616,7 @@ CREATE TABLE `MilestoneUser` (
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_MilestoneUser_Milestone` FOREIGN KEY (`MilestoneId`) REFERENCES `Milestone` (`Id`),
   CONSTRAINT `FK_MilestoneUser_User` FOREIGN KEY (`UserId`) REFERENCES `User` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `OrganizationUnit` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -630,7 +632,7 @@ CREATE TABLE `OrganizationUnit` (
   `DateCreated` DATETIME NOT NULL,
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_OrganizationUnit_InstitutionType` FOREIGN KEY (`InstitutionTypeId`) REFERENCES `InstitutionType` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `OrganizationUnitLocalized` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -644,7 +646,7 @@ CREATE TABLE `OrganizationUnitLocalized` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `Permission` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -654,7 +656,7 @@ CREATE TABLE `Permission` (
   `CreatedBy` BIGINT NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `Problem` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -676,7 +678,7 @@ CREATE TABLE `Problem` (
   `SolveDescription` LONGTEXT NULL,
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_Problem_Project` FOREIGN KEY (`ProjectId`) REFERENCES `Project` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProblemActivity` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -684,7 +686,7 @@ CREATE TABLE `ProblemActivity` (
   `ProblemId` BIGINT NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProblemDocument` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -696,7 +698,7 @@ CREATE TABLE `ProblemDocument` (
   `DocumentName` VARCHAR(255) NULL,
   `FileName` VARCHAR(255) NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProblemDocumentNote` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -708,7 +710,7 @@ CREATE TABLE `ProblemDocumentNote` (
   `DocumentName` VARCHAR(255) NULL,
   `FileName` VARCHAR(255) NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProblemUpdate` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -718,7 +720,7 @@ CREATE TABLE `ProblemUpdate` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProblemUser` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -728,7 +730,7 @@ CREATE TABLE `ProblemUser` (
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_ProblemUser_Problem` FOREIGN KEY (`ProblemId`) REFERENCES `Problem` (`Id`),
   CONSTRAINT `FK_ProblemUser_User` FOREIGN KEY (`UserId`) REFERENCES `User` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `Project` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -752,7 +754,7 @@ CREATE TABLE `Project` (
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_Project_Currency` FOREIGN KEY (`CurrencyId`) REFERENCES `Currency` (`Id`),
   CONSTRAINT `FK_Project_User` FOREIGN KEY (`ManagerId`) REFERENCES `User` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProjectApplied` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -768,7 +770,7 @@ CREATE TABLE `ProjectApplied` (
   `DateCreated` DATETIME NOT NULL,
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_ProjectApplied_InstitutionType` FOREIGN KEY (`InstitutionTypeId`) REFERENCES `InstitutionType` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProjectAppliedLocalized` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -782,7 +784,7 @@ CREATE TABLE `ProjectAppliedLocalized` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProjectBudget` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -795,7 +797,7 @@ CREATE TABLE `ProjectBudget` (
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_ProjectBudget_Project` FOREIGN KEY (`ProjectId`) REFERENCES `Project` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProjectCategory` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -805,7 +807,7 @@ CREATE TABLE `ProjectCategory` (
   `CreatedBy` BIGINT NOT NULL,
   `DateCreated` DATETIME NOT NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProjectCategoryLocalized` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -817,7 +819,7 @@ CREATE TABLE `ProjectCategoryLocalized` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProjectDemographicData` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -840,7 +842,7 @@ CREATE TABLE `ProjectDemographicData` (
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_ProjectDemographicData_Project` FOREIGN KEY (`ProjectId`) REFERENCES `Project` (`Id`),
   CONSTRAINT `FK_ProjectDemographicData_ProjectUser` FOREIGN KEY (`ProjectUserId`) REFERENCES `ProjectUser` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProjectDocument` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -852,7 +854,7 @@ CREATE TABLE `ProjectDocument` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProjectGoalsTree` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -864,7 +866,7 @@ CREATE TABLE `ProjectGoalsTree` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProjectInAccordanceWith` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -874,7 +876,7 @@ CREATE TABLE `ProjectInAccordanceWith` (
   `CreatedBy` BIGINT NOT NULL,
   `DateCreated` DATETIME NOT NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProjectInAccordanceWithLocalized` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -886,7 +888,7 @@ CREATE TABLE `ProjectInAccordanceWithLocalized` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProjectLocation` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -896,7 +898,7 @@ CREATE TABLE `ProjectLocation` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProjectLocationLocalized` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -908,7 +910,7 @@ CREATE TABLE `ProjectLocationLocalized` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProjectPriority` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -918,7 +920,7 @@ CREATE TABLE `ProjectPriority` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProjectPriorityLocalized` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -930,7 +932,7 @@ CREATE TABLE `ProjectPriorityLocalized` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProjectProblemTree` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -942,7 +944,7 @@ CREATE TABLE `ProjectProblemTree` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProjectProjectApplied` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -953,7 +955,7 @@ CREATE TABLE `ProjectProjectApplied` (
   `DateCreated` DATETIME NOT NULL,
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_ProjectProjectApplied_Project` FOREIGN KEY (`ProjectId`) REFERENCES `Project` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProjectProjectLocation` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -964,7 +966,7 @@ CREATE TABLE `ProjectProjectLocation` (
   `DateCreated` DATETIME NOT NULL,
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_ProjectProjectLocation_Project` FOREIGN KEY (`ProjectId`) REFERENCES `Project` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProjectProjectUser` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -976,7 +978,7 @@ CREATE TABLE `ProjectProjectUser` (
   `DateCreated` DATETIME NOT NULL,
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_ProjectProjectUser_Project` FOREIGN KEY (`ProjectId`) REFERENCES `Project` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProjectSetting` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -1003,7 +1005,7 @@ CREATE TABLE `ProjectSetting` (
   `RecalculatedCostsVisible` TINYINT(1) NULL,
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_ProjectSettings_Project` FOREIGN KEY (`ProjectId`) REFERENCES `Project` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProjectStatus` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -1013,7 +1015,7 @@ CREATE TABLE `ProjectStatus` (
   `CreatedBy` BIGINT NOT NULL,
   `DateCreated` DATETIME NOT NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProjectStatusLocalized` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -1025,7 +1027,7 @@ CREATE TABLE `ProjectStatusLocalized` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProjectUser` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -1035,7 +1037,7 @@ CREATE TABLE `ProjectUser` (
   `CreatedBy` BIGINT NOT NULL,
   `DateCreated` DATETIME NOT NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ProjectUserLocalized` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -1047,7 +1049,7 @@ CREATE TABLE `ProjectUserLocalized` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `Resource` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -1059,7 +1061,7 @@ CREATE TABLE `Resource` (
   `ResourceTypeId` BIGINT NOT NULL,
   PRIMARY KEY (`Id`),
   CONSTRAINT `ResourceTypeResource` FOREIGN KEY (`ResourceTypeId`) REFERENCES `ResourceType` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ResourceMesurmentUnit` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -1069,7 +1071,7 @@ CREATE TABLE `ResourceMesurmentUnit` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ResourceMesurmentUnitLocalized` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -1078,7 +1080,7 @@ CREATE TABLE `ResourceMesurmentUnitLocalized` (
   `NameLocalized` VARCHAR(255) NULL,
   `ParentId` BIGINT NOT NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ResourceType` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -1088,7 +1090,7 @@ CREATE TABLE `ResourceType` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `ResourceTypeLocalized` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -1100,7 +1102,7 @@ CREATE TABLE `ResourceTypeLocalized` (
   `DateCreated` DATETIME NOT NULL,
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `Risk` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -1122,7 +1124,7 @@ CREATE TABLE `Risk` (
   `SolveDescription` LONGTEXT NULL,
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_Risk_Project` FOREIGN KEY (`ProjectId`) REFERENCES `Project` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `RiskActivity` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -1132,7 +1134,7 @@ CREATE TABLE `RiskActivity` (
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_RiskActivity_Risk` FOREIGN KEY (`RiskId`) REFERENCES `Risk` (`Id`),
   CONSTRAINT `FK_RiskActivity_Activity` FOREIGN KEY (`ActivityId`) REFERENCES `Activity` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `RiskDocument` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -1144,7 +1146,7 @@ CREATE TABLE `RiskDocument` (
   `DocumentName` VARCHAR(255) NULL,
   `FileName` VARCHAR(255) NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `RiskDocumentNote` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -1157,7 +1159,7 @@ CREATE TABLE `RiskDocumentNote` (
   `DateCreated` DATETIME NOT NULL,
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_RiskDocumentNote_RiskUpdate` FOREIGN KEY (`RiskUpdateId`) REFERENCES `RiskUpdate` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `RiskUpdate` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -1167,7 +1169,7 @@ CREATE TABLE `RiskUpdate` (
   `CreatedBy` BIGINT NOT NULL,
   `DateCreated` DATETIME NOT NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `RiskUser` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -1177,7 +1179,7 @@ CREATE TABLE `RiskUser` (
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_RiskUser_Risk` FOREIGN KEY (`RiskId`) REFERENCES `Risk` (`Id`),
   CONSTRAINT `FK_RiskUser_User` FOREIGN KEY (`UserId`) REFERENCES `User` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `Role` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -1185,7 +1187,7 @@ CREATE TABLE `Role` (
   `IsProjectManager` TINYINT(1) NOT NULL,
   `IsSuperAdmin` TINYINT(1) NOT NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `RolePermission` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -1194,7 +1196,7 @@ CREATE TABLE `RolePermission` (
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_RolePermission_Permission` FOREIGN KEY (`PermissionId`) REFERENCES `Permission` (`Id`),
   CONSTRAINT `FK_RolePermission_Role` FOREIGN KEY (`RoleId`) REFERENCES `Role` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `Task` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -1214,7 +1216,7 @@ CREATE TABLE `Task` (
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_Task_Project` FOREIGN KEY (`ProjectId`) REFERENCES `Project` (`Id`),
   CONSTRAINT `FK_Task_Activity` FOREIGN KEY (`ActivityId`) REFERENCES `Activity` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `TaskUser` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -1226,7 +1228,7 @@ CREATE TABLE `TaskUser` (
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_TaskUser_Task` FOREIGN KEY (`TaskId`) REFERENCES `Task` (`Id`),
   CONSTRAINT `FK_TaskUser_User` FOREIGN KEY (`UserId`) REFERENCES `User` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `TimeUse` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -1247,7 +1249,7 @@ CREATE TABLE `TimeUse` (
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_TimeUse_Project` FOREIGN KEY (`ProjectId`) REFERENCES `Project` (`Id`),
   CONSTRAINT `FK_TimeUse_Activity` FOREIGN KEY (`ActivityId`) REFERENCES `Activity` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `User` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -1262,7 +1264,7 @@ CREATE TABLE `User` (
   `DeactivationDate` DATETIME NULL,
   PRIMARY KEY (`Id`),
   CONSTRAINT `FK_User_Role` FOREIGN KEY (`RoleId`) REFERENCES `Role` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `UserProject` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -1273,7 +1275,7 @@ CREATE TABLE `UserProject` (
   CONSTRAINT `FK_UserProject_Project` FOREIGN KEY (`ProjectId`) REFERENCES `Project` (`Id`),
   CONSTRAINT `FK_UserProject_Role` FOREIGN KEY (`RoleId`) REFERENCES `Role` (`Id`),
   CONSTRAINT `FK_UserProject_User` FOREIGN KEY (`UserId`) REFERENCES `User` (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `elmah_error` (
   `ErrorId` VARCHAR(36) NOT NULL,
@@ -1288,7 +1290,7 @@ CREATE TABLE `elmah_error` (
   `Sequence` INT NOT NULL,
   `AllXml` LONGTEXT NOT NULL,
   PRIMARY KEY (`ErrorId`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE `projectresource` (
   `Id` BIGINT NOT NULL AUTO_INCREMENT,
@@ -1301,7 +1303,7 @@ CREATE TABLE `projectresource` (
   `CreatedBy` BIGINT NOT NULL,
   `DateCreated` DATETIME NOT NULL,
   PRIMARY KEY (`Id`)
-) ENGINE=InnoDB DEFAULT CHARSET=utf8;
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 -- Messages per recipient: a Message joined with each of its MessageUser rows (read by MessageRepository).
 CREATE VIEW `ViewMessage` AS
