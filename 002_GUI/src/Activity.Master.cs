@@ -8,7 +8,7 @@ namespace GUI
     using System.Web.UI;
     using System.Web.UI.WebControls;
 
-    public partial class Activity : System.Web.UI.MasterPage
+    public partial class ActivityMaster : System.Web.UI.MasterPage
     {
         ActivityRepository repo = new ActivityRepository();
         ProjectManagement.Model.EntityDataModel.Activity activity = new ProjectManagement.Model.EntityDataModel.Activity();

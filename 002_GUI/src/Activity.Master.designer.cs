@@ -1,6 +1,6 @@
 namespace GUI
 {
-    public partial class Activity
+    public partial class ActivityMaster
     {
         protected global::System.Web.UI.WebControls.ContentPlaceHolder TitlePlaceHolder;
 

@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 
 namespace GUI
 {
-    public partial class Alteration : System.Web.UI.MasterPage
+    public partial class AlterationMaster : System.Web.UI.MasterPage
     {
        private AlterationRepository repo = new AlterationRepository();      
         private  ProjectManagement.Model.EntityDataModel.Alteration alter = new ProjectManagement.Model.EntityDataModel.Alteration();

@@ -1,6 +1,6 @@
 namespace GUI
 {
-    public partial class Alteration
+    public partial class AlterationMaster
     {
         protected global::System.Web.UI.WebControls.ContentPlaceHolder TitlePlaceHolder;
 

@@ -352,7 +352,7 @@ namespace GUI
                 // the result is then rounded to a whole number. Example: 45.678 becomes 45.68,
                 // then 46. Convert.ToDecimal parses with the current culture, the same culture
                 // that String.Format used.
-                decimal completed = progress != 0 ? Convert.ToDecimal(String.Format("{0:0.00}", progress)) : 0;
+                decimal completed = progress != 0 ? Convert.ToDecimal(string.Format("{0:0.00}", progress)) : 0;
                 decimal progressValue = Math.Round(completed, 0);
 
                 lnkProject.HRef = getVirtualPath() + "/Pages/ProjectDashboard.aspx?pid=" + project.Id.ToString();

@@ -10,7 +10,6 @@ using ProjectManagement.Model.EntityDataModel;
 using Repository;
 using System.Globalization;
 using Resources;
-using Utilities.Security.Contract;
 using Telerik.Web.UI;
 
 namespace GUI

@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 
 namespace GUI
 {
-    public partial class Expense : System.Web.UI.MasterPage
+    public partial class ExpenseMaster : System.Web.UI.MasterPage
     {
        private ProjectRepository repo = new ProjectRepository();      
         private   ProjectManagement.Model.EntityDataModel.Project projekat = new ProjectManagement.Model.EntityDataModel.Project();

@@ -1,6 +1,6 @@
 namespace GUI
 {
-    public partial class Expense
+    public partial class ExpenseMaster
     {
         protected global::System.Web.UI.WebControls.ContentPlaceHolder TitlePlaceHolder;
 

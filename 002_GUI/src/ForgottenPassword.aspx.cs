@@ -1,8 +1,6 @@
-using DataProvider;
 using Repository;
 using GUI.Shared;
 using Resources;
-using Utilities.App;
 using System;
 using System.Collections.Generic;
 using System.Linq;

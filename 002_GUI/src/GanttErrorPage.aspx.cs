@@ -1,12 +1,9 @@
-using DataProvider;
 using GUI.Shared;
 using Resources;
-using Utilities.App;
 using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using static Resources.DataConstants;
 
 namespace GUI
 {

@@ -8,7 +8,6 @@ using Repository;
 using System.Globalization;
 using Resources;
 using Telerik.Web.UI;
-using Utilities.Security.Contract;
 
 namespace GUI
 {

@@ -12,7 +12,7 @@ namespace GUI
     /// Master page for issue pages. When a "problemId" query value is given, the issue's name is
     /// shown as the title.
     /// </summary>
-    public class Problem : System.Web.UI.MasterPage
+    public class ProblemMaster : System.Web.UI.MasterPage
     {
         protected ContentPlaceHolder TitlePlaceHolder;
         protected Literal Literal1;

@@ -7,7 +7,7 @@ using Repository;
 
 namespace GUI
 {
-    public partial class Project : System.Web.UI.MasterPage
+    public partial class ProjectMaster : System.Web.UI.MasterPage
     {
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -1,6 +1,6 @@
 namespace GUI
 {
-    public partial class Project
+    public partial class ProjectMaster
     {
         protected global::System.Web.UI.WebControls.ContentPlaceHolder TitlePlaceHolder;
 

@@ -12,7 +12,7 @@ namespace GUI
     /// Master page for risk pages. When a "riskId" query value is given, the risk's name is shown
     /// as the title.
     /// </summary>
-    public class Risk : System.Web.UI.MasterPage
+    public class RiskMaster : System.Web.UI.MasterPage
     {
         protected ContentPlaceHolder TitlePlaceHolder;
         protected Literal Literal1;

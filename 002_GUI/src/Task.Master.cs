@@ -9,7 +9,7 @@ namespace GUI
     /// Master page for task pages. It only supplies placeholders and a title label, and has no
     /// logic of its own.
     /// </summary>
-    public class Task : System.Web.UI.MasterPage
+    public class TaskMaster : System.Web.UI.MasterPage
     {
         protected ContentPlaceHolder TitlePlaceHolder;
         protected Literal Literal1;

@@ -8,6 +8,10 @@ namespace GUI.Helpers
 {
     public class MessageHelper
     {
+        public enum NotificationType { Project = 1 }
+
+        public enum NotificationPriority { Normal = 2 }
+
         /// <summary>
         /// Fills the shared message.htm template for an activity or milestone. The entity name is
         /// HTML-encoded before it is placed into the title.
@@ -578,7 +582,7 @@ namespace GUI.Helpers
              /// trailing &lt;/b&gt; has no opening tag in this string; it must come from text or
              /// the surrounding markup. The name, url and comment are encoded.
              /// </summary>
-             public static string GetNotificationBody(string userName, string text, string url, string ntfName, string comment)
+             public static string GetNotificationBody(string userName, string text, string url, string ntfName, string comment = "")
         {
             // HtmlAttributeEncode escapes quotes, so a url containing '"' cannot end the href
             // attribute early.

@@ -8,11 +8,11 @@ using GUI.Shared;
 using MySql.Data.MySqlClient;
 using ProjectManagement.Model.EntityDataModel;
 using Telerik.Web.UI;
-using Resources = Resources.ProjectManagementUI;
 
 
 namespace GUI.Pages
 {
+    using Resources = global::Resources.ProjectManagementUI;
     public partial class ProjectCalendar : BasePage
     {
         private ActivityRepository repo = new ActivityRepository();

@@ -11,11 +11,11 @@ using GUI.Shared;
 using MySql.Data.MySqlClient;
 using ProjectManagement.Model.EntityDataModel;
 using Telerik.Web.UI;
-using Resources = Resources.ProjectManagementUI;
 using Utilities.Config;
 
 namespace GUI.Pages
 {
+    using Resources = global::Resources.ProjectManagementUI;
     public partial class ProjectUsers : BasePage
     {
         private ProjectRepository repo = new ProjectRepository();

@@ -377,7 +377,7 @@ namespace GUI.Shared
             return "";
         }
 
-        internal void ShowPopup(string message, bool error)
+        internal void ShowPopup(string message, bool error = false)
         {
 
             var script = "";
