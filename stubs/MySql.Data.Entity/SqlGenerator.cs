@@ -229,28 +229,34 @@ namespace MySql.Data.Entity
                 case DbExpressionKind.LeftOuterJoin:
                 {
                     var j = (DbJoinExpression)e;
-                    var left = Plain(Rel(j.Left.Expression));
-                    var right = Plain(Rel(j.Right.Expression));
+                    string leftWhere, rightWhere;
+                    var left = Joinable(Rel(j.Left.Expression), out leftWhere);
+                    var right = Joinable(Rel(j.Right.Expression), out rightWhere);
                     vars[j.Left.VariableName] = left.Element;
                     vars[j.Right.VariableName] = right.Element;
                     var rec = new Rec();
                     rec.Add(j.Left.VariableName, left.Element);
                     rec.Add(j.Right.VariableName, right.Element);
                     var keyword = e.ExpressionKind == DbExpressionKind.InnerJoin ? " INNER JOIN " : " LEFT OUTER JOIN ";
-                    return new Sel { From = left.From + keyword + Nested(right.From) + " ON " + Scalar(j.JoinCondition), Element = rec };
+                    var on = Scalar(j.JoinCondition);
+                    if (rightWhere != null) on = "(" + on + ") AND (" + rightWhere + ")";
+                    return new Sel { From = left.From + keyword + Nested(right.From) + " ON " + on, Element = rec, Where = leftWhere };
                 }
                 case DbExpressionKind.CrossJoin:
                 {
                     var from = new List<string>();
+                    var where = new List<string>();
                     var rec = new Rec();
                     foreach (var input in ((DbCrossJoinExpression)e).Inputs)
                     {
-                        var s = Plain(Rel(input.Expression));
+                        string inputWhere;
+                        var s = Joinable(Rel(input.Expression), out inputWhere);
                         vars[input.VariableName] = s.Element;
                         rec.Add(input.VariableName, s.Element);
                         from.Add(Nested(s.From));
+                        if (inputWhere != null) where.Add("(" + inputWhere + ")");
                     }
-                    return new Sel { From = string.Join(" CROSS JOIN ", from), Element = rec };
+                    return new Sel { From = string.Join(" CROSS JOIN ", from), Element = rec, Where = where.Count > 0 ? string.Join(" AND ", where) : null };
                 }
                 case DbExpressionKind.GroupBy:
                 {
@@ -284,7 +290,7 @@ namespace MySql.Data.Entity
                     var left = Rel(b.Left);
                     var right = Rel(b.Right);
                     var op = e.ExpressionKind == DbExpressionKind.UnionAll ? " UNION ALL " : e.ExpressionKind == DbExpressionKind.Intersect ? " INTERSECT " : " EXCEPT ";
-                    var alias = NewAlias("UnionAll");
+                    var alias = NewAlias(e.ExpressionKind.ToString());
                     int n = 0;
                     return new Sel
                     {
@@ -311,9 +317,17 @@ namespace MySql.Data.Entity
             }
         }
 
-        private Sel Plain(Sel s)
+        // A join input that is only filtered (and perhaps sorted, which a join does not keep) joins with its own FROM;
+        // its filter moves to the ON clause (right input) or the WHERE (left input). That keeps correlated references
+        // out of derived tables, which MariaDB does not allow.
+        private Sel Joinable(Sel s, out string where)
         {
-            return s.IsPlain ? s : Wrap(s);
+            where = null;
+            if (s.GroupBy != null || s.Limit != null || s.Offset != null || s.Distinct) return Wrap(s);
+            where = s.Where;
+            s.Where = null;
+            s.OrderBy = null;
+            return s;
         }
 
         private static string Nested(string from)
