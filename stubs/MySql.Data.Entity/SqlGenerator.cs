@@ -46,7 +46,6 @@ namespace MySql.Data.Entity
             public string Limit;
             public string Offset;
             public bool Distinct;
-            public bool IsPlain { get { return Where == null && GroupBy == null && OrderBy == null && Limit == null && Offset == null && !Distinct; } }
         }
 
         private readonly MySqlCommand command;
@@ -62,7 +61,7 @@ namespace MySql.Data.Entity
         public string Generate(DbCommandTree tree)
         {
             if (tree is DbQueryCommandTree)
-                return Render(Rel(((DbQueryCommandTree)tree).Query), true);
+                return Render(Rel(((DbQueryCommandTree)tree).Query));
             constantsAsParameters = true;
             if (tree is DbInsertCommandTree) return Insert((DbInsertCommandTree)tree);
             if (tree is DbUpdateCommandTree) return Update((DbUpdateCommandTree)tree);
@@ -294,7 +293,7 @@ namespace MySql.Data.Entity
                     int n = 0;
                     return new Sel
                     {
-                        From = "((" + Render(left, false) + ")" + op + "(" + Render(right, false) + ")) AS " + alias,
+                        From = "((" + Render(left) + ")" + op + "(" + Render(right) + ")) AS " + alias,
                         Element = Remap(left.Element, alias, ref n)
                     };
                 }
@@ -307,7 +306,7 @@ namespace MySql.Data.Entity
                     if (args.Count == 1) return s;
                     var parts = new List<string>();
                     foreach (var arg in args)
-                        parts.Add("(" + Render(new Sel { From = "(SELECT 1 AS X) AS " + NewAlias("SingleRowTable"), Element = Eval(arg) }, false) + ")");
+                        parts.Add("(" + Render(new Sel { From = "(SELECT 1 AS X) AS " + NewAlias("SingleRowTable"), Element = Eval(arg) }) + ")");
                     var unionAlias = NewAlias("UnionAll");
                     int n = 0;
                     return new Sel { From = "(" + string.Join(" UNION ALL ", parts) + ") AS " + unionAlias, Element = Remap(s.Element, unionAlias, ref n) };
@@ -339,7 +338,7 @@ namespace MySql.Data.Entity
         {
             var alias = NewAlias("Project");
             int n = 0;
-            return new Sel { From = "(" + Render(s, false) + ") AS " + alias, Element = Remap(s.Element, alias, ref n) };
+            return new Sel { From = "(" + Render(s) + ") AS " + alias, Element = Remap(s.Element, alias, ref n) };
         }
 
         private static Node Remap(Node node, string alias, ref int n)
@@ -351,7 +350,7 @@ namespace MySql.Data.Entity
             return rec;
         }
 
-        private string Render(Sel s, bool top)
+        private string Render(Sel s)
         {
             var sql = new StringBuilder("SELECT ");
             if (s.Distinct) sql.Append("DISTINCT ");
@@ -506,10 +505,10 @@ namespace MySql.Data.Entity
                 case DbExpressionKind.Element:
                 {
                     var s = Rel(((DbElementExpression)e).Argument);
-                    return new Leaf("(" + Render(s, false) + ")");
+                    return new Leaf("(" + Render(s) + ")");
                 }
                 case DbExpressionKind.IsEmpty:
-                    return new Leaf("(NOT EXISTS (" + Render(Rel(((DbIsEmptyExpression)e).Argument), false) + "))");
+                    return new Leaf("(NOT EXISTS (" + Render(Rel(((DbIsEmptyExpression)e).Argument)) + "))");
                 case DbExpressionKind.Any:
                 case DbExpressionKind.All:
                 {
@@ -520,7 +519,7 @@ namespace MySql.Data.Entity
                     var predicate = Scalar(q.Predicate);
                     if (e.ExpressionKind == DbExpressionKind.All) predicate = "NOT (" + predicate + ")";
                     s.Where = s.Where == null ? predicate : "(" + s.Where + ") AND (" + predicate + ")";
-                    var exists = "EXISTS (" + Render(s, false) + ")";
+                    var exists = "EXISTS (" + Render(s) + ")";
                     return new Leaf(e.ExpressionKind == DbExpressionKind.All ? "(NOT " + exists + ")" : exists);
                 }
                 default:
