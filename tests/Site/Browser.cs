@@ -45,6 +45,9 @@ namespace Tests.Site
                 .Cast<Match>().Select(m => WebUtility.HtmlDecode(m.Groups[1].Value)).FirstOrDefault(k => k == id || k.EndsWith("$" + id)) ?? id;
         }
 
+        /// <summary>The value the form would send for the control ID (null if the page has no such field).</summary>
+        public string this[string id] => Form.TryGetValue(Name(id), out string value) ? value : null;
+
         /// <summary>The text of the element whose id is the control ID or ends with "_" + ID, tags stripped.</summary>
         public string Text(string id)
         {

@@ -15,13 +15,15 @@ namespace Tests.Site
 
     /// <summary>
     /// Serves a copy of 002_GUI/src (with the test-only session module registered in its Web.config) through
-    /// start.sh on a fresh test database made from the schema script, and runs a local SMTP sink.
+    /// start.sh on a fresh test database made from the schema script, and runs a local SMTP sink. Ports and the state
+    /// folder come from TEST_PORT, TEST_DB_PORT, TEST_FCGI_PORT, TEST_SMTP_PORT, TEST_RUN; TEST_KEEP=1 leaves it running.
     /// </summary>
     public class SiteFixture : IDisposable
     {
-        public const int Port = 8081, DbPort = 3308, FcgiPort = 9001, SmtpPort = 2525;
+        public static readonly int Port = Setting("TEST_PORT", 8081), DbPort = Setting("TEST_DB_PORT", 3308),
+            FcgiPort = Setting("TEST_FCGI_PORT", 9001), SmtpPort = Setting("TEST_SMTP_PORT", 2525);
         public const string DbName = "ProjectManagementTest", SeedUser = "admin";
-        public static readonly string Run = Path.Combine(Path.GetTempPath(), "pm-tests");
+        public static readonly string Run = Environment.GetEnvironmentVariable("TEST_RUN") ?? Path.Combine(Path.GetTempPath(), "pm-tests");
         public static string MailLog => Path.Combine(Run, "mail.log");
         readonly string root = FindRoot(), env;
 
@@ -42,7 +44,13 @@ namespace Tests.Site
 
         public void Dispose()
         {
-            Stop();
+            if (Environment.GetEnvironmentVariable("TEST_KEEP") != "1")
+                Stop();
+        }
+
+        static int Setting(string name, int value)
+        {
+            return int.TryParse(Environment.GetEnvironmentVariable(name), out int set) ? set : value;
         }
 
         void Stop()
