@@ -130,7 +130,7 @@ namespace Telerik.Web.UI
         }
     }
 
-    [ParseChildren(true, "Content"), PersistChildren(false)]
+    [ParseChildren(true, "Content"), PersistChildren(false), ValidationProperty("Content")]
     public class RadEditor : WebControl, IPostBackDataHandler
     {
         public RadEditor() : base(HtmlTextWriterTag.Textarea)
@@ -148,13 +148,17 @@ namespace Telerik.Web.UI
         /// <summary>The content as plain text, without its tags.</summary>
         public string Text
         {
-            get { return HttpUtility.HtmlDecode(Regex.Replace(Regex.Replace(Content, @"<br\s*/?>|</p>", "\n", RegexOptions.IgnoreCase), "<[^>]*>", "")); }
+            get { return HttpUtility.HtmlDecode(Regex.Replace(Regex.Replace(Content, @"<br\s*/?>|</p>", "\n", RegexOptions.IgnoreCase), "<[^>]*>", "")).Trim(); }
         }
 
+        /// <summary>
+        /// The textarea itself is not posted; a hidden field posts its text URI-escaped, so that HTML passes the
+        /// request validation.
+        /// </summary>
         protected override void AddAttributesToRender(HtmlTextWriter writer)
         {
-            writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
             writer.AddAttribute(HtmlTextWriterAttribute.Rows, "10");
+            writer.AddAttribute("oninput", "document.getElementById('" + ClientID + "_content').value=encodeURIComponent(this.value)");
             base.AddAttributesToRender(writer);
         }
 
@@ -163,10 +167,20 @@ namespace Telerik.Web.UI
             writer.Write(HttpUtility.HtmlEncode(Content));
         }
 
+        public override void RenderEndTag(HtmlTextWriter writer)
+        {
+            base.RenderEndTag(writer);
+            writer.Write("<input type=\"hidden\" id=\"" + ClientID + "_content\" name=\"" + UniqueID + "\" value=\""
+                + HttpUtility.HtmlAttributeEncode(Uri.EscapeDataString(Content)) + "\" />");
+        }
+
         bool IPostBackDataHandler.LoadPostData(string postDataKey, NameValueCollection postCollection)
         {
             string posted = postCollection[postDataKey];
-            if (posted == null || posted == Content)
+            if (posted == null)
+                return false;
+            posted = Uri.UnescapeDataString(posted);
+            if (posted == Content)
                 return false;
             Content = posted;
             return true;

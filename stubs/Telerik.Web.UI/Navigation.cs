@@ -274,6 +274,7 @@ namespace Telerik.Web.UI
         }
     }
 
+    [ParseChildren(false), PersistChildren(true)]
     public class RadMultiPage : WebControl
     {
         public RadMultiPage() : base(HtmlTextWriterTag.Div)

@@ -43,7 +43,7 @@ namespace Telerik.Web.UI
 
     public delegate void RadComboBoxSelectedIndexChangedEventHandler(object sender, RadComboBoxSelectedIndexChangedEventArgs e);
 
-    [ParseChildren(true), PersistChildren(false)]
+    [ParseChildren(true), PersistChildren(false), ValidationProperty("SelectedValue")]
     public class RadComboBox : WebControl, IPostBackDataHandler
     {
         private readonly RadComboBoxItemCollection items = new RadComboBoxItemCollection();
