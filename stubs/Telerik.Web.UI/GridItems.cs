@@ -149,6 +149,30 @@ namespace Telerik.Web.UI
 
         public string NoMasterRecordsText { get; set; } = "No records to display.";
 
+        public bool AllowPaging
+        {
+            get { return Grid.AllowPaging; }
+            set { Grid.AllowPaging = value; }
+        }
+
+        public int PageSize
+        {
+            get { return Grid.PageSize; }
+            set { Grid.PageSize = value; }
+        }
+
+        public bool ShowFooter
+        {
+            get { return Grid.ShowFooter; }
+            set { Grid.ShowFooter = value; }
+        }
+
+        public bool AutoGenerateColumns
+        {
+            get { return Grid.AutoGenerateColumns; }
+            set { Grid.AutoGenerateColumns = value; }
+        }
+
         public GridDataKeyArray DataKeyValues { get; private set; }
 
         public GridDataItemCollection Items { get { return items; } }

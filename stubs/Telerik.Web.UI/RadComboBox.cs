@@ -48,6 +48,7 @@ namespace Telerik.Web.UI
     {
         private readonly RadComboBoxItemCollection items = new RadComboBoxItemCollection();
         private string customText;
+        private string pendingValue;
         private int savedCount = -1;
 
         public RadComboBox() : base(HtmlTextWriterTag.Select)
@@ -95,6 +96,7 @@ namespace Telerik.Web.UI
                 int i = items.FindIndex(x => x.Value == value);
                 if (i >= 0 || string.IsNullOrEmpty(value))
                     SelectedIndex = i;
+                pendingValue = i >= 0 ? null : value;
             }
         }
 
@@ -139,6 +141,8 @@ namespace Telerik.Web.UI
                     string value = string.IsNullOrEmpty(DataValueField) ? text : Convert.ToString(DataBinder.Eval(o, DataValueField));
                     items.Add(new RadComboBoxItem(text, value));
                 }
+            if (pendingValue != null)
+                SelectedValue = pendingValue;
             savedCount = -2;
         }
 

@@ -79,6 +79,9 @@ namespace Telerik.Web.UI
         public bool AllowCustomPaging { get; set; }
         public int VirtualItemCount { get; set; }
         public bool AllowFilteringByColumn { get; set; }
+
+        /// <summary>With no columns declared, a bound column is made for each simple property of the data.</summary>
+        public bool AutoGenerateColumns { get; set; }
         public bool ShowHeader { get; set; } = true;
         public bool ShowFooter { get; set; }
         public bool EnableAjaxSkinRendering { get; set; }
@@ -189,6 +192,16 @@ namespace Telerik.Web.UI
             }
             PageCount = pageCount;
 
+            if (AutoGenerateColumns && masterTableView.Columns.Count == 0 && page.Count > 0)
+            {
+                var fields = TypeDescriptor.GetProperties(page[0]).Cast<PropertyDescriptor>()
+                    .Where(p => p.PropertyType.IsPrimitive || p.PropertyType.IsEnum || p.PropertyType == typeof(string)
+                        || p.PropertyType == typeof(decimal) || p.PropertyType == typeof(DateTime) || Nullable.GetUnderlyingType(p.PropertyType) != null)
+                    .Select(p => p.Name).ToList();
+                ViewState["_ag"] = string.Join(",", fields);
+                GenerateColumns();
+            }
+
             string[] names = masterTableView.DataKeyNames ?? new string[0];
             keyValues = page.Select(d => names.Select(n => Eval(d, n)).ToArray()).ToList();
             ViewState["_k"] = new ArrayList(keyValues);
@@ -206,9 +219,18 @@ namespace Telerik.Web.UI
             Controls.Add(masterTableView);
         }
 
+        private void GenerateColumns()
+        {
+            string fields = ViewState["_ag"] as string;
+            if (!string.IsNullOrEmpty(fields) && masterTableView.Columns.Count == 0)
+                foreach (string f in fields.Split(','))
+                    masterTableView.Columns.Add(new GridBoundColumn { DataField = f, HeaderText = f });
+        }
+
         protected override void LoadViewState(object savedState)
         {
             base.LoadViewState(savedState);
+            GenerateColumns();
             var keys = ViewState["_k"] as ArrayList;
             if (keys != null)
                 keyValues = keys.Cast<object[]>().ToList();
@@ -457,6 +479,9 @@ namespace Telerik.Web.UI
                 }
                 if (item is GridDataItem && Page != null)
                 {
+                    foreach (GridButtonColumn column in columns.OfType<GridButtonColumn>())
+                        Page.ClientScript.RegisterForEventValidation(UniqueID,
+                            FireCommand + column.CommandName + ":" + item.ItemIndex.ToString(CultureInfo.InvariantCulture));
                     if (clientSettings.EnablePostBackOnRowClick)
                     {
                         string argument = RowClickCommandName + ":" + item.ItemIndex.ToString(CultureInfo.InvariantCulture);
@@ -507,9 +532,24 @@ namespace Telerik.Web.UI
             return true;
         }
 
+        /// <summary>
+        /// A client script may re-send a row's button command (after a confirmation, say) with
+        /// __doPostBack(gridUniqueID, 'FireCommand:CommandName:rowIndex').
+        /// </summary>
+        private const string FireCommand = "FireCommand:";
+
         void IPostBackEventHandler.RaisePostBackEvent(string eventArgument)
         {
             Page.ClientScript.ValidateEvent(UniqueID, eventArgument);
+            if (eventArgument.StartsWith(FireCommand, StringComparison.Ordinal))
+            {
+                int colon = eventArgument.LastIndexOf(':');
+                int index = int.Parse(eventArgument.Substring(colon + 1), CultureInfo.InvariantCulture);
+                string name = eventArgument.Substring(FireCommand.Length, colon - FireCommand.Length);
+                if (index >= 0 && index < Items.Count)
+                    OnItemCommand(new GridCommandEventArgs(Items[index], new CommandEventArgs(name, "")));
+                return;
+            }
             if (eventArgument.StartsWith(RowClickCommandName + ":", StringComparison.Ordinal))
             {
                 int index = int.Parse(eventArgument.Substring(RowClickCommandName.Length + 1), CultureInfo.InvariantCulture);
