@@ -1,6 +1,9 @@
 // Stand-in for Telerik.Web.UI RadAsyncUpload, RadProgressManager and RadProgressArea (commercial, not served):
 // a plain multiple-file input; the files posted with the form are the UploadedFiles, which the page saves
-// with SaveAs or reads through InputStream. The progress controls show nothing.
+// with SaveAs or reads through InputStream. With OnClientFileUploaded set, each chosen file is sent at once to
+// the WebResource handler, which keeps it in ~/App_Data/RadUploadTemp (the name prefixed to make it unique)
+// for the page's web methods, and the named client function is told the file name. The progress controls
+// show nothing.
 using System;
 using System.Collections.ObjectModel;
 using System.IO;
@@ -56,6 +59,9 @@ namespace Telerik.Web.UI
 
         public bool MultipleFileSelection { get; set; } = true;
 
+        /// <summary>A client function called as f(input, args) with args.get_fileName() after each file is kept.</summary>
+        public string OnClientFileUploaded { get; set; }
+
         /// <summary>The non-empty files posted under this control's name.</summary>
         public UploadedFileCollection UploadedFiles
         {
@@ -85,7 +91,41 @@ namespace Telerik.Web.UI
             writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
             if (MultipleFileSelection)
                 writer.AddAttribute("multiple", "multiple");
+            if (!string.IsNullOrEmpty(OnClientFileUploaded))
+                writer.AddAttribute("onchange", "var input=this,files=Array.prototype.slice.call(this.files);files.forEach(function(f){"
+                    + "var d=new FormData();d.append('file',f);var r=new XMLHttpRequest();r.open('POST','"
+                    + ResolveClientUrl("~/Telerik.Web.UI.WebResource.axd") + "?type=rau',true);r.onload=function(){if(r.status==200){var fn=window['"
+                    + HttpUtility.JavaScriptStringEncode(OnClientFileUploaded) + "'];if(fn)fn(input,{get_fileName:function(){return f.name;}});}};r.send(d);});this.value='';");
             base.AddAttributesToRender(writer);
+        }
+    }
+
+    /// <summary>Keeps the files that RadAsyncUpload sends before the form is posted (register for Telerik.Web.UI.WebResource.axd).</summary>
+    public class WebResource : IHttpHandler
+    {
+        public bool IsReusable { get { return true; } }
+
+        public void ProcessRequest(HttpContext context)
+        {
+            if (context.Request.QueryString["type"] != "rau" || context.Request.HttpMethod != "POST")
+            {
+                context.Response.StatusCode = 404;
+                return;
+            }
+            string folder = context.Server.MapPath("~/App_Data/RadUploadTemp");
+            Directory.CreateDirectory(folder);
+            var names = new System.Collections.Generic.List<string>();
+            HttpFileCollection files = context.Request.Files;
+            for (int i = 0; i < files.Count; i++)
+            {
+                string name = Path.GetFileName(files[i].FileName.Replace('\\', '/'));
+                if (string.IsNullOrEmpty(name))
+                    continue;
+                files[i].SaveAs(Path.Combine(folder, Guid.NewGuid().ToString("N") + name));
+                names.Add(name);
+            }
+            context.Response.ContentType = "application/json";
+            context.Response.Write(new System.Web.Script.Serialization.JavaScriptSerializer().Serialize(names));
         }
     }
 
