@@ -449,7 +449,7 @@ namespace Telerik.Web.UI
 
         private const string DragScript =
             "function radGridDragStart(e,i){e.dataTransfer.setData('text',''+i);}" +
-            "function radGridDrop(e,id,target,field,i){e.preventDefault();var s=e.dataTransfer.getData('text');if(s===''||s==null)return;" +
+            "function radGridDrop(e,target,field,i){e.preventDefault();var s=e.dataTransfer.getData('text');if(s===''||s==null)return;" +
             "var r=e.currentTarget.getBoundingClientRect();var below=(e.clientY-r.top)>r.height/2;" +
             "document.getElementById(field).value=s+','+i+','+(below?'Below':'Above');__doPostBack(target,'RowDrop');}";
 
@@ -495,7 +495,7 @@ namespace Telerik.Web.UI
                         item.Attributes["draggable"] = "true";
                         item.Attributes["ondragstart"] = "radGridDragStart(event," + i + ")";
                         item.Attributes["ondragover"] = "event.preventDefault()";
-                        item.Attributes["ondrop"] = "radGridDrop(event,'" + UniqueID + "','" + UniqueID + "','" + ClientID + "_drop'," + i + ")";
+                        item.Attributes["ondrop"] = "radGridDrop(event,'" + UniqueID + "','" + ClientID + "_drop'," + i + ")";
                     }
                 }
             }
