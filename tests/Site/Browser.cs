@@ -85,6 +85,8 @@ namespace Tests.Site
             set { cookies.Add(Site, new Cookie("TestUser", value ?? "")); }
         }
 
+        public string Cookie(string name) => cookies.GetCookies(Site)[name]?.Value;
+
         public Page Get(string path)
         {
             return Send(new HttpRequestMessage(HttpMethod.Get, new Uri(Site, path)));

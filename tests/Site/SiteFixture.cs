@@ -20,8 +20,8 @@ namespace Tests.Site
     /// </summary>
     public class SiteFixture : IDisposable
     {
-        public static readonly int Port = Setting("TEST_PORT", 8081), DbPort = Setting("TEST_DB_PORT", 3308),
-            FcgiPort = Setting("TEST_FCGI_PORT", 9001), SmtpPort = Setting("TEST_SMTP_PORT", 2525);
+        public static readonly int Port = Setting("TEST_PORT", 18081), DbPort = Setting("TEST_DB_PORT", 13308),
+            FcgiPort = Setting("TEST_FCGI_PORT", 19001), SmtpPort = Setting("TEST_SMTP_PORT", 12525);
         public const string DbName = "ProjectManagementTest", SeedUser = "admin";
         public static readonly string Run = Environment.GetEnvironmentVariable("TEST_RUN") ?? Path.Combine(Path.GetTempPath(), "pm-tests");
         public static string MailLog => Path.Combine(Run, "mail.log");
@@ -38,7 +38,15 @@ namespace Tests.Site
             Shell($"cp -a '{root}/002_GUI/src' '{site}' && cp '{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SessionModule.dll")}' '{site}/bin/'");
             WriteConfig(Path.Combine(site, "Web.config"));
             Shell($"/usr/bin/python3 -u -m aiosmtpd -n -l 127.0.0.1:{SmtpPort} > '{MailLog}' 2>&1 & echo $! > '{Run}/smtp.pid'");
-            Shell($"{env} bash '{root}/start.sh' > '{Run}/start.log' 2>&1");
+            try
+            {
+                Shell($"{env} bash '{root}/start.sh' > '{Run}/start.log' 2>&1");
+            }
+            catch
+            {
+                Stop();
+                throw;
+            }
             Db.ConnectionString = $"Server=127.0.0.1;Port={DbPort};Database={DbName};Uid=pm;Pwd=pm;SslMode=None";
         }
 
@@ -55,7 +63,7 @@ namespace Tests.Site
 
         void Stop()
         {
-            Shell($"[ -f '{Run}/smtp.pid' ] && kill $(cat '{Run}/smtp.pid'); rm -f '{Run}/smtp.pid'; " +
+            Shell($"[ -f '{Run}/smtp.pid' ] && kill $(cat '{Run}/smtp.pid') 2>/dev/null; rm -f '{Run}/smtp.pid'; " +
                   $"[ -d '{Run}' ] && {env} bash '{root}/start.sh' stop; true");
         }
 
