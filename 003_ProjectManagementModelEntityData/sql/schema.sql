@@ -1305,10 +1305,11 @@ CREATE TABLE `projectresource` (
   PRIMARY KEY (`Id`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
--- Messages per recipient: a Message joined with each of its MessageUser rows (read by MessageRepository).
+-- Messages per recipient: a Message joined with each of its MessageUser rows (read by MessageRepository); a NULL
+-- IsDeleted reads as 0 (not deleted), as the repository means it: its filters become CASE expressions that drop NULLs.
 CREATE VIEW `ViewMessage` AS
 SELECT m.`Id`, IFNULL(m.`Type`, 0) AS `Type`, m.`Folder`, m.`CreatedBy`, IFNULL(m.`Title`, '') AS `Title`, m.`Body`, m.`Url`,
-       m.`Comment`, m.`DateCreated`, p.`Name` AS `ProjectName`, mu.`IsRead`, mu.`IsReplayed`, mu.`IsForwarded`, mu.`IsDeleted`,
+       m.`Comment`, m.`DateCreated`, p.`Name` AS `ProjectName`, mu.`IsRead`, mu.`IsReplayed`, mu.`IsForwarded`, IFNULL(mu.`IsDeleted`, 0) AS `IsDeleted`,
        u.`Name` AS `UserName`, mu.`UserId`, mu.`Id` AS `MessageUserId`, m.`MessagePriority`, m.`DateSentReceived` AS `DateSendReceived`,
        IFNULL(mu.`DeactivationDate`, m.`DeactivationDate`) AS `DeactivationDate`
 FROM `Message` m

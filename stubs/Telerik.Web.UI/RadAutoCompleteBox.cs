@@ -62,7 +62,7 @@ namespace Telerik.Web.UI
         public string Method { get; set; }
     }
 
-    [ParseChildren(true), PersistChildren(false)]
+    [ParseChildren(true), PersistChildren(false), ValidationProperty("Text")]
     public class RadAutoCompleteBox : WebControl, IPostBackDataHandler
     {
         private readonly AutoCompleteBoxEntryCollection entries = new AutoCompleteBoxEntryCollection();
@@ -84,6 +84,9 @@ namespace Telerik.Web.UI
 
         public bool AutoPostBack { get; set; }
         public string EmptyMessage { get; set; }
+
+        /// <summary>The entries' texts, each followed by "; " (what a validator checks).</summary>
+        public string Text { get { return string.Concat(entries.Select(e => e.Text + "; ")); } }
 
         /// <summary>Entries as "value TAB text" lines, the form the hidden field posts.</summary>
         private string Serialize()

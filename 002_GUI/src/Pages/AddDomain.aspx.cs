@@ -6,7 +6,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Telerik.Web.UI;
-using Constants = ProjectManagement.Model.Constants.Shared;
 using ProjectManagement.Model.Constants;
 using GUI.Shared;
 using System.Transactions;
@@ -41,7 +40,7 @@ namespace GUI.Pages
             var domainName = repo.GetDomainByName(txtName.Text);
             var domain = repo.GetById(currentId);
 
-            if (domainName != null && (hdnId.Value.ToString() == ""))
+            if (domainName != null && (hdnId.Value.ToString() == "0"))
             {
                 ShowPopup(Resources.ProjectManagementUI.UI_DomainExists, false);
             }

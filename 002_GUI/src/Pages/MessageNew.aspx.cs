@@ -1,7 +1,5 @@
 using GUI.Helpers;
 using ProjectManagement.Model.EntityDataModel;
-using ProjectManagement.Reports.DataModel;
-using ProjectManagement.Reports.Reports;
 using Repository;
 using System;
 using System.Web.Configuration;
