@@ -1585,6 +1585,8 @@ INSERT INTO `InstitutionType` (`Id`, `Code`, `Name`, `CreatedBy`, `DateCreated`)
 INSERT INTO `OrganizationUnit` (`Id`, `Code`, `Name`, `InstitutionTypeId`, `CreatedBy`, `DateCreated`) VALUES (1, 'HQ', 'Head office', 1, 1, NOW());
 INSERT INTO `ExpenseType` (`Id`, `Code`, `Name`, `CreatedBy`, `DateCreated`) VALUES (1, 'MAT', 'Material', 1, NOW()), (2, 'TRV', 'Travel', 1, NOW()), (3, 'SRV', 'Services', 1, NOW());
 INSERT INTO `ResourceType` (`Id`, `Code`, `Name`, `CreatedBy`, `DateCreated`) VALUES (1, 'HR', 'Human resources', 1, NOW()), (2, 'MAT', 'Material', 1, NOW()), (3, 'EQ', 'Equipment', 1, NOW());
+INSERT INTO `ResourceTypeLocalized` (`Code`, `LanguageCode`, `Name`, `ParentId`, `CreatedBy`, `DateCreated`)
+ SELECT r.`Code`, l.`Code`, r.`Name`, r.`Id`, 1, NOW() FROM `Language` l CROSS JOIN `ResourceType` r ORDER BY r.`Id`, l.`Id`;
 INSERT INTO `ResourceMesurmentUnit` (`Id`, `Code`, `Name`, `CreatedBy`, `DateCreated`) VALUES (1, 'h', 'Hour', 1, NOW()), (2, 'pcs', 'Piece', 1, NOW()), (3, 'd', 'Day', 1, NOW());
 INSERT INTO `KanbanColor` (`Id`, `Code`, `Name`, `CreatedBy`, `DateCreated`) VALUES
  (1, '#3498DB', 'Blue', 1, NOW()), (2, '#F39C12', 'Orange', 1, NOW()), (3, '#2ECC71', 'Green', 1, NOW()), (4, '#E74C3C', 'Red', 1, NOW());

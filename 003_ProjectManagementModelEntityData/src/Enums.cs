@@ -10,6 +10,13 @@ namespace ProjectManagement.Model.EntityDataModel
         Canceled = 0
     }
 
+    /// <summary>Role ids: 1 system administrator, 4 member who may only view.</summary>
+    public enum UserRoleType
+    {
+        Administrator = 1,
+        Consultant = 4
+    }
+
     public static class Enums
     {
         /// <summary>Ids of the EnumPriority rows.</summary>

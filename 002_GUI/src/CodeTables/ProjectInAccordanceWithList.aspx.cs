@@ -8,11 +8,7 @@ using ProjectManagement.Model.EntityDataModel;
 using Repository;
 using Telerik.Web.UI;
 using GUI.Helpers;
-using Telerik.Reporting.Processing;
 using Utilities;
-using ProjectManagement.Reports;
-using Telerik.Reporting;
-using GrantLocalization = GUI.Helpers.GrantLocalization;
 
 namespace GUI.CodeTables
 {

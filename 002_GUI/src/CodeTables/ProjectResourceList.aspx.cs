@@ -276,7 +276,7 @@ namespace GUI.CodeTables
         protected void BtnCancelClick(object sender,EventArgs e)
         {
             Project currentProject1=(Project)Session["CurrentProject"];
-            Response.Redirect("Pages/ProjectResources.aspx?pid=" + currentProject1.Id.ToString());
+            Response.Redirect("~/Pages/ProjectResources.aspx?pid=" + currentProject1.Id.ToString());
         }
 
 

@@ -8,7 +8,6 @@ using Telerik.Web.UI;
 using System.Transactions;
 using GUI.Controls;
 using System.Collections.Generic;
-using GUI.Helpers.Localization;
 
 namespace GUI.CodeTables
 {
