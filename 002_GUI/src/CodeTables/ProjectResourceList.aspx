@@ -11,7 +11,7 @@
         <asp:RequiredFieldValidator ID="txtResourceRequired" runat="server" ControlToValidate="txtResource" Display="Dynamic"><asp:Literal ID="Literal1" runat="server" Text="Required" /></asp:RequiredFieldValidator></p>
     <p><asp:Literal ID="Literal2" runat="server" Text="Resource type" /><br />
         <telerik:RadComboBox ID="ddlResourceType" runat="server" />
-        <asp:RequiredFieldValidator ID="ddlResourceTypeRequired" runat="server" ControlToValidate="ddlResourceType" InitialValue="<%$ Resources:ProjectManagementUI, Common_Choose %>" Display="Dynamic"><asp:Literal ID="Literal4" runat="server" Text="Required" /></asp:RequiredFieldValidator></p>
+        <asp:RequiredFieldValidator ID="ddlResourceTypeRequired" runat="server" ControlToValidate="ddlResourceType" Display="Dynamic"><asp:Literal ID="Literal4" runat="server" Text="Required" /></asp:RequiredFieldValidator></p>
     <p><asp:Literal ID="Literal5" runat="server" Text="Description" /><br />
         <asp:TextBox ID="txtResourceDescription" runat="server" TextMode="MultiLine" /></p>
     <p><asp:Button ID="btnCancel" runat="server" Text="Back to the project" OnClick="BtnCancelClick" CausesValidation="false" />

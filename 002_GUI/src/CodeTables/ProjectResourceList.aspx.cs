@@ -102,7 +102,7 @@ namespace GUI.CodeTables
 
             var resourseTypes = repo.GetAllActiveResourceType(language);
 
-            GuiHelpers.SetTelerikComboData2(ddlResourceType, resourseTypes, true, "Id", "Name", false, "");
+            GuiHelpers.SetTelerikComboData2(ddlResourceType, resourseTypes, true, "ParentId", "Name", false, "");
         }
 
 
