@@ -10,10 +10,10 @@
                 <telerik:RadMenuItem Text="Search" NavigateUrl="~/Pages/SearchResult.aspx" />
             </Items>
         </telerik:RadMenuItem>
-        <telerik:RadMenuItem Text="Messages" NavigateUrl="~/Pages/Notifications.aspx">
+        <telerik:RadMenuItem Text="Messages" NavigateUrl="~/Pages/Messages.aspx?fId=1">
             <Items>
+                <telerik:RadMenuItem Text="Inbox" NavigateUrl="~/Pages/Messages.aspx?fId=1" />
                 <telerik:RadMenuItem Text="Notifications" NavigateUrl="~/Pages/Notifications.aspx" />
-                <telerik:RadMenuItem Text="New message" NavigateUrl="~/Pages/MessageNew.aspx" />
             </Items>
         </telerik:RadMenuItem>
         <telerik:RadMenuItem Text="Reports" NavigateUrl="~/Pages/Reports/ProjectsOverview.aspx">
