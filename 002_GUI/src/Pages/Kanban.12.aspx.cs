@@ -397,7 +397,7 @@ namespace GUI.Pages
 									{
 										if (mailSetting.useWebService)
 										{
-											var result1 = MailService.SendEmail(mailrequest, mailsettings);
+											MailService.SendEmail(mailrequest, mailsettings);
 										}
 										else
 										{
@@ -618,7 +618,7 @@ namespace GUI.Pages
 								{
 									if (mailSetting.useWebService)
 									{
-										var result = MailService.SendEmail(mailrequest, mailsettings);
+										MailService.SendEmail(mailrequest, mailsettings);
 									}
 									else
 									{
