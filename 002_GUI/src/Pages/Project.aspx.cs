@@ -14,7 +14,7 @@ using Utilities.IO;
 
 namespace GUI.Pages
 {
-    public partial class Project : BasePage
+    public partial class ProjectPage : BasePage
     {
 
         #region Properties

@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Telerik.Web.UI;
-using ProjectManagement.Model.Helpers;
 
 namespace GUI.Pages
 {

@@ -443,7 +443,7 @@ namespace GUI.Pages
                         {
                             if (mailSettings.useWebService)
                             {
-                                var result = Utilities.Net.MailService.SendEmail(obj, m);
+                                Utilities.Net.MailService.SendEmail(obj, m);
 
                             }
                             else

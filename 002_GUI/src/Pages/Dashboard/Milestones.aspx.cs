@@ -5,7 +5,6 @@ using System.Linq;
 using ProjectManagement.Model.EntityDataModel;
 using Repository;
 using Telerik.Web.UI;
-using Utilities.Text;
 namespace GUI.Pages.Dashboard
 {
     public partial class Milestoness : Shared.BasePage

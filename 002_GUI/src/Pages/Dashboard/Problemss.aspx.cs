@@ -10,10 +10,7 @@ namespace GUI.Pages.Dashboard
     using Telerik.Web.UI;
     using Utilities.IO;
     using Utilities.Text;
-    using ProjectProgressTypeScale = Utilities.Text.ProjectProgressTypeScale;
     using ResourcesW = Resources.ProjectManagementUI;
-    using CurrentProjectSession = global::GUI.Shared.CurrentProjectSession;
-    using CurrentUser = global::GUI.Shared.CurrentUser;
     using Helpers;
 
     public partial class Problemss : BasePage

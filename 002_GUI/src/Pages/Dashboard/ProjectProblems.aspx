@@ -1,0 +1,17 @@
+<%@ Page Language="C#" MasterPageFile="~/OneColumn.Master" AutoEventWireup="true" CodeBehind="ProjectProblems.aspx.cs" Inherits="GUI.Pages.Dashboard.ProjectProblems" %>
+<asp:Content ContentPlaceHolderID="Content" runat="server">
+    <h1 id="pageTitle" runat="server"><asp:Literal ID="Literal1" runat="server" Text="List" /></h1>
+    <button id="btnBack" runat="server" type="button" onclick="history.back()"><asp:Literal ID="Literal3" runat="server" Text="Back" /></button>
+        <telerik:RadGrid ID="grdList_User" runat="server" AllowPaging="true" PageSize="20" OnNeedDataSource="grdList_User_OnNeedDataSource" OnItemCommand="grdList_User_OnItemCommand">
+            <MasterTableView DataKeyNames="Id">
+                <Columns>
+                    <telerik:GridBoundColumn DataField="Name" HeaderText="Name" UniqueName="Name" />
+                    <telerik:GridBoundColumn DataField="ResolveUntil" HeaderText="Resolve until" UniqueName="ResolveUntil" DataFormatString="{0:d}" />
+                    <telerik:GridBoundColumn DataField="IsClosed" HeaderText="Closed" UniqueName="IsClosed" />
+                    <telerik:GridButtonColumn CommandName="Select" Text="Open" UniqueName="SelectColumn" />
+                    <telerik:GridButtonColumn CommandName="Delete" Text="Delete" UniqueName="DeleteColumn" ConfirmText="Delete?" />
+                </Columns>
+            </MasterTableView>
+        </telerik:RadGrid>
+    <telerik:RadAjaxLoadingPanel ID="RadAjaxLoadingPanel2" runat="server"><asp:Literal ID="Literal2" runat="server" Text="Please wait..." /></telerik:RadAjaxLoadingPanel>
+</asp:Content>

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="LoadEntities.cs" Class="GUI.WebService.LoadEntities" %>
