@@ -101,12 +101,14 @@ namespace Repository
 
         /// <summary>
         /// Gives a user added to a project a settings row of his own, with every section visible,
-        /// unless he already has one. Saves at once.
+        /// unless he already has one. Saves at once, also the changes already pending on this
+        /// repository (ProjectUsers changes a member's role and relies on this save).
         /// </summary>
         public void SaveDefaultProjectSettingIfMissing(long projectId, long userId)
         {
             if (GetSettingByUserAndProjectId(projectId, userId) != null)
             {
+                entities.SaveChanges();
                 return;
             }
             ProjectSetting setting = new ProjectSetting();

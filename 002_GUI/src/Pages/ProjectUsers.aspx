@@ -9,15 +9,15 @@
     <telerik:RadAjaxPanel ID="RadAjaxPanel1" runat="server" LoadingPanelID="RadAjaxLoadingPanel1">
         <h2><asp:Literal ID="Literal39" runat="server" Text="Team" /></h2>
         <p><asp:Literal ID="Literal4" runat="server" Text="User" /><asp:Literal ID="Literal2" runat="server" Text=" *" />
-            <asp:HiddenField ID="hdnId" runat="server" />
+            <asp:HiddenField ID="hdnId" runat="server" Value="0" />
             <telerik:RadAutoCompleteBox ID="radAddUserAutocomplete" runat="server" EmptyMessage="Type a name">
                 <WebServiceSettings Path="~/WebService/LoadEntities.asmx" Method="GetUsers" />
             </telerik:RadAutoCompleteBox>
             <asp:RequiredFieldValidator ID="radAddUserAutocompleteRequired" runat="server" ControlToValidate="radAddUserAutocomplete" Visible="false" /></p>
         <p><asp:Literal ID="Literal5" runat="server" Text="Role" /><asp:Literal ID="Literal3" runat="server" Text=" *" />
             <telerik:RadComboBox ID="ddlRole" runat="server" />
-            <asp:RequiredFieldValidator ID="ddlRoleRequired" runat="server" ControlToValidate="ddlRole" Display="Dynamic" EnableClientScript="false" ValidationGroup="AddUser" Text="Required" /></p>
-        <button id="btnAddUser" runat="server" type="submit" onserverclick="btnAddUser_onserverclick" validationgroup="AddUser"><asp:Literal ID="Literal1" runat="server" Text="Save" /></button>
+            <asp:RequiredFieldValidator ID="ddlRoleRequired" runat="server" ControlToValidate="ddlRole" Display="Dynamic" EnableClientScript="false" Text="Required" /></p>
+        <button id="btnAddUser" runat="server" type="submit" onserverclick="btnAddUser_onserverclick"><asp:Literal ID="Literal1" runat="server" Text="Save" /></button>
         <telerik:RadGrid ID="grdProjectUsers" runat="server" OnNeedDataSource="grdProjectUsers_OnNeedDataSource" OnItemCommand="grdProjectUsers_OnItemCommand">
             <MasterTableView DataKeyNames="Id" NoMasterRecordsText="No team members.">
                 <Columns>

@@ -1,6 +1,6 @@
 <%@ Page Language="C#" MasterPageFile="~/OneColumn.Master" AutoEventWireup="true" CodeBehind="Problemss.aspx.cs" Inherits="GUI.Pages.Dashboard.Problemss" %>
 <asp:Content ContentPlaceHolderID="Content" runat="server">
-    <h1 id="pageTitle" runat="server">List</h1>
+    <h1 id="pageTitle" runat="server">Issues</h1>
         <telerik:RadGrid ID="grdList_User" runat="server" AllowPaging="true" PageSize="20" OnNeedDataSource="grdList_User_OnNeedDataSource" OnItemCommand="grdList_User_OnItemCommand">
             <MasterTableView DataKeyNames="Problem.Id">
                 <Columns>

@@ -1,6 +1,6 @@
 <%@ Page Language="C#" MasterPageFile="~/OneColumn.Master" AutoEventWireup="true" CodeBehind="ProjectActivities.aspx.cs" Inherits="GUI.Pages.Dashboard.ProjectActivities" %>
 <asp:Content ContentPlaceHolderID="Content" runat="server">
-    <h1 id="pageTitle" runat="server">List</h1>
+    <h1 id="pageTitle" runat="server">Activities</h1>
         <telerik:RadGrid ID="grdList" runat="server" AllowPaging="true" PageSize="20" OnNeedDataSource="grdList_OnNeedDataSource" OnItemCommand="grdTaskList_OnItemCommand">
             <MasterTableView DataKeyNames="Id">
                 <Columns>

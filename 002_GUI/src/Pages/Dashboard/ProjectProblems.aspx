@@ -1,6 +1,7 @@
 <%@ Page Language="C#" MasterPageFile="~/OneColumn.Master" AutoEventWireup="true" CodeBehind="ProjectProblems.aspx.cs" Inherits="GUI.Pages.Dashboard.ProjectProblems" %>
 <asp:Content ContentPlaceHolderID="Content" runat="server">
-    <h1 id="pageTitle" runat="server"><asp:Literal ID="Literal1" runat="server" Text="List" /></h1>
+    <p><asp:Literal ID="Literal1" runat="server" Text="Dashboard" /></p>
+    <h1 id="pageTitle" runat="server">Issues</h1>
     <button id="btnBack" runat="server" type="button" onclick="history.back()"><asp:Literal ID="Literal3" runat="server" Text="Back" /></button>
         <telerik:RadGrid ID="grdList_User" runat="server" AllowPaging="true" PageSize="20" OnNeedDataSource="grdList_User_OnNeedDataSource" OnItemCommand="grdList_User_OnItemCommand">
             <MasterTableView DataKeyNames="Id">

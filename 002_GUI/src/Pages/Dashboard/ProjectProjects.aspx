@@ -1,6 +1,6 @@
 <%@ Page Language="C#" MasterPageFile="~/OneColumn.Master" AutoEventWireup="true" CodeBehind="ProjectProjects.aspx.cs" Inherits="GUI.Pages.Dashboard.ProjectProjects" %>
 <asp:Content ContentPlaceHolderID="Content" runat="server">
-    <h1 id="pageTitle" runat="server">List</h1>
+    <h1 id="pageTitle" runat="server">Projects</h1>
         <telerik:RadGrid ID="grdProjectList" runat="server" AllowPaging="true" PageSize="20" OnNeedDataSource="grdProjectList_OnNeedDataSource" OnItemCommand="grdProjectList_OnItemCommand">
             <MasterTableView DataKeyNames="Id">
                 <Columns>

@@ -1,6 +1,7 @@
 <%@ Page Language="C#" MasterPageFile="~/OneColumn.Master" AutoEventWireup="true" CodeBehind="Riskss.aspx.cs" Inherits="GUI.Pages.Dashboard.Riskss" %>
 <asp:Content ContentPlaceHolderID="Content" runat="server">
-    <h1 id="pageTitle" runat="server"><asp:Literal ID="Literal1" runat="server" Text="List" /></h1>
+    <p><asp:Literal ID="Literal1" runat="server" Text="Dashboard" /></p>
+    <h1 id="pageTitle" runat="server">Risks</h1>
     <button id="btnBack" runat="server" type="button" onclick="history.back()"><asp:Literal ID="Literal2" runat="server" Text="Back" /></button>
     <telerik:RadAjaxPanel ID="RadAjaxPanel2" runat="server" LoadingPanelID="RadAjaxLoadingPanel2">
         <telerik:RadGrid ID="grdList" runat="server" AllowPaging="true" PageSize="20" OnNeedDataSource="grdList_OnNeedDataSource" OnItemCommand="grdTaskList_OnItemCommand">

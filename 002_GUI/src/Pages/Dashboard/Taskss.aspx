@@ -1,6 +1,7 @@
 <%@ Page Language="C#" MasterPageFile="~/OneColumn.Master" AutoEventWireup="true" CodeBehind="Taskss.aspx.cs" Inherits="GUI.Pages.Dashboard.Taskss" %>
 <asp:Content ContentPlaceHolderID="Content" runat="server">
-    <h1 id="pageTitle" runat="server"><asp:Literal ID="Literal1" runat="server" Text="List" /></h1>
+    <p><asp:Literal ID="Literal1" runat="server" Text="Dashboard" /></p>
+    <h1 id="pageTitle" runat="server">Tasks</h1>
     <telerik:RadAjaxPanel ID="RadAjaxPanel2" runat="server" LoadingPanelID="RadAjaxLoadingPanel2">
         <telerik:RadGrid ID="grdTaskList_UserDashboard" runat="server" AllowPaging="true" PageSize="20" OnNeedDataSource="grdTaskList_UserDashboard_OnNeedDataSource" OnItemCommand="grdTaskList_UserDashboard_OnItemCommand">
             <MasterTableView DataKeyNames="Task.Id">
