@@ -41,7 +41,8 @@
             function confirmCallBackFn(arg) {
                 if (!arg) return;
                 document.getElementById('<%= hdnDeletePitanje.ClientID %>').value = 'Pitao';
-                var index = document.getElementById('<%= hdnDeleteIndeks.ClientID %>').value;
+                // on a full post-back the server's updateRowId('i') runs before this block defines it: read i from it
+                var index = document.getElementById('<%= hdnDeleteIndeks.ClientID %>').value || (/updateRowId\('(\d+)'\)/.exec(document.body.innerHTML) || [])[1];
                 document.querySelectorAll('#<%= grdProjectUsers.ClientID %> a.deleteUser')[index].click();
             }
         </script>
