@@ -13,10 +13,10 @@
             <telerik:RadAutoCompleteBox ID="radAddUserAutocomplete" runat="server" EmptyMessage="Type a name">
                 <WebServiceSettings Path="~/WebService/LoadEntities.asmx" Method="GetUsers" />
             </telerik:RadAutoCompleteBox>
-            <asp:RequiredFieldValidator ID="radAddUserAutocompleteRequired" runat="server" ControlToValidate="radAddUserAutocomplete" Visible="false" /></p>
+            <asp:RequiredFieldValidator ID="radAddUserAutocompleteRequired" runat="server" ControlToValidate="radAddUserAutocomplete" Display="Dynamic" EnableClientScript="false" Text="Required" /></p>
         <p><asp:Literal ID="Literal5" runat="server" Text="Role" /><asp:Literal ID="Literal3" runat="server" Text=" *" />
             <telerik:RadComboBox ID="ddlRole" runat="server" />
-            <asp:RequiredFieldValidator ID="ddlRoleRequired" runat="server" ControlToValidate="ddlRole" Display="Dynamic" EnableClientScript="false" Text="Required" /></p>
+            <asp:RequiredFieldValidator ID="ddlRoleRequired" runat="server" ControlToValidate="ddlRole" Display="Dynamic" Text="Required" /></p>
         <button id="btnAddUser" runat="server" type="submit" onserverclick="btnAddUser_onserverclick"><asp:Literal ID="Literal1" runat="server" Text="Save" /></button>
         <telerik:RadGrid ID="grdProjectUsers" runat="server" OnNeedDataSource="grdProjectUsers_OnNeedDataSource" OnItemCommand="grdProjectUsers_OnItemCommand">
             <MasterTableView DataKeyNames="Id" NoMasterRecordsText="No team members.">
