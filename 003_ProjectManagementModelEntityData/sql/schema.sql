@@ -1597,6 +1597,6 @@ INSERT INTO `KanbanColumnsLocalized` (`LanguageCode`, `ParentId`, `Name`, `Descr
 -- Mail goes to an SMTP server on this machine.
 INSERT INTO `Mailsetting` (`Id`, `mailServer`, `mailUsername`, `mailPassword`, `mailPort`, `mailFrom`, `enableSSL`, `DateCreated`,
   `IsMailValidated`, `protocol`, `DisplayName`, `useWebService`, `IsActive`) VALUES
- (1, '127.0.0.1', '', '', 25, 'pm@localhost', 0, NOW(), 1, 'smtp', 'Project management', 0, 1);
+ (1, '127.0.0.1', 'pm', '', 2525, 'pm@localhost', 0, NOW(), 1, 'smtp', 'Project management', 0, 1);
 
 SET FOREIGN_KEY_CHECKS = 1;

@@ -175,7 +175,7 @@ namespace Repository
         {
             if (password != null)
             {
-                return Utilities.Text.AesCrypt.DecryptStringAES(password, "");
+                return Utilities.Text.AesCrypt.DecryptStringAES(password, "<AES_PASSPHRASE>");
             }
             else
             {
