@@ -16,16 +16,17 @@ namespace Tests.Site
     /// <summary>
     /// Serves a copy of 002_GUI/src (with the test-only session module registered in its Web.config) through
     /// start.sh on a fresh test database made from the schema script, and runs a local SMTP sink. Ports and the state
-    /// folder come from TEST_PORT, TEST_DB_PORT, TEST_FCGI_PORT, TEST_SMTP_PORT, TEST_RUN; TEST_KEEP=1 leaves it running.
+    /// folder (default tests/bin/run) come from TEST_PORT, TEST_DB_PORT, TEST_FCGI_PORT, TEST_SMTP_PORT, TEST_RUN; TEST_KEEP=1 leaves it running.
     /// </summary>
     public class SiteFixture : IDisposable
     {
         public static readonly int Port = Setting("TEST_PORT", 18081), DbPort = Setting("TEST_DB_PORT", 13308),
             FcgiPort = Setting("TEST_FCGI_PORT", 19001), SmtpPort = Setting("TEST_SMTP_PORT", 12525);
         public const string DbName = "ProjectManagementTest", SeedUser = "admin";
-        public static readonly string Run = Environment.GetEnvironmentVariable("TEST_RUN") ?? Path.Combine(Path.GetTempPath(), "pm-tests");
+        static readonly string root = FindRoot();
+        public static readonly string Run = Environment.GetEnvironmentVariable("TEST_RUN") ?? Path.Combine(root, "tests", "bin", "run");
         public static string MailLog => Path.Combine(Run, "mail.log");
-        readonly string root = FindRoot(), env;
+        readonly string env;
 
         public SiteFixture()
         {
