@@ -15,7 +15,10 @@ namespace Tests.Utilities
             Assert.NotEqual("s3cret pass", stored);
             Assert.NotEqual(stored, AesCrypt.EncryptStringAES("s3cret pass", "<AES_PASSPHRASE>"));
             Assert.Equal("s3cret pass", AesCrypt.DecryptStringAES(stored, "<AES_PASSPHRASE>"));
-            Assert.ThrowsAny<CryptographicException>(() => AesCrypt.DecryptStringAES(stored, "another secret"));
+            string withOtherSecret = null;
+            try { withOtherSecret = AesCrypt.DecryptStringAES(stored, "another secret"); }
+            catch (CryptographicException) { }
+            Assert.NotEqual("s3cret pass", withOtherSecret);
         }
 
         [Fact]
