@@ -52,12 +52,15 @@ namespace Tests.Gui
         public void DashboardListsTheUsersProjectsAndCountsItsItemsByDueDate()
         {
             long user = NewUser("dashboard", "x");
-            long mine = Project("Dashboard mine", user), other = Project("Dashboard other", 1);
-            // tasks: today, soon (tomorrow and the 7th day), overdue, closed (overdue), too far ahead; one on another project
+            long mine = Project("Dashboard mine", user), other = Project("Dashboard other", 1), archived = Project("Dashboard archived", user);
+            Db.Exec("UPDATE `Project` SET `IsArchived` = 1 WHERE `Id` = @p0", archived);
+            // tasks: today, soon (tomorrow and the 7th day), overdue, closed (overdue), too far ahead; none of another
+            // user's or of an archived project
             foreach (int days in new[] { 0, 1, 7, -3, 8 })
                 Activity(mine, user, days, false, false);
             Activity(mine, user, -5, true, false);
             Activity(other, 1, 0, false, false);
+            Activity(archived, user, 0, false, false);
             // milestones: soon, overdue twice, closed
             foreach (int days in new[] { 2, -1, -9 })
                 Activity(mine, user, days, false, true);
@@ -122,8 +125,11 @@ namespace Tests.Gui
             Page wrong = browser.Click(page, "btnSave", "txtOldPassword", "not it", "txtNewPassword", "new secret", "txtNewPasswordRepeated", "new secret");
             Assert.Contains("The old password is not correct.", wrong.Html);
             Assert.Equal("old secret", StoredPassword(user));
+            Page mismatch = browser.Click(wrong, "btnSave", "txtOldPassword", "old secret", "txtNewPassword", "new secret", "txtNewPasswordRepeated", "other");
+            Assert.Contains("The new password and its repetition do not match.", mismatch.Html);
+            Assert.Equal("old secret", StoredPassword(user));
 
-            browser.Click(wrong, "btnSave", "txtOldPassword", "old secret", "txtNewPassword", "new secret", "txtNewPasswordRepeated", "new secret");
+            browser.Click(mismatch, "btnSave", "txtOldPassword", "old secret", "txtNewPassword", "new secret", "txtNewPasswordRepeated", "new secret");
             Assert.Equal("new secret", StoredPassword(user));
         }
 
@@ -139,6 +145,7 @@ namespace Tests.Gui
             Db.Exec("UPDATE `Mailsetting` SET `mailPort` = @p0, `mailUsername` = 'pm' WHERE `IsActive` = 1", SiteFixture.SmtpPort);
             var browser = new Browser("");
             Page page = browser.Get("ForgottenPassword.aspx");
+            Assert.Contains("There is no user with this e-mail address.", browser.Click(page, "btnSendEmail", "txtEmail", "nobody@localhost").Html);
 
             Page sent = browser.Click(page, "btnSendEmail", "txtEmail", "forgetful@localhost");
 
