@@ -37,6 +37,29 @@ namespace ProjectManagement.Model.EntityDataModel
         Comment = 1
     }
 
+    /// <summary>Role ids: 4 member who may only view, 7 external user.</summary>
+    public enum BrineViaRoles
+    {
+        Viewer = 4,
+        Guest = 7
+    }
+
+    /// <summary>Role id 7: external user, kept off projects he is not on.</summary>
+    public enum EnumUserType
+    {
+        TeamMember = 7
+    }
+
+    public static class BaseEnum
+    {
+        /// <summary>Role ids: 1 system administrator, 4 member who may only view.</summary>
+        public enum RoleType
+        {
+            ApplicationAdministrator = 1,
+            Guest = 4
+        }
+    }
+
     public static class Enums
     {
         /// <summary>Ids of the EnumPriority rows.</summary>

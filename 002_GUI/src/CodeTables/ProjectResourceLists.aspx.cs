@@ -8,7 +8,6 @@ using Repository;
 using Telerik.Web.UI;
 using System.Transactions;
 using Resources;
-using GUI.Helpers.Localization;
 using System.Web.UI.WebControls;
 using System.Web;
 

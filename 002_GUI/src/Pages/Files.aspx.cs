@@ -8,7 +8,6 @@ using Resources;
 using Telerik.Web.UI;
 using ProjectManagement.Model.EntityDataModel;
 using GUI.Helpers;
-using GUI.Management;
 
 namespace GUI.Pages
 {

@@ -6,12 +6,10 @@ using GUI.Helpers;
 using ProjectManagement.Model.EntityDataModel;
 using Repository;
 using Resources;
-using ProjectManagement.Reports.Reports;
-using ProjectManagement.Reports.ReportModels.ProjectLists;
 
 namespace GUI.Pages
 {
-    public partial class ProjectDemographicData : Shared.BasePage
+    public partial class ProjectDemographicDataPage : Shared.BasePage
     {
         /// <summary>
         /// Instance of the entities (ORM) objects model

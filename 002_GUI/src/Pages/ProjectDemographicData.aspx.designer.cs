@@ -1,6 +1,6 @@
 namespace GUI.Pages
 {
-    public partial class ProjectDemographicData
+    public partial class ProjectDemographicDataPage
     {
         protected global::GUI.Controls.ProjectNavTest ProjectNavTest;
         protected global::System.Web.UI.WebControls.Literal Literal7;

@@ -1,6 +1,5 @@
 using ProjectManagement.Model.EntityDataModel;
 using Repository;
-using Repository.LookUp;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -12,7 +12,7 @@ using System.Collections.Generic;
 
 namespace GUI.Pages
 {
-	public partial class ProjectUser : BasePage
+	public partial class ProjectUserPage : BasePage
     {
         #region Variables
 
