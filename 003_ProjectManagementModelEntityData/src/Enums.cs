@@ -17,26 +17,6 @@ namespace ProjectManagement.Model.EntityDataModel
         Consultant = 4
     }
 
-    /// <summary>Role ids: 1 system administrator, 2 project manager, 4 member (guest of a project).</summary>
-    public enum Roles
-    {
-        Admin = 1,
-        Manager = 2,
-        Guest = 4
-    }
-
-    /// <summary>Role id 7: external user, kept off projects he is not on.</summary>
-    public enum RoleEnum
-    {
-        Konkurenca = 7
-    }
-
-    /// <summary>Message.Type of a notification.</summary>
-    public enum MessageType
-    {
-        Comment = 1
-    }
-
     /// <summary>Role ids: 4 member who may only view, 7 external user.</summary>
     public enum BrineViaRoles
     {
@@ -58,6 +38,26 @@ namespace ProjectManagement.Model.EntityDataModel
             ApplicationAdministrator = 1,
             Guest = 4
         }
+    }
+
+    /// <summary>Role ids: 1 system administrator, 2 project manager, 4 member (guest of a project).</summary>
+    public enum Roles
+    {
+        Admin = 1,
+        Manager = 2,
+        Guest = 4
+    }
+
+    /// <summary>Role id 7: external user, kept off projects he is not on.</summary>
+    public enum RoleEnum
+    {
+        Konkurenca = 7
+    }
+
+    /// <summary>Message.Type of a notification.</summary>
+    public enum MessageType
+    {
+        Comment = 1
     }
 
     public static class Enums

@@ -149,7 +149,7 @@ namespace GUI.CodeTables
             }
             List<ResourceTypeLocalized> resTypeLocalizedList = repo.GetAllActiveResourceType(lang);
 
-            GuiHelpers.SetTelerikComboData2(ddlResourceType, resTypeLocalizedList, true, "Id", "Name", false, "");
+            GuiHelpers.SetTelerikComboData2(ddlResourceType, resTypeLocalizedList, true, "ParentId", "Name", false, "");
         }
 
         /// <summary>

@@ -21,6 +21,14 @@ namespace GUI.Pages
 
         private Project _currentProject;
 
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!Page.IsPostBack)
+                RefreshCombos();
+            RefreshGrid();
+            ManagePermissions();
+        }
+
         protected void grdProjectBudgetItemCommand(object source, GridCommandEventArgs e)
         {
             if (e.Item is GridDataItem)
@@ -163,7 +171,7 @@ namespace GUI.Pages
         {
             // The false argument and CompleteRequest end the request without the thread abort that
             // Response.Redirect(url) would raise.
-            Response.Redirect(getVirtualPath() + "/CodeTables/OrganizationUnitLists.aspx?comm=1&pid=" + currentProject.Id, false);
+            Response.Redirect(getVirtualPath() + "/CodeTables/OrganizationUnitList.aspx?comm=1&pid=" + currentProject.Id, false);
             Context.ApplicationInstance.CompleteRequest();
         }
 

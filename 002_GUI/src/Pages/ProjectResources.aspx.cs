@@ -374,7 +374,7 @@ namespace GUI.Pages
             {
                
 
-                ResourceTypeLocalized r = repo.GetResourceTypeByIdLocalized(language, Convert.ToInt64(e.Entry.Value.ToString()));
+                ResourceTypeLocalized r = repo.GetResourceTypeByIdLocalized(language, Convert.ToInt64(repoPR.GetResourceById(Convert.ToInt64(e.Entry.Value)).ResourceTypeId.ToString()));
                 txtResourceType.Text = r.Name;
                 hdnTipResursa.Value = r.ParentId.ToString();
                 ddlValueList.Focus();
