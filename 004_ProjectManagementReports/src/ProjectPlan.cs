@@ -5,7 +5,6 @@ namespace ProjectManagement.Reports
     using System;
     using System.Web;
     using Telerik.Reporting;
-    using Telerik.Reporting.Drawing;
     using Utilities.Text;
 
     /// <summary>

@@ -1,9 +1,6 @@
 using System;
 using Telerik.Reporting;
-using Telerik.Reporting.Processing;
 using Model = ProjectManagement.Model;
-using appUtilities = Utilities.Support;
-using global::Shared.Enumerations;
 using GUI.Shared;
 
 namespace GUI.Pages.Reports
