@@ -60,6 +60,18 @@ namespace ProjectManagement.Model.EntityDataModel
         Comment = 1
     }
 
+    /// <summary>Message.Type of a project notice.</summary>
+    public enum MessageTypes
+    {
+        Project = 1
+    }
+
+    /// <summary>Message.MessagePriority, as the other notices of an activity write it.</summary>
+    public enum MessagePriorityTypes
+    {
+        High = 2
+    }
+
     public static class Enums
     {
         /// <summary>Ids of the EnumPriority rows.</summary>

@@ -85,6 +85,9 @@ namespace Telerik.Web.UI
         public bool AutoPostBack { get; set; }
         public string EmptyMessage { get; set; }
 
+        /// <summary>A client function called as f(box, args) before each request; args.get_context() is the context sent.</summary>
+        public string OnClientRequesting { get; set; }
+
         /// <summary>The entries' texts, each followed by "; " (what a validator checks).</summary>
         public string Text { get { return string.Concat(entries.Select(e => e.Text + "; ")); } }
 
@@ -153,7 +156,8 @@ namespace Telerik.Web.UI
             string postBack = AutoPostBack ? Page.ClientScript.GetPostBackEventReference(this, "") : "";
             string url = string.IsNullOrEmpty(webServiceSettings.Path) ? "" : ResolveClientUrl(webServiceSettings.Path) + "/" + webServiceSettings.Method;
             Page.ClientScript.RegisterStartupScript(typeof(RadAutoCompleteBox), ClientID,
-                "radAcInit('" + ClientID + "','" + HttpUtility.JavaScriptStringEncode(url) + "',function(){" + postBack + "});", true);
+                "radAcInit('" + ClientID + "','" + HttpUtility.JavaScriptStringEncode(url) + "',function(){" + postBack + "},'"
+                + HttpUtility.JavaScriptStringEncode(OnClientRequesting ?? "") + "');", true);
         }
 
         protected override void RenderContents(HtmlTextWriter writer)
@@ -166,7 +170,7 @@ namespace Telerik.Web.UI
         }
 
         private const string Script = @"
-function radAcInit(id,url,changed){
+function radAcInit(id,url,changed,requesting){
  var box=document.getElementById(id),input=document.getElementById(id+'_text'),field=document.getElementById(id+'_entries');
  var list=box.getElementsByTagName('ul')[0],shown=box.getElementsByTagName('span')[0],timer=null;
  function read(){return field.value?field.value.split('\n').map(function(l){var t=l.indexOf('\t');return {v:l.substring(0,t),t:l.substring(t+1)};}):[];}
@@ -178,7 +182,8 @@ function radAcInit(id,url,changed){
    var li=document.createElement('li');li.textContent=it.Text;li.style.cursor='pointer';li.onmousedown=function(){var a=read();
    if(!a.some(function(e){return e.v==it.Value;})){a.push({v:it.Value,t:it.Text});write(a);changed();}input.value='';list.style.display='none';};list.appendChild(li);});
    list.style.display=list.children.length?'block':'none';};
-  r.send(JSON.stringify({context:{Text:input.value}}));}
+  var c={Text:input.value};if(requesting&&window[requesting])window[requesting](box,{get_context:function(){return c;}});
+  r.send(JSON.stringify({context:c}));}
  input.onkeyup=function(){clearTimeout(timer);timer=setTimeout(ask,250);};
  input.onblur=function(){setTimeout(function(){list.style.display='none';},200);};
  draw();

@@ -50,7 +50,7 @@ namespace GUI.Controls
             {
                 liUsers.Attributes.Add("class", "active");
             }
-            else if (Page is Pages.Activity)
+            else if (Page is ActivityPage)
             {
                 liBasicData.Attributes.Add("class", "active");
             }

@@ -10,11 +10,8 @@ using Utilities.Net;
 using Telerik.Web.UI;
 using GUI.Controls;
 using GUI.Helpers;
-using Constants = GUI.Shared.Constants;
 using Resources;
-using ProjectManagement.Model.ReportingModel;
 using ProjectManagement.Model.EntityDataModel;
-using Telerik.Reporting;
 using System.Net.Mail;
 using GUI.Shared;
 
@@ -23,7 +20,7 @@ namespace GUI.Pages
     /// <summary>
     /// Activity edit page.
     /// </summary>
-    public partial class Activity : BasePage
+    public partial class ActivityPage : BasePage
     {
         private ProjectRepository repopr = new ProjectRepository();
         private ActivityRepository repo = new ActivityRepository();

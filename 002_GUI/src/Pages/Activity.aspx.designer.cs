@@ -1,6 +1,6 @@
 namespace GUI.Pages
 {
-    public partial class Activity
+    public partial class ActivityPage
     {
         protected global::GUI.Controls.ActivityNavigation ActivityNavigation;
         protected global::System.Web.UI.WebControls.Literal Literal1;

@@ -102,11 +102,11 @@ namespace GUI.Pages
 
             foreach (AutoCompleteBoxEntry entry in this.radActivityAutocomplete.Entries)
             {
-                //Check if item already assigned as preprocess
+                //Check if item already assigned as preprocess (by another active record)
                 bool exists = false;
                 foreach (ActivityPreprocess ap in parentActivity.ActivityPreprocesses.ToList())
                 {
-                    if (entry.Value == ap.ReferingActivityId.ToString() && record.Id > 0)
+                    if (entry.Value == ap.ReferingActivityId.ToString() && ap.Id != record.Id && ap.DeactivationDate == null)
                     {
                         exists = true;
                     }

@@ -1,0 +1,8 @@
+namespace GUI.Pages
+{
+    public partial class ActivityResources
+    {
+        protected global::GUI.Controls.ActivityNavigation ActivityNavigation;
+        protected global::Telerik.Web.UI.RadGrid grdResources;
+    }
+}
