@@ -310,5 +310,25 @@ namespace Tests.Gui
             Assert.NotNull(Scalar("SELECT `DeactivationDate` FROM `ActivityPreprocess` WHERE `Id` = @p0", link) as DateTime?);
             Assert.DoesNotContain("Foundation", Regex.Match(page.Html, "<table.*</table>", RegexOptions.Singleline).Value);
         }
+    
+        [Fact]
+        public void ResourcesAndDocumentsTabsListTheActivitysRowsAndRemoveOne()
+        {
+            long project = NewProject("Equipped activity", 1), id = NewActivity(project, "Fence the site", 1);
+            long resource = Db.Exec("INSERT INTO `Resource` (`ResourceName`, `CreatedBy`, `DateCreated`, `ResourceTypeId`) VALUES ('Excavator', 1, NOW(), 1)");
+            long planned = Db.Exec("INSERT INTO `projectresource` (`ProjectId`, `ResourceId`, `ResourceTypeId`, `ValueProjectResource`, `Cost`, `PlanedAmount`, `CreatedBy`, `DateCreated`) VALUES (@p0, @p1, 1, 1, 50, 10, 1, NOW())", project, resource);
+            long used = Db.Exec("INSERT INTO `ActivityResource` (`ActivityId`, `Amount`, `UnitPrice`, `Cost`, `CreatedBy`, `DateCreated`, `ProjectResourceId`) VALUES (@p0, 4, 50, 200, 1, NOW(), @p1)", id, planned);
+            Db.Exec("INSERT INTO `ActivityDocument` (`ActivityId`, `CreatedBy`, `DateCreated`, `DocumentName`, `FileName`) VALUES (@p0, 1, NOW(), 'fence-plan.pdf', 'x1fence-plan.pdf')", id);
+            var browser = new Browser();
+
+            Page resources = browser.Get("Pages/ActivityResources.aspx?pid=" + project + "&aid=" + id);
+            Assert.Contains("<td>Excavator</td>", resources.Html);
+            Assert.Contains("ActivityDocuments.aspx?aid=" + id, resources.Html);
+            Page removed = browser.PostBack(resources, RowCommand(resources, "Excavator", "Remove"), "");
+            Assert.NotNull(Scalar("SELECT `DeactivationDate` FROM `ActivityResource` WHERE `Id` = @p0", used) as DateTime?);
+            Assert.DoesNotContain("Excavator", removed.Html);
+
+            Assert.Contains("<td>fence-plan.pdf</td>", browser.Get("Pages/ActivityDocuments.aspx?pid=" + project + "&aid=" + id).Html);
+        }
     }
 }

@@ -90,15 +90,26 @@ namespace Tests.Gui
             Assert.Equal("/Pages/ProjectDashboard.aspx?pId=" + first, Path(opened));
             Assert.Contains("List first", opened.Html);
 
+            // the administrator's list holds the other tests' projects too: the page that shows the row
             var admin = new Browser();
-            list = admin.Get("Pages/ProjectList.aspx");
-            Assert.Contains("List of somebody else", list.Html);
+            Assert.Contains("List of somebody else", ListPageWith(admin, "List of somebody else").Html);
+            list = ListPageWith(admin, "List second");
             Page after = admin.PostBack(list, RowCommand(list, "List second", "Delete"), "");
             Assert.NotNull(Scalar("SELECT `DeactivationDate` FROM `Project` WHERE `Id` = @p0", second) as DateTime?);
             Assert.Null(Scalar("SELECT `DeactivationDate` FROM `Project` WHERE `Id` = @p0", first) as DateTime?);
             Assert.DoesNotContain("List second", after.Html);
-            Assert.Contains("List first", after.Html);
-            Assert.DoesNotContain("List second", browser.Get("Pages/ProjectList.aspx").Html);
+            Page own = browser.Get("Pages/ProjectList.aspx");
+            Assert.Contains("List first", own.Html);
+            Assert.DoesNotContain("List second", own.Html);
+        }
+
+        /// <summary>The project list page (of 20 rows) that shows the text, following the pager's page links.</summary>
+        static Page ListPageWith(Browser browser, string text)
+        {
+            Page list = browser.Get("Pages/ProjectList.aspx");
+            for (int p = 2; !list.Html.Contains(text) && list.Html.Contains(">" + p + "</a>"); p++)
+                list = browser.PostBack(list, Regex.Match(list.Html, @"__doPostBack\(&#39;([^&]*)&#39;,&#39;&#39;\)"">" + p + "</a>").Groups[1].Value, "");
+            return list;
         }
 
         [Fact]
