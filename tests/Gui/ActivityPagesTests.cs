@@ -84,7 +84,8 @@ namespace Tests.Gui
         [Fact]
         public void ActivityIsCreatedEditedAndGetsASubActivity()
         {
-            long project = NewProject("Built activities", 1), member = NewUser("activity member", 4);
+            Db.Exec("UPDATE `Mailsetting` SET `mailPort` = @p0, `mailUsername` = 'pm' WHERE `IsActive` = 1", SiteFixture.SmtpPort);
+            long project = NewProject("Built activities", 1), member = NewUser("activitymember", 4);
             Member(project, member, 4);
             var browser = new Browser();
             Page list = browser.Get("Pages/ActivityList.aspx?pid=" + project);
@@ -102,8 +103,10 @@ namespace Tests.Gui
             string notices = "SELECT COUNT(*) FROM `MessageUser` mu JOIN `Message` m ON m.`Id` = mu.`MessageId` WHERE mu.`UserId` = @p0 AND m.`ProjectId` = @p1";
             Assert.Equal(1L, Count(notices, member, project));
 
-            // an edit notifies the other team members again, not the one who saved
-            browser.Click(saved, "btnSave", "txtName", "Site survey");
+            // an edit notifies the other team members again, not the one who saved, and mails the ticked ones
+            string tick = Regex.Match(saved.Html, @"name=""([^""]*checkBoxUser)"" />\s*activitymember<").Groups[1].Value;
+            browser.Click(saved, "btnSave", "txtName", "Site survey", tick, "on", "txtComment", "Renamed");
+            Assert.True(SiteFixture.MailArrived("activitymember@localhost"));
             Assert.Equal("Site survey", Scalar("SELECT `Name` FROM `Activity` WHERE `Id` = @p0", id));
             Assert.Equal(2L, Count("SELECT COUNT(*) FROM `MessageUser` mu JOIN `Message` m ON m.`Id` = mu.`MessageId` WHERE mu.`UserId` = @p0 AND m.`ProjectId` = @p1", member, project));
             Assert.Equal(0L, Count("SELECT COUNT(*) FROM `MessageUser` mu JOIN `Message` m ON m.`Id` = mu.`MessageId` WHERE mu.`UserId` = 1 AND m.`ProjectId` = @p0", project));
