@@ -9,7 +9,7 @@ namespace ProjectManagement.Model.EntityDataModel
     [Serializable]
     [EdmEntityType(NamespaceName = "ProjectManagementModel", Name = "ProjectDocument")]
     [DataContract(IsReference = true)]
-    public partial class ProjectDocument : EntityObject
+    public partial class ProjectDocument : EntityObject, IDomainObject
     {
         #region Primitive Properties
 

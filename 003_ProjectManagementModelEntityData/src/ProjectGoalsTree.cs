@@ -9,7 +9,7 @@ namespace ProjectManagement.Model.EntityDataModel
     [Serializable]
     [EdmEntityType(NamespaceName = "ProjectManagementModel", Name = "ProjectGoalsTree")]
     [DataContract(IsReference = true)]
-    public partial class ProjectGoalsTree : EntityObject
+    public partial class ProjectGoalsTree : EntityObject, IDomainObject
     {
         #region Primitive Properties
 

@@ -9,7 +9,7 @@ namespace ProjectManagement.Model.EntityDataModel
     [Serializable]
     [EdmEntityType(NamespaceName = "ProjectManagementModel", Name = "ProjectProblemTree")]
     [DataContract(IsReference = true)]
-    public partial class ProjectProblemTree : EntityObject
+    public partial class ProjectProblemTree : EntityObject, IDomainObject
     {
         #region Primitive Properties
 

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="ResourceExchangeService.cs" Class="GUI.WebService.ResourceExchangeService" %>
