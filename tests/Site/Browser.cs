@@ -112,7 +112,7 @@ namespace Tests.Site
             return Send(new HttpRequestMessage(HttpMethod.Post, new Uri(page.Uri, page.Action)) { Content = new FormUrlEncodedContent(form) });
         }
 
-        Page Send(HttpRequestMessage request)
+        public Page Send(HttpRequestMessage request)
         {
             using (HttpResponseMessage response = client.SendAsync(request).Result)
                 return new Page(response.RequestMessage.RequestUri, response.Content.ReadAsStringAsync().Result);

@@ -81,10 +81,11 @@ namespace Tests.Site
             SetSetting(doc, "TestUser", SeedUser);
             SetSetting(doc, "mailServer", "127.0.0.1");
             SetSetting(doc, "mailPort", SmtpPort.ToString());
-            foreach (XmlElement cs in doc.SelectNodes("/configuration/connectionStrings/add"))
+            foreach (XmlElement cs in doc.SelectNodes("/configuration/connectionStrings/add|/configuration/appSettings/add[@key='connectionStringSql']"))
             {
-                string value = Regex.Replace(cs.GetAttribute("connectionString"), @"(?i)\b(database|initial catalog)=[^;""&]*", "$1=" + DbName);
-                cs.SetAttribute("connectionString", Regex.Replace(value, @"(?i)\bport=\d+", "Port=" + DbPort));
+                string attribute = cs.HasAttribute("connectionString") ? "connectionString" : "value";
+                string value = Regex.Replace(cs.GetAttribute(attribute), @"(?i)\b(database|initial catalog)=[^;""&]*", "$1=" + DbName);
+                cs.SetAttribute(attribute, Regex.Replace(value, @"(?i)\bport=\d+", "Port=" + DbPort));
             }
             doc.Save(path);
         }
