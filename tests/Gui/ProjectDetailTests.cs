@@ -12,13 +12,23 @@ namespace Tests.Gui
 {
     /// <summary>Issue 9: target users, demographic data, locations, applicants, budget, resources, documents, trees, logframe, calendar.</summary>
     [Collection("Site")]
-    public class ProjectDetailTests
+    public class ProjectDetailTests : IDisposable
     {
+        readonly System.Collections.Generic.List<long> projects = new System.Collections.Generic.List<long>();
+
+        /// <summary>The test's projects are deactivated after it, so that they do not fill the project lists of other tests.</summary>
+        public void Dispose()
+        {
+            foreach (long project in projects)
+                Db.Exec("UPDATE `Project` SET `DeactivationDate` = NOW() WHERE `Id` = @p0", project);
+        }
+
         /// <summary>A project of the administrator with a price of 1000 in currency 1.</summary>
-        static long NewProject(Browser browser, string name, bool isPrivate = false)
+        long NewProject(Browser browser, string name, bool isPrivate = false)
         {
             long id = Db.Exec("INSERT INTO `Project` (`Name`, `ProjectNumber`, `CreatedBy`, `DateCreated`, `StartDate`, `EndDate`, `IsArchived`, `IsPrivate`, `ManagerId`, `CurrencyId`, `ProjectStatusId`, `ProjectPrice`) " +
                 "VALUES (@p0, @p0, 1, NOW(), CURDATE(), CURDATE() + INTERVAL 3 MONTH, 0, @p1, 1, 1, 1, 1000)", name, isPrivate);
+            projects.Add(id);
             return id;
         }
 
