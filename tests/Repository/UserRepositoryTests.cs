@@ -1,0 +1,59 @@
+using System;
+using System.Linq;
+using Repository;
+using Xunit;
+using static Tests.RepositoryTests.RepositoryDb;
+
+namespace Tests.RepositoryTests
+{
+    [Collection("Site")]
+    public class UserRepositoryTests
+    {
+        [Fact]
+        public void AuthenticationTakesTheUserNameAndTheAesPassword()
+        {
+            long id = NewUser("s3cret");
+            string userName = new UserRepository().GetUserName(id);
+
+            Assert.Equal(id, new UserRepository().GetForAuthentication(userName, "s3cret").Id);
+            Assert.Null(new UserRepository().GetForAuthentication(userName, "wrong"));
+            Assert.Null(new UserRepository().GetForAuthentication(userName + "x", "s3cret"));
+        }
+
+        [Fact]
+        public void DeactivatedUserCannotLogIn()
+        {
+            long id = NewUser("s3cret", DateTime.Now.AddDays(-1));
+            string userName = new UserRepository().GetUserName(id);
+
+            Assert.Null(new UserRepository().GetForAuthentication(userName, "s3cret"));
+        }
+
+        [Fact]
+        public void DeactivateKeepsTheRowButDropsTheUserFromActiveLists()
+        {
+            long id = NewUser();
+            var repository = new UserRepository();
+
+            repository.Deactivate(id);
+
+            Assert.Equal(1, Count("User", "Id", id));
+            Assert.NotNull(new UserRepository().GetById(id).DeactivationDate);
+            Assert.DoesNotContain(new UserRepository().GetAllActive(), u => u.Id == id);
+        }
+
+        [Fact]
+        public void ProjectUsersAreTheActiveUsersLinkedToTheProject()
+        {
+            long project = NewProject();
+            long member = NewUser(), gone = NewUser(deactivated: DateTime.Now), outsider = NewUser();
+            long role = NewRole();
+            Insert("UserProject", new { ProjectId = project, UserId = member, RoleId = role });
+            Insert("UserProject", new { ProjectId = project, UserId = gone, RoleId = role });
+
+            var users = new UserRepository().GetAllActiveByProjectId(project).Select(u => u.Id).ToList();
+
+            Assert.Equal(new[] { member }, users);
+        }
+    }
+}
