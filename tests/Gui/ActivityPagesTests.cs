@@ -272,7 +272,7 @@ namespace Tests.Gui
             Assert.Contains("readings.txt", saved);
             Assert.Equal("Levels at noon", Scalar("SELECT `Description` FROM `ActivityDocumentNote` WHERE `ActivityId` = @p0 AND `DocumentName` = 'readings.txt'", update));
             string stored = (string)Scalar("SELECT `FileName` FROM `ActivityDocumentNote` WHERE `ActivityId` = @p0", update);
-            Assert.Equal("level readings", System.IO.File.ReadAllText(System.IO.Path.Combine(SiteFixture.Run, "site/App_Data/Documents/ActivityNotes", stored)));
+            Assert.Equal("level readings", System.IO.File.ReadAllText(System.IO.Path.Combine(SiteFixture.Run, "site/Files/Documents/Task", stored)));
             Assert.Equal(1L, Count("SELECT COUNT(*) FROM `MessageUser` mu JOIN `Message` m ON m.`Id` = mu.`MessageId` WHERE mu.`UserId` = @p0 AND m.`ProjectId` = @p1", member, project));
 
             var call = new StringContent("{\"updateId\":\"" + update + "\"}", System.Text.Encoding.UTF8, "application/json");

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Threading;
 using Tests.Site;
 using Utilities.Text;
 using Xunit;
@@ -46,7 +45,7 @@ namespace Tests.Messages
                     var anonymous = new Browser("");
                     anonymous.Click(anonymous.Get("ForgottenPassword.aspx"), "btnSendEmail", "txtEmail", "mail_reader@localhost");
 
-                    Assert.True(Arrived(log, "mail_reader@localhost"), "no mail through the saved settings");
+                    Assert.True(SiteFixture.MailArrived("mail_reader@localhost", log), "no mail through the saved settings");
                     Assert.Contains("Issue 15 mail", File.ReadAllText(log));
                 }
                 finally
@@ -55,14 +54,6 @@ namespace Tests.Messages
                     Db.Exec("UPDATE `Mailsetting` SET `IsActive` = (`Id` = @p0)", active);
                 }
             }
-        }
-
-        static bool Arrived(string log, string text)
-        {
-            for (int i = 0; i < 30; i++, Thread.Sleep(500))
-                if (File.Exists(log) && File.ReadAllText(log).Contains(text))
-                    return true;
-            return false;
         }
     }
 }

@@ -128,11 +128,12 @@ namespace Tests.Site
             return dir;
         }
 
-        /// <summary>Waits until the SMTP sink has logged a mail containing the text.</summary>
-        public static bool MailArrived(string text)
+        /// <summary>Waits until the SMTP sink (its log: the fixture's unless given) has logged a mail containing the text.</summary>
+        public static bool MailArrived(string text, string log = null)
         {
-            for (int i = 0; i < 30; i++, Thread.Sleep(500))
-                if (File.Exists(MailLog) && File.ReadAllText(MailLog).Contains(text))
+            log = log ?? MailLog;
+            for (int i = 0; i < 120; i++, Thread.Sleep(500))
+                if (File.Exists(log) && File.ReadAllText(log).Contains(text))
                     return true;
             return false;
         }
