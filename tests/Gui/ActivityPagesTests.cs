@@ -223,6 +223,25 @@ namespace Tests.Gui
         }
 
         [Fact]
+        public void ReorderWebMethodMovesAnActivityWithinItsLevelOnly()
+        {
+            long project = NewProject("Reordered by number", 1);
+            long a = NewActivity(project, "First job", 1), b = NewActivity(project, "Second job", 2), c = NewActivity(project, "Third job", 3);
+            var client = new HttpClient();
+            Func<long, int, string> reorder = (id, number) => client.PostAsync(new Uri(Browser.Site, "Pages/ActivityList.aspx/ReorderActivities"),
+                new StringContent("{\"activityId\":\"" + id + "\",\"orderNumber\":\"" + number + "\"}", System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+            Func<long, int> order = id => Convert.ToInt32(Scalar("SELECT `OrdinalNumber` FROM `Activity` WHERE `Id` = @p0", id));
+
+            Assert.Contains("The ordinal number cannot be bigger than 3", reorder(c, 4));
+            Assert.Contains("An activity with this ordinal number already exists.", reorder(c, 3));
+            Assert.Equal(new[] { 1, 2, 3 }, new[] { order(a), order(b), order(c) });
+
+            Assert.Contains("\"Passed\":true", reorder(c, 1));
+            Assert.Equal(1, order(c));
+            Assert.Equal(new[] { 2, 3 }, new[] { order(a), order(b) });
+        }
+
+        [Fact]
         public void UsersAreAssignedToAnActivityAndRemoved()
         {
             Db.Exec("UPDATE `Mailsetting` SET `mailPort` = @p0, `mailUsername` = 'pm' WHERE `IsActive` = 1", SiteFixture.SmtpPort);
