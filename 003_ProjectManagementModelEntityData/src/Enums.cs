@@ -72,6 +72,26 @@ namespace ProjectManagement.Model.EntityDataModel
         High = 2
     }
 
+    /// <summary>Message.Type of a notice of a milestone's users.</summary>
+    public enum EnumMessageTypes
+    {
+        Activity = 1
+    }
+
+    public static class EnumHelper
+    {
+        /// <summary>Message.Type of a notification.</summary>
+        public enum MessageGlobalType
+        {
+            Notification = 1
+        }
+
+        public enum MessagePriority
+        {
+            Normal = 2
+        }
+    }
+
     public static class Enums
     {
         /// <summary>Ids of the EnumPriority rows.</summary>

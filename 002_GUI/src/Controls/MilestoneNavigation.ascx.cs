@@ -32,7 +32,7 @@ namespace GUI.Controls
             {
                 SetTabsAndLinks();
             }
-            if (Page is GUI.Pages.Milestone)
+            if (Page is GUI.Pages.MilestonePage)
             {
                 liMilestone.Attributes.Add("class", "selected");
             }

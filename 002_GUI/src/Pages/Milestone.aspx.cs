@@ -20,7 +20,7 @@ using System.Web;
 
 namespace GUI.Pages
 {
-    public partial class Milestone : BasePage
+    public partial class MilestonePage : BasePage
     {
         MilestoneRepository repo = new MilestoneRepository();
         UserRepository userRepo = new UserRepository();

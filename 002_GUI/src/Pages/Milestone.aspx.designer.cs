@@ -1,6 +1,6 @@
 namespace GUI.Pages
 {
-    public partial class Milestone
+    public partial class MilestonePage
     {
         protected global::GUI.Controls.MilestoneNavigation MilestoneNavigation;
         protected global::Telerik.Web.UI.RadAjaxPanel RadAjaxPanel1;

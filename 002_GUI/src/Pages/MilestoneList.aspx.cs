@@ -14,7 +14,6 @@ using System.Web.UI;
 using GUI.Controls;
 using ProjectManagement.Reports;
 using Telerik.Reporting;
-using Telerik.Reporting.Processing;
 using Utilities;
 using Utilities.IO;
 

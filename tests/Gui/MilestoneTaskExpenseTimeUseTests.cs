@@ -1,0 +1,179 @@
+using System;
+using System.Text.RegularExpressions;
+using Tests.Site;
+using Xunit;
+
+namespace Tests.Gui
+{
+    /// <summary>Issue 14: milestones, tasks, expenses and time use of a project.</summary>
+    [Collection("Site")]
+    public class MilestoneTaskExpenseTimeUseTests
+    {
+        static long NewUser(string userName, long role)
+        {
+            return Db.Exec("INSERT INTO `User` (`Name`, `UserName`, `Email`, `Password`, `RoleId`, `CreatedBy`, `DateCreated`) VALUES (@p0, @p0, @p1, 'x', @p2, 1, NOW())",
+                userName, userName + "@localhost", role);
+        }
+
+        /// <summary>A project that started 10 days ago, with the administrator in the team as project manager.</summary>
+        static long NewProject(string name, bool isPrivate = false)
+        {
+            long id = Db.Exec("INSERT INTO `Project` (`Name`, `ProjectNumber`, `CreatedBy`, `DateCreated`, `StartDate`, `EndDate`, `IsArchived`, `IsPrivate`, `ManagerId`, `CurrencyId`, `ProjectStatusId`, `ProjectPrice`) " +
+                "VALUES (@p0, @p0, 1, NOW(), CURDATE() - INTERVAL 10 DAY, CURDATE() + INTERVAL 3 MONTH, 0, @p1, 1, 1, 1, 1000)", name, isPrivate);
+            Db.Exec("INSERT INTO `UserProject` (`ProjectId`, `RoleId`, `UserId`) VALUES (@p0, 2, 1)", id);
+            return id;
+        }
+
+        static void Member(long project, long user, long role)
+        {
+            Db.Exec("INSERT INTO `UserProject` (`ProjectId`, `RoleId`, `UserId`) VALUES (@p0, @p1, @p2)", project, role, user);
+        }
+
+        static long NewActivity(long project, string name)
+        {
+            return Db.Exec("INSERT INTO `Activity` (`Name`, `StartDate`, `EndDate`, `Progress`, `DateCreated`, `CreatedBy`, `ProjectId`, `IsClosed`, `IsMilestone`, `DateUpdated`, `UpdatedBy`, `OrdinalNumber`, `CurrencyId`) " +
+                "VALUES (@p0, CURDATE(), CURDATE() + INTERVAL 5 DAY, 0, NOW(), 1, @p1, 0, 0, NOW(), 1, 1, 1)", name, project);
+        }
+
+        static long NewMilestone(long project, string name)
+        {
+            return Db.Exec("INSERT INTO `Milestone` (`Name`, `StartDate`, `IsClosed`, `ProjectId`, `CreatedBy`, `DateCreated`) VALUES (@p0, CURDATE(), 0, @p1, 1, NOW())", name, project);
+        }
+
+        static string Day(int days) => DateTime.Today.AddDays(days).ToString("yyyy-MM-dd");
+
+        /// <summary>The post-back target of the row link with the text, in the table row that contains the row text.</summary>
+        static string RowCommand(Page page, string rowText, string linkText)
+        {
+            Match row = Regex.Match(page.Html, @"<tr\b(?:(?!</tr>).)*" + Regex.Escape(rowText) + @"(?:(?!</tr>).)*</tr>", RegexOptions.Singleline);
+            Assert.True(row.Success, rowText);
+            return Regex.Match(row.Value, @"__doPostBack\((?:'|&#39;)([^'&]*)(?:'|&#39;)[^>]*>" + Regex.Escape(linkText) + "<").Groups[1].Value;
+        }
+
+        /// <summary>The post-back target of a control that posts back through __doPostBack (an HTML button).</summary>
+        static string Target(Page page, string id)
+        {
+            return Regex.Match(page.Html, @"__doPostBack\((?:'|&#39;)([^'&]*\$" + id + ")").Groups[1].Value;
+        }
+
+        /// <summary>The name of the notify box of the user on a form with a chkUsers list.</summary>
+        static string Tick(Page page, string userName)
+        {
+            return Regex.Match(page.Html, @"name=""([^""]*checkBoxUser)"" />\s*" + Regex.Escape(userName) + "<").Groups[1].Value;
+        }
+
+        static object Scalar(string sql, params object[] args) => Db.Scalar(sql, args);
+
+        static long Count(string sql, params object[] args) => Convert.ToInt64(Db.Scalar(sql, args));
+
+        static long Notices(long user, long project) =>
+            Count("SELECT COUNT(*) FROM `MessageUser` mu JOIN `Message` m ON m.`Id` = mu.`MessageId` WHERE mu.`UserId` = @p0 AND m.`ProjectId` = @p1", user, project);
+
+        [Fact]
+        public void MilestonesAreListedExportedAndDeletedWithANoticeToTheTeam()
+        {
+            long project = NewProject("Listed milestones"), member = NewUser("milestone watcher", 4);
+            Member(project, member, 4);
+            NewMilestone(project, "Roof closed");
+            long gone = NewMilestone(project, "Walls up");
+            var browser = new Browser();
+
+            Page list = browser.Get("Pages/MilestoneList.aspx?pid=" + project);
+            Assert.Contains("<td>Roof closed</td>", list.Html);
+            Assert.Contains("Milestone.aspx?pId=" + project, list.Html);
+
+            Page excel = browser.Click(list, "btnExcel");
+            Assert.Contains("Listed milestones", excel.Html);
+            Assert.Contains("<td>Walls up</td>", excel.Html);
+            Assert.DoesNotContain("Delete", excel.Html);
+
+            Page deleted = browser.PostBack(list, RowCommand(list, "Walls up", "Delete"), "");
+            Assert.NotNull(Scalar("SELECT `DeactivationDate` FROM `Milestone` WHERE `Id` = @p0", gone) as DateTime?);
+            Assert.DoesNotContain("Walls up", deleted.Html);
+            Assert.Contains("Roof closed", deleted.Html);
+            Assert.Equal(1L, Notices(member, project));
+
+            Page open = browser.PostBack(deleted, RowCommand(deleted, "Roof closed", "Open"), "");
+            Assert.Equal("/Pages/Milestone.aspx", open.Uri.AbsolutePath);
+            Assert.Equal("Roof closed", open["txtName"]);
+        }
+
+        [Fact]
+        public void MilestoneIsCreatedWithItsActivityAndAnEditNotifiesTheTickedMember()
+        {
+            Db.Exec("UPDATE `Mailsetting` SET `mailPort` = @p0, `mailUsername` = 'pm' WHERE `IsActive` = 1", SiteFixture.SmtpPort);
+            long project = NewProject("Built milestones"), member = NewUser("milestonemember", 4);
+            Member(project, member, 4);
+            long activity = NewActivity(project, "Lay the deck");
+            var browser = new Browser();
+
+            Page form = browser.Get("Pages/Milestone.aspx?pId=" + project);
+            Page saved = browser.Click(form, "btnSave", "txtName", "Deck done", "txtDescription", "Deck laid", "txtStartDate", Day(10), "txtEndDate", Day(12),
+                "radActivityAutocomplete", activity + "\tLay the deck");
+            long id = Convert.ToInt64(Scalar("SELECT `Id` FROM `Milestone` WHERE `ProjectId` = @p0", project));
+            Assert.Equal("/Pages/Milestone.aspx?pId=" + project + "&mId=" + id, saved.Uri.PathAndQuery);
+            Assert.Equal(activity, Convert.ToInt64(Scalar("SELECT `ActivityId` FROM `Milestone` WHERE `Id` = @p0", id)));
+            Assert.Equal(DateTime.Today.AddDays(12), Convert.ToDateTime(Scalar("SELECT `EndDate` FROM `Milestone` WHERE `Id` = @p0", id)));
+            Assert.Equal("Deck done", saved["txtName"]);
+            Assert.Contains("MilestoneUser.aspx?pid=" + project + "&amp;mId=" + id, saved.Html);
+
+            browser.Click(saved, "btnSave", "txtName", "Deck finished", "txtDescription", "Deck laid", Tick(saved, "milestonemember"), "on", "txtComment", "Renamed");
+            Assert.Equal("Deck finished", Scalar("SELECT `Name` FROM `Milestone` WHERE `Id` = @p0", id));
+            Assert.Equal(1L, Notices(member, project));
+            Assert.True(SiteFixture.MailArrived("milestonemember@localhost"));
+        }
+
+        [Fact]
+        public void MilestoneStartingBeforeItsProjectIsRefused()
+        {
+            long project = NewProject("Early milestone");
+            var browser = new Browser();
+            Page form = browser.Get("Pages/Milestone.aspx?pId=" + project);
+            Page refused = browser.Click(form, "btnSave", "txtName", "Too early", "txtStartDate", Day(-20));
+            Assert.Contains("The milestone cannot start before the project start date", refused.Html);
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM `Milestone` WHERE `ProjectId` = @p0", project));
+        }
+
+        [Fact]
+        public void UsersAreAddedToAMilestoneAndRemoved()
+        {
+            long project = NewProject("Milestone team"), worker = NewUser("milestoneworker", 4), helper = NewUser("milestonehelper", 4);
+            Member(project, worker, 4);
+            Member(project, helper, 4);
+            long id = NewMilestone(project, "Handover");
+            var browser = new Browser();
+            Page users = browser.Get("Pages/MilestoneUser.aspx?pid=" + project + "&mid=" + id);
+
+            // without a chosen user nothing is added
+            users = browser.PostBack(users, Target(users, "btnAddUser"), "", "radAddUserAutocomplete", "");
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM `MilestoneUser` WHERE `MilestoneId` = @p0", id));
+
+            users = browser.PostBack(users, Target(users, "btnAddUser"), "", "radAddUserAutocomplete", worker + "\tmilestoneworker");
+            users = browser.PostBack(users, Target(users, "btnAddUser"), "", "radAddUserAutocomplete", helper + "\tmilestonehelper");
+            Assert.Contains("milestoneworker@localhost", users.Html);
+            Assert.Equal(2L, Count("SELECT COUNT(*) FROM `MilestoneUser` WHERE `MilestoneId` = @p0", id));
+            Assert.Equal(1L, Notices(worker, project));
+
+            Page removed = browser.PostBack(users, RowCommand(users, "milestoneworker", "Remove"), "");
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM `MilestoneUser` WHERE `MilestoneId` = @p0 AND `UserId` = @p1", id, worker));
+            Assert.DoesNotContain("milestoneworker@localhost", removed.Html);
+            Assert.Contains("milestonehelper@localhost", removed.Html);
+            Assert.Equal(2L, Notices(worker, project));
+        }
+
+        [Fact]
+        public void PrivateProjectsMilestonesAreRefusedToAnOutsiderAndAViewerMayNotDelete()
+        {
+            long project = NewProject("Hidden milestones", true), outsider = NewUser("milestone outsider", 4), viewer = NewUser("milestone viewer", 4);
+            Member(project, viewer, 4);
+            NewMilestone(project, "Secret date");
+
+            Page refused = new Browser("milestone outsider").Get("Pages/MilestoneList.aspx?pid=" + project);
+            Assert.Equal("/ErrorPage.aspx", refused.Uri.AbsolutePath);
+
+            Page list = new Browser("milestone viewer").Get("Pages/MilestoneList.aspx?pid=" + project);
+            Assert.Contains("Secret date", list.Html);
+            Assert.DoesNotContain(">Delete<", list.Html);
+        }
+    }
+}
