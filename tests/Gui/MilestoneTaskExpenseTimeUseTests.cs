@@ -7,8 +7,17 @@ namespace Tests.Gui
 {
     /// <summary>Issue 14: milestones, tasks, expenses and time use of a project.</summary>
     [Collection("Site")]
-    public class MilestoneTaskExpenseTimeUseTests
+    public class MilestoneTaskExpenseTimeUseTests : IDisposable
     {
+        readonly System.Collections.Generic.List<long> projects = new System.Collections.Generic.List<long>();
+
+        /// <summary>The test's projects are deactivated after it, so that they do not fill the project lists of other tests.</summary>
+        public void Dispose()
+        {
+            foreach (long project in projects)
+                Db.Exec("UPDATE `Project` SET `DeactivationDate` = NOW() WHERE `Id` = @p0", project);
+        }
+
         static long NewUser(string userName, long role)
         {
             return Db.Exec("INSERT INTO `User` (`Name`, `UserName`, `Email`, `Password`, `RoleId`, `CreatedBy`, `DateCreated`) VALUES (@p0, @p0, @p1, 'x', @p2, 1, NOW())",
@@ -16,11 +25,12 @@ namespace Tests.Gui
         }
 
         /// <summary>A project that started 10 days ago, with the administrator in the team as project manager.</summary>
-        static long NewProject(string name, bool isPrivate = false)
+        long NewProject(string name, bool isPrivate = false)
         {
             long id = Db.Exec("INSERT INTO `Project` (`Name`, `ProjectNumber`, `CreatedBy`, `DateCreated`, `StartDate`, `EndDate`, `IsArchived`, `IsPrivate`, `ManagerId`, `CurrencyId`, `ProjectStatusId`, `ProjectPrice`) " +
                 "VALUES (@p0, @p0, 1, NOW(), CURDATE() - INTERVAL 10 DAY, CURDATE() + INTERVAL 3 MONTH, 0, @p1, 1, 1, 1, 1000)", name, isPrivate);
             Db.Exec("INSERT INTO `UserProject` (`ProjectId`, `RoleId`, `UserId`) VALUES (@p0, 2, 1)", id);
+            projects.Add(id);
             return id;
         }
 
