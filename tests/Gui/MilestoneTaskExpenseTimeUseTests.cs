@@ -50,6 +50,11 @@ namespace Tests.Gui
             return Db.Exec("INSERT INTO `Milestone` (`Name`, `StartDate`, `IsClosed`, `ProjectId`, `CreatedBy`, `DateCreated`) VALUES (@p0, CURDATE(), 0, @p1, 1, NOW())", name, project);
         }
 
+        static long NewTask(long project, string name)
+        {
+            return Db.Exec("INSERT INTO `Task` (`Name`, `ProjectId`, `IsClosed`, `PriorityId`, `CreatedBy`, `DateCreated`) VALUES (@p0, @p1, 0, 3, 1, NOW())", name, project);
+        }
+
         static string Day(int days) => DateTime.Today.AddDays(days).ToString("yyyy-MM-dd");
 
         /// <summary>The post-back target of the row link with the text, in the table row that contains the row text.</summary>
@@ -184,6 +189,111 @@ namespace Tests.Gui
             Page list = new Browser("milestone viewer").Get("Pages/MilestoneList.aspx?pid=" + project);
             Assert.Contains("Secret date", list.Html);
             Assert.DoesNotContain(">Delete<", list.Html);
+        }
+
+        [Fact]
+        public void TasksAreListedExportedAndDeleted()
+        {
+            long project = NewProject("Listed tasks");
+            NewTask(project, "Order steel");
+            long gone = NewTask(project, "Hire crane");
+            var browser = new Browser();
+
+            Page list = browser.Get("Pages/TaskList.aspx?pid=" + project);
+            Assert.Contains("<td>Order steel</td>", list.Html);
+            Assert.Contains("ProjectTask.aspx?pId=" + project, list.Html);
+
+            Page word = browser.Click(list, "btnWord");
+            Assert.Contains("Listed tasks", word.Html);
+            Assert.Contains("<td>Hire crane</td>", word.Html);
+            Assert.DoesNotContain("Delete", word.Html);
+
+            Page deleted = browser.PostBack(list, RowCommand(list, "Hire crane", "Delete"), "");
+            Assert.NotNull(Scalar("SELECT `DeactivationDate` FROM `Task` WHERE `Id` = @p0", gone) as DateTime?);
+            Assert.DoesNotContain("Hire crane", deleted.Html);
+            Page open = browser.PostBack(deleted, RowCommand(deleted, "Order steel", "Open"), "");
+            Assert.Equal("/Pages/ProjectTask.aspx", open.Uri.AbsolutePath);
+            Assert.Equal("Order steel", open["txtName"]);
+        }
+
+        [Fact]
+        public void TaskIsCreatedThenClosedWithANoticeToTheTickedMember()
+        {
+            long project = NewProject("Built tasks"), member = NewUser("taskmember", 4);
+            Member(project, member, 4);
+            long activity = NewActivity(project, "Pour pillars");
+            var browser = new Browser();
+
+            Page form = browser.Get("Pages/ProjectTask.aspx?pId=" + project);
+            Page saved = browser.Click(form, "btnSave", "txtName", "Order steel", "txtDescription", "Beams", "dtpTaskDate", Day(1), "dtpResolveUntil", Day(5),
+                "ddlPriority", "1", "radActivityAutocomplete", activity + "\tPour pillars");
+            long id = Convert.ToInt64(Scalar("SELECT `Id` FROM `Task` WHERE `ProjectId` = @p0", project));
+            Assert.Equal("/Pages/ProjectTask.aspx?pid=" + project + "&taskId=" + id, saved.Uri.PathAndQuery);
+            Assert.Equal(activity, Convert.ToInt64(Scalar("SELECT `ActivityId` FROM `Task` WHERE `Id` = @p0", id)));
+            Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT `PriorityId` FROM `Task` WHERE `Id` = @p0", id)));
+            Assert.Contains("TaskUsers.aspx?pid=" + project, saved.Html);
+
+            // closing stores the solve date; the ticked member gets the notice
+            browser.Click(saved, "btnSave", "txtName", "Order steel beams", "chkIsClosed", "on", Tick(saved, "taskmember"), "on");
+            Assert.True(Convert.ToBoolean(Scalar("SELECT `IsClosed` FROM `Task` WHERE `Id` = @p0", id)));
+            Assert.NotNull(Scalar("SELECT `SolveDate` FROM `Task` WHERE `Id` = @p0", id) as DateTime?);
+            Assert.Equal(1L, Notices(member, project));
+
+            // from the dashboard the task is found by its id alone
+            Page fromDashboard = new Browser().Get("Pages/ProjectTask.aspx?fromDashboard=true&taskId=" + id);
+            Assert.Equal("Order steel beams", fromDashboard["txtName"]);
+        }
+
+        [Fact]
+        public void ASolveDateClosesTheTaskAndATaskDatedBeforeItsProjectIsRefused()
+        {
+            long project = NewProject("Dated tasks");
+            var browser = new Browser();
+            Page form = browser.Get("Pages/ProjectTask.aspx?pId=" + project);
+            Page refused = browser.Click(form, "btnSave", "txtName", "Too early", "ddlPriority", "3", "dtpTaskDate", Day(-20));
+            Assert.Contains("The task date cannot be before the project start date", refused.Html);
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM `Task` WHERE `ProjectId` = @p0", project));
+
+            browser.Click(form, "btnSave", "txtName", "Solved early", "ddlPriority", "3", "dtpTaskDate", Day(1), "dtpDateSolved", Day(2));
+            Assert.True(Convert.ToBoolean(Scalar("SELECT `IsClosed` FROM `Task` WHERE `ProjectId` = @p0", project)));
+            Assert.Equal(DateTime.Today.AddDays(2), Convert.ToDateTime(Scalar("SELECT `SolveDate` FROM `Task` WHERE `ProjectId` = @p0", project)));
+        }
+
+        [Fact]
+        public void UsersAreAddedToATaskOnceAndRemoved()
+        {
+            long project = NewProject("Task team"), worker = NewUser("taskworker", 4), helper = NewUser("taskhelper", 4);
+            Member(project, worker, 4);
+            Member(project, helper, 4);
+            long id = NewTask(project, "Hire crane");
+            var browser = new Browser();
+            browser.Get("Pages/ProjectTask.aspx?pid=" + project + "&taskId=" + id);
+            Page users = browser.Get("Pages/TaskUsers.aspx?pid=" + project);
+
+            users = browser.PostBack(users, Target(users, "btnAddUser"), "", "radAddUserAutocomplete", "");
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM `TaskUser` WHERE `TaskId` = @p0", id));
+
+            users = browser.PostBack(users, Target(users, "btnAddUser"), "", "radAddUserAutocomplete", worker + "\ttaskworker");
+            users = browser.PostBack(users, Target(users, "btnAddUser"), "", "radAddUserAutocomplete", helper + "\ttaskhelper");
+            users = browser.PostBack(users, Target(users, "btnAddUser"), "", "radAddUserAutocomplete", worker + "\ttaskworker");
+            Assert.Equal(2L, Count("SELECT COUNT(*) FROM `TaskUser` WHERE `TaskId` = @p0", id));
+            Assert.Equal(1L, Notices(worker, project));
+            Assert.Contains("taskhelper@localhost", users.Html);
+
+            Page removed = browser.PostBack(users, RowCommand(users, "taskworker", "Remove"), "");
+            Assert.NotNull(Scalar("SELECT `DeactivationDate` FROM `TaskUser` WHERE `TaskId` = @p0 AND `UserId` = @p1", id, worker) as DateTime?);
+            Assert.DoesNotContain("taskworker@localhost", removed.Html);
+            Assert.Contains("taskhelper@localhost", removed.Html);
+            Assert.Equal(2L, Notices(worker, project));
+        }
+
+        [Fact]
+        public void AnExternalUserOffTheProjectIsRefusedItsTasks()
+        {
+            long project = NewProject("Guarded tasks");
+            NewUser("task outsider", 7);
+            Page refused = new Browser("task outsider").Get("Pages/TaskList.aspx?pid=" + project);
+            Assert.Equal("/ErrorPage.aspx", refused.Uri.AbsolutePath);
         }
     }
 }
