@@ -78,6 +78,19 @@ namespace ProjectManagement.Model.EntityDataModel
         Activity = 1
     }
 
+    /// <summary>Message.Type and Message.MessagePriority of the notice of a deleted expense.</summary>
+    public enum MessageConstants
+    {
+        PROJECT_EXPENSES = 1,
+        HIGH_PRIORITY = 1
+    }
+
+    /// <summary>Message.MessagePriority of the notice of a saved expense.</summary>
+    public enum MessagesPriority
+    {
+        Medium = 2
+    }
+
     public static class EnumHelper
     {
         /// <summary>Message.Type of a notification.</summary>

@@ -100,6 +100,15 @@ namespace Telerik.Web.UI
             }
         }
 
+        public RadComboBoxItem SelectedItem
+        {
+            get
+            {
+                int i = SelectedIndex;
+                return i >= 0 ? items[i] : null;
+            }
+        }
+
         /// <summary>The text of the selected item; setting it selects the item with that text.</summary>
         public string Text
         {

@@ -55,6 +55,21 @@ namespace Tests.Gui
             return Db.Exec("INSERT INTO `Task` (`Name`, `ProjectId`, `IsClosed`, `PriorityId`, `CreatedBy`, `DateCreated`) VALUES (@p0, @p1, 0, 3, 1, NOW())", name, project);
         }
 
+        /// <summary>An expense of 120 with a tax of 20 (the amount the list subtracts), optionally paid in currency 2 at 240.</summary>
+        static long NewExpense(long project, string name, decimal price, decimal tax, bool alternative = false)
+        {
+            return Db.Exec("INSERT INTO `Expense` (`ProjectId`, `Name`, `Price`, `TaxPercentage`, `Quantity`, `IsPlanned`, `IsAlternativeCurrency`, `AlternativeCurrencyId`, `PriceAlternative`, " +
+                "`ExpenseDate`, `DateCreated`, `CreatedBy`, `DateUpdated`, `UpdatedBy`) VALUES (@p0, @p1, @p2, @p3, 1, 0, @p4, @p5, @p6, CURDATE(), NOW(), 1, NOW(), 1)",
+                project, name, price, tax, alternative, alternative ? (object)2 : null, alternative ? (object)(price * 2) : null);
+        }
+
+        static string Rate(long from, long to)
+        {
+            var ask = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Get, new Uri(Browser.Site, "WebService/CurrencyExchangeService.asmx/GetRate?inCurrencyId=" + from + "&outCurrencyId=" + to));
+            ask.Content = new System.Net.Http.StringContent("", System.Text.Encoding.UTF8, "application/json");
+            return Regex.Match(new Browser().Send(ask).Html, @"""d"":([0-9.]+)").Groups[1].Value;
+        }
+
         static string Day(int days) => DateTime.Today.AddDays(days).ToString("yyyy-MM-dd");
 
         /// <summary>The post-back target of the row link with the text, in the table row that contains the row text.</summary>
@@ -294,6 +309,169 @@ namespace Tests.Gui
             NewUser("task outsider", 7);
             Page refused = new Browser("task outsider").Get("Pages/TaskList.aspx?pid=" + project);
             Assert.Equal("/ErrorPage.aspx", refused.Uri.AbsolutePath);
+        }
+
+        [Fact]
+        public void ExpensesAreListedWithTotalsExportedAndDeletedAfterTheQuestion()
+        {
+            long project = NewProject("Listed expenses"), member = NewUser("expense watcher", 4);
+            Member(project, member, 4);
+            NewExpense(project, "Cement", 120, 20);
+            long gone = NewExpense(project, "Crane hire", 240, 40);
+            var browser = new Browser();
+
+            Page list = browser.Get("Pages/ExpenseList.aspx?pid=" + project);
+            Assert.Contains("<td>120.00 (€)</td>", list.Html);
+            Assert.Matches(@"<td>Total</td>(<td>&nbsp;</td>)*<td>300\.00 \(€\)</td><td>60\.00 \(€\)</td><td>360\.00 \(€\)</td>", list.Html);
+
+            Page excel = browser.Click(list, "btnExcel");
+            Assert.Contains("Listed expenses", excel.Html);
+            Assert.Matches(@"<td>Cement</td>.*<td>No</td></tr>", excel.Html);
+            Assert.DoesNotContain("Delete", excel.Html);
+
+            Page asked = browser.PostBack(list, RowCommand(list, "Crane hire", "Delete"), "");
+            Assert.Contains("window.confirm", asked.Html);
+            Assert.Null(Scalar("SELECT `DeactivationDate` FROM `Expense` WHERE `Id` = @p0", gone) as DateTime?);
+            Page deleted = browser.PostBack(asked, RowCommand(asked, "Crane hire", "Delete"), "", "hdnDeletePitanje", "Pitao");
+            Assert.NotNull(Scalar("SELECT `DeactivationDate` FROM `Expense` WHERE `Id` = @p0", gone) as DateTime?);
+            Assert.DoesNotContain("Crane hire", deleted.Html);
+            Assert.Matches(@"<td>Total</td>(<td>&nbsp;</td>)*<td>100\.00 \(€\)</td><td>20\.00 \(€\)</td><td>120\.00 \(€\)</td>", deleted.Html);
+            // the team hears of it, the one who deleted does not
+            Assert.Equal(1L, Notices(member, project));
+            Assert.Equal(0L, Notices(1, project));
+        }
+
+        [Fact]
+        public void TheAlternativeViewListsTheExpensesPaidInAnotherCurrency()
+        {
+            long project = NewProject("Expenses in dollars");
+            NewExpense(project, "Local cement", 120, 20);
+            NewExpense(project, "Imported steel", 100, 10, true);
+            var browser = new Browser();
+
+            Page list = browser.Get("Pages/ExpenseList.aspx?pid=" + project);
+            Assert.Contains("Local cement", list.Html);
+            Page alternative = browser.Click(list, "btnChangeView");
+            Assert.Equal("/Pages/ExpenseList.aspx?pId=" + project + "&showAlternative=true", alternative.Uri.PathAndQuery);
+            Assert.DoesNotContain("Local cement", alternative.Html);
+            Assert.Contains("<td>200.00 ($)</td>", alternative.Html);
+            Assert.Contains("value=\"Expenses in EUR\"", alternative.Html);
+
+            Page back = browser.Click(alternative, "btnChangeView");
+            Assert.Equal("/Pages/ExpenseList.aspx?pId=" + project, back.Uri.PathAndQuery);
+            Assert.Contains("Local cement", back.Html);
+        }
+
+        [Fact]
+        public void TheRateConvertsBetweenTheDefaultAndOtherCurrencies()
+        {
+            long pound = Db.Exec("INSERT INTO `Currency` (`Code`, `Name`, `Symbol`, `IsDefault`, `Rate`, `CreatedBy`, `DateCreated`) VALUES ('GBP', 'Pound', 'L', 0, 1.25, 1, NOW())");
+            Db.Exec("UPDATE `Currency` SET `Rate` = 0.5 WHERE `Id` = 2");
+            try
+            {
+                // a currency's rate is the value of one unit in the default currency (1)
+                Assert.Equal("2", Rate(1, 2));
+                Assert.Equal("0.5", Rate(2, 1));
+                Assert.Equal("0.4", Rate(2, pound));
+            }
+            finally
+            {
+                Db.Exec("UPDATE `Currency` SET `Rate` = 1 WHERE `Id` = 2");
+                Db.Exec("DELETE FROM `Currency` WHERE `Id` = @p0", pound);
+            }
+        }
+
+        [Fact]
+        public void ExpenseIsSavedWithItsAmountsInTheAlternativeCurrencyAndTheTeamIsNotified()
+        {
+            Db.Exec("UPDATE `Mailsetting` SET `mailPort` = @p0, `mailUsername` = 'pm' WHERE `IsActive` = 1", SiteFixture.SmtpPort);
+            long project = NewProject("Converted expense"), member = NewUser("expensemember", 4);
+            Member(project, member, 4);
+            long activity = NewActivity(project, "Lift the beams");
+            Db.Exec("INSERT INTO `ProjectSetting` (`ProjectId`, `CreatedBy`, `DateCreated`, `DefaultActivityView`, `RecalculatedCostsVisible`) VALUES (@p0, 1, NOW(), 1, 1)", project);
+            var browser = new Browser();
+            Page list = browser.Get("Pages/ExpenseList.aspx?pid=" + project);
+            Page form = browser.Click(list, "btnNew");
+            Assert.Equal("/Pages/Expense.aspx?pId=" + project, form.Uri.PathAndQuery);
+            Assert.Contains(">Alternative currency</a>", form.Html);
+
+            // 2 x 100 + 40 tax in euros, in dollars at the service's rate (what the page's script posts)
+            Db.Exec("UPDATE `Currency` SET `Rate` = 0.5 WHERE `Id` = 2");
+            string rate = Rate(1, 2);
+            Db.Exec("UPDATE `Currency` SET `Rate` = 1 WHERE `Id` = 2");
+            Assert.Equal("2", rate);
+            Page saved = browser.Click(form, "btnSave", "txtName", "Crane hire", "ddlExpenseType", "1", "ddlActivity", activity.ToString(), "dtpExpenseDate", Day(1),
+                "txtQuantity", "2", "txtPriceByUnitOfMeasure", "100", "txtTax", "40", "hdnPrice", "240.00", "hdnPriceWithoutTax", "200.00",
+                "ddlCurrency", "2", "hdnPriceByUnitOfMeasureAlternative", "200.00", "hdntaxAlternative", "80.00", "hdnpriceWithoutTaxAlternative", "400.00", "hdnpriceAlternative", "480.00",
+                Tick(form, "expensemember"), "on");
+            Assert.Equal("/Pages/ExpenseList.aspx?pId=" + project, saved.Uri.PathAndQuery);
+            long id = Convert.ToInt64(Scalar("SELECT `Id` FROM `Expense` WHERE `ProjectId` = @p0", project));
+            Assert.Equal(240m, Convert.ToDecimal(Scalar("SELECT `Price` FROM `Expense` WHERE `Id` = @p0", id)));
+            Assert.Equal(40m, Convert.ToDecimal(Scalar("SELECT `TaxPercentage` FROM `Expense` WHERE `Id` = @p0", id)));
+            Assert.Equal(480m, Convert.ToDecimal(Scalar("SELECT `PriceAlternative` FROM `Expense` WHERE `Id` = @p0 AND `AlternativeCurrencyId` = 2 AND `IsAlternativeCurrency` = 1", id)));
+            Assert.Equal(activity, Convert.ToInt64(Scalar("SELECT `ActivityId` FROM `Expense` WHERE `Id` = @p0", id)));
+            Assert.Contains("<td>480.00 ($)</td>", saved.Html);
+            Assert.Equal(1L, Notices(member, project));
+            Assert.Equal(0L, Notices(1, project));
+            Assert.True(SiteFixture.MailArrived("expensemember@localhost"));
+
+            // opened from the list, edited without the other currency
+            Page open = browser.PostBack(saved, RowCommand(saved, "Crane hire", "Open"), "");
+            Assert.Equal("2", open["ddlCurrency"]);
+            Assert.Equal("480", open["txtPriceAlternative"]);
+            browser.Click(open, "btnSave", "txtName", "Crane for two days", "hdnPrice", "240.00", "ddlCurrency", "");
+            Assert.Equal("Crane for two days", Scalar("SELECT `Name` FROM `Expense` WHERE `Id` = @p0", id));
+            Assert.False(Convert.ToBoolean(Scalar("SELECT `IsAlternativeCurrency` FROM `Expense` WHERE `Id` = @p0", id)));
+        }
+
+        [Fact]
+        public void TheOtherCurrencyTabIsSwitchedInTheUsersProjectSettingAndADeactivatedExpenseIsRefused()
+        {
+            long project = NewProject("Switched currency tab");
+            long setting = Db.Exec("INSERT INTO `ProjectSetting` (`ProjectId`, `CreatedBy`, `DateCreated`, `DefaultActivityView`, `RecalculatedCostsVisible`) VALUES (@p0, 1, NOW(), 1, 0)", project);
+            var browser = new Browser();
+            Page form = browser.Get("Pages/Expense.aspx?pId=" + project);
+            Assert.DoesNotContain(">Alternative currency</a>", form.Html);
+
+            Page shown = browser.PostBack(form, form.Name("showHideAlternative") + "$0", "", "showHideAlternative", "1");
+            Assert.Contains(">Alternative currency</a>", shown.Html);
+            Assert.True(Convert.ToBoolean(Scalar("SELECT `RecalculatedCostsVisible` FROM `ProjectSetting` WHERE `Id` = @p0", setting)));
+
+            long gone = NewExpense(project, "Old invoice", 10, 1);
+            Db.Exec("UPDATE `Expense` SET `DeactivationDate` = NOW() WHERE `Id` = @p0", gone);
+            Assert.Equal("/ErrorPage.aspx", browser.Get("Pages/Expense.aspx?pId=" + project + "&expenseId=" + gone).Uri.AbsolutePath);
+        }
+
+        [Fact]
+        public void TheOldEditorSavesAnExpenseAndItsActivitiesAreAddedOnceAndRemoved()
+        {
+            long project = NewProject("Old expense editor");
+            long first = NewActivity(project, "Dig"), second = NewActivity(project, "Fill");
+            var browser = new Browser();
+
+            Page form = browser.Get("Pages/ProjectExpense.aspx?pId=" + project);
+            Page refused = browser.Click(form, "btnSave", "txtName", "Too early", "txtPrice", "5", "dtpExpenseDate", DateTime.Today.AddDays(-20).ToString("dd.MM.yyyy"));
+            Assert.Contains("The expense date cannot be before the project start date", refused.Html);
+            Page saved = browser.Click(form, "btnSave", "txtName", "Gravel", "txtPrice", "75.5", "ddlExpenseType", "2", "dtpExpenseDate", DateTime.Today.AddDays(3).ToString("dd.MM.yyyy"));
+            long id = Convert.ToInt64(Scalar("SELECT `Id` FROM `Expense` WHERE `ProjectId` = @p0", project));
+            Assert.Equal("/Pages/ProjectExpense.aspx?pId=" + project + "&expenseId=" + id, saved.Uri.PathAndQuery);
+            Assert.Equal(DateTime.Today.AddDays(3), Convert.ToDateTime(Scalar("SELECT `ExpenseDate` FROM `Expense` WHERE `Id` = @p0", id)));
+            Assert.Equal(75.5m, Convert.ToDecimal(Scalar("SELECT `Price` FROM `Expense` WHERE `Id` = @p0", id)));
+            Assert.Contains("ExpenseActivities.aspx?pid=" + project + "&amp;expenseId=" + id, saved.Html);
+
+            Page activities = browser.Get("Pages/ExpenseActivities.aspx?pid=" + project + "&expenseId=" + id);
+            activities = browser.PostBack(activities, Target(activities, "btnAddActivity"), "", "radAddActivityAutocomplete", "");
+            activities = browser.PostBack(activities, Target(activities, "btnAddActivity"), "", "radAddActivityAutocomplete", first + "\tDig");
+            activities = browser.PostBack(activities, Target(activities, "btnAddActivity"), "", "radAddActivityAutocomplete", second + "\tFill");
+            activities = browser.PostBack(activities, Target(activities, "btnAddActivity"), "", "radAddActivityAutocomplete", first + "\tDig");
+            Assert.Equal(2L, Count("SELECT COUNT(*) FROM `ExpenseActivity` WHERE `ExpenseId` = @p0", id));
+
+            Page asked = browser.PostBack(activities, RowCommand(activities, "Dig", "Remove"), "");
+            Assert.Contains("window.confirm", asked.Html);
+            Page removed = browser.PostBack(asked, RowCommand(asked, "Dig", "Remove"), "", "hdnDeletePitanje", "Pitao");
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM `ExpenseActivity` WHERE `ExpenseId` = @p0 AND `DeactivationDate` IS NULL", id));
+            Assert.DoesNotContain(">Dig<", removed.Html);
+            Assert.Contains(">Fill<", removed.Html);
         }
     }
 }

@@ -15,7 +15,7 @@ using GUI.Shared;
 
 namespace GUI.Pages
 {
-    public partial class Expense : BasePage
+    public partial class ExpensePage : BasePage
     {
 
 

@@ -28,6 +28,13 @@ namespace GUI.Pages
 		private List<Expense> expenses;
 		private long? logovaniUser;
 
+		protected void Page_Load(object sender, EventArgs e)
+		{
+			logovaniUser = LoggedUser.Id;
+			showAlternative = Request.QueryString["showAlternative"] == "true";
+			ManagePermissions();
+		}
+
       bool hy(Expense t)
       {
 			 return t.Id == GuiHelpers.ParseToLong(Request.QueryString["expenseId"]) && !t.Project.IsArchived && !t.Project.DeactivationDate.HasValue;
@@ -221,6 +228,13 @@ namespace GUI.Pages
 		{
 			SetColumnsForExport();
 			ExportWord(grdExpenseList, ProjectManagementUI.Expense_ListForProject + " " + currentProject.Name, chkShowAllData.Checked);
+		}
+
+		/// <summary>The export shows whether an expense is planned as text instead of a check box.</summary>
+		private void SetColumnsForExport()
+		{
+			grdExpenseList.MasterTableView.GetColumn("IsPlannedColumn").Visible = false;
+			grdExpenseList.MasterTableView.GetColumn("IsPlannedDisplayColumn").Visible = true;
 		}
 
 		protected void btnNewClick(object sender, EventArgs e)

@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.Script.Serialization;
 using System.Web.Script.Services;
 using System.Web.Services;
-using Utilities.Common.Entities;
 
 namespace GUI.WebService
 {
