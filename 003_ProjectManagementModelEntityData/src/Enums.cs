@@ -57,13 +57,15 @@ namespace ProjectManagement.Model.EntityDataModel
     /// <summary>Message.Type of a notification.</summary>
     public enum MessageType
     {
-        Comment = 1
+        Comment = 1,
+        ActivityMessage = 1
     }
 
     /// <summary>Message.Type of a project notice.</summary>
     public enum MessageTypes
     {
-        Project = 1
+        Project = 1,
+        Normal = 1
     }
 
     /// <summary>Message.MessagePriority, as the other notices of an activity write it.</summary>
@@ -103,6 +105,20 @@ namespace ProjectManagement.Model.EntityDataModel
         {
             Normal = 2
         }
+    }
+
+    /// <summary>Message.MessagePriority of the notices of an activity on the Gantt chart.</summary>
+    public enum MessagePriority
+    {
+        Normal = 2
+    }
+
+    /// <summary>Role ids as the Gantt pop-ups read them: 1 system administrator, 4 member who may only view, 7 external user.</summary>
+    public enum UserRoles
+    {
+        Administrator = 1,
+        Guest = 4,
+        Private = 7
     }
 
     public static class Enums

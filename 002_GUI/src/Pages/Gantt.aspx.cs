@@ -22,6 +22,7 @@ using Utilities.Net;
 using Resources;
 using GUI.Helpers;
 using ProjectManagement.Model;
+using EntityDataModel = ProjectManagement.Model.EntityDataModel;
 
 namespace GUI.Pages
 {

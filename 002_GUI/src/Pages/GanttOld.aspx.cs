@@ -16,7 +16,6 @@ using System.Globalization;
 using System.Linq;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using Utilities.Common;
 using Telerik.Web.UI;
 
 namespace GUI.Pages

@@ -397,7 +397,7 @@ namespace GUI.Shared
                     }});
                     ", (error ? ProjectManagementUI.Common_Error : ProjectManagementUI.Common_Info), Microsoft.Security.Application.Encoder.JavaScriptEncode(message, false));
             }
-            DefaultMasterPage.MessageBoxPanel.ResponseScripts.Add(script);
+            ((Master as GanttWindow)?.MessageBoxPanel ?? DefaultMasterPage.MessageBoxPanel).ResponseScripts.Add(script);
         }
 
         internal void ShowPopupAc(string message, bool error)
