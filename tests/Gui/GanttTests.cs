@@ -1,0 +1,152 @@
+using System;
+using System.Net.Http;
+using Tests.Site;
+using Xunit;
+
+namespace Tests.Gui
+{
+    /// <summary>Issue 11: the Gantt chart's web methods and the pop-up activity editor.</summary>
+    [Collection("Site")]
+    public class GanttTests
+    {
+        static long NewProject(string name, bool isPrivate = false)
+        {
+            long id = Db.Exec("INSERT INTO `Project` (`Name`, `ProjectNumber`, `CreatedBy`, `DateCreated`, `StartDate`, `EndDate`, `IsArchived`, `IsPrivate`, `ManagerId`, `CurrencyId`, `ProjectStatusId`, `ProjectPrice`) " +
+                "VALUES (@p0, @p0, 1, NOW(), CURDATE() - INTERVAL 10 DAY, CURDATE() + INTERVAL 3 MONTH, 0, @p1, 1, 1, 1, 1000)", name, isPrivate);
+            Db.Exec("INSERT INTO `UserProject` (`ProjectId`, `RoleId`, `UserId`) VALUES (@p0, 2, 1)", id);
+            return id;
+        }
+
+        static long NewActivity(long project, string name, int ordinal, long? parent = null)
+        {
+            return Db.Exec("INSERT INTO `Activity` (`Name`, `StartDate`, `EndDate`, `Progress`, `DateCreated`, `CreatedBy`, `ProjectId`, `IsClosed`, `IsMilestone`, `DateUpdated`, `UpdatedBy`, `OrdinalNumber`, `ParentId`, `CurrencyId`, `Price`) " +
+                "VALUES (@p0, CURDATE(), CURDATE() + INTERVAL 5 DAY, 0, NOW(), 1, @p1, 0, 0, NOW(), 1, @p2, @p3, 1, 0)", name, project, ordinal, parent);
+        }
+
+        /// <summary>Opens the chart of the project (the page keeps the user its web methods save as).</summary>
+        static Browser OpenChart(long project)
+        {
+            var browser = new Browser();
+            Page chart = browser.Get("Pages/Gantt.aspx?pid=" + project);
+            Assert.Contains("gantt_here", chart.Html);
+            return browser;
+        }
+
+        /// <summary>Calls a web method of the chart page; the answer's JSON.</summary>
+        static string Call(Browser browser, string method, string json)
+        {
+            var request = new HttpRequestMessage(HttpMethod.Post, new Uri(Browser.Site, "Pages/Gantt.aspx/" + method))
+            {
+                Content = new StringContent(json, System.Text.Encoding.UTF8, "application/json")
+            };
+            return browser.Send(request).Html;
+        }
+
+        static string Task(long id, string name, string start, int duration, long project, long? parent = null)
+        {
+            return "id;" + id + ";text;" + name + ";start_date;" + start + ";duration;" + duration + ";parent;" + parent + ";progress;0.5;priority;;user;;;;project;" + project + ";tempid;" + id;
+        }
+
+        static object Scalar(string sql, params object[] args) => Db.Scalar(sql, args);
+
+        [Fact]
+        public void ChartLoadsTheProjectsActivitiesAndLinks()
+        {
+            long project = NewProject("Charted project");
+            long first = NewActivity(project, "Survey the site", 1);
+            long second = NewActivity(project, "Pour the slab", 2);
+            NewActivity(project, "Order concrete", 1, second);
+            long link = Db.Exec("INSERT INTO `ActivityPreprocess` (`ActivityId`, `ReferingActivityId`, `PreprocessType`, `CreatedBy`, `DateCreated`) VALUES (@p0, @p1, 0, 1, NOW())", first, second);
+            var browser = OpenChart(project);
+
+            string json = Call(browser, "GetActivities", "{\"project\":\"" + project + "\"}");
+            Assert.Contains("\"Passed\":true", json);
+            Assert.Contains("Charted project", json);
+            Assert.Contains("Survey the site", json);
+            Assert.Matches("Order concrete[^}]*\\\\\"parent\\\\\":\\\\\"" + second + "\\\\\"", json);
+            Assert.Contains("\\\"id\\\":\\\"" + link + "\\\",\\\"source\\\":\\\"" + first + "\\\",\\\"target\\\":\\\"" + second + "\\\",\\\"type\\\":\\\"0\\\"", json);
+
+            // the chart's web service lists the same activities
+            string service = browser.Get("WebService/Dhtmlx_gantt_service.asmx/GetActivities?projectId=" + project).Html;
+            Assert.Contains("Pour the slab", service);
+        }
+
+        [Fact]
+        public void MovingATaskSavesItsDatesAndProgress()
+        {
+            long project = NewProject("Moved task project");
+            long task = NewActivity(project, "Move me", 1);
+            var browser = OpenChart(project);
+            string start = DateTime.Today.AddDays(7).ToString("yyyy-MM-dd") + " 00:00";
+
+            string json = Call(browser, "UpdateActivities", "{\"task\":\"" + Task(task, "Move me", start, 4, project) + "\"}");
+            Assert.Contains("\"Passed\":true", json);
+            Assert.Equal(DateTime.Today.AddDays(7), (DateTime)Scalar("SELECT `StartDate` FROM `Activity` WHERE `Id` = @p0", task));
+            Assert.Equal(DateTime.Today.AddDays(11), (DateTime)Scalar("SELECT `EndDate` FROM `Activity` WHERE `Id` = @p0", task));
+            Assert.Equal(50, Convert.ToInt32(Scalar("SELECT `Progress` FROM `Activity` WHERE `Id` = @p0", task)));
+        }
+
+        [Fact]
+        public void LinkIsAddedAndDeleted()
+        {
+            long project = NewProject("Linked task project");
+            long first = NewActivity(project, "Dig", 1), second = NewActivity(project, "Fill", 2);
+            var browser = OpenChart(project);
+
+            string json = Call(browser, "InsertLink", "{\"link\":\"id;1700000000001;source;" + first + ";target;" + second + ";type;1;tempid;1700000000001\"}");
+            Assert.Contains("\"Passed\":true", json);
+            long link = Convert.ToInt64(Scalar("SELECT `Id` FROM `ActivityPreprocess` WHERE `ActivityId` = @p0 AND `ReferingActivityId` = @p1 AND `PreprocessType` = 1", first, second));
+            Assert.Contains(link + ";1700000000001", json);
+
+            json = Call(browser, "DeleteLink", "{\"linkId\":" + link + "}");
+            Assert.Contains("\"Passed\":true", json);
+            Assert.NotNull(Scalar("SELECT `DeactivationDate` FROM `ActivityPreprocess` WHERE `Id` = @p0", link) as DateTime?);
+            Assert.DoesNotContain("\\\"id\\\":\\\"" + link + "\\\"", Call(browser, "GetActivities", "{\"project\":\"" + project + "\"}"));
+        }
+
+        [Fact]
+        public void TaskIsAddedAndDeletedButNotAParentWithChildren()
+        {
+            long project = NewProject("Added task project");
+            long parent = NewActivity(project, "Phase one", 1);
+            NewActivity(project, "Step one", 1, parent);
+            var browser = OpenChart(project);
+            string start = DateTime.Today.ToString("yyyy-MM-dd") + " 00:00";
+
+            string json = Call(browser, "InsertActivities", "{\"task\":\"" + Task(1700000000002, "New step", start, 3, project, parent) + "\"}");
+            Assert.Contains("\"Passed\":true", json);
+            long task = Convert.ToInt64(Scalar("SELECT `Id` FROM `Activity` WHERE `ProjectId` = @p0 AND `Name` = 'New step'", project));
+            Assert.Contains(task + ";1700000000002", json);
+            Assert.Equal(parent, Convert.ToInt64(Scalar("SELECT `ParentId` FROM `Activity` WHERE `Id` = @p0", task)));
+            Assert.Equal(2, Convert.ToInt32(Scalar("SELECT `OrdinalNumber` FROM `Activity` WHERE `Id` = @p0", task)));
+
+            json = Call(browser, "DeleteActivities", "{\"taskId\":" + task + "}");
+            Assert.Contains("\"Passed\":true", json);
+            Assert.NotNull(Scalar("SELECT `DeactivationDate` FROM `Activity` WHERE `Id` = @p0", task) as DateTime?);
+
+            json = Call(browser, "DeleteActivities", "{\"taskId\":" + parent + "}");
+            Assert.Contains("\"Passed\":false", json);
+            Assert.Null(Scalar("SELECT `DeactivationDate` FROM `Activity` WHERE `Id` = @p0", parent) as DateTime?);
+        }
+
+        [Fact]
+        public void PopupEditorSavesTheActivityButNotBeforeTheProjectStarts()
+        {
+            long project = NewProject("Pop-up project");
+            long task = NewActivity(project, "Edit me", 1);
+            var browser = OpenChart(project);
+
+            Page popup = browser.Get("Pages/GanttActivity.aspx?ordnumb=" + task);
+            Assert.Equal("Edit me", popup["txtName"]);
+            string start = DateTime.Today.AddDays(2).ToString("yyyy-MM-dd") + " 00:00";
+            Page saved = browser.Click(popup, "btnSave", "txtName", "Edited in the pop-up", "txtDescription", "From the chart", "txtStartDate", start, "txtProgres", "40");
+            Assert.Equal("Edited in the pop-up", Scalar("SELECT `Name` FROM `Activity` WHERE `Id` = @p0", task));
+            Assert.Equal(40, Convert.ToInt32(Scalar("SELECT `Progress` FROM `Activity` WHERE `Id` = @p0", task)));
+            Assert.Equal(DateTime.Today.AddDays(2), (DateTime)Scalar("SELECT `StartDate` FROM `Activity` WHERE `Id` = @p0", task));
+
+            string early = DateTime.Today.AddDays(-20).ToString("yyyy-MM-dd") + " 00:00";
+            browser.Click(saved, "btnSave", "txtName", "Too early", "txtStartDate", early);
+            Assert.Equal("Edited in the pop-up", Scalar("SELECT `Name` FROM `Activity` WHERE `Id` = @p0", task));
+        }
+    }
+}
