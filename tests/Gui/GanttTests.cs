@@ -47,6 +47,12 @@ namespace Tests.Gui
             return "id;" + id + ";text;" + name + ";start_date;" + start + ";duration;" + duration + ";parent;" + parent + ";progress;0.5;priority;;user;;;;project;" + project + ";tempid;" + id;
         }
 
+        static long NewUser(string userName, long role)
+        {
+            return Db.Exec("INSERT INTO `User` (`Name`, `UserName`, `Email`, `Password`, `RoleId`, `CreatedBy`, `DateCreated`) VALUES (@p0, @p0, @p1, 'x', @p2, 1, NOW())",
+                userName, userName + "@localhost", role);
+        }
+
         static object Scalar(string sql, params object[] args) => Db.Scalar(sql, args);
 
         [Fact]
@@ -145,8 +151,45 @@ namespace Tests.Gui
             Assert.Equal(DateTime.Today.AddDays(2), (DateTime)Scalar("SELECT `StartDate` FROM `Activity` WHERE `Id` = @p0", task));
 
             string early = DateTime.Today.AddDays(-20).ToString("yyyy-MM-dd") + " 00:00";
-            browser.Click(saved, "btnSave", "txtName", "Too early", "txtStartDate", early);
+            Page refused = browser.Click(saved, "btnSave", "txtName", "Too early", "txtStartDate", early);
+            Assert.Contains("The activity cannot start before the project start date", refused.Html);
             Assert.Equal("Edited in the pop-up", Scalar("SELECT `Name` FROM `Activity` WHERE `Id` = @p0", task));
+        }
+    
+        [Fact]
+        public void ListAndChartSwitchToEachOther()
+        {
+            long project = NewProject("Switched views project");
+            NewActivity(project, "Seen both ways", 1);
+            var browser = new Browser();
+
+            Page chart = browser.Click(browser.Get("Pages/ActivityList.aspx?pid=" + project), "btnGanttView");
+            Assert.EndsWith("/Pages/Gantt.aspx", chart.Uri.AbsolutePath);
+            Assert.Contains("gantt_here", chart.Html);
+            Page list = browser.Click(chart, "btnActivity");
+            Assert.EndsWith("/Pages/ActivityList.aspx", list.Uri.AbsolutePath);
+            Assert.Contains("Seen both ways", list.Html);
+        }
+
+        [Fact]
+        public void PrivateProjectsChartAndAnotherMembersActivityAreRefused()
+        {
+            long project = NewProject("Private chart project", true);
+            long task = NewActivity(project, "Members only", 1);
+            NewUser("gantt outsider", 4);
+            Page refused = new Browser("gantt outsider").Get("Pages/Gantt.aspx?pid=" + project);
+            Assert.DoesNotContain("gantt_here", refused.Html);
+            Assert.Contains("The project is private.", refused.Html);
+
+            // a member who may only view cannot save an activity he is not on in the pop-up
+            long viewer = NewUser("gantt viewer", 4);
+            Db.Exec("INSERT INTO `UserProject` (`ProjectId`, `RoleId`, `UserId`) VALUES (@p0, 4, @p1)", project, viewer);
+            var browser = new Browser("gantt viewer");
+            browser.Get("Pages/Gantt.aspx?pid=" + project);
+            Page popup = browser.Get("Pages/GanttActivity.aspx?ordnumb=" + task);
+            Page denied = browser.Click(popup, "btnSave", "txtName", "Taken over");
+            Assert.Contains("You do not have permission to edit this activity.", denied.Html);
+            Assert.Equal("Members only", Scalar("SELECT `Name` FROM `Activity` WHERE `Id` = @p0", task));
         }
     }
 }

@@ -210,11 +210,9 @@
             function load() {
                 call('GetActivities', { project: projectId }, function (info) {
                     var data = JSON.parse(info.Message);
-                    var ids = {};
-                    data.data.forEach(function (t) { if (t.type != 'project') ids[t.id] = true; });
                     data.data.forEach(function (t) {
-                        if (t.type == 'project') { t.id = projectRow; t.open = true; }
-                        else if (t.parent == projectId && !ids[t.parent]) t.parent = projectRow;
+                        t.open = true;
+                        if (!t.parent) t.parent = 0;
                         t.duration = Number(t.duration) || 0;
                         t.progress = Number(t.progress) || 0;
                     });

@@ -3218,7 +3218,8 @@ namespace GUI.Pages
 
                 DataRow dr = oTable.NewRow();
 
-                dr["id"] = projectData.Id;
+                // the project row gets an id no activity has (a project and an activity may share a number)
+                dr["id"] = "project";
                 dr["text"] = projectData.Name.ToString();
 
                 dr["start_date"] = StartDateProject;
@@ -3281,7 +3282,7 @@ namespace GUI.Pages
                     }
                     else
                     {
-                        drAct["parent"] = projectData.Id;
+                        drAct["parent"] = "project";
                     }
 
 
