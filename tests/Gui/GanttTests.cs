@@ -7,13 +7,23 @@ namespace Tests.Gui
 {
     /// <summary>Issue 11: the Gantt chart's web methods and the pop-up activity editor.</summary>
     [Collection("Site")]
-    public class GanttTests
+    public class GanttTests : IDisposable
     {
-        static long NewProject(string name, bool isPrivate = false)
+        readonly System.Collections.Generic.List<long> projects = new System.Collections.Generic.List<long>();
+
+        /// <summary>The test's projects are deactivated after it, so that they do not fill the project lists of other tests.</summary>
+        public void Dispose()
+        {
+            foreach (long project in projects)
+                Db.Exec("UPDATE `Project` SET `DeactivationDate` = NOW() WHERE `Id` = @p0", project);
+        }
+
+        long NewProject(string name, bool isPrivate = false)
         {
             long id = Db.Exec("INSERT INTO `Project` (`Name`, `ProjectNumber`, `CreatedBy`, `DateCreated`, `StartDate`, `EndDate`, `IsArchived`, `IsPrivate`, `ManagerId`, `CurrencyId`, `ProjectStatusId`, `ProjectPrice`) " +
                 "VALUES (@p0, @p0, 1, NOW(), CURDATE() - INTERVAL 10 DAY, CURDATE() + INTERVAL 3 MONTH, 0, @p1, 1, 1, 1, 1000)", name, isPrivate);
             Db.Exec("INSERT INTO `UserProject` (`ProjectId`, `RoleId`, `UserId`) VALUES (@p0, 2, 1)", id);
+            projects.Add(id);
             return id;
         }
 
