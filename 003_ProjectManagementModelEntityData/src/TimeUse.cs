@@ -268,6 +268,12 @@ namespace ProjectManagement.Model.EntityDataModel
         partial void OnPayableChanging(Nullable<bool> value);
         partial void OnPayableChanged();
 
+        /// <summary>"Yes" or "No" in the current language, as the time use list totals the payable rows by it.</summary>
+        public string PayableDisplay
+        {
+            get { return DomainObjectHelpers.GetLexItem(Payable.GetValueOrDefault(false) ? "Common_Yes" : "Common_No"); }
+        }
+
         [EdmScalarProperty(EntityKeyProperty = false, IsNullable = false)]
         [DataMember]
         public DateTime TimeUseDate

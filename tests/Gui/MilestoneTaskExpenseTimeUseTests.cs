@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Tests.Site;
 using Xunit;
@@ -69,6 +70,14 @@ namespace Tests.Gui
             ask.Content = new System.Net.Http.StringContent("", System.Text.Encoding.UTF8, "application/json");
             return Regex.Match(new Browser().Send(ask).Html, @"""d"":([0-9.]+)").Groups[1].Value;
         }
+
+        static long NewTimeUse(long project, long user, string description, decimal amount, bool payable)
+        {
+            return Db.Exec("INSERT INTO `TimeUse` (`ProjectId`, `UserId`, `Amount`, `Hours`, `Minutes`, `Payable`, `TimeUseDate`, `Description`, `CreatedBy`, `DateCreated`, `UpdatedBy`) " +
+                "VALUES (@p0, @p1, @p2, 2, 0, @p3, CURDATE(), @p4, 1, NOW(), 1)", project, user, amount, payable, description);
+        }
+
+        static string Labels(Page page) => string.Join(" | ", new[] { "lblTotal", "lblPayable", "lblUnpayable" }.Select(page.Text));
 
         static string Day(int days) => DateTime.Today.AddDays(days).ToString("yyyy-MM-dd");
 
@@ -472,6 +481,84 @@ namespace Tests.Gui
             Assert.Equal(1L, Count("SELECT COUNT(*) FROM `ExpenseActivity` WHERE `ExpenseId` = @p0 AND `DeactivationDate` IS NULL", id));
             Assert.DoesNotContain(">Dig<", removed.Html);
             Assert.Contains(">Fill<", removed.Html);
+        }
+
+        [Fact]
+        public void TimeEntriesAreTotalledBillableAndNotExportedAndDeleted()
+        {
+            long project = NewProject("Listed time use"), worker = NewUser("time worker", 4);
+            Member(project, worker, 4);
+            NewTimeUse(project, worker, "Formwork", 150, true);
+            NewTimeUse(project, worker, "Tidy up", 40, false);
+            NewTimeUse(project, worker, "Meeting", 25.5m, true);
+            var browser = new Browser();
+
+            Page list = browser.Get("Pages/TimeUseList.aspx?pid=" + project);
+            Assert.Equal("Total: 215.50 € | Billable time: 175.50 € | Non-billable time: 40.00 €", Labels(list));
+            Assert.Contains("<td>Formwork</td>", list.Html);
+
+            Page excel = browser.Click(list, "btnExcel");
+            Assert.Contains("Listed time use", excel.Html);
+            Assert.Contains("<td>Tidy up</td><td>2</td><td>0</td><td>40.00</td><td>No</td>", excel.Html);
+            Assert.DoesNotContain("Delete", excel.Html);
+
+            // after the question the entry is gone and the totals are counted again from the rows left
+            Page asked = browser.PostBack(list, RowCommand(list, "Meeting", "Delete"), "");
+            Assert.Contains("window.confirm", asked.Html);
+            Page deleted = browser.PostBack(asked, RowCommand(asked, "Meeting", "Delete"), "", "hdnDeletePitanje", "Pitao");
+            Assert.Equal(2L, Count("SELECT COUNT(*) FROM `TimeUse` WHERE `ProjectId` = @p0", project));
+            Assert.DoesNotContain("Meeting", deleted.Html);
+            Assert.Equal("Total: 190.00 € | Billable time: 150.00 € | Non-billable time: 40.00 €", Labels(deleted));
+        }
+
+        [Fact]
+        public void TimeEntryIsRecordedAndEditedAndTheProjectManagersAreNotified()
+        {
+            long project = NewProject("Recorded time"), manager = NewUser("time manager", 4), worker = NewUser("time recorder", 4);
+            Member(project, manager, 2);
+            Member(project, worker, 4);
+            long activity = NewActivity(project, "Formwork");
+            var browser = new Browser();
+            Page list = browser.Get("Pages/TimeUseList.aspx?pid=" + project);
+            Page form = browser.Click(list, "btnNew");
+            Assert.Equal("/Pages/ProjectTimeUse.aspx?pid=" + project, form.Uri.PathAndQuery);
+
+            Page saved = browser.Click(form, "btnSave", "ddlUser", worker.ToString(), "radActivityAutocomplete", activity + "\tFormwork", "chkPayable", "on",
+                "txtHours", "7", "txtMinutes", "30", "txtAmount", "150", "dtpTimeUseDate", Day(1), "txtDescription", "Shuttering");
+            Assert.Equal("/Pages/TimeUseList.aspx?pid=" + project, saved.Uri.PathAndQuery);
+            long id = Convert.ToInt64(Scalar("SELECT `Id` FROM `TimeUse` WHERE `ProjectId` = @p0", project));
+            Assert.Equal(7, Convert.ToInt32(Scalar("SELECT `Hours` FROM `TimeUse` WHERE `Id` = @p0", id)));
+            Assert.Equal(30, Convert.ToInt32(Scalar("SELECT `Minutes` FROM `TimeUse` WHERE `Id` = @p0", id)));
+            Assert.Equal(worker, Convert.ToInt64(Scalar("SELECT `UserId` FROM `TimeUse` WHERE `Id` = @p0 AND `ActivityId` = @p1 AND `Payable` = 1", id, activity)));
+            Assert.Equal("Total: 150.00 € | Billable time: 150.00 € | Non-billable time: 0 €", Labels(saved));
+            // the project managers hear of it, the other members do not
+            Assert.Equal(1L, Notices(manager, project));
+            Assert.Equal(0L, Notices(worker, project));
+
+            Page open = browser.PostBack(saved, RowCommand(saved, "Shuttering", "Open"), "");
+            Assert.Equal("/Pages/ProjectTimeUse.aspx?pId=" + project + "&timeUseId=" + id, open.Uri.PathAndQuery);
+            Assert.Equal("7", open["txtHours"]);
+            browser.Click(open, "btnSave", "txtHours", "8", "txtMinutes", "0", "chkPayable", "", "txtDescription", "Shuttering");
+            Assert.Equal(8, Convert.ToInt32(Scalar("SELECT `Hours` FROM `TimeUse` WHERE `Id` = @p0", id)));
+            Assert.False(Convert.ToBoolean(Scalar("SELECT `Payable` FROM `TimeUse` WHERE `Id` = @p0", id)));
+            Assert.Equal(2L, Notices(manager, project));
+        }
+
+        [Fact]
+        public void TimeEntryDatedBeforeItsProjectIsRefusedAndAViewerMayNotDelete()
+        {
+            long project = NewProject("Early time"), viewer = NewUser("time viewer", 4);
+            Member(project, viewer, 4);
+            var browser = new Browser();
+            Page form = browser.Get("Pages/ProjectTimeUse.aspx?pid=" + project);
+            Page refused = browser.Click(form, "btnSave", "ddlUser", "1", "txtHours", "1", "txtMinutes", "0", "txtAmount", "10", "dtpTimeUseDate", Day(-20));
+            Assert.Contains("The date of the time spent cannot be before the project start date", refused.Html);
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM `TimeUse` WHERE `ProjectId` = @p0", project));
+
+            NewTimeUse(project, viewer, "Looked around", 5, false);
+            Page list = new Browser("time viewer").Get("Pages/TimeUseList.aspx?pid=" + project);
+            Assert.Contains("Looked around", list.Html);
+            Assert.DoesNotContain(">Delete<", list.Html);
         }
     }
 }

@@ -9,7 +9,6 @@ using Telerik.Web.UI;
 using System.Web.UI.HtmlControls;
 using ProjectManagement.Reports;
 using Telerik.Reporting;
-using Repository.Sources.Reports;
 using ProjectManagement.Model.EntityDataModel;
 using Repository;
 using Resources;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI;
-using GUI.Extensions;
 using GUI.Helpers;
 using GUI.Shared;
 using ProjectManagement.Model.EntityDataModel;
