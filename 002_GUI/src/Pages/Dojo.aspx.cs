@@ -10,6 +10,7 @@ using ProjectManagement.Model.EntityDataModel;
 using Telerik.Web.UI;
 using Telerik.Web.UI.HtmlChart;
 using Utilities.Text;
+using String = System.String;
 
 namespace GUI.Pages
 {
@@ -409,8 +410,8 @@ namespace GUI.Pages
                             // not. The payable figure shown is this total minus the unpayable sum.
                             // An entry whose Payable is null counts as payable.
                             timeUsesPayableAmount = timeUsesPayableAmount + itemTimeUse.Amount;
-                            hour = hour + itemTimeUse.Hours;
-                            minute = minute + itemTimeUse.Minutes;
+                            hour = hour + (int)itemTimeUse.Hours;
+                            minute = minute + (int)itemTimeUse.Minutes;
                             // The hour and minute totals are recomputed from the running sums on
                             // every entry, carrying whole hours out of the minutes. For example, 3
                             // hours and 135 minutes give 5 hours and 15 minutes.

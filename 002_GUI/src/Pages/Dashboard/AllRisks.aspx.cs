@@ -6,6 +6,7 @@ using ProjectManagement.Model.EntityDataModel;
 using Repository;
 using Telerik.Web.UI;
 using Utilities.Text;
+using String = System.String;
 namespace GUI.Pages.Dashboard
 {
     public partial class AllRisks : Shared.BasePage

@@ -5,6 +5,7 @@ using System.Collections;
 using System.Linq;
 using System.Web.UI;
 using Utilities.Text;
+using String = System.String;
 
 namespace GUI.Pages.Dashboard
 {

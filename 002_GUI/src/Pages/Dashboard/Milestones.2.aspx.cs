@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web.UI;
 using Utilities.Text;
+using String = System.String;
 
 namespace GUI.Pages.Dashboard
 {
