@@ -70,7 +70,8 @@ namespace Tests.Gui
             Assert.Contains("Opening day", list.Html);
             Assert.Matches(@"<td>1\.1</td>\s*<td>Lay the pipes</td>", list.Html);
 
-            Page milestones = browser.Get("Pages/ActivityList.aspx?pid=" + project + "&milestones=true");
+            Assert.Contains("href=\"ActivityList.aspx?milestones=true\"", list.Html);
+            Page milestones = browser.Get("Pages/ActivityList.aspx?milestones=true");
             Assert.Contains("Opening day", milestones.Html);
             Assert.DoesNotContain("Dig the ground", milestones.Html);
 
@@ -171,6 +172,21 @@ namespace Tests.Gui
             form = browser.Get("Pages/Activity.aspx?pid=" + project + "&aid=" + id);
             browser.Click(form, "btnSave", "txtName", "Now mine", "txtDescription", "x", "ddlPriority", "1");
             Assert.Equal("Now mine", Scalar("SELECT `Name` FROM `Activity` WHERE `Id` = @p0", id));
+        }
+
+        [Fact]
+        public void ActivityPagesRefuseAMissingProjectAndAPrivateProjectsOutsider()
+        {
+            long project = NewProject("Private works", 1), id = NewActivity(project, "Secret job", 1);
+            Db.Exec("UPDATE `Project` SET `IsPrivate` = 1 WHERE `Id` = @p0", project);
+            NewUser("activity outsider", 4);
+
+            Assert.StartsWith("/ErrorPage.aspx", new Browser().Get("Pages/ActivityList.aspx").Uri.PathAndQuery);
+            var outsider = new Browser("activity outsider");
+            foreach (string page in new[] { "ActivityList.aspx?pid=" + project, "Activity.aspx?pid=" + project + "&aid=" + id,
+                "ActivityUsers.aspx?pid=" + project + "&aid=" + id, "ActivityUpdates.aspx?pid=" + project + "&aid=" + id })
+                Assert.StartsWith("/ErrorPage.aspx", outsider.Get("Pages/" + page).Uri.PathAndQuery);
+            Assert.Contains("Secret job", new Browser().Get("Pages/ActivityList.aspx?pid=" + project).Html);
         }
 
         [Fact]

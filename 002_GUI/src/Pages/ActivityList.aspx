@@ -8,6 +8,8 @@
     <asp:HiddenField ID="hdnDeleteIndeks" runat="server" />
     <asp:HiddenField ID="hdnIsFinishedCombo" runat="server" />
     <h2 id="pageTitle" runat="server"><asp:Literal ID="Literal4" runat="server" Text="<%$ Resources:ProjectManagementUI, UI_Activities %>" /></h2>
+    <p><a href="ActivityList.aspx"><asp:Literal runat="server" Text="<%$ Resources:ProjectManagementUI, UI_Activities %>" /></a> |
+        <a href="ActivityList.aspx?milestones=true"><asp:Literal runat="server" Text="<%$ Resources:ProjectManagementUI, UI_Milestones %>" /></a></p>
     <asp:Button ID="btnNew" runat="server" OnClick="btnNewClick" CausesValidation="false" />
     <asp:Button ID="btnGanttView" runat="server" Text="Gantt" OnClick="btnGanttView_Click" CausesValidation="false" />
     <asp:Button ID="btnKanban" runat="server" Text="Kanban" OnClick="btnKanban_Click" CausesValidation="false" />
