@@ -1594,6 +1594,8 @@ INSERT INTO `KanbanColumn` (`Id`, `Name`, `Description`, `ColumnColor`, `Created
  (1, 'To do', 'To do', 1, 1, NOW()), (2, 'In progress', 'In progress', 2, 1, NOW()), (3, 'Done', 'Done', 3, 1, NOW());
 INSERT INTO `KanbanColumnsLocalized` (`LanguageCode`, `ParentId`, `Name`, `Description`)
  SELECT l.`Code`, k.`Id`, k.`Name`, k.`Description` FROM `Language` l CROSS JOIN `KanbanColumn` k ORDER BY k.`Id`, l.`Id`;
+-- The board's default row (swimlane): settings and cards with row id 0 are in it; the board finds it by the name "default".
+INSERT INTO `KanbanRow` (`Id`, `Name`, `Description`, `CreatedBy`, `DateCreated`) VALUES (0, 'default', 'Default', 1, NOW());
 -- Mail goes to an SMTP server on this machine.
 INSERT INTO `Mailsetting` (`Id`, `mailServer`, `mailUsername`, `mailPassword`, `mailPort`, `mailFrom`, `enableSSL`, `DateCreated`,
   `IsMailValidated`, `protocol`, `DisplayName`, `useWebService`, `IsActive`) VALUES

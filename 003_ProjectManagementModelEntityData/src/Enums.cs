@@ -58,7 +58,8 @@ namespace ProjectManagement.Model.EntityDataModel
     public enum MessageType
     {
         Comment = 1,
-        ActivityMessage = 1
+        ActivityMessage = 1,
+        Info = 1
     }
 
     /// <summary>Message.Type of a project notice.</summary>
@@ -107,10 +108,11 @@ namespace ProjectManagement.Model.EntityDataModel
         }
     }
 
-    /// <summary>Message.MessagePriority of the notices of an activity on the Gantt chart.</summary>
+    /// <summary>Message.MessagePriority of the notices of an activity on the Gantt chart and the Kanban board.</summary>
     public enum MessagePriority
     {
-        Normal = 2
+        Normal = 2,
+        Priority = 2
     }
 
     /// <summary>Role ids as the Gantt pop-ups read them: 1 system administrator, 4 member who may only view, 7 external user.</summary>

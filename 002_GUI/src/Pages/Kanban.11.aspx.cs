@@ -12,7 +12,6 @@ using Newtonsoft.Json;
 using ProjectManagement.Model.EntityDataModel;
 using GUI.Helpers;
 using Telerik.Web.UI;
-using GUI.UserControls.UcActivity;
 using System.IO;
 using System.Web.Hosting;
 using Utilities.Config;

@@ -1,8 +1,6 @@
 using GUI.Helpers;
 using GUI.Shared;
 using ProjectManagement.Model.EntityDataModel;
-using ProjectManagement.Model.EntityDataModel.RestContracts.ProjectManagement;
-using ProjectManagement.Model.EntityDataModel.RestContracts.Report;
 using Repository;
 using System;
 using System.Collections.Generic;

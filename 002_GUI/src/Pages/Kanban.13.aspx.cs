@@ -93,6 +93,7 @@ namespace GUI.Pages
 
             string fullFilePath = HttpContext.Current.Server.MapPath(path);
             string tempPath = HttpContext.Current.Server.MapPath(virthPath);
+            Directory.CreateDirectory(fullFilePath);
 
 
             ActivityUpdate au = new ActivityUpdate();
@@ -330,6 +331,7 @@ namespace GUI.Pages
 
             string fullFilePath = HttpContext.Current.Server.MapPath(path);
             string tempPath = HttpContext.Current.Server.MapPath(virthPath);
+            Directory.CreateDirectory(fullFilePath);
 
             using (TransactionScope scope = new TransactionScope())
             {

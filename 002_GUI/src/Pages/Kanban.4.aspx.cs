@@ -14,7 +14,6 @@ using System.Transactions;
 using static Repository.KanbanRepository;
 using Telerik.Web.UI;
 using Newtonsoft.Json;
-using GUI.Security;
 using System.Data.Entity;
 using static Repository.ContractRepository;
 using System.Web.Services;

@@ -21,7 +21,7 @@ namespace GUI.Pages
         {
             ActivityRepository activityRepo = new ActivityRepository();
             KanbanRepository kanbanRepo = new KanbanRepository();
-            List<Activity> activities = activityRepo.GetAllActiveByProjectId(currentProject.Id, isDeleted: false);
+            List<Activity> activities = activityRepo.GetAllActiveByProjectId(currentProject.Id, false);
             foreach (Activity activity in activities)
             {
                 // Only activities that are not yet on the board get a backlog card. Activities

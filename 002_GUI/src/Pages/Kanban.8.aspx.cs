@@ -6,13 +6,10 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using ProjectManagement.Model.EntityDataModel;
-using Utilities.Log;
 using Utilities.Config;
-using Utilities.SaveUpdateModelStatus;
 using System.Web.Security;
 using System.Security.Cryptography;
 using GUI.Shared;
-using Utilities.Messaging;
 using LicenceValidator;
 
 namespace GUI.Pages

@@ -198,7 +198,7 @@ namespace GUI.Pages
                     long datacolumn = targetcolumnid;
                     repoKanban.SaveActivityToColumn1(Dragether2.Id, ProjetId, colnum, datacolumn, last);
 
-                    int activityId = Dragether2.Id;
+                    long activityId = Dragether2.Id;
 
                     //PREMETA U OVU KOLONU
                     var repomin = repoKanban.ReorderActivities1(targetcolumnid, activityId, ProjetId, colnum);
@@ -228,7 +228,7 @@ namespace GUI.Pages
                     long columnId = targetcolumnid;
                     repoKanban.SaveActivityToColumn(Dragether.Id, ProjetId, colnum, columnId, last);
 
-                    int activityId = Dragether.Id;
+                    long activityId = Dragether.Id;
 
                     //PREMETA U OVU KOLONU
                     var repomin = repoKanban.ReorderActivities1(targetcolumnid, activityId, ProjetId, colnum);

@@ -1,0 +1,251 @@
+using System;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+using Tests.Site;
+using Xunit;
+
+namespace Tests.Gui
+{
+    /// <summary>Issue 12: the Kanban board (page and web methods) and the old board.</summary>
+    [Collection("Site")]
+    public class KanbanTests
+    {
+        static long NewUser(string userName, long role)
+        {
+            return Db.Exec("INSERT INTO `User` (`Name`, `UserName`, `Email`, `Password`, `RoleId`, `CreatedBy`, `DateCreated`) VALUES (@p0, @p0, @p1, 'x', @p2, 1, NOW())",
+                userName, userName + "@localhost", role);
+        }
+
+        /// <summary>A project with its creator as project manager and the three seeded columns on its board, as a new project gets them.</summary>
+        static long NewProject(string name, long user, bool isPrivate = false)
+        {
+            long id = Db.Exec("INSERT INTO `Project` (`Name`, `ProjectNumber`, `CreatedBy`, `DateCreated`, `StartDate`, `EndDate`, `IsArchived`, `IsPrivate`, `ManagerId`, `CurrencyId`, `ProjectStatusId`, `ProjectPrice`) " +
+                "VALUES (@p0, @p0, @p1, NOW(), CURDATE() - INTERVAL 10 DAY, CURDATE() + INTERVAL 3 MONTH, 0, @p2, @p1, 1, 1, 1000)", name, user, isPrivate);
+            Db.Exec("INSERT INTO `UserProject` (`ProjectId`, `RoleId`, `UserId`) VALUES (@p0, 2, @p1)", id, user);
+            for (int column = 1; column <= 3; column++)
+                Db.Exec("INSERT INTO `KanbanProjectSetting` (`ProjectId`, `ColumnId`, `ColumnColor`, `CreatedBy`, `DateCreated`, `kanbanrowId`, `ColumnOrdinalNumber`, `RowOrdinalNumber`) " +
+                    "VALUES (@p0, @p1, @p1, 1, NOW(), 0, @p1, 0)", id, column);
+            return id;
+        }
+
+        static long NewActivity(long project, string name, int ordinal)
+        {
+            return Db.Exec("INSERT INTO `Activity` (`Name`, `Description`, `StartDate`, `EndDate`, `Progress`, `DateCreated`, `CreatedBy`, `ProjectId`, `IsClosed`, `IsMilestone`, `DateUpdated`, `UpdatedBy`, `OrdinalNumber`, `CurrencyId`, `PriorityId`) " +
+                "VALUES (@p0, @p0, CURDATE(), CURDATE() + INTERVAL 5 DAY, 0, NOW(), 1, @p1, 0, 0, NOW(), 1, @p2, 1, 3)", name, project, ordinal);
+        }
+
+        static long OnBoard(long project, long activity, long column, long row, int ordinal)
+        {
+            return Db.Exec("INSERT INTO `KanbanProjectActivity` (`ProjectId`, `ActivityId`, `ColumnId`, `RowId`, `CreatedBy`, `DateCreated`, `LastUpdatedBy`, `LastUpdatedDate`, `OrdinalNumber`) " +
+                "VALUES (@p0, @p1, @p2, @p3, 1, NOW(), 1, NOW(), @p4)", project, activity, column, row, ordinal);
+        }
+
+        /// <summary>Calls a web method of the page with a JSON body; returns the JSON answer ({"d": ...}).</summary>
+        static string Call(string page, string method, string json)
+        {
+            var content = new StringContent(json, Encoding.UTF8, "application/json");
+            return new HttpClient().PostAsync(new Uri(Browser.Site, "Pages/" + page + ".aspx/" + method), content).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        static object Scalar(string sql, params object[] args) => Db.Scalar(sql, args);
+
+        static long Count(string sql, params object[] args) => Convert.ToInt64(Db.Scalar(sql, args));
+
+        [Fact]
+        public void BoardOpensWithItsColumnsRowsAndCards()
+        {
+            long project = NewProject("Board opened", 1);
+            long todo = NewActivity(project, "Paint the fence", 1), doing = NewActivity(project, "Fix the gate", 2);
+            OnBoard(project, doing, 2, 0, 1);
+
+            Page page = new Browser().Get("Pages/Kanban.aspx?pid=" + project);
+            Assert.Equal("/Pages/Kanban.aspx", page.Uri.AbsolutePath);
+            Assert.Equal(project.ToString(), page["hdnProjectId"]);
+            Assert.Contains("kanbanBoard", page.Html);
+
+            string columns = Call("Kanban", "GetColumns", "{\"language\":\"en-US\",\"prid\":" + project + ",\"usid\":1}");
+            Assert.Matches("\"id\":\"backlog\".*\"id\":\"to do\".*\"id\":\"in progress\".*\"id\":\"done\"", columns);
+
+            string data = Call("Kanban", "GetDataForKanban", "{\"prid\":" + project + ",\"usid\":1,\"language\":\"en-US\"}");
+            Assert.Matches(@"Paint the fence\\"",.*KanbanKolona\\"":\\""backlog\\""", data);
+            Assert.Matches(@"Fix the gate\\"",.*KanbanKolona\\"":\\""in progress\\""", data);
+
+            string rights = Call("Kanban", "GetUserPermissions", "{\"parametaR\":\"1;" + project + "\"}");
+            Assert.Contains(@"\""KanbanColumnAdd\"":\""True\""", rights);
+        }
+
+        /// <summary>A member who is no project manager gets the board without the column and row rights; a private project is closed to others.</summary>
+        [Fact]
+        public void ViewerHasNoColumnRightsAndPrivateBoardIsRefused()
+        {
+            long project = NewProject("Board watched", 1), viewer = NewUser("boardviewer", 4), outsider = NewUser("boardoutsider", 4);
+            Db.Exec("INSERT INTO `UserProject` (`ProjectId`, `RoleId`, `UserId`) VALUES (@p0, 4, @p1)", project, viewer);
+            string rights = Call("Kanban", "GetUserPermissions", "{\"parametaR\":\"" + viewer + ";" + project + "\"}");
+            Assert.Contains(@"\""KanbanColumnAdd\"":\""False\""", rights);
+            Assert.Contains(@"\""ViewTask\"":\""True\""", rights);
+
+            long hidden = NewProject("Board kept private", 1, true);
+            Page refused = new Browser("boardoutsider").Get("Pages/Kanban.aspx?pid=" + hidden);
+            Assert.Equal("/ErrorPage.aspx", refused.Uri.AbsolutePath);
+            Assert.Equal("/Pages/Kanban.aspx", new Browser("boardviewer").Get("Pages/Kanban.aspx?pid=" + project).Uri.AbsolutePath);
+        }
+
+        static string Moved(long project, long card, string from, string fromRow, string to, string toRow, string before, string oldOrder, string newOrder)
+        {
+            return Call("Kanban", "MoveCardsToColumns", "{\"value\":{\"before\":" + (before == null ? "null" : "\"" + before + "\"") + ",\"columnId\":\"" + to + "\",\"id\":" + card
+                + ",\"projekatId\":" + project + ",\"rowId\":\"" + toRow + "\",\"staraKolona\":\"" + from + "\",\"stariOrdinalNumber\":1,\"stariRowId\":\"" + fromRow + "\",\"user\":1},"
+                + "\"ValueOrderedOld\":[" + oldOrder + "],\"ValueOrderedNew\":[" + newOrder + "]}");
+        }
+
+        static string Place(long card, int index) => "{\"id\":" + card + ",\"index\":" + index + "}";
+
+        static object Placement(long card, string column) => Scalar("SELECT `" + column + "` FROM `KanbanProjectActivity` WHERE `ActivityId` = @p0", card);
+
+        [Fact]
+        public void CardMovesBetweenColumnsAndRowsAndKeepsItsOrder()
+        {
+            long project = NewProject("Board moved", 1);
+            long first = NewActivity(project, "Order bricks", 1), second = NewActivity(project, "Mix mortar", 2);
+            OnBoard(project, second, 1, 0, 1);
+
+            // from the backlog to the first column, in front of the card there
+            Moved(project, first, "backlog", "default", "to do", "default", second.ToString(), "", Place(first, 0) + "," + Place(second, 1));
+            Assert.Equal(1L, Convert.ToInt64(Placement(first, "ColumnId")));
+            Assert.Equal(1, Convert.ToInt32(Placement(first, "OrdinalNumber")));
+            Assert.Equal(2, Convert.ToInt32(Placement(second, "OrdinalNumber")));
+
+            // to another column and, with a row of its own, into that row
+            Call("Kanban", "AddRow", "{\"value\":{\"row\":\"Blocked\",\"label\":\"Blocked\",\"hexBoja\":\"#E74C3C\",\"language\":\"en-US\",\"before\":\"\",\"projekatId\":" + project + ",\"user\":1},\"language\":\"en-US\"}");
+            long blocked = Convert.ToInt64(Scalar("SELECT `Id` FROM `KanbanRow` WHERE `Name` = 'Blocked'"));
+            Moved(project, first, "to do", "default", "in progress", "blocked", null, Place(second, 0), Place(first, 0));
+            Assert.Equal(2L, Convert.ToInt64(Placement(first, "ColumnId")));
+            Assert.Equal(blocked, Convert.ToInt64(Placement(first, "RowId")));
+            Assert.Equal(1, Convert.ToInt32(Placement(second, "OrdinalNumber")));
+            Assert.Contains(@"KanbanKolona\"":\""in progress\"",\""Subtask\"":false,\""SubtaskOf\"":null,\""Boja\"":\""#F39C12\"",\""KolonaId\"":\""2\"",\""RowsId\"":" + blocked,
+                Call("Kanban", "GetDataForKanban", "{\"prid\":" + project + ",\"usid\":1,\"language\":\"en-US\"}"));
+
+            // the card dialog's column list puts it at the end of another column; back to the backlog takes it off the board
+            Call("Kanban", "AddCardToColumn", "{\"value\":\"" + first + ";3;" + project + ";1\"}");
+            Assert.Equal(3L, Convert.ToInt64(Placement(first, "ColumnId")));
+            Moved(project, first, "done", "blocked", "backlog", "default", null, "", "");
+            Assert.Null(Placement(first, "Id"));
+        }
+
+        [Fact]
+        public void ColumnsAndRowsAreAddedRenamedOrderedAndDeleted()
+        {
+            long project = NewProject("Board arranged", 1);
+            string add = Call("Kanban", "AddColumn", "{\"value\":{\"kolona\":\"On hold\",\"pozicija\":\"\",\"hexBoja\":\"#E74C3C\",\"language\":\"en-US\",\"projekatId\":" + project + ",\"user\":1},\"language\":\"en-US\"}");
+            Assert.Contains(@"\""id\"":\""onhold\"",\""label\"":\""On hold\""", add);
+            long held = Convert.ToInt64(Scalar("SELECT `Id` FROM `KanbanColumn` WHERE `Name` = 'Onhold'"));
+            Assert.Equal(4, Convert.ToInt32(Scalar("SELECT `ColumnOrdinalNumber` FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `ColumnId` = @p1", project, held)));
+            Assert.Equal(4L, Convert.ToInt64(Scalar("SELECT `ColumnColor` FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `ColumnId` = @p1", project, held)));
+
+            // renamed: the project's setting and its cards go to the column of the new name
+            long card = NewActivity(project, "Wait for permit", 1);
+            OnBoard(project, card, held, 0, 1);
+            Call("Kanban", "RenameColumn", "{\"value\":{\"projekatId\":" + project + ",\"user\":1,\"nazivkolone\":\"onhold\",\"columnid\":" + held + ",\"newName\":\"Parked\",\"languageCode\":\"en-US\"}}");
+            long parked = Convert.ToInt64(Scalar("SELECT `Id` FROM `KanbanColumn` WHERE `Name` = 'Parked'"));
+            Assert.Equal(parked, Convert.ToInt64(Placement(card, "ColumnId")));
+            Assert.Contains("\"id\":\"parked\",\"label\":\"Parked\"", Call("Kanban", "GetColumns", "{\"language\":\"en-US\",\"prid\":" + project + ",\"usid\":1}"));
+
+            // reordered: the new column first
+            string order = "";
+            string[] ids = { "parked", "to do", "in progress", "done" };
+            for (int i = 0; i < ids.Length; i++)
+                order += (i > 0 ? "," : "") + "{\"projekatId\":" + project + ",\"user\":1,\"id\":\"" + ids[i] + "\",\"index\":" + (i + 1) + "}";
+            Call("Kanban", "ReorderColumns", "{\"columnIndexList\":[" + order + "]}");
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT `ColumnOrdinalNumber` FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `ColumnId` = @p1", project, parked)));
+
+            // a column that holds a card is not deleted; an empty one leaves the board
+            Assert.Contains("1;The column cannot be deleted", Call("Kanban", "CheckColumn", "{\"value\":\"parked\"}"));
+            string delete = "{\"value\":{\"projekatId\":" + project + ",\"user\":1,\"id\":\"{0}\",\"columnIndex\":\"{1}\",\"columnOldName\":\"{0}\",\"label\":\"{0}\",\"ordinal_number\":\"1\"},\"columnIndexList\":[]}";
+            Call("Kanban", "DeleteColumn", delete.Replace("{0}", "parked").Replace("{1}", parked.ToString()));
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `ColumnId` = @p1", project, parked));
+            Call("Kanban", "DeleteColumn", delete.Replace("{0}", "done").Replace("{1}", "3"));
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `ColumnId` = 3", project));
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM `KanbanColumn` WHERE `Id` = 3"));
+
+            // rows: added for each column, renamed, moved and deleted
+            string row = "{\"value\":{\"row\":\"{0}\",\"label\":\"{0}\",\"hexBoja\":\"#2ECC71\",\"language\":\"en-US\",\"before\":\"\",\"projekatId\":" + project + ",\"user\":1},\"language\":\"en-US\"}";
+            Call("Kanban", "AddRow", row.Replace("{0}", "Team A"));
+            Call("Kanban", "AddRow", row.Replace("{0}", "Team B"));
+            long teamA = Convert.ToInt64(Scalar("SELECT `Id` FROM `KanbanRow` WHERE `Name` = 'TeamA'")), teamB = Convert.ToInt64(Scalar("SELECT `Id` FROM `KanbanRow` WHERE `Name` = 'TeamB'"));
+            Assert.Equal(3L, Count("SELECT COUNT(*) FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `kanbanrowId` = @p1", project, teamA));
+            Call("Kanban", "RenameRow", "{\"value\":{\"projekatId\":" + project + ",\"user\":1,\"oldRowName\":\"teama\",\"newRowName\":\"Crew\",\"language\":\"en-US\"}}");
+            long crew = Convert.ToInt64(Scalar("SELECT `Id` FROM `KanbanRow` WHERE `Name` = 'crew'"));
+            Assert.Equal(3L, Count("SELECT COUNT(*) FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `kanbanrowId` = @p1", project, crew));
+            Call("Kanban", "MoveRow", "{\"rowIndexList\":[{\"rowId\":\"teamb\",\"index\":1,\"projekatId\":" + project + ",\"user\":1},{\"rowId\":\"crew\",\"index\":2,\"projekatId\":" + project + ",\"user\":1}]}");
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT MAX(`RowOrdinalNumber`) FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `kanbanrowId` = @p1", project, teamB)));
+            Assert.Matches("NameLocalized.*teamb.*NameLocalized.*crew", Call("Kanban", "GetDataForKanban", "{\"prid\":" + project + ",\"usid\":1,\"language\":\"en-US\"}").Replace("\\", ""));
+            Call("Kanban", "DeleteRow", "{\"value\":{\"projekatId\":" + project + ",\"user\":1,\"rowid\":\"teamb\"},\"noviRaspored\":[{\"rowid\":\"crew\",\"index\":1}]}");
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `kanbanrowId` = @p1", project, teamB));
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM `KanbanRow` WHERE `Id` = @p0", teamB));
+        }
+
+        static string SaveCard(long project, long card, string name, string column, string row)
+        {
+            return Call("Kanban", "SaveActivityModal", "{\"activity\":{\"actId\":" + card + ",\"name\":\"" + name + "\",\"startDate\":\"" + DateTime.Today.ToString("yyyy-MM-dd")
+                + "\",\"endDate\":\"" + DateTime.Today.AddDays(4).ToString("yyyy-MM-dd") + "\",\"cString\":\"\",\"estimatedHours\":6,\"autoValue\":\"0\",\"progress\":\"25\",\"priority\":1,"
+                + "\"isMilestone\":false,\"description\":\"From the board\",\"projectId\":" + project + ",\"currency\":\"1\",\"closed\":false,\"workingHours\":2,\"price\":10,\"user\":1,"
+                + "\"hdField\":\"false\",\"notificationDto\":{\"usersDto\":[],\"message\":\"\"}},\"column\":\"" + column + "\",\"row\":\"" + row + "\"}");
+        }
+
+        [Fact]
+        public void CardDialogSavesDetailsMembersCommentsDocumentsAndDeletes()
+        {
+            long project = NewProject("Board cards", 1), member = NewUser("boardmember12", 4);
+            Db.Exec("INSERT INTO `UserProject` (`ProjectId`, `RoleId`, `UserId`) VALUES (@p0, 4, @p1)", project, member);
+
+            // a new card in a column of the default row, then edited
+            Assert.Contains("\"Passed\":true", SaveCard(project, 0, "Pour concrete", "in progress", "default"));
+            long card = Convert.ToInt64(Scalar("SELECT `Id` FROM `Activity` WHERE `Name` = 'Pour concrete' AND `ProjectId` = @p0", project));
+            Assert.Equal(2L, Convert.ToInt64(Placement(card, "ColumnId")));
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM `MessageUser` mu JOIN `Message` m ON m.`Id` = mu.`MessageId` WHERE mu.`UserId` = @p0 AND m.`ProjectId` = @p1", member, project));
+            SaveCard(project, card, "Pour the slab", "", "");
+            Assert.Equal("Pour the slab", Scalar("SELECT `Name` FROM `Activity` WHERE `Id` = @p0", card));
+            Assert.Equal(25, Convert.ToInt32(Scalar("SELECT `Progress` FROM `Activity` WHERE `Id` = @p0", card)));
+            Assert.Contains("Pour the slab", Call("Kanban", "GetActivitiesById", "{\"taskId\":\"" + card + "\"}"));
+
+            // a team member added and removed
+            Call("Kanban", "AddUserActivityModal", "{\"useri\":\"" + member + "-;1;" + card + "\"}");
+            Assert.Contains("boardmember12", Call("Kanban", "GetGridUsersData", "{\"task\":" + card + "}"));
+            Call("Kanban", "DeleteUserFromActivity", "{\"parametri\":\"" + member + ";" + card + ";" + project + ";1\"}");
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM `ActivityUser` WHERE `ActivityId` = @p0", card));
+
+            // a comment with a file sent ahead, listed with its file and deleted
+            var client = new HttpClient();
+            var upload = new MultipartFormDataContent();
+            upload.Add(new ByteArrayContent(Encoding.UTF8.GetBytes("slab plan")), "file", "slab.txt");
+            var request = new HttpRequestMessage(HttpMethod.Post, new Uri(Browser.Site, "Telerik.Web.UI.WebResource.axd?type=rau")) { Content = upload };
+            request.Headers.Add("Cookie", "TestUser=admin");
+            Assert.Contains("slab.txt", client.SendAsync(request).Result.Content.ReadAsStringAsync().Result);
+            Call("Kanban", "SaveActivityComments", "{\"comments\":{\"actId\":" + card + ",\"user\":1,\"komentar\":\"Formwork is ready\",\"notificationDto\":{\"usersDto\":[],\"message\":\"Formwork is ready\"},"
+                + "\"language\":\"2\",\"languageCode\":\"en-US\",\"filenamesDto\":[{\"fileName\":\"slab.txt\",\"fileDesc\":\"Plan\"}],\"virthPath\":\"\"}}");
+            long comment = Convert.ToInt64(Scalar("SELECT `Id` FROM `ActivityUpdate` WHERE `ActivityId` = @p0", card));
+            string comments = Call("Kanban", "GetCommentsData", "{\"parametar\":\"" + card + ";1\"}");
+            Assert.Contains("Formwork is ready", comments);
+            Assert.Contains("slab.txt", comments);
+            Call("Kanban", "DeleteCommentsFromActivity", "{\"parameter\":\"" + comment + "\"}");
+            Assert.NotNull(Scalar("SELECT `DeactivationDate` FROM `ActivityUpdate` WHERE `Id` = @p0", comment) as DateTime?);
+
+            // a document sent ahead and saved to the card
+            upload = new MultipartFormDataContent();
+            upload.Add(new ByteArrayContent(Encoding.UTF8.GetBytes("permit scan")), "file", "permit.txt");
+            request = new HttpRequestMessage(HttpMethod.Post, new Uri(Browser.Site, "Telerik.Web.UI.WebResource.axd?type=rau")) { Content = upload };
+            request.Headers.Add("Cookie", "TestUser=admin");
+            client.SendAsync(request).Wait();
+            Call("Kanban", "SaveActivityDocument", "{\"data\":\"" + card + ";1;;;;;;permit.txt;Building permit;docs\"}");
+            string stored = (string)Scalar("SELECT `FileName` FROM `ActivityDocument` WHERE `ActivityId` = @p0 AND `DocumentName` = 'permit.txt'", card);
+            Assert.Equal("permit scan", System.IO.File.ReadAllText(System.IO.Path.Combine(SiteFixture.Run, "site/Files/Documents/Activity", stored)));
+            Assert.Contains("Building permit", Call("Kanban", "GetGridDocumentData", "{\"task\":" + card + "}"));
+
+            // deleted from the dialog: off the board as well
+            string data = card + ";;;;;;;;;;;" + project + ";;;;;1";
+            Call("Kanban", "DeleteAktivityModal", "{\"data\":\"" + data + "\"}");
+            Assert.NotNull(Scalar("SELECT `DeactivationDate` FROM `Activity` WHERE `Id` = @p0", card) as DateTime?);
+            Assert.Null(Placement(card, "Id"));
+        }
+    }
+}
