@@ -247,5 +247,30 @@ namespace Tests.Gui
             Assert.NotNull(Scalar("SELECT `DeactivationDate` FROM `Activity` WHERE `Id` = @p0", card) as DateTime?);
             Assert.Null(Placement(card, "Id"));
         }
+
+        /// <summary>J44: the old board draws the columns and cards on the server; its web methods take the values joined by ';'.</summary>
+        [Fact]
+        public void OldBoardShowsCardsMovesThemAndAddsAColumn()
+        {
+            long project = NewProject("Old board", 1);
+            long card = NewActivity(project, "Sand the floor", 1), waiting = NewActivity(project, "Varnish the floor", 2);
+            OnBoard(project, card, 1, 0, 1);
+
+            Page page = new Browser().Get("Pages/KanbanOld.aspx?pid=" + project);
+            Assert.Matches("_Content_To do\"[^>]*columnid=\"1\"(?:(?!_Content_In progress\").)*Sand the floor", page.Html);
+            Assert.Matches("_Content_backlogcolumn\"(?:(?!_Content_kanbanboard).)*Varnish the floor", page.Html);
+
+            Call("KanbanOld", "MoveCardsToColumns", "{\"value\":\"" + project + ";1;" + card + ";To do;Done\"}");
+            Assert.Equal(3L, Convert.ToInt64(Placement(card, "ColumnId")));
+            Call("KanbanOld", "MoveCardsToColumns", "{\"value\":\"" + project + ";1;" + waiting + ";Backlog;In progress\"}");
+            Assert.Equal(2L, Convert.ToInt64(Placement(waiting, "ColumnId")));
+            Call("KanbanOld", "MoveCardsToColumns", "{\"value\":\"" + project + ";1;" + card + ";Done;Backlog\"}");
+            Assert.Null(Placement(card, "Id"));
+
+            Call("KanbanOld", "AddColumn", "{\"value\":\"" + project + ";1;Inspection;;#E74C3C;en-US\"}");
+            long inspection = Convert.ToInt64(Scalar("SELECT `Id` FROM `KanbanColumn` WHERE `Name` = 'Inspection'"));
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `ColumnId` = @p1", project, inspection));
+            Assert.Contains("_Content_Inspection\"", new Browser().Get("Pages/KanbanOld.aspx?pid=" + project).Html);
+        }
     }
 }
