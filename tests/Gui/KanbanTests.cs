@@ -130,6 +130,11 @@ namespace Tests.Gui
             Assert.Equal(3L, Convert.ToInt64(Placement(first, "ColumnId")));
             Moved(project, first, "done", "blocked", "backlog", "default", null, "", "");
             Assert.Null(Placement(first, "Id"));
+
+            // placed after the other activity in the activity order
+            Call("Kanban", "ReorderActivities", "{\"parametar\":\"" + first + ";" + second + ";" + second + ";project\"}");
+            Assert.Equal(2, Convert.ToInt32(Scalar("SELECT `OrdinalNumber` FROM `Activity` WHERE `Id` = @p0", first)));
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT `OrdinalNumber` FROM `Activity` WHERE `Id` = @p0", second)));
         }
 
         [Fact]

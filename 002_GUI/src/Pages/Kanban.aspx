@@ -76,6 +76,7 @@
         <fieldset id="cardSubActivities"><legend>Sub-activities</legend>
             <ol id="lstSubActivities"></ol>
             <button type="button" onclick="kanbanSaveSubOrder()">Save order</button>
+            Place after: <select id="selPlaceAfter"></select> <button type="button" onclick="kanbanPlaceAfter()">Place</button>
         </fieldset>
     </div>
 </asp:Content>
@@ -282,6 +283,7 @@
                 $('#<%= txtValue.ClientID %>').val(a.Price); $('#<%= txtEstHours.ClientID %>').val(a.EstimatedTimeHours); $('#<%= txtWorkingHours.ClientID %>').val(a.WorkingFund);
                 $('#<%= txtProgres.ClientID %>').val(a.Progress); $('#<%= txtUpdatedBy.ClientID %>').val(a.UpdatedByName); $('#<%= txtDateUpdated.ClientID %>').val(a.DateUpdated);
                 fillParents(a.Id); $('#selParent').val(a.ParentId || 0);
+                $('#selPlaceAfter').html($('#selParent').html());
                 var moves = '';
                 $.each(K.data.resultKanbanColumns, function (i, c) { if (c.id != 'backlog') moves += '<option value="' + c.nameId + '">' + esc(c.label) + '</option>'; });
                 $('#<%= SelectNewPosition.ClientID %>').html(moves);
@@ -414,6 +416,11 @@
         function kanbanSaveSubOrder() {
             var order = $.map($('#lstSubActivities li'), function (li, i) { return $(li).data('id') + '-' + i; }).join(';') + ';';
             call('SaveReorderingModal', { parametar: order, user: K.user }, function (r) { say(r.Message); loadCardLists(); });
+        }
+        // the card's activity goes after the chosen one, on its level of the activity list
+        function kanbanPlaceAfter() {
+            var after = $('#selPlaceAfter').val();
+            if (after != '0') call('ReorderActivities', { parametar: K.card + ';' + after + ';' + after + ';project' }, function (r) { say(r.Message); load(); });
         }
         $(function () {
             call('GetUserPermissions', { parametaR: K.user + ';' + K.pid }, function (r) {
