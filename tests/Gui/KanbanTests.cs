@@ -150,24 +150,24 @@ namespace Tests.Gui
             // renamed: the project's setting and its cards go to the column of the new name
             long card = NewActivity(project, "Wait for permit", 1);
             OnBoard(project, card, held, 0, 1);
-            Call("Kanban", "RenameColumn", "{\"value\":{\"projekatId\":" + project + ",\"user\":1,\"nazivkolone\":\"onhold\",\"columnid\":" + held + ",\"newName\":\"Parked\",\"languageCode\":\"en-US\"}}");
-            long parked = Convert.ToInt64(Scalar("SELECT `Id` FROM `KanbanColumn` WHERE `Name` = 'Parked'"));
-            Assert.Equal(parked, Convert.ToInt64(Placement(card, "ColumnId")));
-            Assert.Contains("\"id\":\"parked\",\"label\":\"Parked\"", Call("Kanban", "GetColumns", "{\"language\":\"en-US\",\"prid\":" + project + ",\"usid\":1}"));
+            Call("Kanban", "RenameColumn", "{\"value\":{\"projekatId\":" + project + ",\"user\":1,\"nazivkolone\":\"onhold\",\"columnid\":" + held + ",\"newName\":\"Shelved\",\"languageCode\":\"en-US\"}}");
+            long shelved = Convert.ToInt64(Scalar("SELECT `Id` FROM `KanbanColumn` WHERE `Name` = 'Shelved'"));
+            Assert.Equal(shelved, Convert.ToInt64(Placement(card, "ColumnId")));
+            Assert.Contains("\"id\":\"shelved\",\"label\":\"Shelved\"", Call("Kanban", "GetColumns", "{\"language\":\"en-US\",\"prid\":" + project + ",\"usid\":1}"));
 
             // reordered: the new column first
             string order = "";
-            string[] ids = { "parked", "to do", "in progress", "done" };
+            string[] ids = { "shelved", "to do", "in progress", "done" };
             for (int i = 0; i < ids.Length; i++)
                 order += (i > 0 ? "," : "") + "{\"projekatId\":" + project + ",\"user\":1,\"id\":\"" + ids[i] + "\",\"index\":" + (i + 1) + "}";
             Call("Kanban", "ReorderColumns", "{\"columnIndexList\":[" + order + "]}");
-            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT `ColumnOrdinalNumber` FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `ColumnId` = @p1", project, parked)));
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT `ColumnOrdinalNumber` FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `ColumnId` = @p1", project, shelved)));
 
             // a column that holds a card is not deleted; an empty one leaves the board
-            Assert.Contains("1;The column cannot be deleted", Call("Kanban", "CheckColumn", "{\"value\":\"parked\"}"));
+            Assert.Contains("1;The column cannot be deleted", Call("Kanban", "CheckColumn", "{\"value\":\"shelved\"}"));
             string delete = "{\"value\":{\"projekatId\":" + project + ",\"user\":1,\"id\":\"{0}\",\"columnIndex\":\"{1}\",\"columnOldName\":\"{0}\",\"label\":\"{0}\",\"ordinal_number\":\"1\"},\"columnIndexList\":[]}";
-            Call("Kanban", "DeleteColumn", delete.Replace("{0}", "parked").Replace("{1}", parked.ToString()));
-            Assert.Equal(1L, Count("SELECT COUNT(*) FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `ColumnId` = @p1", project, parked));
+            Call("Kanban", "DeleteColumn", delete.Replace("{0}", "shelved").Replace("{1}", shelved.ToString()));
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `ColumnId` = @p1", project, shelved));
             Call("Kanban", "DeleteColumn", delete.Replace("{0}", "done").Replace("{1}", "3"));
             Assert.Equal(0L, Count("SELECT COUNT(*) FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `ColumnId` = 3", project));
             Assert.Equal(1L, Count("SELECT COUNT(*) FROM `KanbanColumn` WHERE `Id` = 3"));
@@ -272,10 +272,10 @@ namespace Tests.Gui
             Call("KanbanOld", "MoveCardsToColumns", "{\"value\":\"" + project + ";1;" + card + ";Done;Backlog\"}");
             Assert.Null(Placement(card, "Id"));
 
-            Call("KanbanOld", "AddColumn", "{\"value\":\"" + project + ";1;Inspection;;#E74C3C;en-US\"}");
-            long inspection = Convert.ToInt64(Scalar("SELECT `Id` FROM `KanbanColumn` WHERE `Name` = 'Inspection'"));
+            Call("KanbanOld", "AddColumn", "{\"value\":\"" + project + ";1;Inspected;;#E74C3C;en-US\"}");
+            long inspection = Convert.ToInt64(Scalar("SELECT `Id` FROM `KanbanColumn` WHERE `Name` = 'Inspected'"));
             Assert.Equal(1L, Count("SELECT COUNT(*) FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `ColumnId` = @p1", project, inspection));
-            Assert.Contains("_Content_Inspection\"", new Browser().Get("Pages/KanbanOld.aspx?pid=" + project).Html);
+            Assert.Contains("_Content_Inspected\"", new Browser().Get("Pages/KanbanOld.aspx?pid=" + project).Html);
         }
     }
 }
