@@ -9,8 +9,17 @@ namespace Tests.Gui
 {
     /// <summary>Issue 12: the Kanban board (page and web methods) and the old board.</summary>
     [Collection("Site")]
-    public class KanbanTests
+    public class KanbanTests : IDisposable
     {
+        readonly System.Collections.Generic.List<long> projects = new System.Collections.Generic.List<long>();
+
+        /// <summary>The test's projects are deactivated after it, so that they do not fill the project lists of other tests.</summary>
+        public void Dispose()
+        {
+            foreach (long project in projects)
+                Db.Exec("UPDATE `Project` SET `DeactivationDate` = NOW() WHERE `Id` = @p0", project);
+        }
+
         static long NewUser(string userName, long role)
         {
             return Db.Exec("INSERT INTO `User` (`Name`, `UserName`, `Email`, `Password`, `RoleId`, `CreatedBy`, `DateCreated`) VALUES (@p0, @p0, @p1, 'x', @p2, 1, NOW())",
@@ -18,7 +27,7 @@ namespace Tests.Gui
         }
 
         /// <summary>A project with its creator as project manager and the three seeded columns on its board, as a new project gets them.</summary>
-        static long NewProject(string name, long user, bool isPrivate = false)
+        long NewProject(string name, long user, bool isPrivate = false)
         {
             long id = Db.Exec("INSERT INTO `Project` (`Name`, `ProjectNumber`, `CreatedBy`, `DateCreated`, `StartDate`, `EndDate`, `IsArchived`, `IsPrivate`, `ManagerId`, `CurrencyId`, `ProjectStatusId`, `ProjectPrice`) " +
                 "VALUES (@p0, @p0, @p1, NOW(), CURDATE() - INTERVAL 10 DAY, CURDATE() + INTERVAL 3 MONTH, 0, @p2, @p1, 1, 1, 1000)", name, user, isPrivate);
@@ -26,6 +35,7 @@ namespace Tests.Gui
             for (int column = 1; column <= 3; column++)
                 Db.Exec("INSERT INTO `KanbanProjectSetting` (`ProjectId`, `ColumnId`, `ColumnColor`, `CreatedBy`, `DateCreated`, `kanbanrowId`, `ColumnOrdinalNumber`, `RowOrdinalNumber`) " +
                     "VALUES (@p0, @p1, @p1, 1, NOW(), 0, @p1, 0)", id, column);
+            projects.Add(id);
             return id;
         }
 
