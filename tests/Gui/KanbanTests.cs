@@ -69,10 +69,12 @@ namespace Tests.Gui
             long todo = NewActivity(project, "Paint the fence", 1), doing = NewActivity(project, "Fix the gate", 2);
             OnBoard(project, doing, 2, 0, 1);
 
-            Page page = new Browser().Get("Pages/Kanban.aspx?pid=" + project);
+            var browser = new Browser();
+            Page page = browser.Get("Pages/Kanban.aspx?pid=" + project);
             Assert.Equal("/Pages/Kanban.aspx", page.Uri.AbsolutePath);
             Assert.Equal(project.ToString(), page["hdnProjectId"]);
             Assert.Contains("kanbanBoard", page.Html);
+            Assert.Equal("/Pages/Gantt.aspx", browser.Click(page, "btnKanban").Uri.AbsolutePath);
 
             string columns = Call("Kanban", "GetColumns", "{\"language\":\"en-US\",\"prid\":" + project + ",\"usid\":1}");
             Assert.Matches("\"id\":\"backlog\".*\"id\":\"to do\".*\"id\":\"in progress\".*\"id\":\"done\"", columns);
@@ -271,7 +273,9 @@ namespace Tests.Gui
             long card = NewActivity(project, "Sand the floor", 1), waiting = NewActivity(project, "Varnish the floor", 2);
             OnBoard(project, card, 1, 0, 1);
 
-            Page page = new Browser().Get("Pages/KanbanOld.aspx?pid=" + project);
+            var browser = new Browser();
+            Page page = browser.Click(browser.Get("Pages/Gantt.aspx?pid=" + project), "btnKanbanOld");
+            Assert.Equal("/Pages/KanbanOld.aspx", page.Uri.AbsolutePath);
             Assert.Matches("_Content_To do\"[^>]*columnid=\"1\"(?:(?!_Content_In progress\").)*Sand the floor", page.Html);
             Assert.Matches("_Content_backlogcolumn\"(?:(?!_Content_kanbanboard).)*Varnish the floor", page.Html);
 

@@ -33,6 +33,7 @@
     <p>
         <asp:Button ID="btnActivity" runat="server" Text="<%$ Resources:ProjectManagementUI, UI_Activities %>" OnClick="btnActivity_Click" CausesValidation="false" />
         <asp:Button ID="btnKanban" runat="server" Text="Kanban" OnClick="btnKanban_Click" CausesValidation="false" />
+        <asp:Button ID="btnKanbanOld" runat="server" Text="Kanban (old)" OnClick="btnKanbanOld_Click" CausesValidation="false" />
     </p>
     <div class="gantt-filters">
         <span id="filteringId" runat="server"></span>
