@@ -306,8 +306,8 @@ namespace Tests.Gui
             Assert.Contains("The first layer is in.", saved);
             Assert.Contains("readings.txt", saved);
             Assert.Equal("Levels at noon", Scalar("SELECT `Description` FROM `ActivityDocumentNote` WHERE `ActivityId` = @p0 AND `DocumentName` = 'readings.txt'", update));
-            string stored = (string)Scalar("SELECT `FileName` FROM `ActivityDocumentNote` WHERE `ActivityId` = @p0", update);
-            Assert.Equal("level readings", System.IO.File.ReadAllText(System.IO.Path.Combine(SiteFixture.Run, "site/Files/Documents/Task", stored)));
+            string link = Regex.Match(saved, @"href='/(WebService/FileDownloader\.ashx\?file=[^']*)'").Groups[1].Value;
+            Assert.Equal("level readings", client.GetStringAsync(new Uri(Browser.Site, link)).Result);
             Assert.Equal(1L, Count("SELECT COUNT(*) FROM `MessageUser` mu JOIN `Message` m ON m.`Id` = mu.`MessageId` WHERE mu.`UserId` = @p0 AND m.`ProjectId` = @p1", member, project));
 
             var call = new StringContent("{\"updateId\":\"" + update + "\"}", System.Text.Encoding.UTF8, "application/json");

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="FileDownloader.ashx.cs" Class="GUI.WebService.FileDownloader" %>
