@@ -201,5 +201,32 @@ namespace Tests.Gui
             Assert.Contains("You do not have permission to edit this activity.", denied.Html);
             Assert.Equal("Members only", Scalar("SELECT `Name` FROM `Activity` WHERE `Id` = @p0", task));
         }
+    
+        [Fact]
+        public void TaskCardSavesTheDetailsAndAddsAndRemovesAUser()
+        {
+            long project = NewProject("Card project");
+            long task = NewActivity(project, "Card task", 1);
+            long member = NewUser("card member", 4);
+            Db.Exec("INSERT INTO `UserProject` (`ProjectId`, `RoleId`, `UserId`) VALUES (@p0, 4, @p1)", project, member);
+            var browser = OpenChart(project);
+            string day = DateTime.Today.ToString("yyyy-MM-dd"), end = DateTime.Today.AddDays(9).ToString("yyyy-MM-dd");
+
+            string json = Call(browser, "SaveActivityModal", "{\"activity\":{\"actId\":" + task + ",\"name\":\"Card task renamed\",\"startDate\":\"" + day + "\",\"endDate\":\"" + end +
+                "\",\"cString\":\"\",\"estimatedHours\":6,\"autoValue\":\"0\",\"progress\":\"30\",\"priority\":1,\"isMilestone\":false,\"description\":\"From the card\",\"projectId\":" + project +
+                ",\"currency\":\"1\",\"closed\":false,\"workingHours\":2,\"price\":15,\"user\":1,\"notificationDto\":{\"usersDto\":[],\"message\":\"\"},\"hdField\":\"true\"}}");
+            Assert.Contains("\"Passed\":true", json);
+            Assert.Equal("Card task renamed", Scalar("SELECT `Name` FROM `Activity` WHERE `Id` = @p0", task));
+            Assert.Equal(DateTime.Today.AddDays(9), (DateTime)Scalar("SELECT `EndDate` FROM `Activity` WHERE `Id` = @p0", task));
+            Assert.Equal(30, Convert.ToInt32(Scalar("SELECT `Progress` FROM `Activity` WHERE `Id` = @p0", task)));
+
+            json = Call(browser, "AddUserActivityModal", "{\"useri\":\"" + member + ";1;" + task + "\"}");
+            Assert.Contains("\"Passed\":true", json);
+            Assert.Contains("card member", Call(browser, "GetGridUsersData", "{\"task\":" + task + "}"));
+
+            json = Call(browser, "DeleteUserFromActivity", "{\"parametri\":\"" + member + ";" + task + ";" + project + ";1\"}");
+            Assert.Contains("\"Passed\":true", json);
+            Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM `ActivityUser` WHERE `ActivityId` = @p0", task)));
+        }
     }
 }
