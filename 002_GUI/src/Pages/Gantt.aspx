@@ -101,11 +101,15 @@
             </ItemTemplate></asp:DataList>
             <asp:Literal ID="Literal55" runat="server" Text="Comment" /> <asp:TextBox ID="TextBox5" runat="server" TextMode="MultiLine" />
         </ContentTemplate></telerik:RadPanelItem></Items></telerik:RadPanelBar>
+        <button type="button" onclick="ganttPage.saveCard()">Save</button>
+        <button type="button" onclick="document.getElementById('taskCard').style.display = 'none'">Close</button>
         <h3><asp:Literal ID="Literal25" runat="server" Text="Users" /></h3>
         <p><asp:Literal ID="Literal26" runat="server" Text="User" />
             <telerik:RadAutoCompleteBox ID="radAddUserAutocomplete" runat="server"><WebServiceSettings Path="~/WebService/LoadEntities.asmx" Method="GetUsersOnProject" /></telerik:RadAutoCompleteBox>
             <asp:CustomValidator ID="radAddUserValidator" runat="server" Display="Dynamic" ValidationGroup="card" /></p>
-        <telerik:RadGrid ID="grdProjectUsers" runat="server" OnItemCommand="grdProjectUsers_OnItemCommand" OnItemCreated="grdProjectUsers_ItemCreated" OnItemDataBound="grdProjectUsers_ItemDataBound">
+        <button type="button" onclick="ganttPage.addUser()">Add</button>
+        <ul id="cardUsers"></ul>
+        <telerik:RadGrid ID="grdProjectUsers" runat="server" Visible="false" OnItemCommand="grdProjectUsers_OnItemCommand" OnItemCreated="grdProjectUsers_ItemCreated" OnItemDataBound="grdProjectUsers_ItemDataBound">
             <MasterTableView DataKeyNames="ID"><Columns>
                 <telerik:GridBoundColumn DataField="Name" HeaderText="Name" UniqueName="Name" />
                 <telerik:GridButtonColumn CommandName="Delete" Text="Remove" UniqueName="UserDeleteColumn" />
@@ -229,7 +233,7 @@
                 { name: 'start_date', align: 'center' },
                 { name: 'duration', align: 'center' },
                 { name: 'assigned', label: document.getElementById('<%= assigned.ClientID %>').innerHTML, align: 'center' },
-                { name: 'edit', label: '', width: 40, template: function (t) { return t.type == 'project' ? '' : '<a href="#" onclick="return ganttPage.open(' + t.id + ')">...</a>'; } },
+                { name: 'edit', label: '', width: 60, template: function (t) { return t.type == 'project' ? '' : '<a href="#" onclick="return ganttPage.card(' + t.id + ')">card</a> <a href="#" onclick="return ganttPage.open(' + t.id + ')">...</a>'; } },
                 { name: 'add', width: 40 }
             ];
             gantt.attachEvent('onBeforeTaskChanged', function (id, mode, task) { return id != projectRow; });
@@ -263,8 +267,75 @@
             gantt.init('gantt_here');
             load();
 
+            // the task card (J37): details from GetActivitiesById, saved by SaveActivityModal; the task's users
+            var cardTask = 0;
+            function field(id) { return document.getElementById(id); }
+            var card = {
+                name: field('<%= txtName.ClientID %>'), description: field('<%= txtDescription.ClientID %>'),
+                start: field('<%= txtStartDate.ClientID %>'), end: field('<%= txtEndDate.ClientID %>'), solved: field('<%= dtpDateSolved.ClientID %>'),
+                priority: field('<%= ddlPriority.ClientID %>'), currency: field('<%= ddlCurrency.ClientID %>'), milestone: field('<%= chkMilestone.ClientID %>'),
+                closed: field('<%= chkIsClosed.ClientID %>'), value: field('<%= txtValue.ClientID %>'), hours: field('<%= txtEstHours.ClientID %>'),
+                working: field('<%= txtWorkingHours.ClientID %>'), progress: field('<%= txtProgres.ClientID %>'), users: field('<%= radAddUserAutocomplete.ClientID %>_entries')
+            };
+            function cardUsers() {
+                var xhr = new XMLHttpRequest();
+                xhr.open('POST', 'Gantt.aspx/GetGridUsersData');
+                xhr.setRequestHeader('Content-Type', 'application/json; charset=utf-8');
+                xhr.onload = function () {
+                    var list = field('cardUsers');
+                    list.innerHTML = '';
+                    JSON.parse(xhr.responseText).d.forEach(function (u) {
+                        var item = document.createElement('li');
+                        item.textContent = u.Name + ' ';
+                        var remove = document.createElement('a');
+                        remove.href = '#';
+                        remove.textContent = 'Remove';
+                        remove.onclick = function () {
+                            call('DeleteUserFromActivity', { parametri: [u.Id, cardTask, projectId, userId].join(';') }, function () { cardUsers(); load(); });
+                            return false;
+                        };
+                        item.appendChild(remove);
+                        list.appendChild(item);
+                    });
+                };
+                xhr.send(JSON.stringify({ task: cardTask }));
+            }
+
             return {
                 load: load,
+                card: function (id) {
+                    call('GetActivitiesById', { taskId: String(id) }, function (info) {
+                        var a = JSON.parse(info.Message).data[0];
+                        cardTask = id;
+                        card.name.value = a.Name; card.description.value = a.Description || '';
+                        card.start.value = a.StartDate; card.end.value = a.EndDate; card.solved.value = a.SolveDate || '';
+                        card.priority.value = a.PriorityId || ''; card.currency.value = a.CurrencyId || '';
+                        card.milestone.checked = a.IsMilestone == 'True'; card.closed.checked = a.IsClosed == 'True';
+                        card.value.value = a.Price || 0; card.hours.value = a.EstimatedTimeHours || 0; card.working.value = a.WorkingFund || 0;
+                        card.progress.value = a.Progress || 0;
+                        field('taskCard').style.display = 'block';
+                        cardUsers();
+                    });
+                    return false;
+                },
+                saveCard: function () {
+                    var parent = gantt.getParent(cardTask);
+                    call('SaveActivityModal', { activity: {
+                        actId: cardTask, name: card.name.value, description: card.description.value,
+                        startDate: card.start.value.substring(0, 10), endDate: card.end.value.substring(0, 10), cString: card.solved.value.substring(0, 10),
+                        estimatedHours: Number(card.hours.value) || 0, autoValue: parent == projectRow ? '0' : String(parent),
+                        progress: String(Number(card.progress.value) || 0), priority: Number(card.priority.value) || 0, isMilestone: card.milestone.checked,
+                        projectId: Number(projectId), currency: card.currency.value, closed: card.closed.checked,
+                        workingHours: Number(card.working.value) || 0, price: Number(card.value.value) || 0, user: Number(userId),
+                        notificationDto: { usersDto: [], message: '' }, hdField: 'true' } }, function () {
+                        field('taskCard').style.display = 'none';
+                        load();
+                    });
+                },
+                addUser: function () {
+                    var ids = card.users.value.split('\n').filter(function (l) { return l; }).map(function (l) { return l.split('\t')[0]; });
+                    if (ids.length) call('AddUserActivityModal', { useri: [ids.join('-'), userId, cardTask].join(';') }, function () { card.users.value = ''; cardUsers(); load(); });
+                },
                 // the activity editor pop-up (GanttActivity, GanttWindow master); it reloads the chart when closed
                 open: function (id) {
                     var win = window.open('GanttActivity.aspx?ordnumb=' + id, 'ganttActivity', 'width=900,height=700');
