@@ -160,6 +160,13 @@ namespace Tests.Gui
             Assert.Equal("Deck finished", Scalar("SELECT `Name` FROM `Milestone` WHERE `Id` = @p0", id));
             Assert.Equal(1L, Notices(member, project));
             Assert.True(SiteFixture.MailArrived("milestonemember@localhost"));
+
+            // a closed milestone opens closed, so a later save keeps it closed
+            browser.Click(browser.Get("Pages/Milestone.aspx?pId=" + project + "&mId=" + id), "btnSave", "chkIsClosed", "on");
+            Page closed = browser.Get("Pages/Milestone.aspx?pId=" + project + "&mId=" + id);
+            Assert.Equal("on", closed["chkIsClosed"]);
+            browser.Click(closed, "btnSave", "txtDescription", "Deck laid and checked");
+            Assert.True(Convert.ToBoolean(Scalar("SELECT `IsClosed` FROM `Milestone` WHERE `Id` = @p0", id)));
         }
 
         [Fact]

@@ -320,6 +320,7 @@ namespace GUI.Pages
                 this.txtDescription.Text = currentMilestone.Description;
                 this.txtStartDate.SelectedDate = currentMilestone.StartDate;
                 this.txtEndDate.SelectedDate = currentMilestone.EndDate;
+                this.chkIsClosed.Checked = currentMilestone.IsClosed;
 
                 if (currentMilestone.Activity != null && currentMilestone.Activity.Id > 0)
                 {
