@@ -24,6 +24,18 @@ namespace ProjectManagement.Model.EntityDataModel
         Guest = 7
     }
 
+    public partial class User
+    {
+        /// <summary>Role ids as ProblemUsers reads them, like its sibling pages: 1 system administrator, 4 the role of
+        /// a non-member, 7 external user.</summary>
+        public enum UserRoles
+        {
+            SuperAdministrator = 1,
+            Manager = 4,
+            Viewer = 7
+        }
+    }
+
     /// <summary>Role id 7: external user, kept off projects he is not on.</summary>
     public enum EnumUserType
     {
@@ -59,7 +71,19 @@ namespace ProjectManagement.Model.EntityDataModel
     {
         Comment = 1,
         ActivityMessage = 1,
-        Info = 1
+        Info = 1,
+        Task = 1
+    }
+
+    /// <summary>Message.Type and Message.MessagePriority of the notice that a risk or an issue was deleted.</summary>
+    public enum MessageTypeEnum
+    {
+        Notification = 1
+    }
+
+    public enum MessagePriorityEnum
+    {
+        Medium = 2
     }
 
     /// <summary>Message.Type of a project notice.</summary>
@@ -108,11 +132,12 @@ namespace ProjectManagement.Model.EntityDataModel
         }
     }
 
-    /// <summary>Message.MessagePriority of the notices of an activity on the Gantt chart and the Kanban board.</summary>
+    /// <summary>Message.MessagePriority of the notices of an activity on the Gantt chart and the Kanban board, and of a risk.</summary>
     public enum MessagePriority
     {
         Normal = 2,
-        Priority = 2
+        Priority = 2,
+        Medium = 2
     }
 
     /// <summary>Role ids as the Gantt pop-ups read them: 1 system administrator, 4 member who may only view, 7 external user.</summary>

@@ -389,7 +389,7 @@ namespace GUI.Pages
 
             try
             {
-                ProblemRepository.DeleteFilesByProblemId(nUpdateId.Value);
+                ProblemRepository.DeleteFilesByProblemId2(nUpdateId.Value);
                 GenericRepository<ProblemUpdate> repo = new GenericRepository<ProblemUpdate>(null);
                 repo.Delete(nUpdateId.Value);
                 info.Passed = true;

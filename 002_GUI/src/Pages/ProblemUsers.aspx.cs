@@ -10,7 +10,6 @@ using System.Data.Objects.DataClasses;
 using System.Web.UI.HtmlControls;
 using System.Web.Security;
 using GUI.Shared;
-using Utilities.Misc;
 using Resources;
 using GUI.Helpers;
 using Utilities.Net;
@@ -52,7 +51,7 @@ namespace GUI.Pages
                     {
                         RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);  //If the project is not public of which the user doesn't belong to - redirect to platform
                     }
-                    else if (!relationExists && LoggedUser.RoleId == (long)User.UserRoles.Viewer)
+                    else if (!relationExists && LoggedUser.RoleId == (long)ProjectManagement.Model.EntityDataModel.User.UserRoles.Viewer)
                     {
                         RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);  //If the project is not public of which the user doesn't belong to - redirect to platform
                     }
@@ -374,13 +373,13 @@ namespace GUI.Pages
             {
                 roleId = pr.RoleId;
             }
-            else if (LoggedUser.RoleId == (long)User.UserRoles.SuperAdministrator)
+            else if (LoggedUser.RoleId == (long)ProjectManagement.Model.EntityDataModel.User.UserRoles.SuperAdministrator)
             {
                 roleId = LoggedUser.RoleId;
             }
             else
             {
-                roleId = (long)User.UserRoles.Manager;
+                roleId = (long)ProjectManagement.Model.EntityDataModel.User.UserRoles.Manager;
             }
 
             permissions = new RolePermissionRepository().GetRolePermissions(roleId);

@@ -11,7 +11,6 @@ using ProjectManagement.Model.EntityDataModel;
 using Resources;
 using Telerik.Web.UI;
 using Repository;
-using Utilities.FileManager;
 using Utilities.IO;
 namespace GUI.Pages
 {
@@ -30,6 +29,7 @@ namespace GUI.Pages
                 //ako postoji risk id u query stirngu
                 if (!string.IsNullOrEmpty(Request.QueryString["riskId"]))
                 {
+                    Session["CurrentRisk"] = repo.GetById(long.Parse(Request.QueryString["riskId"]));
 
                     //ako postoji trenutni projekat potrebno je provjeriti koja
                     // od rola je prijavljenog korisnika

@@ -11,7 +11,6 @@ using ProjectManagement.Model.EntityDataModel;
 using Resources;
 using Telerik.Web.UI;
 using Repository;
-using Utilities.FileManager;
 using Utilities.IO;
 namespace GUI.Pages
 {
