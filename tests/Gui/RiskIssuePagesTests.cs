@@ -263,5 +263,158 @@ namespace Tests.Gui
             Assert.Equal(0L, Count("SELECT COUNT(*) FROM `RiskUpdate` WHERE `RiskId` = @p0", risk));
             Assert.Equal(0L, Count("SELECT COUNT(*) FROM `RiskDocumentNote` WHERE `RiskUpdateId` = @p0", update));
         }
+
+        [Fact]
+        public void IssueListShowsActiveIssuesOpensOneAndExports()
+        {
+            long project = NewProject("Listed issues");
+            long leak = NewEntity("Problem", project, "Leaking roof");
+            NewEntity("Problem", project, "Missing permit");
+            Db.Exec("UPDATE `Problem` SET `DeactivationDate` = NOW() WHERE `Id` = @p0", NewEntity("Problem", project, "Old dispute"));
+            var browser = new Browser();
+            browser.Get("Pages/ProjectDashboard.aspx?pid=" + project);
+
+            Page list = browser.Get("Pages/ProblemList.aspx");
+            Assert.Contains("Leaking roof", list.Html);
+            Assert.Contains("Missing permit", list.Html);
+            Assert.DoesNotContain("Old dispute", list.Html);
+
+            Page word = browser.Click(list, "btnWord");
+            Assert.Contains("<td>Missing permit</td>", word.Html);
+            Assert.DoesNotContain("Delete", word.Html);
+
+            Page opened = browser.PostBack(list, RowCommand(list, "Leaking roof", "Open"), "");
+            Assert.Equal("/Pages/ProjectProblem.aspx", opened.Uri.AbsolutePath);
+            Assert.Equal("Leaking roof", opened["txtName"]);
+            Assert.Contains("ProblemActivities.aspx?pid=" + project + "&amp;problemId=" + leak, opened.Html);
+        }
+
+        [Fact]
+        public void IssueIsCreatedWithADocumentEditedAndItsDocumentDeleted()
+        {
+            long member = NewUser("issuewatcher", 4), project = NewProject("Troubled project", member);
+            var client = AdminClient();
+            Uri address = new Uri(Browser.Site, "Pages/ProjectProblem.aspx?pid=" + project);
+            var form = new Page(address, client.GetStringAsync(address).Result);
+            Assert.Equal(new[] { "ddlPriority", "dtpInformationDate", "dtpResolveUntil", "txtName" }, RequiredFields("Pages/ProjectProblem.aspx?pid=" + project));
+            string today = DateTime.Today.ToString("yyyy-MM-dd"), later = DateTime.Today.AddDays(7).ToString("yyyy-MM-dd");
+            string description = Regex.Match(form.Html, @"name=""([^""]*radAsyncUploadTextBox0)""").Groups[1].Value;
+            PostWithFile(client, form, "btnSave", "photo.txt", "wet ceiling", "txtName", "Roof leaks", "dtpInformationDate", today, "dtpResolveUntil", later,
+                "ddlInfluence", "2", "ddlPriority", "1", description, "Ceiling photo");
+
+            long issue = Convert.ToInt64(Scalar("SELECT `Id` FROM `Problem` WHERE `ProjectId` = @p0 AND `Name` = 'Roof leaks'", project));
+            Assert.Equal(2, Convert.ToInt32(Scalar("SELECT `Influence` FROM `Problem` WHERE `Id` = @p0", issue)));
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT `Priority` FROM `Problem` WHERE `Id` = @p0", issue)));
+            Assert.Equal("Ceiling photo", Scalar("SELECT `Description` FROM `ProblemDocument` WHERE `ProblemId` = @p0 AND `DocumentName` = 'photo.txt'", issue));
+            string stored = (string)Scalar("SELECT `FileName` FROM `ProblemDocument` WHERE `ProblemId` = @p0", issue);
+            Assert.Equal("wet ceiling", System.IO.File.ReadAllText(System.IO.Path.Combine(SiteFixture.Run, "site/Files/Documents/Problem", stored)));
+            Assert.Equal(1L, Count(Notices, member, project));
+
+            var browser = new Browser();
+            Page edit = browser.Get("Pages/ProjectProblem.aspx?pid=" + project + "&problemId=" + issue);
+            Assert.Contains("photo.txt", edit.Html);
+            Assert.Equal("2", edit["ddlInfluence"]);
+            Page saved = browser.Click(edit, "btnSave", "txtName", "Roof leaks again", "txtSolveDescription", "New tiles", "dtpDateSolved", later);
+            Assert.Equal("Roof leaks again", saved["txtName"]);
+            Assert.True(Convert.ToBoolean(Scalar("SELECT `IsClosed` FROM `Problem` WHERE `Id` = @p0", issue)));
+            Assert.Equal(2L, Count(Notices, member, project));
+
+            Page asked = browser.PostBack(saved, RowCommand(saved, "photo.txt", "Delete"), "");
+            Assert.Contains("window.confirm", asked.Html);
+            Page deleted = browser.PostBack(asked, RowCommand(asked, "photo.txt", "Delete"), "", "hdnDeletePitanje", "Pitao");
+            Assert.NotNull(Scalar("SELECT `DeactivationDate` FROM `ProblemDocument` WHERE `ProblemId` = @p0", issue) as DateTime?);
+            Assert.DoesNotContain("photo.txt", deleted.Html);
+        }
+
+        [Fact]
+        public void DeletedIssueIsDeactivatedWithItsNotesRemovedAndTheTeamTold()
+        {
+            long member = NewUser("issuereader", 4), project = NewProject("Deleted issues", member);
+            long issue = NewEntity("Problem", project, "Noisy pump");
+            NewEntity("Problem", project, "Noisy fan");
+            long note = Db.Exec("INSERT INTO `ProblemUpdate` (`ProblemId`, `ProblemUpdate`, `CreatedBy`, `DateCreated`) VALUES (@p0, 'heard it', 1, NOW())", issue);
+            var browser = new Browser();
+            browser.Get("Pages/ProjectDashboard.aspx?pid=" + project);
+            Page list = browser.Get("Pages/ProblemList.aspx");
+
+            Page asked = browser.PostBack(list, RowCommand(list, "Noisy pump", "Delete"), "");
+            Assert.Contains("window.confirm", asked.Html);
+            Page deleted = browser.PostBack(asked, RowCommand(asked, "Noisy pump", "Delete"), "", "hdnDeletePitanje", "Pitao");
+
+            Assert.NotNull(Scalar("SELECT `DeactivationDate` FROM `Problem` WHERE `Id` = @p0", issue) as DateTime?);
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM `ProblemUpdate` WHERE `Id` = @p0", note));
+            Assert.DoesNotContain("Noisy pump", Grid(deleted));
+            Assert.Contains("Noisy fan", Grid(deleted));
+            Assert.Equal(1L, Count(Notices, member, project));
+        }
+
+        [Fact]
+        public void IssueUsersAreLinkedAndUnlinkedWithNotice()
+        {
+            long worker = NewUser("issueowner", 4), project = NewProject("Owned issue", worker);
+            long issue = NewEntity("Problem", project, "Cracked wall");
+            var browser = new Browser();
+            Page users = browser.Get("Pages/ProblemUsers.aspx?pid=" + project + "&problemId=" + issue);
+
+            users = browser.PostBack(users, Target(users, "btnAddUser"), "", "radAddUserAutocomplete", worker + "\tissueowner");
+            Assert.Contains("issueowner", Grid(users));
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM `ProblemUser` WHERE `ProblemId` = @p0 AND `UserId` = @p1", issue, worker));
+            Assert.Equal(1L, Count(Notices, worker, project));
+            users = browser.PostBack(users, Target(users, "btnAddUser"), "", "radAddUserAutocomplete", worker + "\tissueowner");
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM `ProblemUser` WHERE `ProblemId` = @p0", issue));
+
+            Page asked = browser.PostBack(users, RowCommand(users, "issueowner", "Remove"), "");
+            Page removed = browser.PostBack(asked, RowCommand(asked, "issueowner", "Remove"), "", "hdnDeletePitanje", "Pitao");
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM `ProblemUser` WHERE `ProblemId` = @p0", issue));
+            Assert.DoesNotContain("issueowner", Grid(removed));
+            Assert.Equal(2L, Count(Notices, worker, project));
+        }
+
+        [Fact]
+        public void IssueActivitiesAreLinkedOnceAndUnlinkedByDeactivation()
+        {
+            long project = NewProject("Issue of activities");
+            long issue = NewEntity("Problem", project, "Wrong bricks");
+            long activity = NewActivity(project, "Build the wall");
+            var browser = new Browser();
+            Page page = browser.Get("Pages/ProblemActivities.aspx?pid=" + project + "&problemId=" + issue);
+            page = browser.PostBack(page, Target(page, "btnAddActivity"), "", "radAddActivityAutocomplete", activity + "\tBuild the wall");
+            page = browser.PostBack(page, Target(page, "btnAddActivity"), "", "radAddActivityAutocomplete", activity + "\tBuild the wall");
+            Assert.Contains("Build the wall", Grid(page));
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM `ProblemActivity` WHERE `ProblemId` = @p0 AND `ActivityId` = @p1", issue, activity));
+
+            Page removed = browser.PostBack(page, RowCommand(page, "Build the wall", "Remove"), "");
+            Assert.DoesNotContain("Build the wall", Grid(removed));
+            Assert.NotNull(Scalar("SELECT `DeactivationDate` FROM `ProblemActivity` WHERE `ProblemId` = @p0", issue) as DateTime?);
+        }
+
+        [Fact]
+        public void IssueNoteWithAnAttachmentIsAddedAndOnlyThatNoteDeleted()
+        {
+            long member = NewUser("issuenotereader", 4), project = NewProject("Noted issue", member);
+            long issue = NewEntity("Problem", project, "Rust");
+            var client = AdminClient();
+            Uri address = new Uri(Browser.Site, "Pages/ProblemUpdates.aspx?pid=" + project + "&problemId=" + issue);
+            var form = new Page(address, client.GetStringAsync(address).Result);
+            string description = Regex.Match(form.Html, @"name=""([^""]*radAsyncUploadTextBox0)""").Groups[1].Value;
+            string saved = PostWithFile(client, form, "btnSave", "rust.txt", "red spots", "txtUpdateRich", "Painted the beams.", description, "Spots");
+            Assert.Contains("Painted the beams.", saved);
+            Assert.Contains("rust.txt", saved);
+            long update = Convert.ToInt64(Scalar("SELECT `Id` FROM `ProblemUpdate` WHERE `ProblemId` = @p0", issue));
+            string stored = (string)Scalar("SELECT `FileName` FROM `ProblemDocumentNote` WHERE `ProblemId` = @p0", update);
+            Assert.Equal("red spots", System.IO.File.ReadAllText(System.IO.Path.Combine(SiteFixture.Run, "site/Files/Documents/Problem", stored)));
+            Assert.Equal(1L, Count(Notices, member, project));
+
+            // the issue whose id equals the note's keeps its own notes
+            if (Count("SELECT COUNT(*) FROM `Problem` WHERE `Id` = @p0", update) == 0)
+                Db.Exec("INSERT INTO `Problem` (`Id`, `ProjectId`, `Name`, `CreatedBy`, `DateCreated`, `UpdatedBy`, `IsClosed`) VALUES (@p0, @p1, 'Namesake', 1, NOW(), 1, 0)", update, project);
+            long other = Db.Exec("INSERT INTO `ProblemUpdate` (`ProblemId`, `ProblemUpdate`, `CreatedBy`, `DateCreated`) VALUES (@p0, 'keep me', 1, NOW())", update);
+
+            var call = new StringContent("{\"updateId\":\"" + update + "\"}", System.Text.Encoding.UTF8, "application/json");
+            Assert.Contains("\"Passed\":true", client.PostAsync(new Uri(Browser.Site, "Pages/ProblemUpdates.aspx/DeleteUpdate"), call).Result.Content.ReadAsStringAsync().Result);
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM `ProblemUpdate` WHERE `Id` = @p0", update));
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM `ProblemDocumentNote` WHERE `ProblemId` = @p0", update));
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM `ProblemUpdate` WHERE `Id` = @p0", other));
+        }
     }
 }

@@ -389,9 +389,9 @@ namespace GUI.Pages
 
             try
             {
-                ProblemRepository.DeleteFilesByProblemId2(nUpdateId.Value);
                 GenericRepository<ProblemUpdate> repo = new GenericRepository<ProblemUpdate>(null);
                 repo.Delete(nUpdateId.Value);
+                ProblemRepository.DeleteFilesByProblemId2(nUpdateId.Value);
                 info.Passed = true;
                 info.Message = "Saved";
             }
