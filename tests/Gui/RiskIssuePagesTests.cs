@@ -9,8 +9,17 @@ namespace Tests.Gui
 {
     /// <summary>Issue 13, risks and issues: lists, the risk and issue forms with documents, users, activities and notes.</summary>
     [Collection("Site")]
-    public class RiskIssuePagesTests
+    public class RiskIssuePagesTests : IDisposable
     {
+        readonly System.Collections.Generic.List<long> projects = new System.Collections.Generic.List<long>();
+
+        /// <summary>The test's projects are deactivated after it, so that they do not fill the project lists of other tests.</summary>
+        public void Dispose()
+        {
+            foreach (long project in projects)
+                Db.Exec("UPDATE `Project` SET `DeactivationDate` = NOW() WHERE `Id` = @p0", project);
+        }
+
         static long NewUser(string userName, long role)
         {
             return Db.Exec("INSERT INTO `User` (`Name`, `UserName`, `Email`, `Password`, `RoleId`, `CreatedBy`, `DateCreated`) VALUES (@p0, @p0, @p1, 'x', @p2, 1, NOW())",
@@ -18,13 +27,14 @@ namespace Tests.Gui
         }
 
         /// <summary>A project that starts 10 days ago, with the administrator as its manager and the member (if any) as a member.</summary>
-        static long NewProject(string name, long member = 0)
+        long NewProject(string name, long member = 0)
         {
             long id = Db.Exec("INSERT INTO `Project` (`Name`, `ProjectNumber`, `CreatedBy`, `DateCreated`, `StartDate`, `EndDate`, `IsArchived`, `IsPrivate`, `ManagerId`, `CurrencyId`, `ProjectStatusId`, `ProjectPrice`) " +
                 "VALUES (@p0, @p0, 1, NOW(), CURDATE() - INTERVAL 10 DAY, CURDATE() + INTERVAL 3 MONTH, 0, 0, 1, 1, 1, 1000)", name);
             Db.Exec("INSERT INTO `UserProject` (`ProjectId`, `RoleId`, `UserId`) VALUES (@p0, 2, 1)", id);
             if (member > 0)
                 Db.Exec("INSERT INTO `UserProject` (`ProjectId`, `RoleId`, `UserId`) VALUES (@p0, 4, @p1)", id, member);
+            projects.Add(id);
             return id;
         }
 
