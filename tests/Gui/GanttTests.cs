@@ -136,6 +136,9 @@ namespace Tests.Gui
             Assert.Equal(parent, Convert.ToInt64(Scalar("SELECT `ParentId` FROM `Activity` WHERE `Id` = @p0", task)));
             Assert.Equal(2, Convert.ToInt32(Scalar("SELECT `OrdinalNumber` FROM `Activity` WHERE `Id` = @p0", task)));
 
+            // the card opens a task added on the chart (it has no description yet)
+            Assert.Contains("New step", Call(browser, "GetActivitiesById", "{\"taskId\":\"" + task + "\"}"));
+
             json = Call(browser, "DeleteActivities", "{\"taskId\":" + task + "}");
             Assert.Contains("\"Passed\":true", json);
             Assert.NotNull(Scalar("SELECT `DeactivationDate` FROM `Activity` WHERE `Id` = @p0", task) as DateTime?);
@@ -227,6 +230,10 @@ namespace Tests.Gui
             json = Call(browser, "DeleteUserFromActivity", "{\"parametri\":\"" + member + ";" + task + ";" + project + ";1\"}");
             Assert.Contains("\"Passed\":true", json);
             Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM `ActivityUser` WHERE `ActivityId` = @p0", task)));
+
+            json = Call(browser, "SaveActivityComments", "{\"comments\":{\"actId\":" + task + ",\"user\":1,\"komentar\":\"Poured on time\",\"language\":\"en-US\",\"notificationDto\":{\"usersDto\":[],\"message\":\"\"},\"filenamesDto\":[],\"virthPath\":\"\"}}");
+            Assert.Contains("\"Passed\":true", json);
+            Assert.Contains("Poured on time", Call(browser, "GetCommentsData", "{\"parametar\":\"" + task + ";en-US\"}"));
         }
     }
 }

@@ -146,6 +146,8 @@
         <h3><asp:Literal ID="Literal32" runat="server" Text="<%$ Resources:ProjectManagementUI, UI_Notes %>" /></h3>
         <asp:Literal ID="Literal33" runat="server" />
         <telerik:RadEditor ID="txtUpdateRich" runat="server" />
+        <button type="button" onclick="ganttPage.addNote()">Add</button>
+        <ul id="cardNotes"></ul>
         <telerik:RadAsyncUpload ID="radAsyncUpload" runat="server" />
         <telerik:RadPanelBar ID="RadPanelBarCom" runat="server"><Items><telerik:RadPanelItem Text="Notify"><ContentTemplate>
             <asp:Literal ID="Literal34" runat="server" Text="Send an e-mail to" />
@@ -301,8 +303,31 @@
                 xhr.send(JSON.stringify({ task: cardTask }));
             }
 
+            // the task's notes (GetCommentsData), added by SaveActivityComments and removed by DeleteCommentsFromActivity
+            function cardNotes() {
+                call('GetCommentsData', { parametar: cardTask + ';' + document.getElementById('<%= hdnLanguage.ClientID %>').value }, function (info) {
+                    var list = field('cardNotes');
+                    list.innerHTML = '';
+                    JSON.parse(info.Message).actComments.forEach(function (n) {
+                        var item = document.createElement('li');
+                        item.innerHTML = n.userNameCreated + ' ' + n.DateCreated + ': ' + n.ActivityUpdate + ' ';
+                        var remove = document.createElement('a');
+                        remove.href = '#';
+                        remove.textContent = 'Delete';
+                        remove.onclick = function () { call('DeleteCommentsFromActivity', { parameter: n.Id + ';' + userId }, cardNotes); return false; };
+                        item.appendChild(remove);
+                        list.appendChild(item);
+                    });
+                });
+            }
+
             return {
                 load: load,
+                addNote: function () {
+                    var text = field('<%= txtUpdateRich.ClientID %>');
+                    call('SaveActivityComments', { comments: { actId: cardTask, user: Number(userId), komentar: text.value, language: document.getElementById('<%= hdnLanguage.ClientID %>').value,
+                        notificationDto: { usersDto: [], message: '' }, filenamesDto: [], virthPath: '' } }, function () { text.value = ''; cardNotes(); });
+                },
                 card: function (id) {
                     call('GetActivitiesById', { taskId: String(id) }, function (info) {
                         var a = JSON.parse(info.Message).data[0];
@@ -315,6 +340,7 @@
                         card.progress.value = a.Progress || 0;
                         field('taskCard').style.display = 'block';
                         cardUsers();
+                        cardNotes();
                     });
                     return false;
                 },

@@ -452,7 +452,7 @@ namespace GUI.Pages
 
                 dr["Name"] = activity.Name.ToString();
 
-                dr["Description"] = activity.Description.ToString();
+                dr["Description"] = activity.Description;
 
                 dr["StartDate"] = StartDate;
 
