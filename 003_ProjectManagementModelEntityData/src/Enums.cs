@@ -72,7 +72,8 @@ namespace ProjectManagement.Model.EntityDataModel
         Comment = 1,
         ActivityMessage = 1,
         Info = 1,
-        Task = 1
+        Task = 1,
+        Notification = 1
     }
 
     /// <summary>Message.Type and Message.MessagePriority of the notice that a risk or an issue was deleted.</summary>
@@ -132,7 +133,7 @@ namespace ProjectManagement.Model.EntityDataModel
         }
     }
 
-    /// <summary>Message.MessagePriority of the notices of an activity on the Gantt chart and the Kanban board, and of a risk.</summary>
+    /// <summary>Message.MessagePriority of the notices of an activity on the Gantt chart and the Kanban board, a change or a risk.</summary>
     public enum MessagePriority
     {
         Normal = 2,

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Web.UI;
 using GUI.Shared;
 using Telerik.Web.UI;
-using Utilities.Extensions;
 using Utilities.IO;
 
 namespace GUI.Pages

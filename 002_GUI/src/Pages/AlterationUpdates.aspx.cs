@@ -19,7 +19,6 @@ using System.IO.Compression;
 using System.Transactions;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using Repository.Core;
 
 
 namespace GUI.Pages

@@ -9,7 +9,6 @@ using System.Transactions;
 using System.Web.UI.WebControls;
 using Utilities.IO;
 using Utilities.Net;
-using ProjectManagement.Model.Helpers;
 
 namespace GUI.Pages
 {
@@ -30,7 +29,7 @@ namespace GUI.Pages
         {
             
             logovaniUser = LoggedUser.Id;
-            var project = (Project)Session["CurrentProject"];
+            var project = (Project)Session["CurrentProject"] ?? new Project(); // none after the dashboard (?fromDashboard)
             if (!string.IsNullOrEmpty(Request.QueryString["Notified"]))
             {
                 Session["AlterationBackLink"] = null;
