@@ -105,7 +105,7 @@ namespace GUI.Pages
 
                 chkUsers.DataSource = userRepo.GetAllActiveByProject(currentProject.Id);
                 chkUsers.DataBind();
-                repo.GetById(long.Parse(Request.QueryString["alterationId"].ToString()));
+                currentAlteration = repo.GetById(long.Parse(Request.QueryString["alterationId"].ToString()));
             }
             ManagePermissions();
         }
