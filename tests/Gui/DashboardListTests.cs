@@ -143,6 +143,11 @@ namespace Tests.Gui
             Page risks = browser.Get("Pages/Dashboard/AllRisks.aspx?type=today");
             Page risk = browser.PostBack(risks, RowCommand(risks, prefix + " Risk d0", "Open"), "");
             Assert.Equal("/Pages/ProjectRisk.aspx?fromDashboard=true&riskId=" + ids["Risk d0"], risk.Uri.PathAndQuery);
+            Assert.Contains(prefix + " Risk d0", risk.Html);
+            Page problems = browser.Get("Pages/Dashboard/AllProblems.aspx?type=critical");
+            Page problem = browser.PostBack(problems, RowCommand(problems, prefix + " Problem d-1", "Open"), "");
+            Assert.Equal("/Pages/ProjectProblem.aspx?fromDashboard=true&problemId=" + ids["Problem d-1"], problem.Uri.PathAndQuery);
+            Assert.Contains(prefix + " Problem d-1", problem.Html);
             Page activities = browser.Get("Pages/Dashboard/AllActivities.aspx?type=soon");
             Page activity = browser.PostBack(activities, RowCommand(activities, prefix + " act d7", "Open"), "");
             Assert.Equal("/Pages/Activity.aspx?fromDashboard=true&aid=" + ids["act d7"], activity.Uri.PathAndQuery);

@@ -35,7 +35,7 @@ namespace GUI.Pages
         protected void Page_Load(object sender, EventArgs e)
         {
             logovaniUser = LoggedUser.Id;
-            Project previousProject = (Project)Session["CurrentProject"];
+            Project previousProject = (Project)Session["CurrentProject"] ?? new Project();
             if (!string.IsNullOrEmpty(Request.QueryString["Notified"]))
             {
                 Session["RiskBackLink"] = null;
