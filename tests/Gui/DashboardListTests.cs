@@ -179,6 +179,11 @@ namespace Tests.Gui
             Page changes = browser.Get("Pages/Dashboard/Alterations.aspx?type=critical");
             Page change = browser.PostBack(changes, RowCommand(changes, prefix + " Alteration d-1", "Open"), "");
             Assert.Equal("/Pages/ProjectAlteration.aspx?fromDashboard=true&alterationId=" + ids["Alteration d-1"], change.Uri.PathAndQuery);
+            Assert.Contains(prefix + " Alteration d-1", change.Html);
+            Page tasks = browser.Get("Pages/Dashboard/Taskss.aspx?type=soon");
+            Page task = browser.PostBack(tasks, RowCommand(tasks, prefix + " Task d7", "Open"), "");
+            Assert.Equal("/Pages/ProjectTask.aspx?fromDashboard=true&taskId=" + ids["Task d7"], task.Uri.PathAndQuery);
+            Assert.Contains(prefix + " Task d7", task.Html);
             Page milestones = browser.Get("Pages/Dashboard/Milestones.aspx?type=today");
             Page milestone = browser.PostBack(milestones, RowCommand(milestones, prefix + " ms d0", "Open"), "");
             Assert.Equal("/Pages/Activity.aspx?fromDashboard=true&aid=" + ids["ms d0"], milestone.Uri.PathAndQuery);
