@@ -235,5 +235,53 @@ namespace Tests.Gui
             Assert.Contains("\"Passed\":true", json);
             Assert.Contains("Poured on time", Call(browser, "GetCommentsData", "{\"parametar\":\"" + task + ";en-US\"}"));
         }
+
+        [Fact]
+        public void TaskCardAddsAProjectResourceAndRemovesIt()
+        {
+            long project = NewProject("Card resources project");
+            long task = NewActivity(project, "Lift the beams", 1);
+            long crane = Db.Exec("INSERT INTO `Resource` (`ResourceName`, `CreatedBy`, `DateCreated`, `ResourceTypeId`) VALUES ('Gantt crane', 1, NOW(), 3)");
+            Db.Exec("INSERT INTO `projectresource` (`ProjectId`, `ResourceId`, `ResourceTypeId`, `ValueProjectResource`, `Cost`, `PlanedAmount`, `CreatedBy`, `DateCreated`) VALUES (@p0, @p1, 3, 1, 40, 10, 1, NOW())", project, crane);
+            var browser = OpenChart(project);
+
+            string json = Call(browser, "SaveActivityResourceModal", "{\"resource\":{\"resourceAuto\":{\"resourceId\":[" + crane + "]},\"userId\":1,\"activityId\":" + task + ",\"projectId\":" + project +
+                ",\"notificationDto\":{\"usersDto\":[],\"message\":\"\"},\"amount\":\"3\",\"costs\":\"120\",\"ddlValueList\":\"\",\"description\":\"For the roof\",\"language\":\"2\",\"languageCode\":\"en-US\",\"activityResourceId\":0,\"projectResourceId\":0}}");
+            Assert.Contains("\"Passed\":true", json);
+            string listed = Call(browser, "GetGridResourceData", "{\"task\":" + task + ",\"language\":\"en-US\"}");
+            Assert.Contains("\"resourcename\":\"Gantt crane\"", listed);
+            Assert.Contains("\"resourcetypenamelocalized\":\"Equipment\"", listed);
+            long used = Convert.ToInt64(Scalar("SELECT `Id` FROM `ActivityResource` WHERE `ActivityId` = @p0", task));
+            Assert.Equal(3m, (decimal)Scalar("SELECT `Amount` FROM `ActivityResource` WHERE `Id` = @p0", used));
+
+            json = Call(browser, "DeleteResourceFromActivity", "{\"data\":\"" + used + ";" + task + "\"}");
+            Assert.Contains("\"Passed\":true", json);
+            Assert.NotNull(Scalar("SELECT `DeactivationDate` FROM `ActivityResource` WHERE `Id` = @p0", used) as DateTime?);
+            Assert.DoesNotContain("Gantt crane", Call(browser, "GetGridResourceData", "{\"task\":" + task + ",\"language\":\"en-US\"}"));
+        }
+
+        [Fact]
+        public void TaskCardSavesAnUploadedDocumentAndDeletesIt()
+        {
+            long project = NewProject("Card documents project");
+            long task = NewActivity(project, "Draw the plans", 1);
+            var browser = OpenChart(project);
+
+            // the upload's handler keeps the file in App_Data/RadUploadTemp, where SaveActivityDocument finds it by name
+            var upload = new MultipartFormDataContent();
+            upload.Add(new ByteArrayContent(System.Text.Encoding.UTF8.GetBytes("floor plan")), "file", "ganttplan.txt");
+            Assert.Contains("ganttplan.txt", browser.Send(new HttpRequestMessage(HttpMethod.Post, new Uri(Browser.Site, "Telerik.Web.UI.WebResource.axd?type=rau")) { Content = upload }).Html);
+            string json = Call(browser, "SaveActivityDocument", "{\"data\":\"" + task + ";1;;;;;;ganttplan.txt;Ground floor;docs\"}");
+            Assert.Contains("\"Passed\":true", json);
+            long document = Convert.ToInt64(Scalar("SELECT `Id` FROM `ActivityDocument` WHERE `ActivityId` = @p0 AND `DocumentName` = 'ganttplan.txt'", task));
+            string stored = (string)Scalar("SELECT `FileName` FROM `ActivityDocument` WHERE `Id` = @p0", document);
+            Assert.Equal("floor plan", System.IO.File.ReadAllText(System.IO.Path.Combine(SiteFixture.Run, "site/Files/Documents/Activity", stored)));
+            Assert.Contains("Ground floor", Call(browser, "GetGridDocumentData", "{\"task\":" + task + "}"));
+
+            json = Call(browser, "DeleteDocumentsFromActivity", "{\"parameter\":\"" + document + ";" + task + "\"}");
+            Assert.Contains("\"Passed\":true", json);
+            Assert.NotNull(Scalar("SELECT `DeactivationDate` FROM `ActivityDocument` WHERE `Id` = @p0", document) as DateTime?);
+            Assert.DoesNotContain("ganttplan.txt", Call(browser, "GetGridDocumentData", "{\"task\":" + task + "}"));
+        }
     }
 }

@@ -122,7 +122,7 @@
         <asp:HiddenField ID="hdnValue" runat="server" />
         <asp:HiddenField ID="hdnValueCostM" runat="server" />
         <p><asp:Literal ID="Literal37" runat="server" Text="Resource" />
-            <telerik:RadAutoCompleteBox ID="radAddResourceAutocomplete" runat="server"><WebServiceSettings Path="~/WebService/LoadEntities.asmx" Method="GetResourcesForProject" /></telerik:RadAutoCompleteBox>
+            <select id="cardAddResource"></select>
             <asp:CustomValidator ID="radAddResourceValidator" runat="server" Display="Dynamic" ValidationGroup="card" /><asp:Literal ID="Literal38" runat="server" /></p>
         <p><asp:Literal ID="Literal39" runat="server" Text="Amount" /> <telerik:RadNumericTextBox ID="txtAmount" runat="server" />
             <asp:RequiredFieldValidator ID="RequiredFieldValidator4" runat="server" ControlToValidate="txtAmount" Text="Required" Display="Dynamic" ValidationGroup="card" /><asp:Literal ID="Literal40" runat="server" /></p>
@@ -138,7 +138,9 @@
             </ItemTemplate></asp:DataList>
             <asp:Literal ID="Literal47" runat="server" Text="Comment" /> <asp:TextBox ID="TextBox2" runat="server" TextMode="MultiLine" />
         </ContentTemplate></telerik:RadPanelItem></Items></telerik:RadPanelBar>
-        <telerik:RadGrid ID="grdResources" runat="server" OnItemCommand="grdResources_ItemCommand" OnItemDataBound="grdResources_OnItemDataBound">
+        <button type="button" onclick="ganttPage.addResource()">Add</button>
+        <ul id="cardResources"></ul>
+        <telerik:RadGrid ID="grdResources" runat="server" Visible="false" OnItemCommand="grdResources_ItemCommand" OnItemDataBound="grdResources_OnItemDataBound">
             <MasterTableView DataKeyNames="Id"><Columns>
                 <telerik:GridBoundColumn DataField="Name" HeaderText="Name" UniqueName="Name" />
             </Columns></MasterTableView>
@@ -159,7 +161,7 @@
         <asp:Repeater ID="rptUpdates" runat="server" />
         <h3><asp:Literal ID="Literal48" runat="server" Text="Documents" /></h3>
         <telerik:RadProgressManager ID="RadProgressManager1" runat="server" />
-        <telerik:RadAsyncUpload ID="docUpload" runat="server" />
+        <telerik:RadAsyncUpload ID="docUpload" runat="server" OnClientFileUploaded="ganttDocumentUploaded" />
         <telerik:RadProgressArea ID="RadProgressArea1" runat="server" />
         <asp:Literal ID="Literal49" runat="server" Text="Description" /> <asp:TextBox ID="TextBox3" runat="server" />
         <telerik:RadPanelBar ID="RadPanelBarDoc" runat="server"><Items><telerik:RadPanelItem Text="Notify"><ContentTemplate>
@@ -169,7 +171,9 @@
             </ItemTemplate></asp:DataList>
             <asp:Literal ID="Literal51" runat="server" Text="Comment" /> <asp:TextBox ID="TextBox4" runat="server" TextMode="MultiLine" />
         </ContentTemplate></telerik:RadPanelItem></Items></telerik:RadPanelBar>
-        <telerik:RadGrid ID="grdDocuments" runat="server" OnItemCommand="grdDocuments_ItemCommand">
+        <button type="button" onclick="ganttPage.addDocuments()">Save documents</button>
+        <ul id="cardDocuments"></ul>
+        <telerik:RadGrid ID="grdDocuments" runat="server" Visible="false" OnItemCommand="grdDocuments_ItemCommand">
             <MasterTableView DataKeyNames="Id"><Columns>
                 <telerik:GridBoundColumn DataField="DocumentName" HeaderText="Name" UniqueName="DocumentName" />
             </Columns></MasterTableView>
@@ -321,8 +325,85 @@
                 });
             }
 
+            // the task's resources (GetGridResourceData, names localized in the page's language), added from the
+            // project's resources by SaveActivityResourceModal and removed by DeleteResourceFromActivity
+            var language = document.getElementById('<%= hdnLanguage.ClientID %>').value;
+            var languageId = document.getElementById('<%= hdnLanguageId.ClientID %>').value;
+            function post(url, args, done) {
+                var xhr = new XMLHttpRequest();
+                xhr.open('POST', url);
+                xhr.setRequestHeader('Content-Type', 'application/json; charset=utf-8');
+                xhr.onload = function () { if (xhr.status == 200) done(JSON.parse(xhr.responseText).d); };
+                xhr.send(JSON.stringify(args));
+            }
+            function removeLink(text, onclick) {
+                var a = document.createElement('a');
+                a.href = '#';
+                a.textContent = text;
+                a.onclick = function () { onclick(); return false; };
+                return a;
+            }
+            function cardResources() {
+                post('Gantt.aspx/GetGridResourceData', { task: cardTask, language: language }, function (list) {
+                    var ul = field('cardResources');
+                    ul.innerHTML = '';
+                    list.forEach(function (r) {
+                        var item = document.createElement('li');
+                        item.textContent = r.resourcename + ' (' + (r.resourcetypenamelocalized || '') + ') ' + r.amount + ' ' + (r.valuecode || '') + ' x ' + r.cost + ' = ' + r.projectcost + ' ';
+                        item.appendChild(removeLink('Remove', function () { call('DeleteResourceFromActivity', { data: r.id + ';' + cardTask }, cardResources); }));
+                        ul.appendChild(item);
+                    });
+                });
+                // the resources (their ids, which SaveActivityResourceModal takes) that are on the project (named by GetResourcesForActivity)
+                post('../WebService/LoadEntities.asmx/GetResourcesForActivity', { context: { Text: '', ProjectId: projectId, Language: languageId, ActivityId: cardTask } }, function (onProject) {
+                    var names = ((onProject && onProject.Items) || []).map(function (x) { return x.Text; });
+                    post('../WebService/LoadEntities.asmx/GetResourcesForProject', { context: { Text: '', ProjectId: projectId } }, function (data) {
+                        var select = field('cardAddResource');
+                        select.innerHTML = '';
+                        ((data && data.Items) || []).filter(function (x) { return names.indexOf(x.Text) >= 0; }).forEach(function (x) {
+                            var option = document.createElement('option');
+                            option.value = x.Value;
+                            option.textContent = x.Text;
+                            select.appendChild(option);
+                        });
+                    });
+                });
+            }
+
+            // the task's documents (GetGridDocumentData): files sent ahead by the upload are saved by SaveActivityDocument,
+            // removed by DeleteDocumentsFromActivity
+            var uploaded = [];
+            function cardDocuments() {
+                post('Gantt.aspx/GetGridDocumentData', { task: cardTask }, function (list) {
+                    var ul = field('cardDocuments');
+                    ul.innerHTML = '';
+                    list.forEach(function (d) {
+                        var item = document.createElement('li');
+                        item.innerHTML = d.WebLink + ' ';
+                        item.appendChild(document.createTextNode((d.Description || '') + ' ' + d.userNameCreated + ' '));
+                        item.appendChild(removeLink('Delete', function () { call('DeleteDocumentsFromActivity', { parameter: d.Id + ';' + cardTask }, cardDocuments); }));
+                        ul.appendChild(item);
+                    });
+                });
+            }
+
             return {
                 load: load,
+                uploaded: function (name) { uploaded.push(name); },
+                addResource: function () {
+                    var picked = parseInt(field('cardAddResource').value, 10);
+                    call('SaveActivityResourceModal', { resource: {
+                        resourceAuto: { resourceId: picked ? [picked] : [] }, userId: Number(userId), activityId: cardTask, projectId: Number(projectId),
+                        notificationDto: { usersDto: [], message: '' }, amount: field('<%= txtAmount.ClientID %>').value, costs: field('<%= txtCosts.ClientID %>').value || '0',
+                        ddlValueList: '', description: field('<%= RadTextBox2.ClientID %>').value, language: languageId, languageCode: language, activityResourceId: 0, projectResourceId: 0
+                    } }, cardResources);
+                },
+                addDocuments: function () {
+                    if (!uploaded.length) { gantt.message({ type: 'error', text: 'Choose the files first.' }); return; }
+                    var description = field('<%= TextBox3.ClientID %>').value;
+                    call('SaveActivityDocument', { data: [cardTask, userId, '', '', '', '', '', uploaded.join('|'), uploaded.map(function () { return description; }).join('|'), 'docs'].join(';') },
+                        function () { uploaded = []; cardDocuments(); });
+                },
                 addNote: function () {
                     var text = field('<%= txtUpdateRich.ClientID %>');
                     call('SaveActivityComments', { comments: { actId: cardTask, user: Number(userId), komentar: text.value, language: document.getElementById('<%= hdnLanguage.ClientID %>').value,
@@ -341,6 +422,8 @@
                         field('taskCard').style.display = 'block';
                         cardUsers();
                         cardNotes();
+                        cardResources();
+                        cardDocuments();
                     });
                     return false;
                 },
@@ -386,6 +469,7 @@
                 }
             };
         })();
+        function ganttDocumentUploaded(input, args) { ganttPage.uploaded(args.get_fileName()); }
         // the filters: priority (its text), assigned user (one of the names) and finished
         gantt.attachEvent('onBeforeTaskDisplay', function (id, task) {
             if (task.type == 'project') return true;
