@@ -1591,7 +1591,7 @@ INSERT INTO `ResourceMesurmentUnit` (`Id`, `Code`, `Name`, `CreatedBy`, `DateCre
 INSERT INTO `KanbanColor` (`Id`, `Code`, `Name`, `CreatedBy`, `DateCreated`) VALUES
  (1, '#3498DB', 'Blue', 1, NOW()), (2, '#F39C12', 'Orange', 1, NOW()), (3, '#2ECC71', 'Green', 1, NOW()), (4, '#E74C3C', 'Red', 1, NOW());
 INSERT INTO `KanbanColumn` (`Id`, `Name`, `Description`, `ColumnColor`, `CreatedBy`, `DateCreated`) VALUES
- (1, 'To do', 'To do', 1, 1, NOW()), (2, 'In progress', 'In progress', 2, 1, NOW()), (3, 'Done', 'Done', 3, 1, NOW());
+ (1, 'ToDo', 'To do', 1, 1, NOW()), (2, 'InProgress', 'In progress', 2, 1, NOW()), (3, 'Done', 'Done', 3, 1, NOW());
 INSERT INTO `KanbanColumnsLocalized` (`LanguageCode`, `ParentId`, `Name`, `Description`)
  SELECT l.`Code`, k.`Id`, k.`Name`, k.`Description` FROM `Language` l CROSS JOIN `KanbanColumn` k ORDER BY k.`Id`, l.`Id`;
 -- The board's default row (swimlane): settings and cards with row id 0 are in it; the board finds it by the name "default".

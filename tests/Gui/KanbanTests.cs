@@ -77,11 +77,11 @@ namespace Tests.Gui
             Assert.Equal("/Pages/Gantt.aspx", browser.Click(page, "btnKanban").Uri.AbsolutePath);
 
             string columns = Call("Kanban", "GetColumns", "{\"language\":\"en-US\",\"prid\":" + project + ",\"usid\":1}");
-            Assert.Matches("\"id\":\"backlog\".*\"id\":\"to do\".*\"id\":\"in progress\".*\"id\":\"done\"", columns);
+            Assert.Matches("\"id\":\"backlog\".*\"id\":\"todo\".*\"id\":\"inprogress\".*\"id\":\"done\"", columns);
 
             string data = Call("Kanban", "GetDataForKanban", "{\"prid\":" + project + ",\"usid\":1,\"language\":\"en-US\"}");
             Assert.Matches(@"Paint the fence\\"",.*KanbanKolona\\"":\\""backlog\\""", data);
-            Assert.Matches(@"Fix the gate\\"",.*KanbanKolona\\"":\\""in progress\\""", data);
+            Assert.Matches(@"Fix the gate\\"",.*KanbanKolona\\"":\\""inprogress\\""", data);
 
             string rights = Call("Kanban", "GetUserPermissions", "{\"parametaR\":\"1;" + project + "\"}");
             Assert.Contains(@"\""KanbanColumnAdd\"":\""True\""", rights);
@@ -122,7 +122,7 @@ namespace Tests.Gui
             OnBoard(project, second, 1, 0, 1);
 
             // from the backlog to the first column, in front of the card there
-            Moved(project, first, "backlog", "default", "to do", "default", second.ToString(), "", Place(first, 0) + "," + Place(second, 1));
+            Moved(project, first, "backlog", "default", "todo", "default", second.ToString(), "", Place(first, 0) + "," + Place(second, 1));
             Assert.Equal(1L, Convert.ToInt64(Placement(first, "ColumnId")));
             Assert.Equal(1, Convert.ToInt32(Placement(first, "OrdinalNumber")));
             Assert.Equal(2, Convert.ToInt32(Placement(second, "OrdinalNumber")));
@@ -130,11 +130,11 @@ namespace Tests.Gui
             // to another column and, with a row of its own, into that row
             Call("Kanban", "AddRow", "{\"value\":{\"row\":\"Blocked\",\"label\":\"Blocked\",\"hexBoja\":\"#E74C3C\",\"language\":\"en-US\",\"before\":\"\",\"projekatId\":" + project + ",\"user\":1},\"language\":\"en-US\"}");
             long blocked = Convert.ToInt64(Scalar("SELECT `Id` FROM `KanbanRow` WHERE `Name` = 'Blocked'"));
-            Moved(project, first, "to do", "default", "in progress", "blocked", null, Place(second, 0), Place(first, 0));
+            Moved(project, first, "todo", "default", "inprogress", "blocked", null, Place(second, 0), Place(first, 0));
             Assert.Equal(2L, Convert.ToInt64(Placement(first, "ColumnId")));
             Assert.Equal(blocked, Convert.ToInt64(Placement(first, "RowId")));
             Assert.Equal(1, Convert.ToInt32(Placement(second, "OrdinalNumber")));
-            Assert.Contains(@"KanbanKolona\"":\""in progress\"",\""Subtask\"":false,\""SubtaskOf\"":null,\""Boja\"":\""#F39C12\"",\""KolonaId\"":\""2\"",\""RowsId\"":" + blocked,
+            Assert.Contains(@"KanbanKolona\"":\""inprogress\"",\""Subtask\"":false,\""SubtaskOf\"":null,\""Boja\"":\""#F39C12\"",\""KolonaId\"":\""2\"",\""RowsId\"":" + blocked,
                 Call("Kanban", "GetDataForKanban", "{\"prid\":" + project + ",\"usid\":1,\"language\":\"en-US\"}"));
 
             // the card dialog's column list puts it at the end of another column; back to the backlog takes it off the board
@@ -169,7 +169,7 @@ namespace Tests.Gui
 
             // reordered: the new column first
             string order = "";
-            string[] ids = { "shelved", "to do", "in progress", "done" };
+            string[] ids = { "shelved", "todo", "inprogress", "done" };
             for (int i = 0; i < ids.Length; i++)
                 order += (i > 0 ? "," : "") + "{\"projekatId\":" + project + ",\"user\":1,\"id\":\"" + ids[i] + "\",\"index\":" + (i + 1) + "}";
             Call("Kanban", "ReorderColumns", "{\"columnIndexList\":[" + order + "]}");
@@ -201,6 +201,17 @@ namespace Tests.Gui
             Assert.Equal(0L, Count("SELECT COUNT(*) FROM `KanbanRow` WHERE `Id` = @p0", teamB));
         }
 
+        /// <summary>A seeded column keeps the name the board sends (the typed name without spaces), so it is renamed like any other.</summary>
+        [Fact]
+        public void SeededColumnIsRenamed()
+        {
+            long project = NewProject("Board with a renamed column", 1);
+            long card = NewActivity(project, "Order tiles", 1);
+            OnBoard(project, card, 1, 0, 1);
+            Assert.Contains("\"Passed\":true", Call("Kanban", "RenameColumn", "{\"value\":{\"projekatId\":" + project + ",\"user\":1,\"nazivkolone\":\"todo\",\"columnid\":1,\"newName\":\"Up next\",\"languageCode\":\"en-US\"}}"));
+            Assert.Equal(Convert.ToInt64(Scalar("SELECT `Id` FROM `KanbanColumn` WHERE `Name` = 'Upnext'")), Convert.ToInt64(Placement(card, "ColumnId")));
+        }
+
         static string SaveCard(long project, long card, string name, string column, string row)
         {
             return Call("Kanban", "SaveActivityModal", "{\"activity\":{\"actId\":" + card + ",\"name\":\"" + name + "\",\"startDate\":\"" + DateTime.Today.ToString("yyyy-MM-dd")
@@ -216,7 +227,7 @@ namespace Tests.Gui
             Db.Exec("INSERT INTO `UserProject` (`ProjectId`, `RoleId`, `UserId`) VALUES (@p0, 4, @p1)", project, member);
 
             // a new card in a column of the default row, then edited
-            Assert.Contains("\"Passed\":true", SaveCard(project, 0, "Pour concrete", "in progress", "default"));
+            Assert.Contains("\"Passed\":true", SaveCard(project, 0, "Pour concrete", "inprogress", "default"));
             long card = Convert.ToInt64(Scalar("SELECT `Id` FROM `Activity` WHERE `Name` = 'Pour concrete' AND `ProjectId` = @p0", project));
             Assert.Equal(2L, Convert.ToInt64(Placement(card, "ColumnId")));
             Assert.Equal(1L, Count("SELECT COUNT(*) FROM `MessageUser` mu JOIN `Message` m ON m.`Id` = mu.`MessageId` WHERE mu.`UserId` = @p0 AND m.`ProjectId` = @p1", member, project));
@@ -276,12 +287,12 @@ namespace Tests.Gui
             var browser = new Browser();
             Page page = browser.Click(browser.Get("Pages/Gantt.aspx?pid=" + project), "btnKanbanOld");
             Assert.Equal("/Pages/KanbanOld.aspx", page.Uri.AbsolutePath);
-            Assert.Matches("_Content_To do\"[^>]*columnid=\"1\"(?:(?!_Content_In progress\").)*Sand the floor", page.Html);
+            Assert.Matches("_Content_ToDo\"[^>]*columnid=\"1\"(?:(?!_Content_InProgress\").)*Sand the floor", page.Html);
             Assert.Matches("_Content_backlogcolumn\"(?:(?!_Content_kanbanboard).)*Varnish the floor", page.Html);
 
-            Call("KanbanOld", "MoveCardsToColumns", "{\"value\":\"" + project + ";1;" + card + ";To do;Done\"}");
+            Call("KanbanOld", "MoveCardsToColumns", "{\"value\":\"" + project + ";1;" + card + ";ToDo;Done\"}");
             Assert.Equal(3L, Convert.ToInt64(Placement(card, "ColumnId")));
-            Call("KanbanOld", "MoveCardsToColumns", "{\"value\":\"" + project + ";1;" + waiting + ";Backlog;In progress\"}");
+            Call("KanbanOld", "MoveCardsToColumns", "{\"value\":\"" + project + ";1;" + waiting + ";Backlog;InProgress\"}");
             Assert.Equal(2L, Convert.ToInt64(Placement(waiting, "ColumnId")));
             Call("KanbanOld", "MoveCardsToColumns", "{\"value\":\"" + project + ";1;" + card + ";Done;Backlog\"}");
             Assert.Null(Placement(card, "Id"));

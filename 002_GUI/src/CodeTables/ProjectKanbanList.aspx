@@ -21,7 +21,7 @@
         <MasterTableView DataKeyNames="Id">
             <Columns>
                 <telerik:GridBoundColumn DataField="ProjectId" HeaderText="Project" UniqueName="ProjectId" />
-                <telerik:GridBoundColumn DataField="Kolone.Name" HeaderText="Column" UniqueName="Column" />
+                <telerik:GridBoundColumn DataField="Kolone.Description" HeaderText="Column" UniqueName="Column" />
                 <telerik:GridBoundColumn DataField="ColumnColor" HeaderText="Colour" UniqueName="ColumnColor" />
                 <telerik:GridButtonColumn CommandName="Select" Text="Edit" UniqueName="SelectColumn" />
                 <telerik:GridButtonColumn CommandName="Delete" Text="Delete" UniqueName="DeleteColumn" ConfirmText="Delete?" />
