@@ -11,11 +11,6 @@ namespace Tests.Gui
     [Collection("Site")]
     public class ActivityPagesTests
     {
-        static long NewUser(string userName, long role)
-        {
-            return Db.Exec("INSERT INTO `User` (`Name`, `UserName`, `Email`, `Password`, `RoleId`, `CreatedBy`, `DateCreated`) VALUES (@p0, @p0, @p1, 'x', @p2, 1, NOW())",
-                userName, userName + "@localhost", role);
-        }
 
         /// <summary>A project that starts 10 days ago, with its creator in the team as project manager.</summary>
         static long NewProject(string name, long user)
@@ -26,10 +21,6 @@ namespace Tests.Gui
             return id;
         }
 
-        static void Member(long project, long user, long role)
-        {
-            Db.Exec("INSERT INTO `UserProject` (`ProjectId`, `RoleId`, `UserId`) VALUES (@p0, @p1, @p2)", project, role, user);
-        }
 
         static long NewActivity(long project, string name, int ordinal, long? parent = null, bool milestone = false)
         {
@@ -86,8 +77,8 @@ namespace Tests.Gui
         public void ActivityIsCreatedEditedAndGetsASubActivity()
         {
             Db.Exec("UPDATE `Mailsetting` SET `mailPort` = @p0, `mailUsername` = 'pm' WHERE `IsActive` = 1", SiteFixture.SmtpPort);
-            long project = NewProject("Built activities", 1), member = NewUser("activitymember", 4);
-            Member(project, member, 4);
+            long project = NewProject("Built activities", 1), member = Db.NewUser("activitymember", 4);
+            Db.Member(project, member, 4);
             var browser = new Browser();
             Page list = browser.Get("Pages/ActivityList.aspx?pid=" + project);
             Page form = browser.Click(list, "btnNew");
@@ -157,8 +148,8 @@ namespace Tests.Gui
         [Fact]
         public void MemberOffTheActivityWithoutTheEditPermissionCannotEditIt()
         {
-            long project = NewProject("Guarded activity", 1), viewer = NewUser("activity viewer", 4);
-            Member(project, viewer, 4);
+            long project = NewProject("Guarded activity", 1), viewer = Db.NewUser("activity viewer", 4);
+            Db.Member(project, viewer, 4);
             long id = NewActivity(project, "Not yours", 1);
             var browser = new Browser("activity viewer");
 
@@ -179,7 +170,7 @@ namespace Tests.Gui
         {
             long project = NewProject("Private works", 1), id = NewActivity(project, "Secret job", 1);
             Db.Exec("UPDATE `Project` SET `IsPrivate` = 1 WHERE `Id` = @p0", project);
-            NewUser("activity outsider", 4);
+            Db.NewUser("activity outsider", 4);
 
             Assert.StartsWith("/ErrorPage.aspx", new Browser().Get("Pages/ActivityList.aspx").Uri.PathAndQuery);
             var outsider = new Browser("activity outsider");
@@ -192,8 +183,8 @@ namespace Tests.Gui
         [Fact]
         public void DeleteIsRefusedForAParentAndNotifiesTheTeam()
         {
-            long project = NewProject("Deleted activities", 1), member = NewUser("delete watcher", 4);
-            Member(project, member, 4);
+            long project = NewProject("Deleted activities", 1), member = Db.NewUser("delete watcher", 4);
+            Db.Member(project, member, 4);
             long parent = NewActivity(project, "Parent work", 1), child = NewActivity(project, "Child work", 1, parent);
             var browser = new Browser();
             Page list = browser.Get("Pages/ActivityList.aspx?pid=" + project);
@@ -261,8 +252,8 @@ namespace Tests.Gui
         public void UsersAreAssignedToAnActivityAndRemoved()
         {
             Db.Exec("UPDATE `Mailsetting` SET `mailPort` = @p0, `mailUsername` = 'pm' WHERE `IsActive` = 1", SiteFixture.SmtpPort);
-            long project = NewProject("Assigned activity", 1), worker = NewUser("assignedworker", 4);
-            Member(project, worker, 4);
+            long project = NewProject("Assigned activity", 1), worker = Db.NewUser("assignedworker", 4);
+            Db.Member(project, worker, 4);
             long id = NewActivity(project, "Paint the walls", 1);
             var browser = new Browser();
             Page users = browser.Get("Pages/ActivityUsers.aspx?pid=" + project + "&aid=" + id);
@@ -284,8 +275,8 @@ namespace Tests.Gui
         [Fact]
         public void NoteWithAnAttachmentIsAddedAndDeleted()
         {
-            long project = NewProject("Noted activity", 1), member = NewUser("note reader", 4);
-            Member(project, member, 4);
+            long project = NewProject("Noted activity", 1), member = Db.NewUser("note reader", 4);
+            Db.Member(project, member, 4);
             long id = NewActivity(project, "Pour concrete", 1);
             var cookies = new CookieContainer();
             cookies.Add(Browser.Site, new Cookie("TestUser", "admin"));

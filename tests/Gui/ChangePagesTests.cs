@@ -19,11 +19,6 @@ namespace Tests.Gui
                 Db.Exec("UPDATE `Project` SET `DeactivationDate` = NOW() WHERE `Id` = @p0", project);
         }
 
-        static long NewUser(string userName, long role)
-        {
-            return Db.Exec("INSERT INTO `User` (`Name`, `UserName`, `Email`, `Password`, `RoleId`, `CreatedBy`, `DateCreated`) VALUES (@p0, @p0, @p1, 'x', @p2, 1, NOW())",
-                userName, userName + "@localhost", role);
-        }
 
         /// <summary>A project that started 10 days ago, the administrator in its team as project manager and the member given as viewer.</summary>
         long NewProject(string name, long? member = null)
@@ -98,7 +93,7 @@ namespace Tests.Gui
         public void ChangeIsCreatedEditedAndReopenedWithNotices()
         {
             Db.Exec("UPDATE `Mailsetting` SET `mailPort` = @p0, `mailUsername` = 'pm' WHERE `IsActive` = 1", SiteFixture.SmtpPort);
-            long member = NewUser("changewatcher", 4), project = NewProject("Requested changes", member);
+            long member = Db.NewUser("changewatcher", 4), project = NewProject("Requested changes", member);
             var browser = new Browser();
             Page list = browser.Get("Pages/AlterationList.aspx?pid=" + project);
             Page form = browser.Click(list, "btnNew");
@@ -153,7 +148,7 @@ namespace Tests.Gui
         [Fact]
         public void DeleteDeactivatesTheChangeAfterTheQuestionAndNotifiesTheTeam()
         {
-            long member = NewUser("change deleted watcher", 4), project = NewProject("Deleted changes", member);
+            long member = Db.NewUser("change deleted watcher", 4), project = NewProject("Deleted changes", member);
             long first = NewChange(project, "First change"), second = NewChange(project, "Second change");
             var browser = new Browser();
             Page list = browser.Get("Pages/AlterationList.aspx?pid=" + project);
@@ -173,7 +168,7 @@ namespace Tests.Gui
         public void UsersAreLinkedOnceAndUnlinkedAndALinkedViewerMayEdit()
         {
             Db.Exec("UPDATE `Mailsetting` SET `mailPort` = @p0, `mailUsername` = 'pm' WHERE `IsActive` = 1", SiteFixture.SmtpPort);
-            long viewer = NewUser("changeassignee", 4), project = NewProject("Assigned change", viewer), id = NewChange(project, "Paint it blue");
+            long viewer = Db.NewUser("changeassignee", 4), project = NewProject("Assigned change", viewer), id = NewChange(project, "Paint it blue");
             var asViewer = new Browser("changeassignee");
             Page form = asViewer.Get("Pages/ProjectAlteration.aspx?pid=" + project + "&alterationId=" + id);
             Assert.Equal("You are not authorized to make this change.", Popup(asViewer.Click(form, "btnSave", "txtName", "Paint it red")));
@@ -226,7 +221,7 @@ namespace Tests.Gui
         [Fact]
         public void NoteWithAnAttachmentIsAddedAndDeleted()
         {
-            long member = NewUser("change note reader", 4), project = NewProject("Noted change", member), id = NewChange(project, "New lamp posts");
+            long member = Db.NewUser("change note reader", 4), project = NewProject("Noted change", member), id = NewChange(project, "New lamp posts");
             var browser = new Browser();
             Page form = browser.Get("Pages/AlterationUpdates.aspx?alterationId=" + id + "&pId=" + project + "&Notified=true");
             Assert.Contains("AlterationUsers.aspx?pid=" + project + "&amp;alterationId=" + id, form.Html);

@@ -34,11 +34,6 @@ namespace Tests.Gui
             return Db.Scalar($"SELECT `DeactivationDate` FROM `{table}` WHERE `Id` = @p0", id) is DBNull;
         }
 
-        static long NewUser(string userName, long roleId)
-        {
-            return Db.Exec("INSERT INTO `User` (`Name`, `UserName`, `Email`, `Password`, `RoleId`, `CreatedBy`, `DateCreated`) VALUES (@p0, @p0, @p1, '', @p2, 1, NOW())",
-                userName, userName + "@localhost", roleId);
-        }
 
         static long NewProject(string name, long currencyId)
         {
@@ -171,7 +166,7 @@ namespace Tests.Gui
         public void SetAProjectsKanbanColumn()
         {
             long project = NewProject("Board settings", 1);
-            long member = NewUser("boardmember", 4);
+            long member = Db.NewUser("boardmember", 4);
             Db.Exec("INSERT INTO `UserProject` (`ProjectId`, `UserId`, `RoleId`) VALUES (@p0, @p1, 4)", project, member);
             var browser = new Browser();
 
@@ -231,7 +226,7 @@ namespace Tests.Gui
         [Fact]
         public void AUserWithoutTheCodeTablesPermissionIsSentToTheErrorPage()
         {
-            NewUser("codeviewer", 4);
+            Db.NewUser("codeviewer", 4);
 
             Page page = new Browser("codeviewer").Get("CodeTables/ProjectLocationList.aspx");
 
@@ -243,7 +238,7 @@ namespace Tests.Gui
         [Fact]
         public void AProjectManagerSeesTheCodeTablesReadOnly()
         {
-            NewUser("codemanager", 2);
+            Db.NewUser("codemanager", 2);
 
             Page page = new Browser("codemanager").Get("CodeTables/ProjectLocationList.aspx");
 

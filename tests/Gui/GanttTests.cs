@@ -57,11 +57,6 @@ namespace Tests.Gui
             return "id;" + id + ";text;" + name + ";start_date;" + start + ";duration;" + duration + ";parent;" + parent + ";progress;0.5;priority;;user;;;;project;" + project + ";tempid;" + id;
         }
 
-        static long NewUser(string userName, long role)
-        {
-            return Db.Exec("INSERT INTO `User` (`Name`, `UserName`, `Email`, `Password`, `RoleId`, `CreatedBy`, `DateCreated`) VALUES (@p0, @p0, @p1, 'x', @p2, 1, NOW())",
-                userName, userName + "@localhost", role);
-        }
 
         static object Scalar(string sql, params object[] args) => Db.Scalar(sql, args);
 
@@ -189,13 +184,13 @@ namespace Tests.Gui
         {
             long project = NewProject("Private chart project", true);
             long task = NewActivity(project, "Members only", 1);
-            NewUser("gantt outsider", 4);
+            Db.NewUser("gantt outsider", 4);
             Page refused = new Browser("gantt outsider").Get("Pages/Gantt.aspx?pid=" + project);
             Assert.DoesNotContain("gantt_here", refused.Html);
             Assert.Contains("The project is private.", refused.Html);
 
             // a member who may only view cannot save an activity he is not on in the pop-up
-            long viewer = NewUser("gantt viewer", 4);
+            long viewer = Db.NewUser("gantt viewer", 4);
             Db.Exec("INSERT INTO `UserProject` (`ProjectId`, `RoleId`, `UserId`) VALUES (@p0, 4, @p1)", project, viewer);
             var browser = new Browser("gantt viewer");
             browser.Get("Pages/Gantt.aspx?pid=" + project);
@@ -210,7 +205,7 @@ namespace Tests.Gui
         {
             long project = NewProject("Card project");
             long task = NewActivity(project, "Card task", 1);
-            long member = NewUser("card member", 4);
+            long member = Db.NewUser("card member", 4);
             Db.Exec("INSERT INTO `UserProject` (`ProjectId`, `RoleId`, `UserId`) VALUES (@p0, 4, @p1)", project, member);
             var browser = OpenChart(project);
             string day = DateTime.Today.ToString("yyyy-MM-dd"), end = DateTime.Today.AddDays(9).ToString("yyyy-MM-dd");

@@ -20,11 +20,6 @@ namespace Tests.Gui
                 Db.Exec("UPDATE `Project` SET `DeactivationDate` = NOW() WHERE `Id` = @p0", project);
         }
 
-        static long NewUser(string userName, long role)
-        {
-            return Db.Exec("INSERT INTO `User` (`Name`, `UserName`, `Email`, `Password`, `RoleId`, `CreatedBy`, `DateCreated`) VALUES (@p0, @p0, @p1, 'x', @p2, 1, NOW())",
-                userName, userName + "@localhost", role);
-        }
 
         /// <summary>A project with its creator as project manager and the three seeded columns on its board, as a new project gets them.</summary>
         long NewProject(string name, long user, bool isPrivate = false)
@@ -91,7 +86,7 @@ namespace Tests.Gui
         [Fact]
         public void ViewerHasNoColumnRightsAndPrivateBoardIsRefused()
         {
-            long project = NewProject("Board watched", 1), viewer = NewUser("boardviewer", 4), outsider = NewUser("boardoutsider", 4);
+            long project = NewProject("Board watched", 1), viewer = Db.NewUser("boardviewer", 4), outsider = Db.NewUser("boardoutsider", 4);
             Db.Exec("INSERT INTO `UserProject` (`ProjectId`, `RoleId`, `UserId`) VALUES (@p0, 4, @p1)", project, viewer);
             string rights = Call("Kanban", "GetUserPermissions", "{\"parametaR\":\"" + viewer + ";" + project + "\"}");
             Assert.Contains(@"\""KanbanColumnAdd\"":\""False\""", rights);
@@ -223,7 +218,7 @@ namespace Tests.Gui
         [Fact]
         public void CardDialogSavesDetailsMembersCommentsDocumentsAndDeletes()
         {
-            long project = NewProject("Board cards", 1), member = NewUser("boardmember12", 4);
+            long project = NewProject("Board cards", 1), member = Db.NewUser("boardmember12", 4);
             Db.Exec("INSERT INTO `UserProject` (`ProjectId`, `RoleId`, `UserId`) VALUES (@p0, 4, @p1)", project, member);
 
             // a new card in a column of the default row, then edited

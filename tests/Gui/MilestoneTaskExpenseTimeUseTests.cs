@@ -19,11 +19,6 @@ namespace Tests.Gui
                 Db.Exec("UPDATE `Project` SET `DeactivationDate` = NOW() WHERE `Id` = @p0", project);
         }
 
-        static long NewUser(string userName, long role)
-        {
-            return Db.Exec("INSERT INTO `User` (`Name`, `UserName`, `Email`, `Password`, `RoleId`, `CreatedBy`, `DateCreated`) VALUES (@p0, @p0, @p1, 'x', @p2, 1, NOW())",
-                userName, userName + "@localhost", role);
-        }
 
         /// <summary>A project that started 10 days ago, with the administrator in the team as project manager.</summary>
         long NewProject(string name, bool isPrivate = false)
@@ -35,10 +30,6 @@ namespace Tests.Gui
             return id;
         }
 
-        static void Member(long project, long user, long role)
-        {
-            Db.Exec("INSERT INTO `UserProject` (`ProjectId`, `RoleId`, `UserId`) VALUES (@p0, @p1, @p2)", project, role, user);
-        }
 
         static long NewActivity(long project, string name)
         {
@@ -111,8 +102,8 @@ namespace Tests.Gui
         [Fact]
         public void MilestonesAreListedExportedAndDeletedWithANoticeToTheTeam()
         {
-            long project = NewProject("Listed milestones"), member = NewUser("milestone watcher", 4);
-            Member(project, member, 4);
+            long project = NewProject("Listed milestones"), member = Db.NewUser("milestone watcher", 4);
+            Db.Member(project, member, 4);
             NewMilestone(project, "Roof closed");
             long gone = NewMilestone(project, "Walls up");
             var browser = new Browser();
@@ -141,8 +132,8 @@ namespace Tests.Gui
         public void MilestoneIsCreatedWithItsActivityAndAnEditNotifiesTheTickedMember()
         {
             Db.Exec("UPDATE `Mailsetting` SET `mailPort` = @p0, `mailUsername` = 'pm' WHERE `IsActive` = 1", SiteFixture.SmtpPort);
-            long project = NewProject("Built milestones"), member = NewUser("milestonemember", 4);
-            Member(project, member, 4);
+            long project = NewProject("Built milestones"), member = Db.NewUser("milestonemember", 4);
+            Db.Member(project, member, 4);
             long activity = NewActivity(project, "Lay the deck");
             var browser = new Browser();
 
@@ -183,9 +174,9 @@ namespace Tests.Gui
         [Fact]
         public void UsersAreAddedToAMilestoneAndRemoved()
         {
-            long project = NewProject("Milestone team"), worker = NewUser("milestoneworker", 4), helper = NewUser("milestonehelper", 4);
-            Member(project, worker, 4);
-            Member(project, helper, 4);
+            long project = NewProject("Milestone team"), worker = Db.NewUser("milestoneworker", 4), helper = Db.NewUser("milestonehelper", 4);
+            Db.Member(project, worker, 4);
+            Db.Member(project, helper, 4);
             long id = NewMilestone(project, "Handover");
             var browser = new Browser();
             Page users = browser.Get("Pages/MilestoneUser.aspx?pid=" + project + "&mid=" + id);
@@ -210,8 +201,8 @@ namespace Tests.Gui
         [Fact]
         public void PrivateProjectsMilestonesAreRefusedToAnOutsiderAndAViewerMayNotDelete()
         {
-            long project = NewProject("Hidden milestones", true), outsider = NewUser("milestone outsider", 4), viewer = NewUser("milestone viewer", 4);
-            Member(project, viewer, 4);
+            long project = NewProject("Hidden milestones", true), outsider = Db.NewUser("milestone outsider", 4), viewer = Db.NewUser("milestone viewer", 4);
+            Db.Member(project, viewer, 4);
             NewMilestone(project, "Secret date");
 
             Page refused = new Browser("milestone outsider").Get("Pages/MilestoneList.aspx?pid=" + project);
@@ -250,8 +241,8 @@ namespace Tests.Gui
         [Fact]
         public void TaskIsCreatedThenClosedWithANoticeToTheTickedMember()
         {
-            long project = NewProject("Built tasks"), member = NewUser("taskmember", 4);
-            Member(project, member, 4);
+            long project = NewProject("Built tasks"), member = Db.NewUser("taskmember", 4);
+            Db.Member(project, member, 4);
             long activity = NewActivity(project, "Pour pillars");
             var browser = new Browser();
 
@@ -293,9 +284,9 @@ namespace Tests.Gui
         [Fact]
         public void UsersAreAddedToATaskOnceAndRemoved()
         {
-            long project = NewProject("Task team"), worker = NewUser("taskworker", 4), helper = NewUser("taskhelper", 4);
-            Member(project, worker, 4);
-            Member(project, helper, 4);
+            long project = NewProject("Task team"), worker = Db.NewUser("taskworker", 4), helper = Db.NewUser("taskhelper", 4);
+            Db.Member(project, worker, 4);
+            Db.Member(project, helper, 4);
             long id = NewTask(project, "Hire crane");
             var browser = new Browser();
             browser.Get("Pages/ProjectTask.aspx?pid=" + project + "&taskId=" + id);
@@ -322,7 +313,7 @@ namespace Tests.Gui
         public void AnExternalUserOffTheProjectIsRefusedItsTasks()
         {
             long project = NewProject("Guarded tasks");
-            NewUser("task outsider", 7);
+            Db.NewUser("task outsider", 7);
             Page refused = new Browser("task outsider").Get("Pages/TaskList.aspx?pid=" + project);
             Assert.Equal("/ErrorPage.aspx", refused.Uri.AbsolutePath);
         }
@@ -330,8 +321,8 @@ namespace Tests.Gui
         [Fact]
         public void ExpensesAreListedWithTotalsExportedAndDeletedAfterTheQuestion()
         {
-            long project = NewProject("Listed expenses"), member = NewUser("expense watcher", 4);
-            Member(project, member, 4);
+            long project = NewProject("Listed expenses"), member = Db.NewUser("expense watcher", 4);
+            Db.Member(project, member, 4);
             NewExpense(project, "Cement", 120, 20);
             long gone = NewExpense(project, "Crane hire", 240, 40);
             var browser = new Browser();
@@ -401,8 +392,8 @@ namespace Tests.Gui
         public void ExpenseIsSavedWithItsAmountsInTheAlternativeCurrencyAndTheTeamIsNotified()
         {
             Db.Exec("UPDATE `Mailsetting` SET `mailPort` = @p0, `mailUsername` = 'pm' WHERE `IsActive` = 1", SiteFixture.SmtpPort);
-            long project = NewProject("Converted expense"), member = NewUser("expensemember", 4);
-            Member(project, member, 4);
+            long project = NewProject("Converted expense"), member = Db.NewUser("expensemember", 4);
+            Db.Member(project, member, 4);
             long activity = NewActivity(project, "Lift the beams");
             Db.Exec("INSERT INTO `ProjectSetting` (`ProjectId`, `CreatedBy`, `DateCreated`, `DefaultActivityView`, `RecalculatedCostsVisible`) VALUES (@p0, 1, NOW(), 1, 1)", project);
             var browser = new Browser();
@@ -493,8 +484,8 @@ namespace Tests.Gui
         [Fact]
         public void TimeEntriesAreTotalledBillableAndNotExportedAndDeleted()
         {
-            long project = NewProject("Listed time use"), worker = NewUser("time worker", 4);
-            Member(project, worker, 4);
+            long project = NewProject("Listed time use"), worker = Db.NewUser("time worker", 4);
+            Db.Member(project, worker, 4);
             NewTimeUse(project, worker, "Formwork", 150, true);
             NewTimeUse(project, worker, "Tidy up", 40, false);
             NewTimeUse(project, worker, "Meeting", 25.5m, true);
@@ -521,9 +512,9 @@ namespace Tests.Gui
         [Fact]
         public void TimeEntryIsRecordedAndEditedAndTheProjectManagersAreNotified()
         {
-            long project = NewProject("Recorded time"), manager = NewUser("time manager", 4), worker = NewUser("time recorder", 4);
-            Member(project, manager, 2);
-            Member(project, worker, 4);
+            long project = NewProject("Recorded time"), manager = Db.NewUser("time manager", 4), worker = Db.NewUser("time recorder", 4);
+            Db.Member(project, manager, 2);
+            Db.Member(project, worker, 4);
             long activity = NewActivity(project, "Formwork");
             var browser = new Browser();
             Page list = browser.Get("Pages/TimeUseList.aspx?pid=" + project);
@@ -554,8 +545,8 @@ namespace Tests.Gui
         [Fact]
         public void TimeEntryDatedBeforeItsProjectIsRefusedAndAViewerMayNotDelete()
         {
-            long project = NewProject("Early time"), viewer = NewUser("time viewer", 4);
-            Member(project, viewer, 4);
+            long project = NewProject("Early time"), viewer = Db.NewUser("time viewer", 4);
+            Db.Member(project, viewer, 4);
             var browser = new Browser();
             Page form = browser.Get("Pages/ProjectTimeUse.aspx?pid=" + project);
             Page refused = browser.Click(form, "btnSave", "ddlUser", "1", "txtHours", "1", "txtMinutes", "0", "txtAmount", "10", "dtpTimeUseDate", Day(-20));

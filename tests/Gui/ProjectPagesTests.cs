@@ -10,11 +10,6 @@ namespace Tests.Gui
     [Collection("Site")]
     public class ProjectPagesTests
     {
-        static long NewUser(string userName, long role)
-        {
-            return Db.Exec("INSERT INTO `User` (`Name`, `UserName`, `Email`, `Password`, `RoleId`, `CreatedBy`, `DateCreated`) VALUES (@p0, @p0, @p1, 'x', @p2, 1, NOW())",
-                userName, userName + "@localhost", role);
-        }
 
         /// <summary>
         /// A new project as Project.aspx saves it once past the licence-limit check (which the refusing validator never
@@ -35,10 +30,6 @@ namespace Tests.Gui
             return id;
         }
 
-        static long Member(long project, long user, long role)
-        {
-            return Db.Exec("INSERT INTO `UserProject` (`ProjectId`, `RoleId`, `UserId`) VALUES (@p0, @p1, @p2)", project, role, user);
-        }
 
         static long NewActivity(long project, string name, long priority, int progress, int endInDays, bool closed = false)
         {
@@ -73,11 +64,11 @@ namespace Tests.Gui
         [Fact]
         public void ProjectListOpensAndDeletesProjects()
         {
-            long viewer = NewUser("lister", 4);
+            long viewer = Db.NewUser("lister", 4);
             long first = NewProject("List first", 1), second = NewProject("List second", 1);
             NewProject("List of somebody else", 1);
-            Member(first, viewer, 4);
-            Member(second, viewer, 4);
+            Db.Member(first, viewer, 4);
+            Db.Member(second, viewer, 4);
             var browser = new Browser("lister");
 
             // a role without ProjectViewAll lists its own projects
@@ -157,7 +148,7 @@ namespace Tests.Gui
         public void TeamAddsMembersChangesARoleAndRemovesAMember()
         {
             Db.Exec("UPDATE `Mailsetting` SET `mailPort` = @p0, `mailUsername` = 'pm' WHERE `IsActive` = 1", SiteFixture.SmtpPort);
-            long project = NewProject("Team", 1), ann = NewUser("teamann", 4), ben = NewUser("teamben", 4);
+            long project = NewProject("Team", 1), ann = Db.NewUser("teamann", 4), ben = Db.NewUser("teamben", 4);
             var browser = new Browser();
             Page team = browser.Get("Pages/ProjectUsers.aspx?pid=" + project);
 
@@ -190,8 +181,8 @@ namespace Tests.Gui
         [Fact]
         public void TeamKeepsAMemberWhoStillHasWork()
         {
-            long project = NewProject("Busy team", 1), busy = NewUser("busy member", 4);
-            Member(project, busy, 4);
+            long project = NewProject("Busy team", 1), busy = Db.NewUser("busy member", 4);
+            Db.Member(project, busy, 4);
             Db.Exec("INSERT INTO `ActivityUser` (`ActivityId`, `UserId`) VALUES (@p0, @p1)", NewActivity(project, "Busy work", 1, 0, 3), busy);
             var browser = new Browser();
             Page team = browser.Get("Pages/ProjectUsers.aspx?pid=" + project);
@@ -205,7 +196,7 @@ namespace Tests.Gui
         [Fact]
         public void UserAutocompleteSuggestsUsersByName()
         {
-            NewUser("autocomplete zed", 4);
+            Db.NewUser("autocomplete zed", 4);
             // without the TestUser cookie the session module lets the site's TestUser (admin) in
             var content = new System.Net.Http.StringContent("{\"context\":{\"Text\":\"complete ze\"}}", System.Text.Encoding.UTF8, "application/json");
             string json = new System.Net.Http.HttpClient().PostAsync(new Uri(Browser.Site, "WebService/LoadEntities.asmx/GetUsers"), content).Result.Content.ReadAsStringAsync().Result;
@@ -283,8 +274,8 @@ namespace Tests.Gui
         [Fact]
         public void PrivateProjectIsRefusedToNonMembers()
         {
-            long project = NewProject("Private project", 1, true), outsider = NewUser("outsider", 4), insider = NewUser("insider", 4);
-            Member(project, insider, 4);
+            long project = NewProject("Private project", 1, true), outsider = Db.NewUser("outsider", 4), insider = Db.NewUser("insider", 4);
+            Db.Member(project, insider, 4);
 
             Assert.StartsWith("/ErrorPage.aspx", Path(new Browser("outsider").Get("Pages/ProjectDashboard.aspx?pid=" + project)));
             Assert.StartsWith("/ErrorPage.aspx", Path(new Browser("outsider").Get("Pages/ProjectUsers.aspx?pid=" + project)));
@@ -309,8 +300,8 @@ namespace Tests.Gui
         [Fact]
         public void ViewerSeesNoEditingButtons()
         {
-            long project = NewProject("Viewed project", 1), viewer = NewUser("viewer", 4);
-            Member(project, viewer, 4);
+            long project = NewProject("Viewed project", 1), viewer = Db.NewUser("viewer", 4);
+            Db.Member(project, viewer, 4);
             var browser = new Browser("viewer");
 
             Page team = browser.Get("Pages/ProjectUsers.aspx?pid=" + project);

@@ -20,11 +20,6 @@ namespace Tests.Gui
                 Db.Exec("UPDATE `Project` SET `DeactivationDate` = NOW() WHERE `Id` = @p0", project);
         }
 
-        static long NewUser(string userName, long role)
-        {
-            return Db.Exec("INSERT INTO `User` (`Name`, `UserName`, `Email`, `Password`, `RoleId`, `CreatedBy`, `DateCreated`) VALUES (@p0, @p0, @p1, 'x', @p2, 1, NOW())",
-                userName, userName + "@localhost", role);
-        }
 
         /// <summary>A project that starts 10 days ago, with the administrator as its manager and the member (if any) as a member.</summary>
         long NewProject(string name, long member = 0)
@@ -132,7 +127,7 @@ namespace Tests.Gui
         public void RiskIsCreatedWithADocumentEditedAndItsDocumentDeleted()
         {
             Db.Exec("UPDATE `Mailsetting` SET `mailPort` = @p0, `mailUsername` = 'pm' WHERE `IsActive` = 1", SiteFixture.SmtpPort);
-            long member = NewUser("riskwatcher", 4), project = NewProject("Risky project", member);
+            long member = Db.NewUser("riskwatcher", 4), project = NewProject("Risky project", member);
             var client = AdminClient();
             client.GetStringAsync(new Uri(Browser.Site, "Pages/ProjectDashboard.aspx?pid=" + project)).Wait();
             Uri address = new Uri(Browser.Site, "Pages/ProjectRisk.aspx?pid=" + project);
@@ -188,7 +183,7 @@ namespace Tests.Gui
         [Fact]
         public void DeletedRiskIsDeactivatedWithItsNotesRemovedAndTheTeamTold()
         {
-            long member = NewUser("riskreader", 4), project = NewProject("Deleted risks", member);
+            long member = Db.NewUser("riskreader", 4), project = NewProject("Deleted risks", member);
             long risk = NewEntity("Risk", project, "Crane failure");
             NewEntity("Risk", project, "Crane delay");
             long note = Db.Exec("INSERT INTO `RiskUpdate` (`RiskId`, `RiskUpdate`, `CreatedBy`, `DateCreated`) VALUES (@p0, 'checked', 1, NOW())", risk);
@@ -212,7 +207,7 @@ namespace Tests.Gui
         public void RiskUsersAreLinkedAndUnlinkedWithNotice()
         {
             Db.Exec("UPDATE `Mailsetting` SET `mailPort` = @p0, `mailUsername` = 'pm' WHERE `IsActive` = 1", SiteFixture.SmtpPort);
-            long worker = NewUser("riskowner", 4), project = NewProject("Owned risk", worker);
+            long worker = Db.NewUser("riskowner", 4), project = NewProject("Owned risk", worker);
             long risk = NewEntity("Risk", project, "Power cut");
             var browser = new Browser();
             Page users = browser.Get("Pages/RiskUsers.aspx?pid=" + project + "&riskId=" + risk);
@@ -302,7 +297,7 @@ namespace Tests.Gui
         [Fact]
         public void IssueIsCreatedWithADocumentEditedAndItsDocumentDeleted()
         {
-            long member = NewUser("issuewatcher", 4), project = NewProject("Troubled project", member);
+            long member = Db.NewUser("issuewatcher", 4), project = NewProject("Troubled project", member);
             var client = AdminClient();
             Uri address = new Uri(Browser.Site, "Pages/ProjectProblem.aspx?pid=" + project);
             var form = new Page(address, client.GetStringAsync(address).Result);
@@ -339,7 +334,7 @@ namespace Tests.Gui
         [Fact]
         public void DeletedIssueIsDeactivatedWithItsNotesRemovedAndTheTeamTold()
         {
-            long member = NewUser("issuereader", 4), project = NewProject("Deleted issues", member);
+            long member = Db.NewUser("issuereader", 4), project = NewProject("Deleted issues", member);
             long issue = NewEntity("Problem", project, "Noisy pump");
             NewEntity("Problem", project, "Noisy fan");
             long note = Db.Exec("INSERT INTO `ProblemUpdate` (`ProblemId`, `ProblemUpdate`, `CreatedBy`, `DateCreated`) VALUES (@p0, 'heard it', 1, NOW())", issue);
@@ -361,7 +356,7 @@ namespace Tests.Gui
         [Fact]
         public void IssueUsersAreLinkedAndUnlinkedWithNotice()
         {
-            long worker = NewUser("issueowner", 4), project = NewProject("Owned issue", worker);
+            long worker = Db.NewUser("issueowner", 4), project = NewProject("Owned issue", worker);
             long issue = NewEntity("Problem", project, "Cracked wall");
             var browser = new Browser();
             Page users = browser.Get("Pages/ProblemUsers.aspx?pid=" + project + "&problemId=" + issue);
@@ -401,7 +396,7 @@ namespace Tests.Gui
         [Fact]
         public void IssueNoteWithAnAttachmentIsAddedAndOnlyThatNoteDeleted()
         {
-            long member = NewUser("issuenotereader", 4), project = NewProject("Noted issue", member);
+            long member = Db.NewUser("issuenotereader", 4), project = NewProject("Noted issue", member);
             long issue = NewEntity("Problem", project, "Rust");
             var client = AdminClient();
             Uri address = new Uri(Browser.Site, "Pages/ProblemUpdates.aspx?pid=" + project + "&problemId=" + issue);

@@ -12,11 +12,6 @@ namespace Tests.Messages
     [Collection("Site")]
     public class MessageJobTests
     {
-        static long NewUser(string userName, long roleId = 4)
-        {
-            return Db.Exec("INSERT INTO `User` (`Name`, `UserName`, `Email`, `Password`, `RoleId`, `CreatedBy`, `DateCreated`) VALUES (@p0, @p0, @p1, 'x', @p2, 1, NOW())",
-                userName, userName + "@localhost", roleId);
-        }
 
         /// <summary>A notification (Type 1) for the user; returns its MessageUser id.</summary>
         static long Notify(long userId, string title, string body)
@@ -55,9 +50,9 @@ namespace Tests.Messages
         [Fact]
         public void NotificationInboxListsTheUsersNotificationsAndOpeningOneMarksItRead()
         {
-            long user = NewUser("ntf_inbox");
+            long user = Db.NewUser("ntf_inbox");
             long opened = Notify(user, "Added to project Alpha", "You were added to project Alpha");
-            Notify(NewUser("ntf_other"), "Not for you", "x");
+            Notify(Db.NewUser("ntf_other"), "Not for you", "x");
             var browser = new Browser("ntf_inbox");
 
             Page inbox = browser.Get("Pages/Notifications.aspx");
@@ -76,7 +71,7 @@ namespace Tests.Messages
         [Fact]
         public void UnreadCountFallsAsNotificationsAreReadAndMarkAllAsReadClearsIt()
         {
-            long user = NewUser("ntf_count");
+            long user = Db.NewUser("ntf_count");
             long first = Notify(user, "First", "one");
             Notify(user, "Second", "two");
             Notify(user, "Third", "three");
@@ -92,7 +87,7 @@ namespace Tests.Messages
         [Fact]
         public void DeletingANotificationAsksFirstThenDeletesOnlyThatOne()
         {
-            long user = NewUser("ntf_delete");
+            long user = Db.NewUser("ntf_delete");
             Notify(user, "Keep me", "k");
             Notify(user, "Remove me", "r");
             var browser = new Browser("ntf_delete");
@@ -113,7 +108,7 @@ namespace Tests.Messages
         [Fact]
         public void ReadingOneNotificationOrMessageShowsItAndMarksItRead()
         {
-            long user = NewUser("ntf_read");
+            long user = Db.NewUser("ntf_read");
             long notification = Notify(user, "Risk closed", "The risk was closed");
             long message = Db.Exec("INSERT INTO `Message` (`Title`, `Body`, `Type`, `Folder`, `IsRead`, `MessagePriority`, `CreatedBy`, `DateCreated`) VALUES ('Note', '<p>Detailed text</p>', 2, 2, 0, 2, 1, NOW())");
             long received = Db.Exec("INSERT INTO `MessageUser` (`MessageId`, `UserId`, `IsRead`) VALUES (@p0, @p1, 0)", message, user);
@@ -131,8 +126,8 @@ namespace Tests.Messages
         [Fact]
         public void AMessageToTwoUsersLandsInBothInboxesAndInTheSendersSentFolder()
         {
-            long ana = NewUser("msg_ana"), bob = NewUser("msg_bob");
-            NewUser("msg_sender");
+            long ana = Db.NewUser("msg_ana"), bob = Db.NewUser("msg_bob");
+            Db.NewUser("msg_sender");
             var sender = new Browser("msg_sender");
             sender.Get("Pages/Messages.aspx?fId=1");
             Page compose = sender.Get("Pages/MessageNew.aspx?action=new");
@@ -156,8 +151,8 @@ namespace Tests.Messages
         [Fact]
         public void ReplyKeepsTheSubjectGoesToTheSenderAndMarksTheMessageReplied()
         {
-            long carol = NewUser("msg_carol");
-            long dave = NewUser("msg_dave");
+            long carol = Db.NewUser("msg_carol");
+            long dave = Db.NewUser("msg_dave");
             var carolBrowser = new Browser("msg_carol");
             carolBrowser.Get("Pages/Messages.aspx?fId=1");
             Send(carolBrowser, carolBrowser.Get("Pages/MessageNew.aspx?action=new"), dave + "\tmsg_dave", "Budget 2027", "Please check");
@@ -177,7 +172,7 @@ namespace Tests.Messages
         [Fact]
         public void ReplyAllGoesToTheOthersAndForwardKeepsTheSubject()
         {
-            long erin = NewUser("msg_erin"), fred = NewUser("msg_fred"), gina = NewUser("msg_gina");
+            long erin = Db.NewUser("msg_erin"), fred = Db.NewUser("msg_fred"), gina = Db.NewUser("msg_gina");
             var erinBrowser = new Browser("msg_erin");
             erinBrowser.Get("Pages/Messages.aspx?fId=1");
             Send(erinBrowser, erinBrowser.Get("Pages/MessageNew.aspx?action=new"), fred + "\tmsg_fred\n" + gina + "\tmsg_gina", "Kick-off", "Monday");
@@ -197,7 +192,7 @@ namespace Tests.Messages
         [Fact]
         public void AMessageWithoutRecipientsIsNotSentAndADraftGoesToTheDraftFolder()
         {
-            NewUser("msg_draft");
+            Db.NewUser("msg_draft");
             var browser = new Browser("msg_draft");
             browser.Get("Pages/Messages.aspx?fId=1");
             Page compose = browser.Get("Pages/MessageNew.aspx?action=new");
@@ -216,8 +211,8 @@ namespace Tests.Messages
         [Fact]
         public void DeletingFromTheInboxMovesTheMessageToDeletedAndDeletingThereRemovesIt()
         {
-            long hank = NewUser("msg_hank");
-            NewUser("msg_ivy");
+            long hank = Db.NewUser("msg_hank");
+            Db.NewUser("msg_ivy");
             var ivy = new Browser("msg_ivy");
             ivy.Get("Pages/Messages.aspx?fId=1");
             Send(ivy, ivy.Get("Pages/MessageNew.aspx?action=new"), hank + "\tmsg_hank", "Old news", "x");

@@ -25,6 +25,19 @@ namespace Tests.Site
             }
         }
 
+        /// <summary>A user with e-mail name@localhost in the given role; the session module logs in by the name.</summary>
+        public static long NewUser(string userName, long role = 4)
+        {
+            return Exec("INSERT INTO `User` (`Name`, `UserName`, `Email`, `Password`, `RoleId`, `CreatedBy`, `DateCreated`) VALUES (@p0, @p0, @p1, 'x', @p2, 1, NOW())",
+                userName, userName + "@localhost", role);
+        }
+
+        /// <summary>Puts the user on the project's team in the role.</summary>
+        public static long Member(long project, long user, long role)
+        {
+            return Exec("INSERT INTO `UserProject` (`ProjectId`, `RoleId`, `UserId`) VALUES (@p0, @p1, @p2)", project, role, user);
+        }
+
         static MySqlCommand Command(MySqlConnection connection, string sql, object[] args)
         {
             connection.Open();
