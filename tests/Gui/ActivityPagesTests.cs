@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests.Gui
 {
-    /// <summary>Issue 10: activity list, activity, users, notes, predecessors, sub-activity and first-level order.</summary>
+    /// <summary>Activity list, activity, users, notes, predecessors, sub-activity and first-level order.</summary>
     [Collection("Site")]
     public class ActivityPagesTests
     {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests.Gui
 {
-    /// <summary>Issue 13, changes: list, change request, its users, activities and notes.</summary>
+    /// <summary>Changes: list, change request, its users, activities and notes.</summary>
     [Collection("Site")]
     public class ChangePagesTests : IDisposable
     {

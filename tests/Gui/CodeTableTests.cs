@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests.Gui
 {
-    /// <summary>Issue 17: the code tables (J80-J97) under Administration, as the seeded administrator.</summary>
+    /// <summary>The code tables (J80-J97) under Administration, as the seeded administrator.</summary>
     [Collection("Site")]
     public class CodeTableTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests.Gui
 {
-    /// <summary>Issue 7: login, log out, personal dashboard, password, forgotten password, language, error page.</summary>
+    /// <summary>Login, log out, personal dashboard, password, forgotten password, language, error page.</summary>
     [Collection("Site")]
     public class CoreJobTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests.Gui
 {
-    /// <summary>Issue 16: the company dashboard (Dojo) with its all-project lists, and the personal lists of the start page's counters.</summary>
+    /// <summary>The company dashboard (Dojo) with its all-project lists, and the personal lists of the start page's counters.</summary>
     [Collection("Site")]
     public class DashboardListTests : IDisposable
     {

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests.Gui
 {
-    /// <summary>Issue 11: the Gantt chart's web methods and the pop-up activity editor.</summary>
+    /// <summary>The Gantt chart's web methods and the pop-up activity editor.</summary>
     [Collection("Site")]
     public class GanttTests : IDisposable
     {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests.Gui
 {
-    /// <summary>Issue 12: the Kanban board (page and web methods) and the old board.</summary>
+    /// <summary>The Kanban board (page and web methods) and the old board.</summary>
     [Collection("Site")]
     public class KanbanTests : IDisposable
     {

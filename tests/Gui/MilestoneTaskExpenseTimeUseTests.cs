@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests.Gui
 {
-    /// <summary>Issue 14: milestones, tasks, expenses and time use of a project.</summary>
+    /// <summary>Milestones, tasks, expenses and time use of a project.</summary>
     [Collection("Site")]
     public class MilestoneTaskExpenseTimeUseTests : IDisposable
     {

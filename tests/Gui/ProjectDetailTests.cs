@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests.Gui
 {
-    /// <summary>Issue 9: target users, demographic data, locations, applicants, budget, resources, documents, trees, logframe, calendar.</summary>
+    /// <summary>Target users, demographic data, locations, applicants, budget, resources, documents, trees, logframe, calendar.</summary>
     [Collection("Site")]
     public class ProjectDetailTests : IDisposable
     {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests.Gui
 {
-    /// <summary>Issue 8: project list, basic data, settings, team, project dashboard and overview, search.</summary>
+    /// <summary>Project list, basic data, settings, team, project dashboard and overview, search.</summary>
     [Collection("Site")]
     public class ProjectPagesTests
     {

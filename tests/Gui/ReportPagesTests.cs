@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests.Gui
 {
-    /// <summary>Issue 18: the project reports (project tab bar) and the company reports (main menu).</summary>
+    /// <summary>The project reports (project tab bar) and the company reports (main menu).</summary>
     [Collection("Site")]
     public class ReportPagesTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests.Gui
 {
-    /// <summary>Issue 13, risks and issues: lists, the risk and issue forms with documents, users, activities and notes.</summary>
+    /// <summary>Risks and issues: lists, the risk and issue forms with documents, users, activities and notes.</summary>
     [Collection("Site")]
     public class RiskIssuePagesTests : IDisposable
     {

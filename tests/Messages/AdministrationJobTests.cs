@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests.Messages
 {
-    /// <summary>Issue 15: administration rights, Active Directory domains, licence upload.</summary>
+    /// <summary>Administration rights, Active Directory domains, licence upload.</summary>
     [Collection("Site")]
     public class AdministrationJobTests
     {

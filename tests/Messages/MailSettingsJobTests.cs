@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests.Messages
 {
-    /// <summary>Issue 15: mail settings.</summary>
+    /// <summary>Mail settings.</summary>
     [Collection("Site")]
     public class MailSettingsJobTests
     {
@@ -34,7 +34,7 @@ namespace Tests.Messages
                     var browser = new Browser();
                     Page page = browser.Get("Pages/MailSettings.aspx");
                     Page saved = browser.Click(page, "btnSave", "txtHost", "127.0.0.1", "txtMailUserName", "pm", "txtPassword", "secret",
-                        "txtPort", port.ToString(), "txtMailFrom", "settings@localhost", "txtDisplayName", "Issue 15 mail",
+                        "txtPort", port.ToString(), "txtMailFrom", "settings@localhost", "txtDisplayName", "Settings mail",
                         "useWebService", "button1", "chkActive", "on", "chkIsValidated", "on");
                     Assert.Contains("settings@localhost", saved.Html);
                     Assert.Equal(port, Convert.ToInt32(Db.Scalar("SELECT `mailPort` FROM `Mailsetting` WHERE `IsActive` = 1")));
@@ -46,7 +46,7 @@ namespace Tests.Messages
                     anonymous.Click(anonymous.Get("ForgottenPassword.aspx"), "btnSendEmail", "txtEmail", "mail_reader@localhost");
 
                     Assert.True(SiteFixture.MailArrived("mail_reader@localhost", log), "no mail through the saved settings");
-                    Assert.Contains("Issue 15 mail", File.ReadAllText(log));
+                    Assert.Contains("Settings mail", File.ReadAllText(log));
                 }
                 finally
                 {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests.Messages
 {
-    /// <summary>Issue 15: notification inbox, reading one message, writing / replying / forwarding messages.</summary>
+    /// <summary>Notification inbox, reading one message, writing / replying / forwarding messages.</summary>
     [Collection("Site")]
     public class MessageJobTests
     {
