@@ -1589,7 +1589,8 @@ INSERT INTO `ResourceTypeLocalized` (`Code`, `LanguageCode`, `Name`, `ParentId`,
  SELECT r.`Code`, l.`Code`, r.`Name`, r.`Id`, 1, NOW() FROM `Language` l CROSS JOIN `ResourceType` r ORDER BY r.`Id`, l.`Id`;
 INSERT INTO `ResourceMesurmentUnit` (`Id`, `Code`, `Name`, `CreatedBy`, `DateCreated`) VALUES (1, 'h', 'Hour', 1, NOW()), (2, 'pcs', 'Piece', 1, NOW()), (3, 'd', 'Day', 1, NOW());
 INSERT INTO `KanbanColor` (`Id`, `Code`, `Name`, `CreatedBy`, `DateCreated`) VALUES
- (1, '#3498DB', 'Blue', 1, NOW()), (2, '#F39C12', 'Orange', 1, NOW()), (3, '#2ECC71', 'Green', 1, NOW()), (4, '#E74C3C', 'Red', 1, NOW());
+ (1, '#3498DB', 'Blue', 1, NOW()), (2, '#F39C12', 'Orange', 1, NOW()), (3, '#2ECC71', 'Green', 1, NOW()), (4, '#E74C3C', 'Red', 1, NOW()),
+ (11, '#95A5A6', 'Grey', 1, NOW());
 INSERT INTO `KanbanColumn` (`Id`, `Name`, `Description`, `ColumnColor`, `CreatedBy`, `DateCreated`) VALUES
  (1, 'ToDo', 'To do', 1, 1, NOW()), (2, 'InProgress', 'In progress', 2, 1, NOW()), (3, 'Done', 'Done', 3, 1, NOW());
 INSERT INTO `KanbanColumnsLocalized` (`LanguageCode`, `ParentId`, `Name`, `Description`)

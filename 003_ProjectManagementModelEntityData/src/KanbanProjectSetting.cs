@@ -17,7 +17,7 @@ namespace ProjectManagement.Model.EntityDataModel
     [Serializable()]
     [EdmEntityTypeAttribute(NamespaceName="ProjectManagementModel", Name="KanbanProjectSetting")]
     [DataContract(IsReference=true)]
-    public class KanbanProjectSetting : EntityObject
+    public class KanbanProjectSetting : EntityObject, IDomainObject
     {
         #region Factory Method
     

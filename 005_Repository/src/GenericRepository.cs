@@ -64,11 +64,10 @@ namespace Repository
                 //should be new entity
                 if (entity.EntityKey == null)
                 {
-                    // Requires a logged user to have been set for IDomainObject types, otherwise
-                    // reading loggedUser.Id fails.
+                    // Stamps the logged user where one was set; without one, the caller's CreatedBy stays.
                     if (entity is IDomainObject)
                     {
-                        ((IDomainObject)entity).CreatedBy = loggedUser.Id;
+                        ((IDomainObject)entity).CreatedBy = loggedUser?.Id ?? ((IDomainObject)entity).CreatedBy;
                         ((IDomainObject)entity).DateCreated = DateTime.Now;
                     }
 

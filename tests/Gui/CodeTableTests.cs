@@ -178,6 +178,24 @@ namespace Tests.Gui
             Assert.Contains("In progress", list.Html);
         }
 
+        /// <summary>J86: the list opens with a project's board as a new project gets it (colours 1, 3 and 11); a column's delete deactivates it.</summary>
+        [Fact]
+        public void ListAProjectsBoardAndDeleteAColumn()
+        {
+            long project = NewProject("Board as saved", 1);
+            long done = 0;
+            foreach (var column in new[] { new[] { 1, 1 }, new[] { 2, 3 }, new[] { 3, 11 } })
+                done = Db.Exec("INSERT INTO `KanbanProjectSetting` (`ProjectId`, `ColumnId`, `ColumnColor`, `CreatedBy`, `DateCreated`, `kanbanrowId`, `ColumnOrdinalNumber`, `RowOrdinalNumber`) VALUES (@p0, @p1, @p2, 1, NOW(), 0, @p1, 0)",
+                    project, column[0], column[1]);
+            var browser = new Browser();
+            Page list = browser.Get("CodeTables/ProjectKanbanList.aspx");
+
+            list = Row(browser, list, "grdProjectKanbanSettings", project + "</td><td>Done</td>", "Delete");
+
+            Assert.False(Db.Scalar("SELECT `DeactivationDate` FROM `KanbanProjectSetting` WHERE `Id` = @p0", done) is DBNull);
+            Assert.DoesNotContain(project + "</td><td>Done</td>", list.Html);
+        }
+
         /// <summary>J88, J89: organisation units and applicant institutions carry an institution type and are deactivated.</summary>
         [Theory]
         [InlineData("OrganizationUnitList", "grdOrganizationUnits", "OrganizationUnit")]

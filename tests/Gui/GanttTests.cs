@@ -131,8 +131,9 @@ namespace Tests.Gui
             Assert.Equal(parent, Convert.ToInt64(Scalar("SELECT `ParentId` FROM `Activity` WHERE `Id` = @p0", task)));
             Assert.Equal(2, Convert.ToInt32(Scalar("SELECT `OrdinalNumber` FROM `Activity` WHERE `Id` = @p0", task)));
 
-            // the card opens a task added on the chart (it has no description yet)
+            // the card and the pop-up editor open a task added on the chart (it has no description or price yet)
             Assert.Contains("New step", Call(browser, "GetActivitiesById", "{\"taskId\":\"" + task + "\"}"));
+            Assert.Equal("New step", browser.Get("Pages/GanttActivity.aspx?ordnumb=" + task)["txtName"]);
 
             json = Call(browser, "DeleteActivities", "{\"taskId\":" + task + "}");
             Assert.Contains("\"Passed\":true", json);

@@ -297,5 +297,24 @@ namespace Tests.Gui
             Assert.Equal(1L, Count("SELECT COUNT(*) FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `ColumnId` = @p1", project, inspection));
             Assert.Contains("_Content_Inspected\"", new Browser().Get("Pages/KanbanOld.aspx?pid=" + project).Html);
         }
+
+        /// <summary>The old board draws activities without a description (as the chart and the board add them) and renames a column by the id its page sends.</summary>
+        [Fact]
+        public void OldBoardShowsActivitiesWithoutDescriptionAndRenamesAColumn()
+        {
+            long project = NewProject("Old board renamed", 1);
+            long card = NewActivity(project, "Plaster the wall", 1), waiting = NewActivity(project, "Paint the wall", 2);
+            Db.Exec("UPDATE `Activity` SET `Description` = NULL WHERE `Id` IN (@p0, @p1)", card, waiting);
+            OnBoard(project, card, 1, 0, 1);
+
+            Page page = new Browser().Get("Pages/KanbanOld.aspx?pid=" + project);
+            Assert.Matches("_Content_ToDo\"[^>]*columnid=\"1\"(?:(?!_Content_InProgress\").)*Plaster the wall", page.Html);
+            Assert.Matches("_Content_backlogcolumn\"(?:(?!_Content_kanbanboard).)*Paint the wall", page.Html);
+
+            Assert.Contains("\"Passed\":true", Call("KanbanOld", "RenameColumn", "{\"value\":\"" + project + ";1;ToDo;1;Plastered;en-US\"}"));
+            long plastered = Convert.ToInt64(Scalar("SELECT `Id` FROM `KanbanColumn` WHERE `Name` = 'Plastered'"));
+            Assert.Equal(plastered, Convert.ToInt64(Placement(card, "ColumnId")));
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `ColumnId` = @p1", project, plastered));
+        }
     }
 }

@@ -566,7 +566,7 @@ namespace GUI.Pages
                     dtpDateSolved.SelectedDate = activ.SolveDate.Value;
                     this.SolvedPreviousState = activ.SolveDate.Value;
                 }
-                txtValue.Value = (double)activ.Price;
+                txtValue.Value = (double?)activ.Price;
                 txtWorkingHours.Value = activ.WorkingFund == null ? (double?)null : (double)activ.WorkingFund;
                 ddlCurrency.SelectedValue = activ.CurrencyId.ToString();
                 ddlPriority.SelectedValue = activ.PriorityId == null ? "" : activ.PriorityId.Value.ToString();

@@ -368,7 +368,7 @@ namespace GUI.Pages
                     divTaskAbout.ID = item.Id.ToString() + "_about_backlog";
                     divTaskAbout.Attributes.Add("class", "task-about");
 
-                    if (item.Description.Length <= 50)
+                    if ((item.Description ?? "").Length <= 50)
                     {
                         divTaskAbout.InnerHtml = item.Description;
                     }
@@ -674,7 +674,7 @@ namespace GUI.Pages
                     HtmlGenericControl divTaskAbout = new HtmlGenericControl("DIV");
                     divTaskAbout.ID = item.Id.ToString() + "_about_backlog";
                     divTaskAbout.Attributes.Add("class", "task-about");
-                    if (item.Description.Length <= 50)
+                    if ((item.Description ?? "").Length <= 50)
                     {
                         divTaskAbout.InnerHtml = item.Description;
                     }
@@ -1085,7 +1085,7 @@ namespace GUI.Pages
                             divTaskAbout.ID = item.Id.ToString() + "_about_" + s.columnname;
                             divTaskAbout.Attributes.Add("class", "task-about");
 
-                            if (item.Description.Length <= 50)
+                            if ((item.Description ?? "").Length <= 50)
                             {
                                 divTaskAbout.InnerHtml = item.Description;
                             }
@@ -1527,7 +1527,7 @@ namespace GUI.Pages
                             divTaskAbout.ID = item.Id.ToString() + "_about_" + s.columnname;
                             divTaskAbout.Attributes.Add("class", "task-about");
 
-                            if (item.Description.Length <= 50)
+                            if ((item.Description ?? "").Length <= 50)
                             {
                                 divTaskAbout.InnerHtml = item.Description;
                             }

@@ -14,7 +14,7 @@
     <asp:Button ID="btnKanban" runat="server" Text="Gantt" OnClick="btnGantt_Click" CausesValidation="false" />
     <asp:Button ID="btnActivity" runat="server" Text="<%$ Resources:ProjectManagementUI, UI_Activities %>" OnClick="btnActivity_Click" CausesValidation="false" />
     <div id="filterDiv">
-        <telerik:RadTextBox ID="searchBoxKanban" runat="server" onchange="document.getElementById('<%= hdnsearchTekst.ClientID %>').value = this.value" />
+        <telerik:RadTextBox ID="searchBoxKanban" runat="server" />
         <asp:ImageButton ID="PretragaKanban" runat="server" AlternateText="Search" OnClick="PretragaKanban_Click" />
         Assigned: <telerik:RadComboBox ID="selectAssigned" runat="server" />
         Finished: <select id="ddlFinishedOld"><option value=""></option><option value="1"><%= Resources.ProjectManagementUI.Common_Yes %></option><option value="0"><%= Resources.ProjectManagementUI.Common_No %></option></select>
@@ -75,22 +75,24 @@
             return false;
         }
         function chosenColumn() { return $('#<%= selectNewColumnForCard.ClientID %>').val(); }
+        function chosenColumnId() { return $('[id$="_Content_' + chosenColumn() + '"]').attr('columnid'); }
         function moveColumnOld() {
             var at = $('#<%= selectNewColumnForCard.ClientID %>')[0].selectedIndex;
             callOld('ReorderColumns', [O.pid, O.user, chosenColumn(), at, $('#<%= SelectNewPosition.ClientID %>').val()].join(';')).done(reloadOld);
         }
         function renameColumnOld() {
             var name = prompt('New name of the column', chosenColumn());
-            if (name && $.trim(name)) callOld('RenameColumn', [O.pid, O.user, chosenColumn(), '', $.trim(name), O.lang].join(';')).done(reloadOld);
+            if (name && $.trim(name)) callOld('RenameColumn', [O.pid, O.user, chosenColumn(), chosenColumnId(), $.trim(name), O.lang].join(';')).done(reloadOld);
         }
         function deleteColumnOld() {
             callOld('CheckColumn', chosenColumn()).done(function (r) {
                 var parts = r.d.Message.split(';');
                 if (parts[0] != '0') { $('#kanbanMessageOld').text(parts[1]); return; }
-                var id = $('[id$="_Content_' + chosenColumn() + '"]').attr('columnid');
+                var id = chosenColumnId();
                 if (id && confirm('Delete the column?')) callOld('DeleteColumn', [O.pid, O.user, chosenColumn(), id].join(';')).done(reloadOld);
             });
         }
+        $('#<%= searchBoxKanban.ClientID %>').change(function () { $('#<%= hdnsearchTekst.ClientID %>').val(this.value); });
         function copyFilters() {
             $('#<%= hdnAssigned.ClientID %>').val($('#<%= selectAssigned.ClientID %>').val());
             $('#<%= hdnFinished.ClientID %>').val($('#ddlFinishedOld').val());
