@@ -129,8 +129,9 @@ namespace Tests.Gui
             Assert.Contains("The new password and its repetition do not match.", mismatch.Html);
             Assert.Equal("old secret", StoredPassword(user));
 
-            browser.Click(mismatch, "btnSave", "txtOldPassword", "old secret", "txtNewPassword", "new secret", "txtNewPasswordRepeated", "new secret");
+            Page saved = browser.Click(mismatch, "btnSave", "txtOldPassword", "old secret", "txtNewPassword", "new secret", "txtNewPasswordRepeated", "new secret");
             Assert.Equal("new secret", StoredPassword(user));
+            Assert.Contains("toastr.success('Saved successfully.'", saved.Html);
         }
 
         static string StoredPassword(long user)

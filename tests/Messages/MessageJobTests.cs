@@ -119,6 +119,9 @@ namespace Tests.Messages
             Assert.Contains("The risk was closed", shown.Html);
             Page detailed = browser.Get("Pages/MessageNotification.aspx?MessageUserId=" + received);
             Assert.Contains("<p>Detailed text</p>", detailed.Html);
+            // the title names the sender (the message's creator), not the reader
+            Assert.Matches("<title>\\s*Message from: Administrator\\s*</title>", shown.Html);
+            Assert.Matches("<title>\\s*Message from: Administrator\\s*</title>", detailed.Html);
 
             Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM `MessageUser` WHERE `UserId` = @p0 AND `IsRead` = 0", user));
         }

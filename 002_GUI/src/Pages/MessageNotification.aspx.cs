@@ -34,9 +34,10 @@ namespace GUI.Pages
                         ltrDetailedContent.Text = message.Message.Body;
                     }
 
-                    if (message.User != null)
+                    User messageSender = new UserRepository().GetById(message.Message.CreatedBy);
+                    if (messageSender != null)
                     {
-                        Page.Title = ProjectManagementUI.Message_From + ": " + message.User.Name;
+                        Page.Title = ProjectManagementUI.Message_From + ": " + messageSender.Name;
                     }
 
                     if (message.IsRead == false)

@@ -39,9 +39,10 @@ namespace GUI.Pages
                                 ltrDetailedContent.Text = notificationMessage.Message.Body;
                             }
                         }
-                        if (notificationMessage.User != null)
+                        User messageSender = new UserRepository().GetById(notificationMessage.Message.CreatedBy);
+                        if (messageSender != null)
                         {
-                            this.Page.Title = Resources.ProjectManagementUI.Message_From + ": " + notificationMessage.User.Name;
+                            this.Page.Title = Resources.ProjectManagementUI.Message_From + ": " + messageSender.Name;
                         }
 
                         if (notificationMessage.IsRead == false)

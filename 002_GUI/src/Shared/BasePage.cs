@@ -402,6 +402,7 @@ namespace GUI.Shared
 
         internal void ShowPopupAc(string message, bool error)
         {
+            ShowPopup(message, error);
         }
 
         private void ConfigureExport(RadGrid grid, bool exportAllData)

@@ -12,7 +12,6 @@
                     <telerik:GridBoundColumn DataField="ResolveUntil" HeaderText="Resolve until" UniqueName="ResolveUntil" DataFormatString="{0:d}" />
                     <telerik:GridBoundColumn DataField="IsClosed" HeaderText="Closed" UniqueName="IsClosed" />
                     <telerik:GridButtonColumn CommandName="Select" Text="Open" UniqueName="SelectColumn" />
-                    <telerik:GridButtonColumn CommandName="Delete" Text="Delete" UniqueName="DeleteColumn" ConfirmText="Delete?" />
                 </Columns>
             </MasterTableView>
         </telerik:RadGrid>

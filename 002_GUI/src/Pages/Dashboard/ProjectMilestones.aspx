@@ -12,7 +12,6 @@
                     <telerik:GridBoundColumn DataField="EndDate" HeaderText="End" UniqueName="EndDate" DataFormatString="{0:d}" />
                     <telerik:GridBoundColumn DataField="Progress" HeaderText="Progress" UniqueName="Progress" />
                     <telerik:GridButtonColumn CommandName="Select" Text="Open" UniqueName="SelectColumn" />
-                    <telerik:GridButtonColumn CommandName="Delete" Text="Delete" UniqueName="DeleteColumn" ConfirmText="Delete?" />
                 </Columns>
             </MasterTableView>
         </telerik:RadGrid>
