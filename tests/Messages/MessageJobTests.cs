@@ -184,7 +184,7 @@ namespace Tests.Messages
 
             Page replyAll = fredBrowser.PostBack(inbox, RowLink(inbox, "grdMessages", 0, "Reply all"), "");
             Assert.Equal("RE: Kick-off", replyAll["txtSubject"]);
-            Assert.Equal(new[] { erin + "\tmsg_erin", gina + "\tmsg_gina" }, replyAll["radAddUserAutocomplete"].Split('\n').OrderBy(s => s));
+            Assert.Equal(new[] { erin + "\tmsg_erin", gina + "\tmsg_gina" }, replyAll["radAddUserAutocomplete"].Split('\n').OrderBy(s => s.Split('\t')[1]));
 
             inbox = fredBrowser.Get("Pages/Messages.aspx?fId=1");
             Page forward = fredBrowser.PostBack(inbox, RowLink(inbox, "grdMessages", 0, "Forward"), "");
