@@ -56,9 +56,8 @@ namespace Utilities.IO
                     if (!Convert.IsDBNull(row[fields[i]]))
                     {
                         string value = row[fields[i]].ToString();
-                        // Quotes are escaped with a backslash, not doubled, so standard CSV
-                        // readers may split such fields wrongly.
-                        value = value.Replace("\"", "\\\"");
+                        // Quotes are escaped by doubling them, as standard CSV readers expect.
+                        value = value.Replace("\"", "\"\"");
                         sw.Write(quote + value + quote);
                     }
 
@@ -120,7 +119,7 @@ namespace Utilities.IO
                         value = "";
                     }
                     
-                    value = value.Replace("\"", "\\\"");
+                    value = value.Replace("\"", "\"\"");
                     sw.Write(quote + value + quote);
                     if (i < fields.Length - 1)
                     {
