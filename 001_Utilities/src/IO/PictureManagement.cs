@@ -35,9 +35,10 @@ namespace Utilities.IO
         internal static Image ByteArray2Image(byte[] byteArray)
         {
             Image result;
-            using (MemoryStream ms = new MemoryStream(byteArray, 0, byteArray.Length))
+            MemoryStream ms = new MemoryStream(byteArray, 0, byteArray.Length);
             {
                 ms.Write(byteArray, 0, byteArray.Length);
+                ms.Position = 0;
                 result = Image.FromStream(ms, true);
             }
             return result;
@@ -80,7 +81,9 @@ namespace Utilities.IO
             // exactly at the limit is still redrawn.
             if (bestWidth < Width && bestHeight < Height)
             {
-                return Image2ByteArray(image, format);
+                byte[] unscaled = Image2ByteArray(image, format);
+                image.Dispose();
+                return unscaled;
             }
             else
             {
@@ -124,6 +127,7 @@ namespace Utilities.IO
                     GraphicsUnit.Pixel);
 
                 g.Dispose();
+                image.Dispose();
 
                 return Image2ByteArray(b, format);
             }
