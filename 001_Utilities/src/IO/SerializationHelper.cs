@@ -75,10 +75,14 @@ namespace Utilities.IO
         {
             try
             {
-                // Drops the first three characters when the text does not start with "<". This
-                // matches the single U+FEFF char left by SerializeObject only when there is one
-                // such char. Text with leading whitespace also loses three characters.
-                if (!serializedString.StartsWith("<"))
+                // Drops a single leading U+FEFF char, as left by SerializeObject. Otherwise drops
+                // the first three characters when the text does not start with "<". Text with
+                // leading whitespace also loses three characters.
+                if (serializedString.StartsWith("\uFEFF", StringComparison.Ordinal))
+                {
+                    serializedString = serializedString.Substring(1);
+                }
+                else if (!serializedString.StartsWith("<"))
                 {
                     //this is for utf-8 encoding to remove characters set at the beginning of an file.
                     serializedString = serializedString.Substring(3, serializedString.Length - 3);
@@ -113,7 +117,11 @@ namespace Utilities.IO
         {
             try
             {
-                if (!serializedString.StartsWith("<"))
+                if (serializedString.StartsWith("\uFEFF", StringComparison.Ordinal))
+                {
+                    serializedString = serializedString.Substring(1);
+                }
+                else if (!serializedString.StartsWith("<"))
                 {
                     //this is for utf-8 encoding to remove characters set at the beginning of an file.
                     serializedString = serializedString.Substring(3, serializedString.Length - 3);
