@@ -85,15 +85,26 @@ namespace Utilities.Net
         }
 
         /// <summary>
-        /// Blocks until data arrives and has no timeout, so a server that stays silent keeps the
-        /// calling thread waiting.
+        /// Waits for data up to the default SmtpClient timeout and returns false if the server
+        /// stays silent for that long.
         /// </summary>
         private static bool CheckResponse(Socket socket, int expectedCode)
         {
+            int waited = 0;
+            int timeout;
+            using (SmtpClient defaults = new SmtpClient())
+            {
+                timeout = defaults.Timeout;
+            }
 
             while (socket.Available == 0)
             {
+                if (waited >= timeout)
+                {
+                    return false;
+                }
                 System.Threading.Thread.Sleep(100);
+                waited += 100;
             }
 
             byte[] responseArray = new byte[1024];
