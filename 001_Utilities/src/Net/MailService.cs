@@ -57,9 +57,8 @@ namespace Utilities.Net
                 {
                     NetworkCredential credentials = new NetworkCredential(mailSettings.Username, mailSettings.Password);
                     smtp.Authenticate(mailSettings.Username, mailSettings.Password);
-                    // SendAsync is not awaited. The send may still be running, and its errors go
-                    // unobserved, when the method returns.
-                    smtp.SendAsync(email);
+                    // The send completes before the method returns, and its errors are logged.
+                    smtp.Send(email);
 
                 }
                 catch (AuthenticationException ae)
@@ -72,6 +71,10 @@ namespace Utilities.Net
             catch (Exception ex)
             {
                 Logger.LogException(ex);
+            }
+            finally
+            {
+                smtp.Dispose();
             }
 
 
