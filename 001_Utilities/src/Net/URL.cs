@@ -59,7 +59,7 @@ namespace Utilities.Net
         }
         public static string GetDomain(Uri uri)
         {
-            string port = (uri.Port != 80) ? ":" + uri.Port : "";
+            string port = (uri.Port != (uri.Scheme == Uri.UriSchemeHttps ? 443 : 80)) ? ":" + uri.Port : "";
 
             string host = uri.Host;
 
@@ -70,7 +70,7 @@ namespace Utilities.Net
 
             if (!host.Contains("http://"))
             {
-                host = "http://" + host;
+                host = (uri.Scheme == Uri.UriSchemeHttps ? "https://" : "http://") + host;
             }
 
             return host + port;
