@@ -17,7 +17,7 @@ namespace GUI
             if (!string.IsNullOrEmpty(Request.QueryString["aid"]))
             {
                 activity = repo.GetById(long.Parse(Request.QueryString["aid"]));
-                lblTitle.Text = activity != null ? activity.Name : "";
+                lblTitle.Text = activity != null ? HttpUtility.HtmlEncode(activity.Name) : "";
 
             }
             else

@@ -16,7 +16,7 @@ namespace GUI
             if (!string.IsNullOrEmpty(Request.QueryString["alterationId"]))
             {                
                 alter = repo.GetById(long.Parse(Request.QueryString["alterationId"]));
-                lblTitle.Text = alter != null ? alter.Name : "";
+                lblTitle.Text = alter != null ? HttpUtility.HtmlEncode(alter.Name) : "";
             }            
         }
     }

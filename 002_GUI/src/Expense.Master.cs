@@ -18,7 +18,7 @@ namespace GUI
                 projekat = repo.GetById(long.Parse(Request.QueryString["pId"]));
                 if (projekat != null)
                 {
-                    lblTitle.Text = projekat.ProjectNumber.ToString() + " - " + projekat.Name;
+                    lblTitle.Text = HttpUtility.HtmlEncode(projekat.ProjectNumber.ToString() + " - " + projekat.Name);
                 }
             }
         }

@@ -44,7 +44,7 @@ namespace GUI
                 // long.Parse throws on a non-numeric problemId, and nothing here catches it. An id
                 // that is not found leaves the title empty.
                 probl = repo.GetById(long.Parse(this.Request.QueryString["problemId"]));
-                lblTitle.Text = probl != null ? probl.Name : "";
+                lblTitle.Text = probl != null ? HttpUtility.HtmlEncode(probl.Name) : "";
             }
         }
     }

@@ -23,7 +23,7 @@ namespace GUI
             {
                 if (lblTitle != null)
                 {
-                    lblTitle.Text = ((ProjectManagement.Model.EntityDataModel.Project)Session["CurrentProject"]).ProjectNumber + " - " + ((ProjectManagement.Model.EntityDataModel.Project)Session["CurrentProject"]).Name;
+                    lblTitle.Text = HttpUtility.HtmlEncode(((ProjectManagement.Model.EntityDataModel.Project)Session["CurrentProject"]).ProjectNumber + " - " + ((ProjectManagement.Model.EntityDataModel.Project)Session["CurrentProject"]).Name);
                 }
             }
 
