@@ -177,6 +177,7 @@ namespace GUI.CodeTables
             txtDisplay.Text = string.Empty;
             txtSymbol.Text = string.Empty;
             txtId.Text = 0.ToString();
+            txtRate.Enabled = true;
             RefreshGrid();
         }
 
