@@ -116,7 +116,7 @@ namespace GUI.CodeTables
                     // the Id is 0, so this normally falls into the create branch.
                     ExpenseTypeLocalized localized = locals.Find(p => p.ParentId == expenseTypeId && p.LanguageCode == language);
                     // If that translation exists, only it is updated. Otherwise one row is created
-                    // for every offered language, which assumes none of them exist yet.
+                    // for every offered language that does not have one yet.
                     if (localized != null)
                     {
                         localized.Code = this.txtCode.Text;
@@ -128,6 +128,11 @@ namespace GUI.CodeTables
                     {
                         foreach (ListItem item in comboBox.Items)
                         {
+                            if (locals.Exists(p => p.ParentId == expenseType.Id && p.LanguageCode == item.Value))
+                            {
+                                continue;
+                            }
+
                             ExpenseTypeLocalized sh = new ExpenseTypeLocalized();
                             sh.LanguageCode = item.Value;
                             sh.Name = this.txtName.Text;
