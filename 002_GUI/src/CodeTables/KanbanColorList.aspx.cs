@@ -50,7 +50,13 @@ namespace GUI.CodeTables
                     txtCode.Text = colors.Code;
                     txtName.Text = colors.Name;
                     txtId.Text = colors.Id.ToString();
-                    RadColorPicker1.SelectedColor = System.Drawing.ColorTranslator.FromHtml(colors.Code.ToString());
+                    try
+                    {
+                        RadColorPicker1.SelectedColor = System.Drawing.ColorTranslator.FromHtml(colors.Code.ToString());
+                    }
+                    catch (Exception)
+                    {
+                    }
                     txtCode.Focus();
                 }
             }
@@ -166,8 +172,14 @@ namespace GUI.CodeTables
                 var item = (GridDataItem)e.Item;
                 if (item["ColorColumn"] != null)
                 {
-                    System.Drawing.Color col = System.Drawing.ColorTranslator.FromHtml(item["ColorColumn"].Text);
-                    item["Color"].BackColor = col;
+                    try
+                    {
+                        System.Drawing.Color col = System.Drawing.ColorTranslator.FromHtml(item["ColorColumn"].Text);
+                        item["Color"].BackColor = col;
+                    }
+                    catch (Exception)
+                    {
+                    }
                 }
             }
         }

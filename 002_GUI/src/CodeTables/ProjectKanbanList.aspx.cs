@@ -224,8 +224,14 @@ namespace GUI.CodeTables
                 if (dataBoundItem["ColumnColor"] != null)
                 {
                     string colorCode = dataBoundItem["ColumnColor"].Text;
-                    Color color = System.Drawing.ColorTranslator.FromHtml(new KanbanRepository().GetColorById(Convert.ToInt64(colorCode))[0].Code);
-                    dataBoundItem["ColumnColor"].BackColor = color;
+                    try
+                    {
+                        Color color = System.Drawing.ColorTranslator.FromHtml(new KanbanRepository().GetColorById(Convert.ToInt64(colorCode))[0].Code);
+                        dataBoundItem["ColumnColor"].BackColor = color;
+                    }
+                    catch (Exception)
+                    {
+                    }
                 }
             }
         }

@@ -131,7 +131,14 @@ namespace GUI.Pages
             {
                 ColorPickerItem item = new ColorPickerItem();
                 item.Title = c.Name;
-                item.Value = System.Drawing.ColorTranslator.FromHtml(c.Code);
+                try
+                {
+                    item.Value = System.Drawing.ColorTranslator.FromHtml(c.Code);
+                }
+                catch (Exception)
+                {
+                    continue;
+                }
                 RadColorPicker1.Items.Add(item);
                 if (i == 0)
                 {

@@ -227,7 +227,14 @@ namespace GUI.Pages
             {
                 ColorPickerItem colorname = new ColorPickerItem();
                 colorname.Title = item.Name;
-                colorname.Value = ColorTranslator.FromHtml( item.Code );
+                try
+                {
+                    colorname.Value = ColorTranslator.FromHtml( item.Code );
+                }
+                catch (Exception)
+                {
+                    continue;
+                }
                 RadColorPicker1.Items.Add( colorname );
                 RadColorPicker2.Items.Add( colorname );
                 if (i ==0)
