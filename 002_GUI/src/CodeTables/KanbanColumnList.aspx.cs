@@ -122,6 +122,11 @@ namespace GUI.CodeTables
             {
                 language = ddlLanguage.SelectedValue;
             }
+            if (string.IsNullOrEmpty(ddlColors.SelectedValue))
+            {
+                ShowPopup(Resources.ProjectManagementUI.Common_SaveError, true);
+                return;
+            }
             if (columns == null)
             {
                 columns = new KanbanColumn();
@@ -157,6 +162,7 @@ namespace GUI.CodeTables
 
                     transaction.Dispose();
                     ShowPopup(Resources.ProjectManagementUI.Common_SaveError, true);
+                    return;
                 }
             }
 
