@@ -226,8 +226,11 @@ namespace GUI.CodeTables
                     {
                         // A first save makes a localized copy for every language in the list, all
                         // holding the same entered text.
+                        var localizedRows = rep.GetAll(false);
                         foreach (ListItem li in ddlLanguage.Items)
                         {
+                            if (localizedRows.Exists(p => p.ParentId == item.Id && p.LanguageCode == li.Value))
+                                continue;
                             CurrencyLocalized item2 = new CurrencyLocalized();
                             item2.LanguageCode = li.Value;
                             item2.Name = txtName.Text;

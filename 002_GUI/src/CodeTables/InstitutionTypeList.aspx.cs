@@ -114,8 +114,11 @@ namespace GUI.CodeTables
 					{
 
 						//save the institution type for each language code
+						var localizedRows = new GenericRepository<InstitutionTypeLocalized>(LoggedUser).GetAll(false);
 						foreach (ListItem item in langBox.Items)
 						{
+							if (localizedRows.Exists(p => p.ParentId == institutionType.Id && p.LanguageCode == item.Value))
+								continue;
 							//save new institutionTypeLocalized to all language codes
 							var newLocation = new InstitutionTypeLocalized();
 							newLocation.LanguageCode = item.Value;

@@ -190,8 +190,11 @@ namespace GUI.CodeTables
                     else
                     {
 
+                        var localizedRows = new GenericRepository<KanbanColumnsLocalized>(LoggedUser).GetAll();
                         foreach (ListItem item in ddlLanguage.Items)
                         {
+                            if (localizedRows.Exists(p => p.ParentId == columns.Id && p.LanguageCode == item.Value))
+                                continue;
                             var columnLocalizedNew = new KanbanColumnsLocalized();
                             columnLocalizedNew.LanguageCode = item.Value;
                             columnLocalizedNew.Name = txtName.Text;

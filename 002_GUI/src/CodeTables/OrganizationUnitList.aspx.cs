@@ -133,8 +133,11 @@ namespace GUI.CodeTables
                     }
                     else
                     {
+                        var localizedRows = rep.GetAll(false);
                         foreach (ListItem li in ddlLanguage.Items)
                         {
+                            if (localizedRows.Exists(p => p.ParentId == item.Id && p.LanguageCode == li.Value))
+                                continue;
                             OrganizationUnitLocalized item2 = new OrganizationUnitLocalized();
                             item2.LanguageCode = li.Value;
                             item2.Name = txtName.Text;

@@ -149,8 +149,11 @@ namespace GUI.CodeTables
                     }
                     else //add
                     {
+                        var localizedRows = new GenericRepository<ProjectAppliedLocalized>(LoggedUser).GetAll(false);
                         foreach (ListItem item in ddlLanguage.Items)
                         {
+                            if (localizedRows.Exists(p => p.ParentId == objProjectApplied.Id && p.LanguageCode == item.Value))
+                                continue;
                             var localized = new ProjectAppliedLocalized();
                             localized.LanguageCode = item.Value; ;
                             localized.Name = txtName.Text;

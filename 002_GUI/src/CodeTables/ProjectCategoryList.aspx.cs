@@ -127,8 +127,11 @@ namespace GUI.CodeTables
                     }
                     else
                     {
+                        var localizedRows = new GenericRepository<ProjectManagement.Model.EntityDataModel.ProjectCategoryLocalized>(LoggedUser).GetAll(false);
                         foreach (ListItem item in select_language.Items)
                         {
+                            if (localizedRows.Exists(p => p.ParentId == projectCategory.Id && p.LanguageCode == item.Value))
+                                continue;
                             ProjectManagement.Model.EntityDataModel.ProjectCategoryLocalized projectCategLocalizedNew = new ProjectManagement.Model.EntityDataModel.ProjectCategoryLocalized();
                             projectCategLocalizedNew.LanguageCode = item.Value;
                             projectCategLocalizedNew.Name = txtName.Text;

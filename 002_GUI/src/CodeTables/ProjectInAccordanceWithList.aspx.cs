@@ -124,8 +124,11 @@ namespace GUI.CodeTables
                     }
                     else
                     {
+                        var localizedRows = new GenericRepository<ProjectManagement.Model.EntityDataModel.ProjectInAccordanceWithLocalized>(LoggedUser).GetAll(false);
                         foreach (ListItem item in select_language.Items)
                         {
+                            if (localizedRows.Exists(p => p.ParentId == inAccordanceWith.Id && p.LanguageCode == item.Value))
+                                continue;
                             ProjectManagement.Model.EntityDataModel.ProjectInAccordanceWithLocalized projectInAccordWithLocalizedNew = new ProjectManagement.Model.EntityDataModel.ProjectInAccordanceWithLocalized();
                             projectInAccordWithLocalizedNew.LanguageCode = item.Value;
                             projectInAccordWithLocalizedNew.Name = txtName.Text;

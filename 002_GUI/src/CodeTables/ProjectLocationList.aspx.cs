@@ -113,8 +113,11 @@ namespace GUI.CodeTables
 					{
 
 						//save the location for each language code
+						var localizedRows = new GenericRepository<ProjectLocationLocalized>(this.LoggedUser).GetAll(false);
 						foreach (ListItem item in langBox.Items)
 						{
+							if (localizedRows.Exists(p => p.ParentId == projectLocation.Id && p.LanguageCode == item.Value))
+								continue;
 							//save new projectLocationLocalized to all language codes
 							var newProjectLocation = new ProjectLocationLocalized();
 							newProjectLocation.LanguageCode = item.Value;

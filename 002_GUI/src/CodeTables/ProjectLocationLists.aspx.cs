@@ -117,8 +117,11 @@ namespace GUI.CodeTables
                     }
                     else //add
                     {
+                        var localizedRows = new GenericRepository<ProjectLocationLocalized>(LoggedUser).GetAll(false);
                         foreach (ListItem item in ddlLanguage.Items)
                         {
+                            if (localizedRows.Exists(p => p.ParentId == objProjectLocation.Id && p.LanguageCode == item.Value))
+                                continue;
                             var localized = new ProjectLocationLocalized();
                             localized.LanguageCode = item.Value; ;
                             localized.Name = txtName.Text;

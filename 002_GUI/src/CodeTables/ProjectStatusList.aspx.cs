@@ -109,8 +109,11 @@ namespace GUI.CodeTables
                     }
                     else
                     {
+                        var localizedRows = rep.GetAll(false);
                         foreach (ListItem li in ddlLanguage.Items)
                         {
+                            if (localizedRows.Exists(p => p.ParentId == status.Id && p.LanguageCode == li.Value))
+                                continue;
                             ProjectStatusLocalized item2 = new ProjectStatusLocalized();
                             item2.LanguageCode = li.Value;
                             item2.Name = txtName.Text;

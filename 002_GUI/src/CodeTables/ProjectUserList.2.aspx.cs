@@ -124,8 +124,11 @@ namespace GUI.CodeTables
 					{
 
 						//save the user for each language code
+						var localizedRows = new GenericRepository<ProjectUserLocalized>(LoggedUser).GetAll(false);
 						foreach (ListItem item in langBox.Items)
 						{
+							if (localizedRows.Exists(p => p.ParentId == projectUser.Id && p.LanguageCode == item.Value))
+								continue;
 							//save new projectUserLocalized to all language codes
 							var newUser = new ProjectUserLocalized();
 							newUser.LanguageCode = item.Value;

@@ -121,8 +121,11 @@ namespace GUI.CodeTables
                     }
                     else
                     {
+                        var localizedRows = new GenericRepository<ProjectUserLocalized>(LoggedUser).GetAll(false);
                         foreach (ListItem item in d.Items)
                         {
+                            if (localizedRows.Exists(p => p.ParentId == currentUser.Id && p.LanguageCode == item.Value))
+                                continue;
                             ProjectUserLocalized projUserLocalized = new ProjectUserLocalized();
                             projUserLocalized.LanguageCode = item.Value;
                             projUserLocalized.Name = txtName.Text;

@@ -115,7 +115,7 @@ namespace GUI.CodeTables
                     // the Id is 0, so this normally falls into the create branch.
                     ResourceTypeLocalized localized = locals.Find(p => p.ParentId == resourceTypeId && p.LanguageCode == language);
                     // If that translation exists, only it is updated. Otherwise one row is created
-                    // for every offered language, which assumes none of them exist yet.
+                    // for every offered language that does not have one yet.
                     if (localized != null)
                     {
                         localized.Code = this.txtCode.Text;
@@ -127,6 +127,8 @@ namespace GUI.CodeTables
                     {
                         foreach (ListItem item in comboBox.Items)
                         {
+                            if (locals.Exists(p => p.ParentId == resourceType.Id && p.LanguageCode == item.Value))
+                                continue;
                             ResourceTypeLocalized sh = new ResourceTypeLocalized();
                             sh.LanguageCode = item.Value;
                             sh.Name = this.txtName.Text;
