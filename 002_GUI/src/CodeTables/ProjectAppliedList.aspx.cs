@@ -167,6 +167,7 @@ namespace GUI.CodeTables
                 projectApplied.InstitutionTypeId= long.Parse(ddlInstitutionType.SelectedValue);
             }
             
+            bool saveFailed = false;
             using (var scope = new TransactionScope())
             {
                 try
@@ -187,10 +188,15 @@ namespace GUI.CodeTables
                     else
                     {
                         // With no row for this language, one row is created for every language in
-                        // the picker, all with the same text. The entity's Id is used because Save
+                        // the picker that has no row yet, all with the same text. The entity's Id is used because Save
                         // has already run.
+                        var existingLocalized = new GenericRepository<ProjectManagement.Model.EntityDataModel.ProjectAppliedLocalized>(LoggedUser).GetAll(false);
                         foreach (ListItem item in select_language.Items)
                         {
+                            if (existingLocalized != null && existingLocalized.Find(p => p.ParentId == projectApplied.Id && p.LanguageCode == item.Value) != null)
+                            {
+                                continue;
+                            }
                             ProjectManagement.Model.EntityDataModel.ProjectAppliedLocalized projectAppliedLocalizednew = new ProjectManagement.Model.EntityDataModel.ProjectAppliedLocalized();
                             projectAppliedLocalizednew.LanguageCode = item.Value;
                             projectAppliedLocalizednew.Name = txtName.Text;
@@ -207,14 +213,15 @@ namespace GUI.CodeTables
                     // If Complete was not reached the transaction rolls back. The user gets a
                     // popup and the grid is still refreshed below.
                     scope.Dispose();
+                    saveFailed = true;
                     ShowPopup(Resources.ProjectManagementUI.Common_SaveError, true);
                 }
             }
 
-            // Only when both "pId" and "comm" are present does the page return to the project
+            // Only when both "pId" and "comm" are present and the save succeeded does the page return to the project
             // page. The redirect passes false, so the rest of the code, including the grid
             // refresh, still runs.
-            if (!string.IsNullOrEmpty(Request.QueryString["pId"]) && !string.IsNullOrEmpty(Request.QueryString["comm"]))
+            if (!saveFailed && !string.IsNullOrEmpty(Request.QueryString["pId"]) && !string.IsNullOrEmpty(Request.QueryString["comm"]))
             {
                 Response.Redirect(getVirtualPath() + "/Pages/ProjectApplied.aspx?pid="
                     +Request.QueryString["pId"],false);
