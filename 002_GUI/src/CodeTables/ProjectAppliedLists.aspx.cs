@@ -170,6 +170,7 @@ namespace GUI.CodeTables
                 {
                     scope.Dispose();
                     ShowPopup(Resources.ProjectManagementUI.Common_SaveError, true);
+                    return;
                 }
             }
 
