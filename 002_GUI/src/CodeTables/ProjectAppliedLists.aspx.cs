@@ -225,7 +225,7 @@ namespace GUI.CodeTables
         {
             if (!string.IsNullOrEmpty(Request.QueryString["pId"]) && !string.IsNullOrEmpty(Request.QueryString["comm"]))
             {
-                btnSave.Enabled = true;
+                GuiHelpers.SetControlState(btnSave, Permissions, PermissionConstants.ProjectApliedNew + "," + PermissionConstants.ProjectLocationEdit + "," + PermissionConstants.AdministrationCodeTablesEdit + "," + PermissionConstants.AdministrationCodeTablesNew);
                 btnNew.Enabled = true;
             }
             else

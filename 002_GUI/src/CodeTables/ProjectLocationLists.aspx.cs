@@ -174,7 +174,7 @@ namespace GUI.CodeTables
         {
             if (!string.IsNullOrEmpty(Request.QueryString["pId"]) && !string.IsNullOrEmpty(Request.QueryString["comm"]))
             {
-                btnSave.Enabled = true;
+                GuiHelpers.SetControlState(btnSave, Permissions, PermissionConstants.ProjectLocationNew + "," + PermissionConstants.ProjectLocationEdit + "," + PermissionConstants.AdministrationCodeTablesEdit + "," + PermissionConstants.AdministrationCodeTablesNew);
                 btnNew.Enabled = true;
             }
             else
