@@ -124,7 +124,7 @@ namespace GUI.CodeTables
             }
             var projectRepo = new ProjectResourcesRepository();
            bool exist= projectRepo.GetResourceExists(currentProject.Id, txtResource.Text);
-           if (!exist)
+           if (!exist || (resource != null && resource.ResourceName == txtResource.Text))
            {
                if (resource == null)
                {

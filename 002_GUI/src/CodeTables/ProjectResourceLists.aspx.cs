@@ -173,7 +173,7 @@ namespace GUI.CodeTables
                 lang = d.SelectedValue;
             }
 
-            if (!new ProjectResourcesRepository().GetResourceExists(currentProject.Id, txtResource.Text))
+            if (!new ProjectResourcesRepository().GetResourceExists(currentProject.Id, txtResource.Text) || (resourceType != null && resourceType.ResourceName == txtResource.Text))
             {
                 if (resourceType == null)
                     resourceType = new Resource();
