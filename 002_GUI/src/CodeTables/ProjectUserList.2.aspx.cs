@@ -188,11 +188,11 @@ namespace GUI.CodeTables
 
 		private void ManagePermissions()
 		{
-			// for redirect links from ProjectUser.aspx or ProjectDemographicData.aspx buttons are added, for those, enable new and save buttons regardless of the settings in DB
+			// for redirect links from ProjectUser.aspx or ProjectDemographicData.aspx buttons are added, for those, new leads back and save is enabled also for the permissions of those links
 			if (!string.IsNullOrEmpty(Request.QueryString["pId"]) && !string.IsNullOrEmpty(Request.QueryString["comm"]))
 			{
-				btnSave.Enabled = true;
 				btnNew.Enabled = true;
+				GuiHelpers.SetControlState(btnSave, Permissions, PermissionConstants.ProjectLocationEdit + "," + PermissionConstants.ProjectUsersNew + "," + PermissionConstants.ProjectEditAll + "," + PermissionConstants.ProjectDemographicDataEdit + "," + PermissionConstants.ProjectDemographicDataNew + "," + PermissionConstants.AdministrationCodeTablesEdit + "," + PermissionConstants.AdministrationCodeTablesNew);
 			}
 			else
 			{
