@@ -356,7 +356,7 @@ namespace GUI
                 decimal progressValue = Math.Round(completed, 0);
 
                 lnkProject.HRef = getVirtualPath() + "/Pages/ProjectDashboard.aspx?pid=" + project.Id.ToString();
-                ltrLinkname.Text = project.Name;
+                ltrLinkname.Text = HttpUtility.HtmlEncode(project.Name);
                 spanPercent.InnerText = progressValue.ToString() + "%";
 
                 // Badge thresholds: up to 20 is danger, 21 to 60 is warning, 61 to 99 is info, and
