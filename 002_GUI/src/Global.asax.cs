@@ -55,7 +55,16 @@ namespace GUI
             }
             else
             {
-                Session["lang"] = Request.Cookies[cookieName].Values["lang"].ToString();
+                String cookieLang = Request.Cookies[cookieName].Values["lang"];
+                try
+                {
+                    new CultureInfo(cookieLang, true);
+                }
+                catch (ArgumentException)
+                {
+                    cookieLang = ConfigurationReader.Get("DefaultCulture");
+                }
+                Session["lang"] = cookieLang;
                 Thread.CurrentThread.CurrentCulture = new CultureInfo(Session["lang"].ToString(), true);
                 Thread.CurrentThread.CurrentUICulture = new CultureInfo(Session["lang"].ToString(), true);
             }
