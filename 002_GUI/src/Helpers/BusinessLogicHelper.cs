@@ -68,10 +68,10 @@ namespace GUI.Helpers
                     var up = repo.GetUserProjectById(user.Id, project.Id);
                     if (up != null)
                     {
-                        // The test is on the UserProject row's own Id, not its RoleId: only the
-                        // row whose key is 1 maps to role 1, every other row uses its assigned
+                        // The test is on the row's assigned RoleId: a row holding role 1 maps to
+                        // role 1, every other row uses its assigned
                         // RoleId.
-                        if (up.Id == 1)
+                        if (up.RoleId == 1)
                         {
                             role = 1;
                         }
@@ -163,7 +163,7 @@ namespace GUI.Helpers
                     var up = repo.GetUserProjectById(user.Id, project.Id);
                     if (up != null)
                     {
-                        if (up.Id == 1)
+                        if (up.RoleId == 1)
                         {
                             role = 1;
                         }
@@ -233,7 +233,7 @@ namespace GUI.Helpers
                     var up = repo.GetUserProjectById(user.Id, project.Id);
                     if (up != null)
                     {
-                        if (up.Id == 1)
+                        if (up.RoleId == 1)
                         {
                             role = 1;
                         }
@@ -301,7 +301,7 @@ namespace GUI.Helpers
                     var up = repo.GetUserProjectById(user.Id, project.Id);
                     if (up != null)
                     {
-                        if (up.Id == 1)
+                        if (up.RoleId == 1)
                         {
                             role = 1;
                         }
@@ -369,7 +369,7 @@ namespace GUI.Helpers
                     var up = repo.GetUserProjectById(user.Id, project.Id);
                     if (up != null)
                     {
-                        if (up.Id == 1)
+                        if (up.RoleId == 1)
                         {
                             role = 1;
                         }
@@ -437,7 +437,7 @@ namespace GUI.Helpers
                     var up = repo.GetUserProjectById(user.Id, project.Id);
                     if (up != null)
                     {
-                        if (up.Id == 1)
+                        if (up.RoleId == 1)
                         {
                             role = 1;
                         }
