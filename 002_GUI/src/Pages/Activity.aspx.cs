@@ -84,6 +84,20 @@ namespace GUI.Pages
                 }
             }
 
+            if ((currentProject == null || currentProject.Id == 0) && !String.IsNullOrEmpty(Request.QueryString["aid"]))
+            {
+                ProjectManagement.Model.EntityDataModel.Activity aidActivity = repo.GetById(Int64.Parse(Request.QueryString["aid"]));
+                if (aidActivity != null && aidActivity.Project != null)
+                {
+                    currentProject = aidActivity.Project;
+                }
+            }
+            if (currentProject == null || currentProject.Id == 0)
+            {
+                RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectMustBeSelected);
+                return;
+            }
+
             // This reads currentProject.Id with no null check, so the checks above must have
             // redirected first when there is no project.
             hdnProjectId.Value = currentProject.Id.ToString();
@@ -421,8 +435,8 @@ namespace GUI.Pages
             bool saved = false;
             // The activity, the project notice, its per-user read rows and the e-mail step all run
             // inside one scope. If anything throws before Complete, the scope is never completed
-            // and the database writes roll back. In that case saved is still true if the first
-            // Save had returned, so the redirect below still runs.
+            // and the database writes roll back. In that case saved is reset to false, so the
+            // redirect below does not run.
             using (TransactionScope transaction = new TransactionScope())
             {
                 try
@@ -558,7 +572,9 @@ namespace GUI.Pages
                 catch(Exception ex)
                 {
                     transaction.Dispose();
+                    saved = false;
                     Logger.LogException(ex);
+                    ShowPopup(ProjectManagementUI.Common_SaveError, true);
                 }
             }
             // Finalize
