@@ -70,6 +70,8 @@ namespace GUI.Pages
                     bool isUserBelongsToProject = repopr.GetUserBelongsProjectById(LoggedUser.Id, currentProject.Id);
                     if (!isUserBelongsToProject && currentProject.IsPrivate) RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                     else if (!isUserBelongsToProject && LoggedUser.RoleId == 7) RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
+                    Activity requestedActivity = Session["CurrentActivity"] as Activity;
+                    if (requestedActivity != null && requestedActivity.ProjectId != currentProject.Id) RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                 }
             }
 
@@ -375,8 +377,8 @@ namespace GUI.Pages
                 List<ActivityDocumentNote> documentsNotes = entities.ActivityDocumentNotes.Where(o => o.ActivityId == activityUpdate.Id).ToList();
                 foreach (ActivityDocumentNote adn in documentsNotes)
                 {
-                    sb.Append("<a class='grid-document-link' href='/WebService/FileDownloader.ashx?file=/Files/Documents/Task/" + adn.FileName + "'>" + adn.DocumentName + "</a>");
-                    sb.Append(" | " + adn.Description + "<br />");
+                    sb.Append("<a class='grid-document-link' href='/WebService/FileDownloader.ashx?file=/Files/Documents/Task/" + System.Web.HttpUtility.HtmlEncode(adn.FileName) + "'>" + System.Web.HttpUtility.HtmlEncode(adn.DocumentName) + "</a>");
+                    sb.Append(" | " + System.Web.HttpUtility.HtmlEncode(adn.Description) + "<br />");
                 }
 
                 //cast data source to ActivityUpdate

@@ -52,6 +52,8 @@ namespace GUI.Pages
                     {
                         this.RedirectToErrorPage(ProjectManagementUI.error_invalid_permission);
                     }
+                    Activity requestedActivity = base.Session["CurrentActivity"] as Activity;
+                    if (requestedActivity != null && requestedActivity.ProjectId != this.currentProject.Id) this.RedirectToErrorPage(ProjectManagementUI.error_invalid_permission);
                 }
             }
             if (this.currentProject == null)
