@@ -66,6 +66,7 @@ namespace GUI.Pages
                 domain.DServer = txtServerAdress.Text;
                 repo.Save();
                 ShowPopup(Resources.ProjectManagementUI.Common_SaveSuccess, false);
+                ResetForm();
             }
             RefreshGrid();
         }
@@ -81,6 +82,7 @@ namespace GUI.Pages
             txtServerPort.Text = "0";
             isActive.Checked = false;
             txtServerAdress.Text = "";
+            hdnId.Value = "0";
         }
 
         protected void grdDomain_ItemCommand(object sender, GridCommandEventArgs e)
