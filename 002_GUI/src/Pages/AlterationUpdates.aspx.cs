@@ -69,6 +69,11 @@ namespace GUI.Pages
                 {
                     RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                 }
+                Alteration requestedAlteration = repo.GetById(long.Parse(Request.QueryString["alterationId"]));
+                if (requestedAlteration == null || requestedAlteration.ProjectId != currentProject.Id)
+                {
+                    RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
+                }
             }
 
             if (currentProject == null || currentProject.Id <= 0 || currentProject.DeactivationDate != null)
@@ -85,7 +90,7 @@ namespace GUI.Pages
                 }
             }
 
-            if (currentAlteration.DeactivationDate != null && currentAlteration != null)
+            if (currentAlteration != null && currentAlteration.DeactivationDate != null)
             {
                 RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProccesDeactivated + "&deacproc=1");
             }
@@ -123,6 +128,7 @@ namespace GUI.Pages
             activityUpdate.DateCreated = DateTime.Now;
             activityUpdate.DeactivationDate = null;
             activityUpdate.CreatedBy = LoggedUser.Id;
+            List<string> savedFiles = new List<string>();
 
             using (var scope = new TransactionScope())
             {
@@ -138,6 +144,7 @@ namespace GUI.Pages
                             string newName = Utilities.Text.String.Random(null, 10) + (file.FileName.Replace(" ", "_"));
                             string path = Server.MapPath(folderVirtualPath) + "/" + newName;
                             file.SaveAs(path);
+                            savedFiles.Add(path);
 
                             document.CreatedBy = LoggedUser.Id;
                             document.AlternationUpdateId = activityUpdate.Id;
@@ -247,6 +254,18 @@ namespace GUI.Pages
                 {
                     scope.Dispose();
                     Logger.LogException(ex);
+                    foreach (var savedFile in savedFiles)
+                    {
+                        try
+                        {
+                            System.IO.File.Delete(savedFile);
+                        }
+                        catch (Exception deleteEx)
+                        {
+                            Logger.LogException(deleteEx);
+                        }
+                    }
+                    ShowPopup(Resources.ProjectManagementUI.Common_SaveError, true);
                 }
             }
         }
@@ -318,8 +337,8 @@ namespace GUI.Pages
 
                 foreach (var alterationDocument in entities.AlternationDocumentNotes.Where(o => o.AlternationUpdateId == activityUpdate.Id).ToList())
                 {
-                    sb.Append("<a class='grid-document-link' href='" + getVirtualPath() + "/Files/Documents/Alteration/" + alterationDocument.FileName + "' target=_blank>" + alterationDocument.DocumentName + "</a>");
-                    sb.Append(" | " + alterationDocument.Description + "<br />");
+                    sb.Append("<a class='grid-document-link' href='" + getVirtualPath() + "/Files/Documents/Alteration/" + HttpUtility.HtmlEncode(alterationDocument.FileName) + "' target=_blank>" + HttpUtility.HtmlEncode(alterationDocument.DocumentName) + "</a>");
+                    sb.Append(" | " + HttpUtility.HtmlEncode(alterationDocument.Description) + "<br />");
                 }
                 var item = e.Item.DataItem as AlternationUpdate;
                 if (item.User != null && !string.IsNullOrEmpty(item.User.AvatarFileName))
