@@ -36,6 +36,10 @@ namespace GUI.Pages
                     {
                         this.RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                     }
+                    else if (currentAlteration.ProjectId != currentProject.Id)
+                    {
+                        this.RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
+                    }
 
                 }
             }

@@ -46,6 +46,8 @@ namespace GUI.Pages
                         RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                     else if (!userBelongsProject && LoggedUser.RoleId == 7)
                         RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
+                    else if (currentAlteration == null || currentAlteration.ProjectId != currentProject.Id)
+                        RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                 }
             }
 
