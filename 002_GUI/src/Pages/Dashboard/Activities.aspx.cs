@@ -96,9 +96,9 @@ namespace GUI.Pages.Dashboard
 
             // The progress filters work on the current project's activities, the date and
             // "finished" filters on the user's own.
-            pm = _repo.GetAllActiveByProjectId(currentProject.Id, false);
+            pm = currentProject != null ? _repo.GetAllActiveByProjectId(currentProject.Id, false) : new List<Activity>();
 
-            pa = _repo.GetAllActiveByProjectId(currentProject.Id, false);
+            pa = currentProject != null ? _repo.GetAllActiveByProjectId(currentProject.Id, false) : new List<Activity>();
             fa = _repo.GetAllActiveNonArchivedByUserId(LoggedUser.Id)
               .Where(t => !t.IsMilestone).ToList();
 
