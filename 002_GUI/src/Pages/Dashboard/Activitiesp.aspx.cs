@@ -94,16 +94,19 @@ namespace GUI.Pages.Dashboard
                 return;
             }
             List<ProjectManagement.Model.EntityDataModel.Activity> tasks = null;
-            List<ProjectManagement.Model.EntityDataModel.Activity> tasks2 = null;
-            List<ProjectManagement.Model.EntityDataModel.Activity> tasks3 = null;
+            List<ProjectManagement.Model.EntityDataModel.Activity> tasks2 = new List<ProjectManagement.Model.EntityDataModel.Activity>();
+            List<ProjectManagement.Model.EntityDataModel.Activity> tasks3 = new List<ProjectManagement.Model.EntityDataModel.Activity>();
 
             // Three lists are loaded: the user's own non-milestone activities, the project's
             // active activities, and a second query over all the project's active activities. Each
             // filter below starts from one of them.
             tasks = _repo.GetAllActiveNonArchivedByUserId(LoggedUser.Id).Where(t => !t.IsMilestone).ToList();
-            // currentProject must not be null here, or reading Id throws.
-            tasks2 = _repo.GetAllActiveByProjectId(currentProject.Id, false);
-            tasks3 = _repo.GetAllActiveByProjectIdAll(currentProject.Id);
+            // Without a current project the two project lists stay empty.
+            if (currentProject != null)
+            {
+                tasks2 = _repo.GetAllActiveByProjectId(currentProject.Id, false);
+                tasks3 = _repo.GetAllActiveByProjectIdAll(currentProject.Id);
+            }
             // Filter by QueryString variables
             if (!string.IsNullOrEmpty(Request.QueryString["type"]))
             {
