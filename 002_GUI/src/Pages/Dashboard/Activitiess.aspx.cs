@@ -100,9 +100,9 @@ namespace GUI.Pages.Dashboard
             // finished filter reads from the fourth.
             tasks = _repo.GetAllActiveNonArchivedByUserId(LoggedUser.Id).Where(t => !t.IsMilestone).ToList();
             // The second and third lists are the same project query, one for the priority filters
-            // and one for the progress filters. currentProject must not be null here.
-            tasks2 = _repo.GetAllActiveByProjectId(currentProject.Id, false);
-            tasks3 = _repo.GetAllActiveByProjectId(currentProject.Id, false);
+            // and one for the progress filters. Without a current project both are empty.
+            tasks2 = currentProject != null ? _repo.GetAllActiveByProjectId(currentProject.Id, false) : new List<ProjectManagement.Model.EntityDataModel.Activity>();
+            tasks3 = currentProject != null ? _repo.GetAllActiveByProjectId(currentProject.Id, false) : new List<ProjectManagement.Model.EntityDataModel.Activity>();
             tasks4 = _repo.GetAllActiveNonArchivedByUserId(LoggedUser.Id).Where(t => !t.IsMilestone).ToList();
             // Filter by QueryString variables
             if (!string.IsNullOrEmpty(Request.QueryString["type"]))
