@@ -119,9 +119,8 @@ namespace GUI.Pages.Dashboard
                 return;
             }
 
-            // Filtering runs in memory over every active problem. The deadline filters read
-            // ResolveUntil.Value without a HasValue check, so a problem with no deadline throws
-            // there.
+            // Filtering runs in memory over every active problem. The deadline filters leave out
+            // problems that have no deadline.
             List<Problem> ret = null;
             ret = _repo.GetAllActiveProblems();
             if (!String.IsNullOrEmpty(Request.QueryString["type"]))
@@ -129,27 +128,27 @@ namespace GUI.Pages.Dashboard
                 switch (Request.QueryString["type"])
                 {
                     case "today":
-                        ret = ret.Where(t => t.ResolveUntil.Value.Date == DateTime.Now.Date && t.IsClosed == false).ToList();
+                        ret = ret.Where(t => t.ResolveUntil.HasValue && t.ResolveUntil.Value.Date == DateTime.Now.Date && t.IsClosed == false).ToList();
                         break;
 
                     case "soon":
                         // The window runs from tomorrow through the day seven days ahead: a
                         // problem due today is left out, and one due in seven days is included.
-                        ret = ret.Where(t => t.ResolveUntil.Value.Date <= Date.GetFullDay(DateTime.Now.AddDays(7)) && t.ResolveUntil.Value.Date > DateTime.Now.Date && t.IsClosed == false).ToList();
+                        ret = ret.Where(t => t.ResolveUntil.HasValue && t.ResolveUntil.Value.Date <= Date.GetFullDay(DateTime.Now.AddDays(7)) && t.ResolveUntil.Value.Date > DateTime.Now.Date && t.IsClosed == false).ToList();
                         break;
 
                     // "critical" and "late" select the same rows: open problems whose deadline day
                     // has passed.
                     case "critical":
-                        ret = ret.Where(t => t.ResolveUntil.Value.Date < DateTime.Now.Date && t.IsClosed == false).ToList();
+                        ret = ret.Where(t => t.ResolveUntil.HasValue && t.ResolveUntil.Value.Date < DateTime.Now.Date && t.IsClosed == false).ToList();
                         break;
 
                     case "upcoming":
-                        ret = ret.Where(t => t.ResolveUntil.Value.Date <= Date.GetFullDay(DateTime.Now.AddDays(7)) && t.ResolveUntil.Value.Date > DateTime.Now.Date && t.IsClosed == false).ToList();
+                        ret = ret.Where(t => t.ResolveUntil.HasValue && t.ResolveUntil.Value.Date <= Date.GetFullDay(DateTime.Now.AddDays(7)) && t.ResolveUntil.Value.Date > DateTime.Now.Date && t.IsClosed == false).ToList();
                         break;
 
                     case "late":
-                        ret = ret.Where(t => t.ResolveUntil.Value.Date < DateTime.Now.Date && t.IsClosed == false).ToList();
+                        ret = ret.Where(t => t.ResolveUntil.HasValue && t.ResolveUntil.Value.Date < DateTime.Now.Date && t.IsClosed == false).ToList();
                         break;
 
                     case "finished":
