@@ -79,9 +79,8 @@ namespace GUI.Pages.Dashboard
                 return;
             }
 
-            // currentProject is dereferenced without a null check here, while Page_Load allows for
-            // it being null; a null project throws at this point.
-            List<Alteration> ret = _repo.GetAllActiveByProjectId(currentProject.Id);
+            // Page_Load allows for currentProject being null; a null project yields an empty list.
+            List<Alteration> ret = currentProject != null ? _repo.GetAllActiveByProjectId(currentProject.Id) : new List<Alteration>();
             if (!String.IsNullOrEmpty(Request.QueryString["type"]))
             {
                 // Only "all" changes the list, sorting it by Priority in ascending order; any
