@@ -71,8 +71,12 @@ namespace GUI.Pages.Dashboard
                 return;
             }
 
-            // As on the change requests page, this dereferences currentProject without a null
-            // check.
+            // With no current project set, the grid shows an empty list.
+            if (currentProject == null)
+            {
+                grdList.DataSource = new List<Activity>();
+                return;
+            }
             List<Activity> ret = _repo.GetAllActiveByProjectId(currentProject.Id, false);
             if (!String.IsNullOrEmpty(Request.QueryString["type"]))
             {
