@@ -193,7 +193,10 @@ namespace GUI.Pages.Dashboard
                         priority = 2;
                         break;
                 }
-                ret = _repo.GetAllProblemsByUserIdProjectAndPriority(LoggedUser.Id, currentProject.Id, priority); 
+                if (currentProject != null)
+                {
+                    ret = _repo.GetAllProblemsByUserIdProjectAndPriority(LoggedUser.Id, currentProject.Id, priority);
+                }
                 
             }
             

@@ -171,22 +171,21 @@ namespace GUI.Pages.Dashboard
                 {
                     case "today":
                         {
-                            // The casts to DateTime throw if ResolveUntil is null on any row these
-                            // filters reach.
-                            Problem = Problem.Where(t => ((DateTime)t.Problem.ResolveUntil).Date == DateTime.Now.Date && t.Problem.IsClosed == false).ToList();
+                            // Rows without a ResolveUntil date are skipped by these date filters.
+                            Problem = Problem.Where(t => t.Problem.ResolveUntil != null && ((DateTime)t.Problem.ResolveUntil).Date == DateTime.Now.Date && t.Problem.IsClosed == false).ToList();
                             break;
                         }
                     case "soon":
                         {
                             // "soon" covers from tomorrow through the day seven days ahead.
                             // Problems due today go to "today", and overdue ones go to "critical".
-                            Problem = Problem.Where(t => ((DateTime)t.Problem.ResolveUntil).Date <= Date.GetFullDay(DateTime.Now.AddDays(7)) && ((DateTime)t.Problem.ResolveUntil).Date > DateTime.Now.Date && t.Problem.IsClosed == false).ToList();
+                            Problem = Problem.Where(t => t.Problem.ResolveUntil != null && ((DateTime)t.Problem.ResolveUntil).Date <= Date.GetFullDay(DateTime.Now.AddDays(7)) && ((DateTime)t.Problem.ResolveUntil).Date > DateTime.Now.Date && t.Problem.IsClosed == false).ToList();
                             break;
                         }
 
                     case "critical":
                         {
-                            Problem = Problem.Where(t => ((DateTime)t.Problem.ResolveUntil).Date < DateTime.Now.Date && t.Problem.IsClosed == false).ToList();
+                            Problem = Problem.Where(t => t.Problem.ResolveUntil != null && ((DateTime)t.Problem.ResolveUntil).Date < DateTime.Now.Date && t.Problem.IsClosed == false).ToList();
                             break;
                         }
                     case "finished":
@@ -236,8 +235,11 @@ namespace GUI.Pages.Dashboard
 
                 }
 
-                // currentProject is dereferenced without a null check here, unlike in Page_Load.
-                projectActivities = _repo.GetAllProblemsByUserIdProjectAndPriority(LoggedUser.Id, currentProject.Id, priorityId);
+                // currentProject is checked for null here, as in Page_Load.
+                if (currentProject != null)
+                {
+                    projectActivities = _repo.GetAllProblemsByUserIdProjectAndPriority(LoggedUser.Id, currentProject.Id, priorityId);
+                }
             }
 
 

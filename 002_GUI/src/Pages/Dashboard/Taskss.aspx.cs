@@ -149,8 +149,11 @@ namespace GUI.Pages.Dashboard
                             priority = 2;
                             break;
                     }
-                    // Requires a selected project; a null project throws here.
-                    tasks = _taskRepo.GetAllTasksByUserIdProjectIdAndPriority(LoggedUser.Id, currentProject.Id, priority);
+                    // Without a selected project the list stays empty.
+                    if (currentProject != null)
+                    {
+                        tasks = _taskRepo.GetAllTasksByUserIdProjectIdAndPriority(LoggedUser.Id, currentProject.Id, priority);
+                    }
                 }
             }
 
