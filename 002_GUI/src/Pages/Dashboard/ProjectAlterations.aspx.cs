@@ -45,7 +45,7 @@ namespace GUI.Pages.Dashboard
 
         protected void grdTaskList_OnItemCommand(object source, GridCommandEventArgs e)
         {
-            GridDataItem item = (GridDataItem)e.Item as GridDataItem;
+            GridDataItem item = e.Item as GridDataItem;
             if (item != null)
             {
                 // The grid must declare "Id" as a data key holding a long, or this cast throws.
@@ -97,6 +97,7 @@ namespace GUI.Pages.Dashboard
             {
                 Logger.LogException(new Exception(Resources.ProjectManagementUI.error_project_pages_unavailable));
                 RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectMustBeSelected);
+                return;
             }
 
             // Starts from the project's active items; every filter below narrows this list.
