@@ -43,7 +43,7 @@ namespace GUI.Pages.Dashboard
 
         protected void grdTaskList_OnItemCommand(object source, GridCommandEventArgs e)
         {
-            GridDataItem item = (GridDataItem)e.Item as GridDataItem;
+            GridDataItem item = e.Item as GridDataItem;
             if (item != null)
             {
                 // The grid must declare "Id" as a data key holding a long, or this cast throws.
@@ -90,6 +90,7 @@ namespace GUI.Pages.Dashboard
             {
                 Logger.LogException(new Exception(Resources.ProjectManagementUI.error_project_pages_unavailable));
                 RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectMustBeSelected);
+                return;
             }
 
             // Every filter below also requires IsMilestone, so ordinary activities never appear in
