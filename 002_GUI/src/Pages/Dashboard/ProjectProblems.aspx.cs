@@ -67,7 +67,7 @@ namespace GUI.Pages.Dashboard
 
         protected void grdList_User_OnItemCommand(object source, GridCommandEventArgs e)
         {
-            GridDataItem item = (GridDataItem)e.Item as GridDataItem;
+            GridDataItem item = e.Item as GridDataItem;
             if (item != null)
             {
                 // The grid must declare "Id" as a data key holding a long, or this cast throws.
@@ -143,6 +143,7 @@ namespace GUI.Pages.Dashboard
             {
                 Logger.LogException(new Exception(Resources.ProjectManagementUI.error_project_pages_unavailable));
                 RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectMustBeSelected);
+                return;
             }
             List<ProjectManagement.Model.EntityDataModel.Problem> data = null;
 
