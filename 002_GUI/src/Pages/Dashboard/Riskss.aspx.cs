@@ -95,8 +95,13 @@ namespace GUI.Pages.Dashboard
                 return;
             }
 
-            // Unlike the project risks page, there is no check for a selected project here, so a
-            // null project throws on the Id access.
+            // With no selected project the list is shown empty.
+            if (currentProject == null)
+            {
+                grdList.DataSource = new object[0];
+                return;
+            }
+
             var risks = _repo.GetAllActiveByProjectId(currentProject.Id);
 
             // Any "type" other than "all" shows the list unsorted and unfiltered.
