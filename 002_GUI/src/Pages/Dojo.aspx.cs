@@ -265,15 +265,15 @@ namespace GUI.Pages
                 decimal plannedExpenses = 0;
                 decimal realExpenses = 0;
                 decimal budget = 0;
-                // The budget sums only projects that are neither deactivated nor archived. Each
-                // such project must have a price, because .Value throws when it is null. The unit
+                // The budget sums only projects that are neither deactivated nor archived. A
+                // project with no price adds zero. The unit
                 // and symbol come from the last such project, so mixed currencies are added
                 // together under one label.
                 foreach (var item in _projectRepository.GetAllActive())
                 {
                     if (!item.DeactivationDate.HasValue && !item.IsArchived)
                     {
-                        budget += item.ProjectPrice.Value;
+                        budget += item.ProjectPrice ?? decimal.Zero;
                         cinterUnit = item.Currency.Display;
                         centerSymbol = item.Currency.Symbol;
                     }
@@ -327,10 +327,10 @@ namespace GUI.Pages
                         foreach (var item in expenseType)
                         {
                             // Types with an empty localized name get no slice. Two types with the
-                            // same non-empty name make Add throw.
+                            // same non-empty name share one slice.
                             if (item.NameLocalized != string.Empty)
                             {
-                                dictType.Add(item.NameLocalized, decimal.Zero);
+                                dictType[item.NameLocalized] = decimal.Zero;
                             }
                         }
                     }
