@@ -202,11 +202,11 @@ namespace GUI.Pages
             }
             if (txtTax.Value != null && txtTax.Value.ToString() != string.Empty)
             {
-                expense.TaxPercentage = decimal.Parse(txtTax.Value.ToString(), new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = "." });
+                expense.TaxPercentage = decimal.Parse(txtTax.Value.Value.ToString(CultureInfo.InvariantCulture), new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = "." });
             }
             if (txtQuantity.Value != null && txtQuantity.Value.ToString() != string.Empty)
             {
-                expense.Quantity = decimal.Parse(txtQuantity.Value.ToString(), new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = "." });
+                expense.Quantity = decimal.Parse(txtQuantity.Value.Value.ToString(CultureInfo.InvariantCulture), new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = "." });
             }
             if (ddlExpenseType.SelectedValue != null && GuiHelpers.ParseToLong(ddlExpenseType.SelectedValue) > 0)
             {
@@ -369,7 +369,7 @@ namespace GUI.Pages
                 {
                     txtPriceAlternative.Value = (double?)currentExpense.PriceAlternative;
                     txtPriceByUnitOfMeasureAlternative.Value = (double?)currentExpense.PriceByUnitOfMeasureAlternative;
-                    txtPriceWithoutTaxAlternative.Value = (double?)currentExpense.PriceByUnitOfMeasureAlternative * (double)currentExpense.Quantity.Value;
+                    txtPriceWithoutTaxAlternative.Value = (double?)currentExpense.PriceByUnitOfMeasureAlternative * (double?)currentExpense.Quantity;
                     ddlCurrency.SelectedValue = currentExpense.AlternativeCurrencyId.ToString();
                     txtTaxAlternative.Value = (double?)currentExpense.TaxAmountAlternative.GetValueOrDefault();
                     hdnIsAlternative.Value = true.ToString();
