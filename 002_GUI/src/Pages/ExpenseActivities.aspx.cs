@@ -84,10 +84,11 @@ namespace GUI.Pages
                         long activityId = (long)dataItem.OwnerTableView.DataKeyValues[e.Item.ItemIndex]["Id"];
 
                         // Only the link that is still active, with no DeactivationDate, is
-                        // removed. If none exists the result is null and .Id throws.
+                        // removed. If none exists nothing is deleted and the grid is just rebound.
                         ExpenseActivity expPlanActivity = currentExpense.ExpenseActivities.FirstOrDefault(pa => pa.ActivityId == activityId && !pa.DeactivationDate.HasValue);
 
-                        new GenericRepository<ExpenseActivity>(LoggedUser).Delete(expPlanActivity.Id);
+                        if (expPlanActivity != null)
+                            new GenericRepository<ExpenseActivity>(LoggedUser).Delete(expPlanActivity.Id);
 
                         Zabrisanje = "";
                         ScriptManager.RegisterClientScriptBlock(this.Page, this.GetType(), "Myscript",
