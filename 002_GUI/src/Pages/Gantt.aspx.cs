@@ -61,18 +61,22 @@ namespace GUI.Pages
                         {
                             RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                         }
+                        else if (currentProject.DeactivationDate != null)
+                        {
+                            RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectDeactivated + "&deac=1");
+                        }
                     }
                     else
                     {
                         // Page throws error and redirect is made because path doesn't contain project ID in the URL
-                        if (currentProject.Id == 0)
+                        if (currentProject == null || currentProject.Id == 0)
                         {
                             var ex = new Exception(Resources.ProjectManagementUI.error_project_pages_unavailable);
 
                             Logger.LogException(ex);
 
                             RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectMustBeSelected);
-
+                            return;
                         }
                         // Error is shown and redirect is made because project was deactivated
                         if (currentProject.DeactivationDate != null)
@@ -97,7 +101,7 @@ namespace GUI.Pages
             }
             else
             {
-                Jezik = System.Web.HttpRuntime.AppDomainAppPath + ConfigurationReader.Get("DefaultCulture");
+                Jezik = ConfigurationReader.Get("DefaultCulture");
             }
 
             lang = repo.GetLanguageCode(Jezik);
@@ -107,8 +111,8 @@ namespace GUI.Pages
             hdnProjectId.Value = currentProject.Id.ToString();
             hdnUser.Value = Session["CurrentUser"].ToString();
             LogKorisnik = Session["CurrentUser"] as EntityDataModel.User;
-            hdnUserId.Value = LogKorisnik.Id.ToString();
-            hdnLanguage.Value = Session["lang"].ToString();
+            hdnUserId.Value = ( Session["CurrentUser"] as EntityDataModel.User ).Id.ToString();
+            hdnLanguage.Value = Jezik;
             hdnLanguageId.Value = lang.Id.ToString();
             hdnDefaultCurr.Value = currentProject.CurrencyId.ToString();
 
@@ -126,19 +130,19 @@ namespace GUI.Pages
             chkUsersCom.DataBind();
 
             //setting the language of the gantt according to the logged user language
-            if (Session["lang"].ToString() == "de-DE")
+            if (Jezik == "de-DE")
             {
                 ScriptManager.RegisterStartupScript(Page, GetType(), "tmplanghr", "<script  src = \"../repository/dhtmlx/locale/locale_de.js\" type = \"text/javascript\" charset = \"utf - 8\"></script >", false);
             }
-            else if (Session["lang"].ToString() == "sr-Latn-RS")
+            else if (Jezik == "sr-Latn-RS")
             {
                 ScriptManager.RegisterStartupScript(Page, GetType(), "tmplanghr", "<script  src = \"../repository/dhtmlx/locale/locale_rs.js\" type = \"text/javascript\" charset = \"utf - 8\"></script >", false);
             }
-            else if (Session["lang"].ToString() == "hr-HR")
+            else if (Jezik == "hr-HR")
             {
                 ScriptManager.RegisterStartupScript(Page, GetType(), "tmplanghr", "<script  src = \"../repository/dhtmlx/locale/locale_hr.js\" type = \"text/javascript\" charset = \"utf - 8\"></script >", false);
             }
-            else if (Session["lang"].ToString() == "es-ES")
+            else if (Jezik == "es-ES")
             {
                 ScriptManager.RegisterStartupScript(Page, GetType(), "tmplanghr", "<script  src = \"../repository/dhtmlx/locale/locale_es.js\" type = \"text/javascript\" charset = \"utf - 8\"></script >", false);
             }
@@ -1266,7 +1270,7 @@ namespace GUI.Pages
 
                     docItem.userNameCreated = _repoU.GetById(doc.CreatedBy).UserName;
 
-                    docItem.WebLink = "<a class='grid - document - link' href='" + getVirtualPathGantt() + "/Files/Documents/Activity/" + doc.FileName + "' target='_blank'>" + doc.DocumentName + "</a>";
+                    docItem.WebLink = "<a class='grid - document - link' href='" + getVirtualPathGantt() + "/Files/Documents/Activity/" + HttpUtility.HtmlAttributeEncode(doc.FileName) + "' target='_blank'>" + HttpUtility.HtmlEncode(doc.DocumentName) + "</a>";
 
                     taskDocuments.Add(docItem);
                 }
@@ -1809,14 +1813,14 @@ namespace GUI.Pages
 
         #region SaveReorderingModal
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static GUI.Helpers.AjaxData SaveReorderingModal(string parametar, string user)
         {
             GUI.Helpers.AjaxData info = new GUI.Helpers.AjaxData();
             ActivityRepository _repo = new ActivityRepository();
             UserRepository _repoUser = new UserRepository();
             bool countBool = true;
-            var korisnik = _repoUser.GetById(Int64.Parse(user));
+            var korisnik = _repoUser.GetById(GetSessionUser().Id);
             var parametri = parametar.Split(';');
 
             for (int i = 0; i < parametri.Length - 1; i++)
@@ -1859,7 +1863,7 @@ namespace GUI.Pages
 
 
         #region SaveActivityModal
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static GUI.Helpers.AjaxData SaveActivityModal(ActivityDto activity)
         {
             GUI.Helpers.AjaxData info = new GUI.Helpers.AjaxData();
@@ -1916,12 +1920,13 @@ namespace GUI.Pages
                     catch { userId = 0; }
                 }
             }
+            userId = GetSessionUser().Id;
             var user = _repoUser.GetById(userId);
 
             DateTime? startDate;
             DateTime? endDate;
             DateTime? solveDate;
-            if (activity.startDate != null || activity.startDate.ToString() != "")
+            if (activity.startDate != null && activity.startDate.ToString() != "")
             {
                 try
                 {
@@ -1930,7 +1935,7 @@ namespace GUI.Pages
                 catch { startDate = null; }
             }
             else { startDate = null; }
-            if (activity.endDate != null || activity.endDate.ToString() != "")
+            if (activity.endDate != null && activity.endDate.ToString() != "")
             {
                 try
                 {
@@ -1985,6 +1990,8 @@ namespace GUI.Pages
                 if (!BusinessLogicHelper.IsUserOnActivityOrHaveAPermission(activ, user))
                 {
                     info.Message += ";" + ProjectManagementUI.Error_PermissionForActivityEdit;
+                    info.Passed = false;
+                    return info;
                 }
                 isClosedMessageCheck = false;
             }
@@ -2102,7 +2109,7 @@ namespace GUI.Pages
             #endregion
 
             #region Parent Activity and Priority
-            if (((activity.autoValue != null && activity.autoValue != "") && (activity.autoValue != "0")) || (Convert.ToInt32(activity.autoValue) != 0))
+            if (((activity.autoValue != null && activity.autoValue != "") && (activity.autoValue != "0")) && (Convert.ToInt32(activity.autoValue) != 0))
             {
                 activ.ParentId = long.Parse(activity.autoValue);
             }
@@ -2143,12 +2150,12 @@ namespace GUI.Pages
             #endregion
             #region OrdinalNumber
             long num;
-            if (activ.ParentId == null)
+            if (activ.Id == 0 && activ.ParentId == null)
             {
                 num = _repo.GetNumberOfActivitiesOfTheSameLevel(activ.ProjectId, true);
                 activ.OrdinalNumber = Convert.ToInt32(num + 1);
             }
-            else
+            else if (activ.Id == 0)
             {
                 activ.OrdinalNumber = _repo.GetNextOrdinalNumber(activ.ParentId ?? 0);
             }
@@ -2357,7 +2364,7 @@ namespace GUI.Pages
         }
         #endregion
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static GUI.Helpers.AjaxData AddUserActivityModal(string useri)
         {
             GUI.Helpers.AjaxData info = new GUI.Helpers.AjaxData();
@@ -2390,6 +2397,7 @@ namespace GUI.Pages
                 }
             }
 
+            korisnik = GetSessionUser().Id;
             var user = _repoUser.GetById(korisnik);
 
             activ = _repo.GetById(Int64.Parse(parameters[2]));
@@ -2532,7 +2540,7 @@ namespace GUI.Pages
 
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static GUI.Helpers.AjaxData DeleteAktivityModal(string data)
         {
             GUI.Helpers.AjaxData info = new GUI.Helpers.AjaxData();
@@ -2587,6 +2595,7 @@ namespace GUI.Pages
                     korId = 0;
                 }
             }
+            korId = GetSessionUser().Id;
             var korisnik = _repoUser.GetById(korId);
             var process = _repo.GetById(tId);
             List<Activity> child = new List<Activity>();
@@ -2696,7 +2705,7 @@ namespace GUI.Pages
         }
         #region saveActivityComments
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static GUI.Helpers.AjaxData SaveActivityComments(CommentsDto comments)
         {
             GUI.Helpers.AjaxData info = new GUI.Helpers.AjaxData();
@@ -2765,6 +2774,7 @@ namespace GUI.Pages
             }
 
             var process = _repo.GetById(tId);
+            korId = GetSessionUser().Id;
             var korisnik = _repoUser.GetById(korId);
             var projectNew = _repoproject.GetById(process.ProjectId);
 
@@ -2967,7 +2977,7 @@ namespace GUI.Pages
 
 
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static GUI.Helpers.AjaxData SaveActivityDocument(string data)
         {
             GUI.Helpers.AjaxData info = new GUI.Helpers.AjaxData();
@@ -3050,6 +3060,7 @@ namespace GUI.Pages
             #endregion
 
             var process = _repo.GetById(tId);
+            korId = GetSessionUser().Id;
             var korisnik = _repoUser.GetById(korId);
 
 
@@ -3065,6 +3076,7 @@ namespace GUI.Pages
             {
                 try
                 {
+                    string copyError = null;
                     if (filesNames != null && filesNames.Length > 0)
                     {
 
@@ -3110,16 +3122,17 @@ namespace GUI.Pages
                                         }
                                         catch (Exception ex)//ukoliko ne može da se kopira nastavlja se dalje
                                         {
-                                            info.Passed = true;
+                                            info.Passed = false;
                                             info.Message = ex.ToString() + ";" + newFilePath + ";" + processingPath;
+                                            copyError = info.Message;
                                         }
                                     }
                                 }
                             }
                         }
                     }
-                    info.Passed = true;
-                    info.Message = ProjectManagementUI.Common_SaveSuccess;
+                    info.Passed = copyError == null;
+                    info.Message = copyError ?? ProjectManagementUI.Common_SaveSuccess;
 
 
 
@@ -3386,7 +3399,7 @@ namespace GUI.Pages
         /// </summary>
         /// <param name="task"></param>
         /// <returns></returns>
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static GUI.Helpers.AjaxData UpdateActivities(string task)
         {
             // create an instance of the data transfer object
@@ -3497,13 +3510,16 @@ namespace GUI.Pages
                 {
                     try
                     {
-                        new GenericRepository<Activity>(LogKorisnik).Save(current_activity);
+                        new GenericRepository<Activity>(GetSessionUser()).Save(current_activity);
                         scope.Complete();
                     }
                     catch (Exception exc)
                     {
                         scope.Dispose();
                         Logger.LogException(exc);
+                        info.Passed = false;
+                        info.Message = ProjectManagementUI.Common_SaveError;
+                        return info;
                     }
                 }
 
@@ -3560,7 +3576,7 @@ namespace GUI.Pages
         /// </summary>
         /// <param name="task"></param>
         /// <returns></returns>
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static GUI.Helpers.AjaxData InsertActivities(string task)
         {
             GUI.Helpers.AjaxData info = new GUI.Helpers.AjaxData();
@@ -3673,13 +3689,16 @@ namespace GUI.Pages
                 {
                     try
                     {
-                        new GenericRepository<Activity>(LogKorisnik).Save(current_activity);
+                        new GenericRepository<Activity>(GetSessionUser()).Save(current_activity);
                         scope.Complete();
                     }
                     catch (Exception exc)
                     {
                         scope.Dispose();
                         Logger.LogException(exc);
+                        info.Passed = false;
+                        info.Message = ProjectManagementUI.Common_SaveError;
+                        return info;
                     }
                 }
 
@@ -3703,7 +3722,7 @@ namespace GUI.Pages
             return info;
         }
         #region links
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static GUI.Helpers.AjaxData InsertLink(string link)
         {
             GUI.Helpers.AjaxData info = new GUI.Helpers.AjaxData();
@@ -3722,18 +3741,21 @@ namespace GUI.Pages
                 preproc.ActivityId = Int64.Parse(arr[3]);
                 preproc.ReferingActivityId = Int64.Parse(arr[5]);
                 preproc.DateCreated = DateTime.Now;
-                preproc.CreatedBy = LogKorisnik.Id;
+                preproc.CreatedBy = GetSessionUser().Id;
                 using (TransactionScope scope = new TransactionScope())
                 {
                     try
                     {
-                        new GenericRepository<ActivityPreprocess>(LogKorisnik).Save(preproc);
+                        new GenericRepository<ActivityPreprocess>(GetSessionUser()).Save(preproc);
                         scope.Complete();
                     }
                     catch (Exception exc)
                     {
                         scope.Dispose();
                         Logger.LogException(exc);
+                        info.Passed = false;
+                        info.Message = ProjectManagementUI.Common_SaveError;
+                        return info;
                     }
                 }
 
@@ -3743,7 +3765,7 @@ namespace GUI.Pages
 
             return info;
         }
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static GUI.Helpers.AjaxData UpdateLink(string link)
         {
             GUI.Helpers.AjaxData info = new GUI.Helpers.AjaxData();
@@ -3760,18 +3782,21 @@ namespace GUI.Pages
                 preproc.ActivityId = Int64.Parse(arr[3]);
                 preproc.ReferingActivityId = Int64.Parse(arr[5]);
                 preproc.DateCreated = DateTime.Now;
-                preproc.CreatedBy = LogKorisnik.Id;
+                preproc.CreatedBy = GetSessionUser().Id;
                 using (TransactionScope scope = new TransactionScope())
                 {
                     try
                     {
-                        new GenericRepository<ActivityPreprocess>(LogKorisnik).Save(preproc);
+                        new GenericRepository<ActivityPreprocess>(GetSessionUser()).Save(preproc);
                         scope.Complete();
                     }
                     catch (Exception exc)
                     {
                         scope.Dispose();
                         Logger.LogException(exc);
+                        info.Passed = false;
+                        info.Message = ProjectManagementUI.Common_SaveError;
+                        return info;
                     }
                 }
 
@@ -3803,7 +3828,7 @@ namespace GUI.Pages
         #endregion
         #region Delete Users from activity
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static GUI.Helpers.AjaxData DeleteUserFromActivity(string parametri)
         {
 
@@ -3823,7 +3848,7 @@ namespace GUI.Pages
             Project projectNew = new Project();
             UserRepository _repoUser = new UserRepository();
             projectNew = _repoProj.GetById(parametarTreci);
-            User currAdder = _repoUser.GetById(parametarCetvrti);
+            User currAdder = _repoUser.GetById(GetSessionUser().Id);
 
 
 
@@ -3923,7 +3948,7 @@ namespace GUI.Pages
         #endregion
         #region Saving activity resources
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static GUI.Helpers.AjaxData SaveActivityResourceModal(ResourceDto resource)
         {
             GUI.Helpers.AjaxData info = new GUI.Helpers.AjaxData();
@@ -4090,6 +4115,7 @@ namespace GUI.Pages
                     { }
                 }
 
+                korisnik = GetSessionUser().Id;
                 var korisniklogovan = _repoUser.GetById(korisnik);
                 _activ = _repo.GetById(taskid);
 
@@ -4636,6 +4662,11 @@ namespace GUI.Pages
             {
                 rcbBlah.FindItemByText("All").Checked = true;
             }
+        }
+
+        private static User GetSessionUser()
+        {
+            return HttpContext.Current.Session["CurrentUser"] as User;
         }
 
         public static String getVirtualPathGantt()
