@@ -101,6 +101,7 @@ namespace GUI.Pages
             }
             else
             {
+                activity = repo.GetById(long.Parse(hdnId.Value));
                 if (currentProject != null && activity != null && activity.Project != null)
                 {
                     if (currentProject.DeactivationDate != null)
@@ -195,6 +196,8 @@ namespace GUI.Pages
                             return;
                         }
                         NewActivity = false;
+                        IsFinishedPreviousState = activityOriginal.IsClosed;
+                        SolvedPreviousState = activityOriginal.SolveDate;
                     }
 
                     activityOriginal.UpdatedBy = LoggedUser.Id;
@@ -461,6 +464,8 @@ namespace GUI.Pages
                         {
                             scope.Dispose();
                             Logger.LogException(ex);
+                            f = false;
+                            ShowPopup(ProjectManagementUI.Common_SaveError, true);
                         }
                     }
 
