@@ -295,10 +295,10 @@ namespace GUI.Pages
                 foreach (ActivityDocumentNote document in documentNote)
                 {
                     filesInfo.Append("<a class='grid-document-link' href='" + this.getVirtualPath()
-                        + "/Files/Documents/Task/" + document.FileName + "' target=_blank>"
-                        + document.DocumentName + "</a>");
+                        + "/Files/Documents/Task/" + HttpUtility.HtmlAttributeEncode(document.FileName) + "' target=_blank>"
+                        + HttpUtility.HtmlEncode(document.DocumentName) + "</a>");
 
-                    filesInfo.Append(" | " + document.Description + "<br />");
+                    filesInfo.Append(" | " + HttpUtility.HtmlEncode(document.Description) + "<br />");
                 }
 
                 ActivityUpdate update = e.Item.DataItem as ActivityUpdate;
