@@ -108,7 +108,7 @@ namespace GUI.Pages
                                 #region Messages
                                 Message newMessage = new Message();
                                 newMessage.ProjectId = currentProject.Id;
-                                newMessage.Url = URL.GetVirtualPathFull() + "/Pages/Project.aspx?aid=" + activity.Id.ToString() + "&pId=" + activity.ProjectId.ToString();
+                                newMessage.Url = URL.GetVirtualPathFull() + "/Pages/Project.aspx?aid=" + requestedActivity.Id.ToString() + "&pId=" + requestedActivity.ProjectId.ToString();
                                 newMessage.Type = (int)Enums.MessageType.Reminder;
                                 newMessage.Title = currentProject.Name;
                                 newMessage.MessagePriority = (int)Enums.MessagePriority.High;
@@ -259,7 +259,7 @@ namespace GUI.Pages
                             newMessageN.Type = (int)Enums.MessageType.Reminder;
                             newMessageN.Title = activity.Name;
                             newMessageN.MessagePriority = (int)Enums.MessagePriority.High;
-                            newMessageN.Body = GUI.Helpers.MessageHelper.GetNotificationBody(LoggedUser.Name, ProjectManagementUI.Activity_AddedNoteTo, newMessageN.Url, this.activity.Name, string.Empty);
+                            newMessageN.Body = GUI.Helpers.MessageHelper.GetNotificationBody(LoggedUser.Name, ProjectManagementUI.Activity_AddedNoteTo, newMessageN.Url, activity.Name, string.Empty);
                             new GenericRepository<Message>(LoggedUser).Save(newMessageN);
 
                             if (addedUser != LoggedUser)
@@ -281,7 +281,7 @@ namespace GUI.Pages
                             newMessage.Type = (int)Enums.MessageType.Reminder;
                             newMessage.Title = currentProject.Name + " - " + activity.Name;
                             newMessage.MessagePriority = (int)Enums.MessagePriority.High;
-                            newMessage.Body = GUI.Helpers.MessageHelper.GetMessageBody(LoggedUser.Name, ProjectManagementUI.Activity_AddedYouOnActivity, newMessage.Url, this.activity.Name, activity.Name);
+                            newMessage.Body = GUI.Helpers.MessageHelper.GetMessageBody(LoggedUser.Name, ProjectManagementUI.Activity_AddedYouOnActivity, newMessage.Url, activity.Name, activity.Name);
 
                             var messageBody = newMessage.Body;
                             var messageTitle = newMessage.Title;
