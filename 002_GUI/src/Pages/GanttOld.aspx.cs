@@ -52,13 +52,18 @@ namespace GUI.Pages
                 {
                     RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                 }
+                else if (currentProject.DeactivationDate != null)
+                {
+                    RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectDeactivated + "&deac=1");
+                }
             }
             else
             {
-                if (currentProject.Id == 0)
+                if (currentProject == null || currentProject.Id == 0)
                 {
                     Logger.LogException(new Exception(Resources.ProjectManagementUI.error_project_pages_unavailable));
                     RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectMustBeSelected);
+                    return;
                 }
                 if (currentProject.DeactivationDate != null)
                 {
@@ -139,6 +144,35 @@ namespace GUI.Pages
         public static string srednjiprioritet = String.Empty;
         public static string nerasporedjen = String.Empty;
 
+        private static ProjectManagement.Model.EntityDataModel.User GetLogKorisnik()
+        {
+            return HttpContext.Current.Session["CurrentUser"] as ProjectManagement.Model.EntityDataModel.User;
+        }
+
+        private static string GetLabel(string name)
+        {
+            object lang = HttpContext.Current.Session["lang"];
+            CultureInfo culture = lang != null ? new CultureInfo(lang.ToString()) : CultureInfo.CurrentUICulture;
+            return Resources.ProjectManagementUI.ResourceManager.GetString(name, culture);
+        }
+
+        private static bool CanAccessProject(long projectId)
+        {
+            ProjectManagement.Model.EntityDataModel.User user = GetLogKorisnik();
+            ProjectRepository repoProject = new ProjectRepository();
+            Project project = repoProject.GetById(projectId);
+            if (user == null || project == null)
+                return false;
+            bool isMember = repoProject.GetUserBelongsProjectById(user.Id, projectId);
+            return isMember || (!project.IsPrivate && user.RoleId != 7);
+        }
+
+        private static bool CanAccessActivity(long activityId)
+        {
+            Activity activity = new ActivityRepository().GetById(activityId);
+            return activity != null && CanAccessProject(activity.ProjectId);
+        }
+
 
         void LoadrcbBlah_combo(Int64 prId)
         {
@@ -149,7 +183,7 @@ namespace GUI.Pages
             rcbBlah.DataTextField = "Name";
             rcbBlah.DataBind();
 
-            rcbBlah.Items.Insert(0, new RadComboBoxItem(nerasporedjen , nerasporedjen));
+            rcbBlah.Items.Insert(0, new RadComboBoxItem(Resources.ProjectManagementUI.Common_Unassigned, Resources.ProjectManagementUI.Common_Unassigned));
 
             if (Session["lang"].ToString() == "de-DE")
                 rcbBlah.Items.Insert(0, new RadComboBoxItem("Alles", "0"));
@@ -193,6 +227,10 @@ namespace GUI.Pages
         public static AjaxData GetActivities(string project)
         {
             AjaxData result = new AjaxData();
+            string visokprioritet = GetLabel("Common_High1");
+            string nizakprioritet = GetLabel("Common_Low");
+            string srednjiprioritet = GetLabel("Common_Medium");
+            string nerasporedjen = GetLabel("Common_Unassigned");
             ActivityRepository repo = new ActivityRepository();
             ProjectRepository repoProject = new ProjectRepository();
 
@@ -242,7 +280,7 @@ namespace GUI.Pages
                 project_number = 0;
             }
 
-            if (project_number > 0)
+            if (project_number > 0 && CanAccessProject(project_number))
             {
 
                 List<Activity> all_activities = repo.GetAllActiveByProjectId(project_number, false);
@@ -412,6 +450,7 @@ namespace GUI.Pages
         public static AjaxData UpdateActivities(string task)
         {
             AjaxData result = new AjaxData();
+            ProjectManagement.Model.EntityDataModel.User LogKorisnik = GetLogKorisnik();
             ActivityRepository repo = new ActivityRepository();
             ProjectRepository repoProject = new ProjectRepository();
             UserRepository repoUser = new UserRepository();
@@ -426,7 +465,7 @@ namespace GUI.Pages
             long projectid = long.Parse(parsedTask[19]);
             Project project = repoProject.GetById(projectid);
 
-            if (activity != null)
+            if (activity != null && CanAccessProject(activity.ProjectId) && CanAccessProject(projectid))
             {
 
                 //updating fields of activity
@@ -490,7 +529,9 @@ namespace GUI.Pages
                     {
                         scope.Dispose();
                         Logger.LogException(err);
-
+                        result.Passed = false;
+                        result.Message = "Error";
+                        return result;
                     }
                 }
 
@@ -511,6 +552,12 @@ namespace GUI.Pages
 
            
             Activity activity = repo.GetById(taskId);
+            if (activity == null || !CanAccessProject(activity.ProjectId))
+            {
+                result.Passed = false;
+                result.Message = "Error";
+                return result;
+            }
             List<Activity> list1 = repo.GetChildActivities(activity.Id);
             int brojac = list1.Count;
 
@@ -537,6 +584,7 @@ namespace GUI.Pages
         public static AjaxData InsertActivities(string task)
         {
             AjaxData result = new AjaxData();
+            ProjectManagement.Model.EntityDataModel.User LogKorisnik = GetLogKorisnik();
             ActivityRepository repo = new ActivityRepository();
             ProjectRepository repoProject = new ProjectRepository();
             UserRepository repoUser = new UserRepository();
@@ -549,7 +597,7 @@ namespace GUI.Pages
            
             Project project = repoProject.GetById(long.Parse(parsedTask[19]));
            
-            if (activity == null)
+            if (activity == null && CanAccessProject(long.Parse(parsedTask[19])))
             {
                 activity = new Activity();
                 activity.Name = parsedTask[3];
@@ -639,6 +687,13 @@ namespace GUI.Pages
 
 
 
+                if (activity.Id == 0)
+                {
+                    result.Passed = false;
+                    result.Message = "Error";
+                    return result;
+                }
+
                 //add assigned activity for user
                 Activity activity1 = repo.GetById(activity.Id);
                 string allUsers = String.Empty;
@@ -669,6 +724,7 @@ namespace GUI.Pages
         public static AjaxData InsertLink(string link)
         {
             AjaxData result = new AjaxData();
+            ProjectManagement.Model.EntityDataModel.User LogKorisnik = GetLogKorisnik();
             ActivityRepository repo = new ActivityRepository();
             ProjectRepository repoProject = new ProjectRepository();
             UserRepository repoUser = new UserRepository();
@@ -679,7 +735,7 @@ namespace GUI.Pages
             long ID = long.Parse(parsedLink[1]);
             ActivityPreprocess process = repo.GetPreprocessById(ID);
 
-            if (process == null)
+            if (process == null && CanAccessActivity(long.Parse(parsedLink[3])) && CanAccessActivity(long.Parse(parsedLink[5])))
             {
                 process = new ActivityPreprocess();
                 process.PreprocessType = Int32.Parse(parsedLink[7]);
@@ -722,6 +778,7 @@ namespace GUI.Pages
         public static AjaxData UpdateLink(string link)
         {
             AjaxData result = new AjaxData();
+            ProjectManagement.Model.EntityDataModel.User LogKorisnik = GetLogKorisnik();
             ActivityRepository repo = new ActivityRepository();
             ProjectRepository repoProject = new ProjectRepository();
             UserRepository repoUser = new UserRepository();
@@ -732,7 +789,7 @@ namespace GUI.Pages
             long ID = long.Parse(parsedLink[1]);
             ActivityPreprocess process = repo.GetPreprocessById(ID);
 
-            if (process != null)
+            if (process != null && CanAccessActivity(process.ActivityId) && CanAccessActivity(long.Parse(parsedLink[3])) && CanAccessActivity(long.Parse(parsedLink[5])))
             {
                 process.PreprocessType = Int32.Parse(parsedLink[7]);
 
@@ -779,7 +836,7 @@ namespace GUI.Pages
 
             ActivityPreprocess pre = new ActivityPreprocess();
             pre = repo.GetPreprocessById(linkId);
-            if(pre != null)
+            if(pre != null && CanAccessActivity(pre.ActivityId))
             {
                 repo.DeactivatePreprocesss(linkId);
 
