@@ -52,7 +52,8 @@ namespace GUI.Pages
             {
                 if (!String.IsNullOrEmpty(Request.QueryString["aid"]))
                 {
-                    List<Activity> activities = repo.GetChildActivities(Int64.Parse(Request.QueryString["aid"]));
+                    Activity parentActivity = repo.GetById(Int64.Parse(Request.QueryString["aid"]));
+                    List<Activity> activities = parentActivity != null && parentActivity.ProjectId == currentProject.Id ? repo.GetChildActivities(parentActivity.Id) : null;
 
                     if (activities != null && activities.Count > 0)
                     {
