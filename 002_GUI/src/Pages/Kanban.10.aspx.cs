@@ -291,21 +291,7 @@ namespace GUI.Pages
                 {
                     if (projSettings.Count > 0)
                     {
-                        using (TransactionScope ts = new TransactionScope())
-                        {
-                            try
-                            {
-                                foreach (var pass in projSettings)
-                                {
-                                    pass.kanbanrowId = RowByNameNovi.Id;
-                                    GenericRepository<TelEntities.KanbanProjectSetting> gg = new GenericRepository<TelEntities.KanbanProjectSetting>();
-                                    gg.Save(pass);
-                                }
-                                ts.Complete();
-                            }
-                            catch (Exception ex) { ts.Dispose(); }
-
-                        }
+                        repo.DeleteRowProjectSettings(Convert.ToInt64(value.projekatId), staraKolonaRed.Id);
                     }
 
                 }
@@ -458,7 +444,7 @@ namespace GUI.Pages
                         {
                             if (item.kanbanrowId == row.Id && row.Id > 0)
                             {
-                                item.ColumnOrdinalNumber = prNo.index;
+                                item.RowOrdinalNumber = prNo.index;
                                 repo.Save();
                             }
                         }
