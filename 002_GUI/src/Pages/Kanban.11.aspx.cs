@@ -351,7 +351,7 @@ namespace GUI.Pages
                     d.userNameCreated = userRepo.GetById(item.CreatedBy).UserName;
 
                     string documentUrl = Gantt.getVirtualPathGantt() + "/Files/Documents/Activity/" + item.FileName;
-                    string linkDocument = "<a class='grid - document - link' href='" + documentUrl + "' target='_blank'>" + item.DocumentName + "</a>";
+                    string linkDocument = "<a class='grid - document - link' href='" + System.Net.WebUtility.HtmlEncode(documentUrl) + "' target='_blank'>" + System.Net.WebUtility.HtmlEncode(item.DocumentName) + "</a>";
                     d.WebLink = linkDocument;
 
                     all.Add(d);
@@ -867,7 +867,7 @@ namespace GUI.Pages
             }
             else
             {
-                ajaxData.Passed = true;
+                ajaxData.Passed = false;
                 ajaxData.Message = Resources.ProjectManagementUI.Common_Error;
 
             }
