@@ -88,7 +88,7 @@ namespace GUI.Pages
 			DateTime? startDate = null;
 			DateTime? endDate = null;
 			DateTime? solveDate = null;
-			if (activity.startDate != null || activity.startDate.ToString() != "")
+			if (activity.startDate != null && activity.startDate.ToString() != "")
 			{
 				try
 				{
@@ -100,7 +100,7 @@ namespace GUI.Pages
 				}
 			}
 			else { startDate = (DateTime?)null; }
-			if (activity.endDate != null || activity.endDate.ToString() != "")
+			if (activity.endDate != null && activity.endDate.ToString() != "")
 			{
 				try
 				{
@@ -167,6 +167,12 @@ namespace GUI.Pages
 			}
 
 			#endregion
+
+			if (toReturn.Message != "")
+			{
+				toReturn.Passed = false;
+				return toReturn;
+			}
 
 			activityFind.DateUpdated = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
 			activityFind.UpdatedBy = currentUser.Id;
@@ -253,7 +259,7 @@ namespace GUI.Pages
 				}
 			}
 
-			if ((activity.autoValue != null && activity.autoValue != "" && activity.autoValue != "0") || Convert.ToInt32(activity.autoValue) != 0)
+			if ((activity.autoValue != null && activity.autoValue != "" && activity.autoValue != "0") && Convert.ToInt32(activity.autoValue) != 0)
 			{
 				activityFind.ParentId = long.Parse(activity.autoValue);
 
@@ -284,12 +290,12 @@ namespace GUI.Pages
 			}
 
 			#region ordinalna numeracija aktivnosti
-			if (activityFind.ParentId == null)
+			if (messageFlagForNewActivity && activityFind.ParentId == null)
 			{
 				var activityNumberTopLevel = _activityRepository.GetNumberOfActivitiesOfTheSameLevel(activityFind.ProjectId, true);
 				activityFind.OrdinalNumber = Convert.ToInt32(activityNumberTopLevel + 1);
 			}
-			else
+			else if (messageFlagForNewActivity)
 			{
 				activityFind.OrdinalNumber = Convert.ToInt32(_activityRepository.GetNextOrdinalNumber(activityFind.ParentId ?? 0));
 			}
@@ -354,7 +360,7 @@ namespace GUI.Pages
 
 							List<string> usersToSend = new List<string>();
 							string stringMail = "";
-							for (int i = 0; i < userids.Length - 1; i++)
+							for (int i = 0; i < userids.Length; i++)
 							{
 								if (!string.IsNullOrEmpty(userids[i]))
 								{
@@ -485,8 +491,8 @@ namespace GUI.Pages
 			}
 			else if ((toReturn.Message != "") && (result))
 			{
-				toReturn.Passed = true;
-				toReturn.Message = Resources.ProjectManagementUI.Common_SaveSuccess + "|" + activityFind.Id;
+				toReturn.Passed = false;
+				toReturn.Message = Resources.ProjectManagementUI.Common_Error;
 			}
 			else
 			{
@@ -788,7 +794,7 @@ namespace GUI.Pages
 			}
 			catch
 			{
-				toReturn.Passed = true;
+				toReturn.Passed = false;
 				toReturn.Message = Resources.ProjectManagementUI.Common_SaveError;
 			}
 			#endregion
