@@ -53,6 +53,13 @@ namespace Tests.Gui
             return new HttpClient().PostAsync(new Uri(Browser.Site, "Pages/" + page + ".aspx/" + method), content).Result.Content.ReadAsStringAsync().Result;
         }
 
+        /// <summary>Calls a web method as the user of the browser's session (the methods that record who acted).</summary>
+        static string Call(Browser browser, string page, string method, string json)
+        {
+            var request = new HttpRequestMessage(HttpMethod.Post, new Uri(Browser.Site, "Pages/" + page + ".aspx/" + method)) { Content = new StringContent(json, Encoding.UTF8, "application/json") };
+            return browser.Send(request).Html;
+        }
+
         static object Scalar(string sql, params object[] args) => Db.Scalar(sql, args);
 
         static long Count(string sql, params object[] args) => Convert.ToInt64(Db.Scalar(sql, args));
@@ -232,9 +239,11 @@ namespace Tests.Gui
             Assert.Contains("Pour the slab", Call("Kanban", "GetActivitiesById", "{\"taskId\":\"" + card + "\"}"));
 
             // a team member added and removed
+            var board = new Browser();
+            board.Get("Pages/Kanban.aspx?pid=" + project);
             Call("Kanban", "AddUserActivityModal", "{\"useri\":\"" + member + "-;1;" + card + "\"}");
             Assert.Contains("boardmember12", Call("Kanban", "GetGridUsersData", "{\"task\":" + card + "}"));
-            Call("Kanban", "DeleteUserFromActivity", "{\"parametri\":\"" + member + ";" + card + ";" + project + ";1\"}");
+            Call(board, "Kanban", "DeleteUserFromActivity", "{\"parametri\":\"" + member + ";" + card + ";" + project + ";1\"}");
             Assert.Equal(0L, Count("SELECT COUNT(*) FROM `ActivityUser` WHERE `ActivityId` = @p0", card));
 
             // a comment with a file sent ahead, listed with its file and deleted
@@ -244,7 +253,7 @@ namespace Tests.Gui
             var request = new HttpRequestMessage(HttpMethod.Post, new Uri(Browser.Site, "Telerik.Web.UI.WebResource.axd?type=rau")) { Content = upload };
             request.Headers.Add("Cookie", "TestUser=admin");
             Assert.Contains("slab.txt", client.SendAsync(request).Result.Content.ReadAsStringAsync().Result);
-            Call("Kanban", "SaveActivityComments", "{\"comments\":{\"actId\":" + card + ",\"user\":1,\"komentar\":\"Formwork is ready\",\"notificationDto\":{\"usersDto\":[],\"message\":\"Formwork is ready\"},"
+            Call(board, "Kanban", "SaveActivityComments", "{\"comments\":{\"actId\":" + card + ",\"user\":1,\"komentar\":\"Formwork is ready\",\"notificationDto\":{\"usersDto\":[],\"message\":\"Formwork is ready\"},"
                 + "\"language\":\"2\",\"languageCode\":\"en-US\",\"filenamesDto\":[{\"fileName\":\"slab.txt\",\"fileDesc\":\"Plan\"}],\"virthPath\":\"\"}}");
             long comment = Convert.ToInt64(Scalar("SELECT `Id` FROM `ActivityUpdate` WHERE `ActivityId` = @p0", card));
             string comments = Call("Kanban", "GetCommentsData", "{\"parametar\":\"" + card + ";1\"}");

@@ -22,7 +22,7 @@ namespace GUI.Pages
 {
     public partial class Kanban : Shared.BasePage
     {
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static AjaxData SaveActivityComments(CommentsDto comments)
         {
             AjaxData aj = new AjaxData();
@@ -37,7 +37,7 @@ namespace GUI.Pages
             string comment = "";
             string path = "";
             string virthPath = "";
-            var filenamesDescDto = comments.filenamesDto.ToDictionary(f => f.fileName, f => f.fileDesc);
+            var filenamesDescDto = comments.filenamesDto?.GroupBy(f => f.fileName).ToDictionary(g => g.Key, g => g.First().fileDesc);
             if (comments.actId.ToString() != "")
             {
                 try
@@ -86,6 +86,8 @@ namespace GUI.Pages
                     comment = "";
                 }
             }
+
+            userId = GetSessionUser().Id;
 
             Activity activity = actRepo.GetById(actId);
             User user = userRepo.GetById(userId);
@@ -146,8 +148,11 @@ namespace GUI.Pages
                         }
                     }
 
-                    aj.Passed = true;
-                    aj.Message = Resources.ProjectManagementUI.Common_SaveSuccess;
+                    if (aj.Message == "")
+                    {
+                        aj.Passed = true;
+                        aj.Message = Resources.ProjectManagementUI.Common_SaveSuccess;
+                    }
                     scope.Complete();
                 }
                 catch (Exception ex)
@@ -155,7 +160,6 @@ namespace GUI.Pages
                     Logger.LogException(ex);
                     aj.Passed = false;
                     aj.Message = Resources.ProjectManagementUI.Common_SaveError;
-                    scope.Complete();
                 }
             }
 
@@ -197,7 +201,7 @@ namespace GUI.Pages
                 string tit = m1.Title;
                 List<string> tos = new List<string>();
                 string allcc = "";
-                for(int i = 0; i < usrIds.Length - 1; i++)
+                for(int i = 0; i < usrIds.Length; i++)
                 {
                     if (!string.IsNullOrEmpty(usrIds[i]))
                     {
@@ -373,8 +377,9 @@ namespace GUI.Pages
                                         }
                                         catch(Exception e)
                                         {
-                                            aj.Passed = true;
+                                            aj.Passed = false;
                                             aj.Message = e + ";" + destFile + ";" + tempPath;
+                                            throw;
                                         }
                                     }
                                 }
@@ -391,7 +396,6 @@ namespace GUI.Pages
                     Logger.LogException(ex);
                     aj.Passed = false;
                     aj.Message = Resources.ProjectManagementUI.Common_SaveError;
-                    scope.Complete();
                 }
             }
 
@@ -616,7 +620,7 @@ namespace GUI.Pages
             return aj;
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static AjaxData UpdateActivities(string task)
         {
             AjaxData aj = new AjaxData();
@@ -700,13 +704,16 @@ namespace GUI.Pages
                 {
                     try
                     {
-                        new GenericRepository<Activity>(LogKorisnik).Save(act);
+                        new GenericRepository<Activity>(GetSessionUser()).Save(act);
                         scope.Complete();
                     }
                     catch (Exception ex)
                     {
                         scope.Dispose();
                         Logger.LogException(ex);
+                        aj.Passed = false;
+                        aj.Message = Resources.ProjectManagementUI.Common_SaveError;
+                        return aj;
                     }
                 }
                 aj.Passed = true;
@@ -746,7 +753,7 @@ namespace GUI.Pages
             return aj;
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static AjaxData InsertActivities(string task)
         {
             AjaxData aj = new AjaxData();
@@ -784,7 +791,7 @@ namespace GUI.Pages
                 act.CurrencyId = !string.IsNullOrEmpty(calcualtedProjectProgress) ? 1L : (long)proj.CurrencyId;
 
                 act.WorkingFund = 0;
-                if (Convert.ToInt32(taskparse[7]) == 0)
+                if (string.IsNullOrEmpty(taskparse[7]) || Convert.ToDouble(taskparse[7]) == 0)
                     act.IsMilestone = true;
                 else
                     act.IsMilestone = false;
@@ -792,7 +799,7 @@ namespace GUI.Pages
                 if (!string.IsNullOrEmpty(taskparse[11]))
                 {
                     var progress = taskparse[11].Replace(",", ".");
-                    act.Progress = Convert.ToInt32(Convert.ToDecimal(taskparse[11]) * 100);
+                    act.Progress = Convert.ToInt32(Convert.ToDecimal(progress, CultureInfo.InvariantCulture) * 100);
                 }
                 else
                 {
@@ -837,13 +844,16 @@ namespace GUI.Pages
                 {
                     try
                     {
-                        new GenericRepository<Activity>(LogKorisnik).Save(act);
+                        new GenericRepository<Activity>(GetSessionUser()).Save(act);
                         scope.Complete();
                     }
                     catch (Exception ex)
                     {
                         scope.Dispose();
                         Logger.LogException(ex);
+                        aj.Passed = false;
+                        aj.Message = Resources.ProjectManagementUI.Common_SaveError;
+                        return aj;
                     }
                 }
 
@@ -867,7 +877,7 @@ namespace GUI.Pages
             return aj;
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static AjaxData InsertLink(string link)
         {
             AjaxData aj = new AjaxData();
@@ -887,13 +897,13 @@ namespace GUI.Pages
                 actprep.ActivityId = long.Parse(linkparse[3]);
                 actprep.ReferingActivityId = long.Parse(linkparse[5]);
                 actprep.DateCreated = DateTime.Now;
-                actprep.CreatedBy = LogKorisnik.Id;
+                actprep.CreatedBy = GetSessionUser().Id;
 
                 using (TransactionScope scope = new TransactionScope())
                 {
                     try
                     {
-                        new GenericRepository<ActivityPreprocess>(LogKorisnik).Save(actprep);
+                        new GenericRepository<ActivityPreprocess>(GetSessionUser()).Save(actprep);
                         scope.Complete();
                     }
                     catch (Exception ex)
@@ -908,6 +918,11 @@ namespace GUI.Pages
             }
 
             return aj;
+        }
+
+        private static User GetSessionUser()
+        {
+            return HttpContext.Current.Session["CurrentUser"] as User;
         }
          
     }
