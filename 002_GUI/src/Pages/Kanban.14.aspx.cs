@@ -21,7 +21,7 @@ namespace GUI.Pages
     public partial class Kanban : BasePage
     {
         #region Web methods
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static AjaxData UpdateLink(string link)
         {
             AjaxData ajaxData = new AjaxData();
@@ -37,12 +37,12 @@ namespace GUI.Pages
                 preprocess.ActivityId = long.Parse(words[3]);
                 preprocess.ReferingActivityId = long.Parse(words[5]);
                 preprocess.DateCreated = DateTime.Now;
-                preprocess.CreatedBy = LogKorisnik.Id;
+                preprocess.CreatedBy = GetSessionUser().Id;
                 using (var scope = new TransactionScope())
                 {
                     try
                     {
-                        GenericRepository<ActivityPreprocess> repo = new GenericRepository<ActivityPreprocess>(LogKorisnik);
+                        GenericRepository<ActivityPreprocess> repo = new GenericRepository<ActivityPreprocess>(GetSessionUser());
                         repo.Save(preprocess);
                         scope.Complete();
                     }
@@ -50,6 +50,8 @@ namespace GUI.Pages
                     {
                         scope.Dispose();
                         Utilities.IO.Logger.LogException(ex);
+                        ajaxData.Passed = false;
+                        return ajaxData;
                     }
                 }
                 ajaxData.Passed = true;
@@ -73,7 +75,7 @@ namespace GUI.Pages
             }
             return ajaxData;
         }
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static AjaxData DeleteUserFromActivity(string parametri)
         {
             String[] niz = parametri.Split(';');
@@ -90,7 +92,7 @@ namespace GUI.Pages
             Project p = new Project();
             UserRepository repousers = new UserRepository();
             p = repoProj.GetById(projectId);
-            User user = repousers.GetById(actioner);
+            User user = repousers.GetById(GetSessionUser().Id);
             try
             {
                 repoAct.DeleteActivityUser(UserIdChange, a.Id);
@@ -169,7 +171,7 @@ namespace GUI.Pages
             }
             return ajaxData;
         }
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static AjaxData SaveActivityResourceModal(ResourceDto resource)
         {
             AjaxData ajaxData = new AjaxData();
@@ -309,7 +311,7 @@ namespace GUI.Pages
                     {
                     }
                 }
-                User user = repoUser.GetById((long)UserIdChange);
+                User user = repoUser.GetById(GetSessionUser().Id);
                 a = repoActivity.GetById(ActivityIdChange);
                 if(!BusinessLogicHelper.IsUserOnActivityOrHaveAPermission(a, user))
                 {
@@ -354,14 +356,14 @@ namespace GUI.Pages
                                 activityResource.ValueResource = projectResource.value;
                                 if (resource.language == "2" || resource.language == "3" || resource.language == "4" || resource.language == "8")
                                 {
-                                    activityResource.Cost = decimal.Parse(resource.costs.ToString(), new NumberFormatInfo() { NumberDecimalSeparator = "." });
-                                    activityResource.Amount = decimal.Parse(resource.amount.ToString(), new NumberFormatInfo() { NumberDecimalSeparator = "." });
+                                    activityResource.Cost = CostDec;
+                                    activityResource.Amount = AmoutDec;
                                     activityResource.UnitPrice = decimal.Parse(projectResource.cost.ToString(), new NumberFormatInfo() { NumberDecimalSeparator = "." });
                                 }
                                 else
                                 {
-                                    activityResource.Cost = decimal.Parse(resource.costs.ToString().Replace(',', '.'), new NumberFormatInfo() { NumberDecimalSeparator = "." });
-                                    activityResource.Amount = decimal.Parse(resource.amount.ToString().Replace(',', '.'), new NumberFormatInfo() { NumberDecimalSeparator = "." });
+                                    activityResource.Cost = CostDec;
+                                    activityResource.Amount = AmoutDec;
                                     activityResource.UnitPrice = decimal.Parse(projectResource.cost.ToString().Replace(',', '.'), new NumberFormatInfo() { NumberDecimalSeparator = "." });
                                 }
                                 activityResource.ResourceDescription = DescriptionResource;
