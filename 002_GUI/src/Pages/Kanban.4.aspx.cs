@@ -141,7 +141,8 @@ namespace GUI.Pages
             }
 
             int ordinalnumberToFill = repository.GetKanbanKolumnOrdinalNumberByProject(Convert.ToInt64(value.projekatId));
-            if (!repository.GetKanbanProjectSettingByColumnId(Convert.ToInt64(value.projekatId), addedColumn.Id))
+            bool exist = repository.GetKanbanProjectSettingByColumnId(Convert.ToInt64(value.projekatId), addedColumn.Id);
+            if (!exist)
             {
             KanbanProjectSetting setting = new KanbanProjectSetting();
             setting.ProjectId = Convert.ToInt64(value.projekatId);
@@ -173,6 +174,8 @@ namespace GUI.Pages
                     {
                         Logger.LogException(e);
                         executionScope.Dispose();
+                        result.Passed = false;
+                        return result;
                     }
                 }
             }
@@ -181,7 +184,7 @@ namespace GUI.Pages
 
             List<KanbanActivityRowsLocalized> projectRows = repository.GetKanbanProjectRowsAll(Convert.ToInt64(value.projekatId), value.language);
 
-            if (projectRows.Count> 0) {
+            if (!exist && projectRows.Count> 0) {
                 foreach (KanbanActivityRowsLocalized row in projectRows)
                 {
                     KanbanProjectSetting setting2 = new KanbanProjectSetting();
@@ -215,6 +218,8 @@ namespace GUI.Pages
                         {
                             Logger.LogException(e);
                             executionScope.Dispose();
+                            result.Passed = false;
+                            return result;
                         }
                     }
                 }
