@@ -1281,7 +1281,7 @@ namespace GUI.Pages
                     divNewCardAdd.Attributes.Add("dragobj", pozicija.ToString());
                     divNewCardAdd.Attributes.Add("columnId", (long)s.columnid + "");
                     divNewCardAdd.Attributes.Add("colorid", (s.columncolor).ToString());
-                    divNewCardAdd.Attributes.Add("ondragover", "handleDragOver(event,'" + s.columnname + "_add')");
+                    divNewCardAdd.Attributes.Add("ondragover", "handleDragOver(event,'" + HttpUtility.JavaScriptStringEncode(s.columnname + "_add") + "')");
                     divKolona.Controls.Add(divNewCardAdd);
 
                     HtmlGenericControl iNewCardAdd = new HtmlGenericControl("I");
@@ -1724,7 +1724,7 @@ namespace GUI.Pages
                     divNewCardAdd.Attributes.Add("dragobj", pozicija.ToString());
                     divNewCardAdd.Attributes.Add("columnId", (long)s.columnid + "");
                     divNewCardAdd.Attributes.Add("colorid", (s.columncolor).ToString());
-                    divNewCardAdd.Attributes.Add("ondragover", "handleDragOver(event,'" + s.columnname + "_add')");
+                    divNewCardAdd.Attributes.Add("ondragover", "handleDragOver(event,'" + HttpUtility.JavaScriptStringEncode(s.columnname + "_add") + "')");
                     divKolona.Controls.Add(divNewCardAdd);
 
                     HtmlGenericControl iNewCardAdd = new HtmlGenericControl("I");

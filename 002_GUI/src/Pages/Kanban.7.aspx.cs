@@ -462,7 +462,7 @@ namespace GUI.Pages
                     kanbanAdd.Attributes.Add("dragobj", count.ToString());
                     kanbanAdd.Attributes.Add("columnId", kanban.columnid.ToString());
                     kanbanAdd.Attributes.Add("colorid", kanban.columncolor);
-                    kanbanAdd.Attributes.Add("ondragover", "handleDragOver(event,'" + kanban.columnname + "_add')");
+                    kanbanAdd.Attributes.Add("ondragover", "handleDragOver(event,'" + System.Web.HttpUtility.JavaScriptStringEncode(kanban.columnname + "_add") + "')");
                     column.Controls.Add(kanbanAdd);
 
                     HtmlGenericControl kanbanAddImg = new HtmlGenericControl("I");

@@ -477,7 +477,7 @@ namespace GUI.Pages
                     AddDiv.Attributes.Add("dragobj", counter.ToString());
                     AddDiv.Attributes.Add("columnId", kulk.columnid.ToString());
                     AddDiv.Attributes.Add("colorid", kulk.columncolor);
-                    AddDiv.Attributes.Add("ondragover", "handleDragOver(event,'" + kulk.columnname + "_add')");
+                    AddDiv.Attributes.Add("ondragover", "handleDragOver(event,'" + HttpUtility.JavaScriptStringEncode(kulk.columnname + "_add") + "')");
                     childDiv.Controls.Add(AddDiv);
 
                     HtmlGenericControl AddIconI = new HtmlGenericControl("I");
