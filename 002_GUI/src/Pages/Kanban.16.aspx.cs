@@ -1774,7 +1774,7 @@ namespace GUI.Pages
                 HtmlGenericControl myLabel = new HtmlGenericControl("LABEL");
                 myLabel.InnerHtml = s.columndescriptionlocalized;
                 myLabel.Attributes.Add("for", s.columnname + "_input");
-                myCheckBox.Controls.Add(myLabel);
+                myDiv.Controls.Add(myLabel);
             }
 
         }

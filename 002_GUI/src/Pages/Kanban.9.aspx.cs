@@ -40,7 +40,7 @@ namespace GUI.Pages
                 HtmlGenericControl lbl = new HtmlGenericControl("LABEL");
                 lbl.InnerHtml = kol.columndescriptionlocalized;
                 lbl.Attributes.Add("for", kol.columnname + "_input");
-                input.Controls.Add(lbl);
+                div.Controls.Add(lbl);
             }
         }
 
