@@ -279,22 +279,21 @@ namespace GUI.Pages
             }
             else
             {
-                kultura = System.Web.HttpRuntime.AppDomainAppPath +
-                Utilities.Config.ConfigurationReader.Get("DefaultCulture");
+                kultura = Utilities.Config.ConfigurationReader.Get("DefaultCulture");
             }
 
 
             Pid = currentProject.Id;
             Userid = LoggedUser.Id;
-            jezik = Session["lang"].ToString();
+            jezik = kultura;
             hdnProjectId.Value = currentProject.Id.ToString();
             hdnUser.Value = LoggedUser.Id.ToString();
             hdnLanguage.Value = jezik;
             Language lang = repo.GetLanguageCode( kultura );
             hdnProjectId.Value = currentProject.Id.ToString();
             LogKorisnik = Session["CurrentUser"] as User;
-            hdnUserId.Value = LogKorisnik.Id.ToString();
-            hdnLanguage.Value = Session["lang"].ToString();
+            hdnUserId.Value = ( Session["CurrentUser"] as User ).Id.ToString();
+            hdnLanguage.Value = jezik;
             hdnLanguageId.Value = lang.Id.ToString();
             hdnDefaultCurr.Value = currentProject.CurrencyId.ToString();
             UserProject project = entities.UserProjects.Where( p => p.UserId == LoggedUser.Id && p.ProjectId == currentProject.Id ).SingleOrDefault();
