@@ -236,6 +236,7 @@ namespace GUI.Pages
             button1.Checked = false;
             button2.Checked = false;
             chkActive.Checked = false;
+            hdnId.Value = "0";
         }
 
         private void ManagePermissions()
