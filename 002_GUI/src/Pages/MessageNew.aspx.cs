@@ -164,7 +164,7 @@ namespace GUI.Pages
             Message message = new Message();
             message.Type = 2;
             message.Title = txtSubject.Text;
-            message.Body = Body.Text;
+            message.Body = Body.Content;
             message.Folder = 3;
 
             message.MessagePriority = 2;
