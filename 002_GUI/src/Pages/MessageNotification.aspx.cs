@@ -23,7 +23,7 @@ namespace GUI.Pages
                     if (message.Message.Type != null && message.Message.Type.Value == 1)
                     {
                         pnlShort.Visible = true;
-                        ltrTitle.Text = message.Message.Title;
+                        ltrTitle.Text = Server.HtmlEncode(message.Message.Title);
                         lnkTitle.HRef = message.Message.Url;
                         ltrBody.Text = message.Message.Body;
                         ltrDate.Text = message.Message.DateCreated.ToShortDateString();

@@ -25,7 +25,7 @@ namespace GUI.Pages
                             if (notificationMessage.Message.Type.Value == 1)
                             {
                                 pnlShort.Visible = true;
-                                ltrTitle.Text = notificationMessage.Message.Title;
+                                ltrTitle.Text = Server.HtmlEncode(notificationMessage.Message.Title);
                                 lnkTitle.HRef = notificationMessage.Message.Url;
                                 ltrBody.Text = notificationMessage.Message.Body;
                                 ltrDate.Text = notificationMessage.Message.DateCreated.ToShortDateString();
