@@ -35,7 +35,19 @@ namespace GUI.Pages
         /// <param name="e"></param>
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (currentProject.Id > 0)
+            if (!Page.IsPostBack)
+            {
+                if (!string.IsNullOrEmpty(Request.QueryString["pId"]))
+                {
+                    currentProject = new ProjectRepository().GetById(long.Parse(Request.QueryString["pId"]));
+                }
+                if (currentProject == null)
+                {
+                    this.RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectMustBeSelected);
+                    return;
+                }
+            }
+            if (currentProject != null && currentProject.Id > 0)
         {
                 bool projecttop = new ProjectRepository().GetUserBelongsProjectById(this.LoggedUser.Id, currentProject.Id);
 
@@ -45,17 +57,6 @@ namespace GUI.Pages
                 }
                 else if (projecttop == false && this.LoggedUser.RoleId == 7)
                 { this.RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission); }
-            }
-            if (!Page.IsPostBack)
-            {
-                if (!string.IsNullOrEmpty(Request.QueryString["pId"]))
-                {
-                    currentProject = new ProjectRepository().GetById(long.Parse(Request.QueryString["pId"]));
-                }
-                else if (currentProject == null)
-                {
-                    this.RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectMustBeSelected);
-                }
             }
             ManagePermissions();
         }
