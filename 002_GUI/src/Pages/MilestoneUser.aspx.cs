@@ -33,6 +33,11 @@ namespace GUI.Pages
 
 
 				Session["CurrentMilestone"] = repo.GetById(Int64.Parse(Request.QueryString["mid"]));
+				var requestedMilestone = Session["CurrentMilestone"] as Milestone;
+				if (requestedMilestone != null && currentProject != null && requestedMilestone.ProjectId != currentProject.Id)
+				{
+					RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
+				}
 				if (currentProject.Id > 0)
 				{
 					var userbelong = repopr.GetUserBelongsProjectById(LoggedUser.Id, currentProject.Id);
