@@ -48,15 +48,22 @@ namespace GUI.Pages
 
             folderVirtualPath = getVirtualPath() + ConfigurationReader.Get("ProblemDocumentsPath");
             
-            if (!string.IsNullOrEmpty(Request.QueryString["pid"]) && !string.IsNullOrEmpty(Request.QueryString["problemId"]))
+            if (!string.IsNullOrEmpty(Request.QueryString["problemId"]))
             
             {
-                long pid = long.Parse(Request.QueryString["pid"]);
                 long pidTask = long.Parse(Request.QueryString["problemId"]);
-                Session["CurrentProject"] = repopr.GetById(pid);
-                Session["CurrentProblem"] = repo.GetById(pidTask);
+                Problem requestedProblem = repo.GetById(pidTask);
+                Session["CurrentProblem"] = requestedProblem;
+                if (requestedProblem != null)
+                {
+                    Session["CurrentProject"] = repopr.GetById(requestedProblem.ProjectId);
+                }
+                else if (!string.IsNullOrEmpty(Request.QueryString["pid"]))
+                {
+                    Session["CurrentProject"] = repopr.GetById(long.Parse(Request.QueryString["pid"]));
+                }
                 
-                if (currentProject.Id > 0)
+                if (currentProject != null && currentProject.Id > 0)
                 {
                     bool pripada = repopr.GetUserBelongsProjectById(LoggedUser.Id, currentProject.Id);
                     if (pripada == false && currentProject.IsPrivate == true)
@@ -344,8 +351,8 @@ namespace GUI.Pages
 
                 foreach (var document in lstDocumentProblem)
                 {
-                    strFiles.Append("<a class='grid-document-link' href='" + getVirtualPath() + "/Files/Documents/Problem/" + document.FileName + "' target=_blank>" + document.DocumentName + "</a>");
-                    strFiles.Append(" | " + document.Description + "<br />");
+                    strFiles.Append("<a class='grid-document-link' href='" + HttpUtility.HtmlAttributeEncode(getVirtualPath() + "/Files/Documents/Problem/" + document.FileName) + "' target=_blank>" + HttpUtility.HtmlEncode(document.DocumentName) + "</a>");
+                    strFiles.Append(" | " + HttpUtility.HtmlEncode(document.Description) + "<br />");
                 }
                 
 
