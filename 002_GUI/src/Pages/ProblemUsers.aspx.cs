@@ -47,7 +47,11 @@ namespace GUI.Pages
                 {
                     //Handle out of scope permission for project user doesn't belong (exc. SuperAdmins)
                     bool relationExists = repopr.GetUserBelongsProjectById(LoggedUser.Id, currentProject.Id);
-                    if (!relationExists && currentProject.IsPrivate == true)
+                    if (currentProblem == null || currentProblem.ProjectId != currentProject.Id)
+                    {
+                        RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
+                    }
+                    else if (!relationExists && currentProject.IsPrivate == true)
                     {
                         RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);  //If the project is not public of which the user doesn't belong to - redirect to platform
                     }
