@@ -169,7 +169,7 @@ namespace GUI.Pages
             {
                  alteration = repo.GetById(id.Value);
 
-                if (
+                if (alteration.ProjectId != currentProject.Id ||
                     !
                         BusinessLogicHelper.IsUserOnAlterationOrHaveAPermission(alteration, LoggedUser))
                 {
@@ -417,7 +417,7 @@ namespace GUI.Pages
         private void SetFormData()
         {
             
-                if (currentTask != null)
+                if (currentAlteration != null)
                 {
                     txtAlterationId.Value = currentAlteration.Id.ToString();
                     txtName.Text = currentAlteration.Name;
