@@ -56,10 +56,11 @@ namespace GUI.Pages
                 else
                 {
                     currentProject = null;
-                    // The redirect ends the request, so the grid and permission calls below are
-                    // not reached with a null project.
+                    // Returning after the redirect keeps the grid and permission calls below from
+                    // being reached with a null project.
                     Response.Redirect("/Pages/Project.aspx", false);
                     Context.ApplicationInstance.CompleteRequest();
+                    return;
                 }
                 RefreshCombos();
                 
