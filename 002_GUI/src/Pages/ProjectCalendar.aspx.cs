@@ -106,7 +106,7 @@ namespace GUI.Pages
 
             Repeater rptUsers = e.Container.FindControl("rptUsers") as Repeater;
             Literal ltrActivity = e.Container.FindControl("ltrActivity") as Literal;
-            Activity activity = repo.GetById((long)e.Appointment.ID);
+            Activity activity = e.Appointment.ID != null ? repo.GetById((long)e.Appointment.ID) : null;
 
             if (activity != null && activity.ActivityUsers != null && activity.ActivityUsers.Count > 0)
             {
