@@ -81,6 +81,15 @@ namespace GUI.Pages
             // The grid is rebound on every request because it is bound from the in-memory project,
             // not from view state.
             RefreshGrid();
+            if (currentProject == null)
+            {
+                if (Page.IsPostBack)
+                {
+                    Response.Redirect("/Pages/Project.aspx", false);
+                    Context.ApplicationInstance.CompleteRequest();
+                }
+                return;
+            }
             ManagePermissions();
         }
 
@@ -108,6 +117,7 @@ namespace GUI.Pages
                     // The project is reloaded so the deleted record drops out of the grid bound
                     // from its collection.
                     currentProject = new ProjectRepository().GetById(currentProject.Id);
+                    Session["CurrentProject"] = currentProject;
 
                     ClearFormData();
                     RefreshGrid();
@@ -244,6 +254,7 @@ namespace GUI.Pages
                 // The project is reloaded after saving so its ProjectDemographicDatas collection
                 // includes the change before the grid is rebound.
                 currentProject = new ProjectRepository().GetById(currentProject.Id);
+                Session["CurrentProject"] = currentProject;
 
                 // Redraw the list 
                 RefreshGrid();
