@@ -102,6 +102,11 @@ namespace GUI.Pages
             if (expense.GetValueOrDefault(0) > 0)
             {
                 ex = repo.GetById(expense.Value);
+                if (ex == null || ex.ProjectId != currentProject.Id)
+                {
+                    RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
+                    return;
+                }
             }
             else
             {
@@ -286,7 +291,7 @@ namespace GUI.Pages
 
             permissions = new RolePermissionRepository().GetRolePermissions(roleId);
 
-            if (!string.IsNullOrEmpty(Request.QueryString["edit"]))
+            if (!string.IsNullOrEmpty(Request.QueryString["edit"]) || (currentExpense != null && currentExpense.Id > 0))
             {
                 GuiHelpers.SetControlState(btnSave, permissions, PermissionConstants.ProjectExpensesEdit + "," + PermissionConstants.ProjectEditAll);
             }
