@@ -93,6 +93,7 @@ namespace GUI.Pages
 
                     //refresh projekta 
                     currentProject = new ProjectRepository().GetById(currentProject.Id);
+                    Session["CurrentProject"] = currentProject;
                     RefreshGrid();
                 }
             }
@@ -145,6 +146,7 @@ namespace GUI.Pages
 
                     new GenericRepository<ProjectProjectLocation>(LoggedUser).Save(projectLocation);
                     currentProject = new ProjectRepository().GetById(currentProject.Id);
+                    Session["CurrentProject"] = currentProject;
                     RefreshGrid();
                     RefreshCombos();
                 }
