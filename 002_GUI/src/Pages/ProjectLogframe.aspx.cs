@@ -56,6 +56,10 @@ namespace GUI.Pages
                     this.Context.ApplicationInstance.CompleteRequest();
                 }
             }
+            if (project == null)
+            {
+                this.Response.Redirect("/Pages/Project.aspx", true);
+            }
             this.ManagePermissions();
         }
 
@@ -80,6 +84,11 @@ namespace GUI.Pages
             if (logId.GetValueOrDefault(0) > 0)
             {
                 this.logframe = new GenericRepository<Logframe>(this.LoggedUser).GetById(logId.Value);
+                if (this.logframe == null || this.logframe.ProjectId != currentProject.Id)
+                {
+                    this.RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
+                    return;
+                }
             }
             else
             {
@@ -119,7 +128,15 @@ namespace GUI.Pages
         protected void BtnNewClick(object source, EventArgs e)
         {
             long? logId = Helpers.GuiHelpers.ParseToLong(txtLogframeId.Value);
+            if (logId.GetValueOrDefault(0) <= 0)
+            {
+                return;
+            }
             this.logframe = new GenericRepository<Logframe>(this.LoggedUser).GetById(logId.Value);
+            if (this.logframe == null || this.logframe.ProjectId != currentProject.Id)
+            {
+                return;
+            }
             logframe.IsLastVersion = false;
             new GenericRepository<Logframe>(LoggedUser).Save(logframe);
 
@@ -178,6 +195,7 @@ namespace GUI.Pages
                 if (e.CommandName == Telerik.Web.UI.RadGrid.DeleteCommandName)
                 {
                     new GenericRepository<Logframe>(LoggedUser).Delete(logframeId);
+                    currentProject = new ProjectRepository().GetById(currentProject.Id);
 
                     this.grdLogframeList_OnNeedDataSource(this, null);
                     return;
