@@ -126,6 +126,8 @@ namespace GUI.Pages
                         var problem = repo.GetById(GuiHelpers.ParseToLong(Request.QueryString["problemId"]).Value);
                         currentProject = new Project();
                         currentProject = new ProjectRepository().GetById(problem.ProjectId);
+                        if (!UserCanAccessProject(currentProject))
+                            RedirectToErrorPage(ProjectManagementUI.error_invalid_permission);
                     }
                     if (!string.IsNullOrEmpty(Request.QueryString["problemId"])) 
                         {
@@ -170,7 +172,9 @@ namespace GUI.Pages
             List<ProblemDocument> q = new List<ProblemDocument>();
             if(!string.IsNullOrEmpty(Request.QueryString["problemId"]))
             {
-                q = repo.GetAllProblemDocumentsByProblemId(long.Parse(Request.QueryString["problemId"]));
+                var docProblem = repo.GetById(long.Parse(Request.QueryString["problemId"]));
+                if (docProblem != null && UserCanAccessProject(new ProjectRepository().GetById(docProblem.ProjectId)))
+                    q = repo.GetAllProblemDocumentsByProblemId(long.Parse(Request.QueryString["problemId"]));
             }
             if (q != null)
             {
@@ -209,7 +213,7 @@ namespace GUI.Pages
             if (problemId.GetValueOrDefault(0) > 0)
             {
                 problem = repo.GetById(problemId.Value);
-                if(!BusinessLogicHelper.IsUserOnProblemOrHaveAPermission(problem,LoggedUser))
+                if(problem.ProjectId != currentProject.Id || !BusinessLogicHelper.IsUserOnProblemOrHaveAPermission(problem,LoggedUser))
                 {
                     ShowPopup(ProjectManagementUI.Error_NotAuthorizedForThisChange, true);
                     return;
@@ -562,6 +566,14 @@ namespace GUI.Pages
             }
 
             grdDocuments.DataSource = q;
+        }
+
+        private bool UserCanAccessProject(Project project)
+        {
+            if (project == null)
+                return false;
+            bool isMember = new ProjectRepository().GetUserBelongsProjectById(LoggedUser.Id, project.Id);
+            return isMember || (!project.IsPrivate && LoggedUser.RoleId != 7);
         }
 
         private void ManagePermissions()
