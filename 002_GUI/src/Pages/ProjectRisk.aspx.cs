@@ -65,6 +65,15 @@ namespace GUI.Pages
                     {
                         var riskk = repo.GetById(GuiHelpers.ParseToLong(Request.QueryString["riskId"]).Value);
                         currentProject = new ProjectRepository().GetById(riskk.ProjectId);
+                        var userIsOnRiskProject = new ProjectRepository().GetUserBelongsProjectById(LoggedUser.Id, currentProject.Id);
+                        if (!userIsOnRiskProject && currentProject.IsPrivate)
+                        {
+                            RedirectToErrorPage(ProjectManagementUI.Error_ProjectIsPrivate);
+                        }
+                        else if (!userIsOnRiskProject && LoggedUser.RoleId == 7)
+                        {
+                            RedirectToErrorPage(ProjectManagementUI.error_invalid_permission);
+                        }
                     }
                     else if (!string.IsNullOrEmpty(Request.QueryString["pId"]))
                     {
@@ -158,7 +167,7 @@ namespace GUI.Pages
             if (riskId.GetValueOrDefault(0) > 0)
             {
                 risk = repo.GetById(riskId.Value);
-                if (!BusinessLogicHelper.IsUserOnRiskOrHaveAPermission(risk, LoggedUser))
+                if (risk.ProjectId != currentProject.Id || !BusinessLogicHelper.IsUserOnRiskOrHaveAPermission(risk, LoggedUser))
                 {
                     ShowPopup(ProjectManagementUI.Error_NotAuthorizedForThisChange, true);
                     return;
@@ -499,7 +508,9 @@ namespace GUI.Pages
             List<RiskDocument> list = new List<RiskDocument>();
             if (!string.IsNullOrEmpty(Request.QueryString["riskId"]))
             {
-                list = repo.GetAllRiskDocumentsByRiskId(long.Parse(Request.QueryString["riskId"]));
+                var docRisk = repo.GetById(long.Parse(Request.QueryString["riskId"]));
+                if (docRisk != null && docRisk.ProjectId == currentProject.Id)
+                    list = repo.GetAllRiskDocumentsByRiskId(long.Parse(Request.QueryString["riskId"]));
             }
             grdDocuments.DataSource = list;
         }
