@@ -57,6 +57,11 @@ namespace GUI.Pages
             if (settingsId > 0)
             {
                 settings = prr.GetSettingById(settingsId.Value);
+                if (settings == null || settings.ProjectId != currentProject.Id)
+                {
+                    RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
+                    return;
+                }
             }
             else
             {
