@@ -63,6 +63,9 @@ namespace GUI.Pages
 
                     }
 
+                    if (!HasProjectAccess())
+                        return;
+
                     //checking if there is any task id on the url query
                     if (!String.IsNullOrEmpty(Request.QueryString["taskId"]))
                     {
@@ -81,6 +84,7 @@ namespace GUI.Pages
                     this.currentProject = null;
                     Response.Redirect("/Pages/Project.aspx", false);
                     Context.ApplicationInstance.CompleteRequest();
+                    return;
                 }
 
                 // fill users right away. each task has a set of users
@@ -358,6 +362,22 @@ namespace GUI.Pages
 
                 this.chkIsClosed.Checked = this.currentTask.IsClosed;
             }
+        }
+
+        private bool HasProjectAccess()
+        {
+            bool userIsOnProject = new ProjectRepository().GetUserBelongsProjectById(this.LoggedUser.Id, this.currentProject.Id);
+            if (!userIsOnProject && currentProject.IsPrivate)
+            {
+                RedirectToErrorPage(ProjectManagementUI.Error_ProjectIsPrivate);
+                return false;
+            }
+            if (!userIsOnProject && LoggedUser.RoleId == (long)ProjectManagement.Model.Enums.Enums.UserRoles.Client)
+            {
+                RedirectToErrorPage(ProjectManagementUI.error_invalid_permission);
+                return false;
+            }
+            return true;
         }
 
         private void ManagePermissions()
