@@ -47,7 +47,7 @@ namespace GUI.Pages
                     RedirectToErrorPage(Resources.error_invalid_permission);
                 }
             }
-            if (Session["CurrentProject"] != null || currentProject.IsArchived || currentProject.DeactivationDate != null)
+            if (Session["CurrentProject"] != null && !currentProject.IsArchived && currentProject.DeactivationDate == null)
 
 
             {
@@ -318,7 +318,7 @@ namespace GUI.Pages
 
 
             Project proj = repo.GetById(project.Id);
-            long id = GuiHelpers.ParseToLong(hdnId.Value).Value;
+            long id = GuiHelpers.ParseToLong(hdnId.Value) ?? 0;
             bool userExist = false;
 
             foreach (AutoCompleteBoxEntry up in radAddUserAutocomplete.Entries)
@@ -336,6 +336,7 @@ namespace GUI.Pages
                 foreach (AutoCompleteBoxEntry up in radAddUserAutocomplete.Entries)
                 {
                     UserProject up2 = null;
+                    userExist = proj.UserProjects.Any(us => up.Value == us.UserId.ToString());
                     if (GuiHelpers.ParseToLong(hdnId.Value).HasValue)
                     {
                         if (GuiHelpers.ParseToLong(hdnId.Value).Value > 0)
@@ -370,6 +371,10 @@ namespace GUI.Pages
 
                         repo.AddUserProject(up2);
                         repo.Save();
+                    }
+                    if (up2 == null)
+                    {
+                        continue;
                     }
                     if (r.IsProjectManager)
                     {
@@ -472,6 +477,7 @@ namespace GUI.Pages
             }
           
             ClearFormData();
+            hdnId.Value = String.Empty;
         }
 
         private void ClearFormData()
