@@ -28,7 +28,7 @@ namespace GUI.Pages
             var project = (Project)Session["CurrentProject"];
             if (!IsPostBack && string.IsNullOrEmpty(Request.QueryString["fromDashboard"]))
             {
-                if (project.Id > 0)
+                if (project != null && project.Id > 0)
                 {
                     currentProject = new ProjectRepository().GetById(project.Id);
                     if (currentProject.Id > 0)
@@ -128,7 +128,7 @@ namespace GUI.Pages
 
         protected void grdAlterationList_OnNeedDataSource(object source, GridNeedDataSourceEventArgs e)
         {
-            SetDataSource(currentProject.Alterations.Where(p => p.DeactivationDate == null && !p.Project.IsArchived && p.Project.DeactivationDate == null).ToList());
+            SetDataSource(new AlterationRepository().GetAllActiveByProjectId(currentProject.Id).Where(p => !p.Project.IsArchived && p.Project.DeactivationDate == null).ToList());
         }
 
         private void SetDataSource(List<Alteration> alterations)

@@ -26,7 +26,7 @@ namespace GUI.Pages
 
             if (!Page.IsPostBack)
             {
-                if (project.Id > 0)
+                if (project != null && project.Id > 0)
                 {
                     currentProject = new ProjectRepository().GetById(project.Id);
                     if (currentProject.Id > 0)
@@ -132,7 +132,7 @@ namespace GUI.Pages
         protected void grdProblemList_OnNeedDataSource(object source, GridNeedDataSourceEventArgs e)
         {
       
-                SetDataSource(currentProject.Problems.Where(p => p.DeactivationDate == null).ToList());
+                SetDataSource(new ProblemRepository().GetAllActiveByProjectId(currentProject.Id).ToList());
  
         }
 

@@ -26,7 +26,7 @@ namespace GUI.Pages
 
             if (!Page.IsPostBack)
             {
-                if (project.Id > 0)
+                if (project != null && project.Id > 0)
                 {
                     currentProject = new ProjectRepository().GetById(project.Id);
                     exportTitle = ProjectManagementUI.Common_RiskListForProject + " " + currentProject.Name;
@@ -131,7 +131,7 @@ namespace GUI.Pages
 
         protected void grdRiskList_OnNeedDataSource(object source, GridNeedDataSourceEventArgs e)
         {
-            SetDataSource(currentProject.Risks.Where(p => p.DeactivationDate == null).ToList());
+            SetDataSource(new RiskRepository().GetAllActiveByProjectId(currentProject.Id).ToList());
         }
 
         #region Set Data Source to Grid
