@@ -47,6 +47,10 @@ namespace GUI.Pages
                         {
                             RedirectToErrorPage(ProjectManagementUI.error_invalid_permission);
                         }
+                        else if (currentRisk.ProjectId != currentProject.Id)
+                        {
+                            RedirectToErrorPage(ProjectManagementUI.error_invalid_permission);
+                        }
                     }
                 }
 

@@ -38,6 +38,10 @@ namespace GUI.Pages
                 {
                     Session["CurrentProject"] = repopr.GetById(long.Parse(Request.QueryString["pid"]));
                     Session["CurrentRisk"] = repo.GetById(long.Parse(Request.QueryString["riskId"]));
+                    if (currentRisk != null && currentRisk.ProjectId != currentProject.Id)
+                    {
+                        RedirectToErrorPage(ProjectManagementUI.error_invalid_permission);
+                    }
 
                     if (currentProject.Id > 0)
                     {
