@@ -125,6 +125,7 @@ namespace GUI.Pages
                     {
                         ts.Dispose();
                         Logger.LogException(exe);
+                        ShowPopupAc(ProjectManagementUI.Common_SaveError, true);
                     }
                 }
             }

@@ -115,6 +115,7 @@ namespace GUI.Pages
 					{
 						ts.Dispose();
 						Utilities.IO.Logger.LogException(ex);
+						ShowPopup(Resources.ProjectManagementUI.Common_SaveError, true);
 					}
 				}
 			}

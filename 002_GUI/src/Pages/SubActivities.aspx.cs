@@ -102,6 +102,7 @@ namespace GUI.Pages
                     {
                         scope.Dispose();
                         Logger.LogException(ex);
+                        ShowPopup(Resources.ProjectManagementUI.Common_SaveError, true);
                     }
                 }
             }
