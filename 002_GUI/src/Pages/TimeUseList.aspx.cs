@@ -58,7 +58,7 @@ namespace GUI.Pages
             // home when the session project has no id.
             if (!Page.IsPostBack)
 			{
-                if (session.Id > 0)
+                if (session != null && session.Id > 0)
                 {
                     currentProject = new ProjectRepository().GetById(session.Id);
                 }
@@ -68,9 +68,10 @@ namespace GUI.Pages
 				{
                     currentProject = null;
                     // Redirect with endResponse false plus CompleteRequest skips the rest of the
-                    // pipeline without a ThreadAbortException; the rest of Page_Load still runs.
+                    // pipeline without a ThreadAbortException; Page_Load then returns at once.
                     Response.Redirect("/Default.aspx", false);
                     Context.ApplicationInstance.CompleteRequest();
+                    return;
                 }
                
             }
