@@ -44,7 +44,7 @@ namespace GUI
                 // long.Parse throws on a non-numeric riskId, and nothing here catches it. An id
                 // that is not found leaves the title empty.
                 ris = repo.GetById(long.Parse(this.Request.QueryString["riskId"]));
-                lblTitle.Text = ris != null ? ris.Name : "";
+                lblTitle.Text = ris != null ? HttpUtility.HtmlEncode(ris.Name) : "";
             }
         }
     }
