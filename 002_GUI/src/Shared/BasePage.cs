@@ -350,7 +350,7 @@ namespace GUI.Shared
 
         public void RedirectToErrorPage(string error)
         {
-            this.Response.Redirect(this.getVirtualPath() + "/ErrorPage.aspx?err=" + error, false);
+            this.Response.Redirect(this.getVirtualPath() + "/ErrorPage.aspx?err=" + error, true);
             this.Context.ApplicationInstance.CompleteRequest();
         }
 
@@ -499,19 +499,19 @@ alert('Poceo da pregledam');
             var users5 = "{";
             var users6 = $@"
 checkBoxSelectedItems.push($(this).value);
-                   values = values + arrayOfCheckBoxLabels[0].innerText + ';';
+                   values = values + $('label[for=' + this.id + ']').text() + ';';
 
 ";
             var users7 = "}";
             var users8 = $@"
 var izabrani = values;
             alert(izabrani);
-            $('#MainContentPlaceHolder_Content_FormPlaceHolder_hdnSelectedUsers').val($('#MainContentPlaceHolder_Content_FormPlaceHolder_hdnSelectedUsers').val()+$('#MainContentPlaceHolder_Content_FormPlaceHolder_hdnSelectedUsers').val(izabrani));
+            $('#MainContentPlaceHolder_Content_FormPlaceHolder_hdnSelectedUsers').val($('#MainContentPlaceHolder_Content_FormPlaceHolder_hdnSelectedUsers').val()+izabrani);
             
 ";
             var users9 = "});";
             var users10 = $@"
-        var pregled=('#MainContentPlaceHolder_Content_FormPlaceHolder_hdnSelectedUsers').val();
+        var pregled=$('#MainContentPlaceHolder_Content_FormPlaceHolder_hdnSelectedUsers').val();
         alert(pregled);
 
 ";
