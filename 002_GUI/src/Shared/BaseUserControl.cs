@@ -62,7 +62,7 @@ namespace GUI.Shared
         protected Project currentProject
         {
             get { return Session["CurrentProject"] == null ? null : Session["CurrentProject"] as Project; }
-            set { _currentProject = value; }
+            set { _currentProject = value; Session["CurrentProject"] = value; }
         }
        
 
