@@ -417,9 +417,9 @@ namespace Repository
             else list = entities.Activities.SelectMany(a => a.ActivityUsers.DefaultIfEmpty(), (a, au) => new { a, au }).
                 Where(h => h.a.ProjectId == projectId && h.a.DeactivationDate == null).Select(h => h.a);
 
-            // No Distinct here, so an activity with several assigned users reaches SortActivities
-            // more than once.
-            return SortActivities(list.ToList());
+            // Distinct drops the repeats an activity gets from having several assigned users, so
+            // each activity reaches SortActivities once.
+            return SortActivities(list.Distinct().ToList());
         }
 
         /// <summary>
@@ -484,7 +484,7 @@ namespace Repository
         {
             IQueryable<Activity> list;
             list = entities.Activities.Join(entities.ActivityUsers, a => a.Id, au => au.ActivityId, (a, au) => new { a, au })
-                    .Where(h => h.au.UserId == userId || h.a.CreatedBy == userId && h.a.DeactivationDate == null && !h.a.IsClosed 
+                    .Where(h => (h.au.UserId == userId || h.a.CreatedBy == userId) && h.a.DeactivationDate == null && !h.a.IsClosed 
                     ).Select(h => h.a);
             return list.Distinct().ToList();
         }
