@@ -72,17 +72,17 @@ namespace Repository
                     item.PriceByUnitOfMeasureDisplay = string.Format("{0:0.00}", item.PriceByUnitOfMeasure) + " (" + code + ")";
                     item.PriceWithoutTaxDisplay = string.Format("{0:0.00}", item.Price - item.TaxPercentage) + " (" + code + ")";
                     item.TaxAmountDisplay = string.Format("{0:0.00}", item.TaxPercentage) + " (" + code + ")";
-                    // Runs even when fetchAlternative is false; the texts then carry the project's
-                    // symbol.
+                    // Runs even when fetchAlternative is false; the texts then carry the expense's
+                    // own symbol.
                     if (item.IsAlternativeCurrency == true)
                     {
                         // A null amount formats as an empty string, leaving only the bracketed
                         // code.
-                        item.TaxAmountDisplayAlternative = string.Format("{0:0.00}", item.TaxAmountAlternative) + " (" + code + ")";
-                        item.PriceAlternativeDisplay = string.Format("{0:0.00}", item.PriceAlternative) + " (" + code + ")";
+                        item.TaxAmountDisplayAlternative = string.Format("{0:0.00}", item.TaxAmountAlternative) + " (" + item.Currency.Symbol + ")";
+                        item.PriceAlternativeDisplay = string.Format("{0:0.00}", item.PriceAlternative) + " (" + item.Currency.Symbol + ")";
                         // Missing amounts count as zero here, so 12.50 with no tax gives "12.50".
-                        item.PriceWithoutTaxAlternativeDisplay = string.Format("{0:0.00}", (item.PriceAlternative ?? 0) - (item.TaxAmountAlternative ?? 0)) + " (" + code + ")";
-                        item.PriceByUnitOfMeasureAlternativeDisplay = string.Format("{0:0.00}", item.PriceByUnitOfMeasureAlternative) + " (" + code + ")";
+                        item.PriceWithoutTaxAlternativeDisplay = string.Format("{0:0.00}", (item.PriceAlternative ?? 0) - (item.TaxAmountAlternative ?? 0)) + " (" + item.Currency.Symbol + ")";
+                        item.PriceByUnitOfMeasureAlternativeDisplay = string.Format("{0:0.00}", item.PriceByUnitOfMeasureAlternative) + " (" + item.Currency.Symbol + ")";
                     }
                 }
             }
