@@ -17,10 +17,9 @@ namespace Repository
         readonly PluralizationService _pluralizer = PluralizationService.CreateService(new System.Globalization.CultureInfo("en"));
 
         /// <summary>
-        /// Static, so every constructor call with a user replaces the user for all instances of the
-        /// same T; Save reads it when stamping CreatedBy.
+        /// Set per instance by the constructor; Save reads it when stamping CreatedBy.
         /// </summary>
-        private static User loggedUser;
+        private User loggedUser;
 
         public GenericRepository(User user)
         {
@@ -104,8 +103,9 @@ namespace Repository
                 catch (Exception e)
                 {
 
-                    // Exceptions are swallowed here and the method still returns true.
+                    // Exceptions are swallowed here and the method returns false.
                     e.ToString();
+                    return false;
                 }
             }
             return true;
@@ -113,8 +113,8 @@ namespace Repository
 
 
         /// <summary>
-        /// TEntity is not used; the context is new, so entry is always null and the entity is
-        /// always added.
+        /// TEntity is not used; entities without a permanent key are added, others are attached
+        /// as modified.
         /// </summary>
         public static void SaveOrUpdate<TEntity>(T entity)
             where TEntity : class
@@ -127,16 +127,14 @@ namespace Repository
 
                 var objContext = context.CreateObjectSet<T>();
 
-                if (entry == null || entry.EntityKey.IsTemporary)
+                if (entity.EntityKey == null || entity.EntityKey.IsTemporary)
                 {
                     objContext.AddObject(entity);
                 }
                 else
                 {
-                    if (entry.State == EntityState.Detached)
-                    {
-                        objContext.Attach(entity);
-                    }
+                    objContext.Attach(entity);
+                    context.ObjectStateManager.ChangeObjectState(entity, EntityState.Modified);
                 }
 
                 context.SaveChanges();
