@@ -924,7 +924,7 @@ namespace Repository
 
                 foreach (var kpa in listForReorder)
                 {
-                    if (kpa.OrdinalNumber >= maxNum)
+                    if (maxNum > 0 && kpa.OrdinalNumber >= maxNum)
                     {
                         kpa.OrdinalNumber = kpa.OrdinalNumber - 1;
                     }
