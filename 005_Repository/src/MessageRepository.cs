@@ -631,13 +631,13 @@ namespace Repository
         /// <summary>
         /// This runs two raw statements on its own connection, outside the entity context, so
         /// tracked entities can go stale. The first removes the recipient rows of message id. The
-        /// second removes the recipient row whose own id equals the same value. Each statement logs
+        /// second removes the message row with that id. Each statement logs
         /// its failure and does not stop the other.
         /// </summary>
         public static void DeleteMessage(long id)
         {
             string deleteCommand = "DELETE FROM MessageUser WHERE MessageId=" + id.ToString();
-            string deleteCommand2 = "DELETE FROM MessageUser WHERE Id=" + id.ToString();
+            string deleteCommand2 = "DELETE FROM Message WHERE Id=" + id.ToString();
 
             // The connection is not disposed, only closed, and it is reopened for the second
             // command.

@@ -43,7 +43,7 @@ namespace Tests.RepositoryTests
         }
 
         [Fact]
-        public void DeleteMessageRemovesItsRecipientRows()
+        public void DeleteMessageRemovesTheMessageAndItsRecipientRows()
         {
             long user = NewUser();
             long message = Insert("Message", new { Title = Unique("mail"), Body = "b", Type = 2, Folder = 2, MessagePriority = 2, IsRead = false, CreatedBy = user, DateCreated = DateTime.Now });
@@ -52,7 +52,7 @@ namespace Tests.RepositoryTests
             MessageRepository.DeleteMessage(message);
 
             Assert.Equal(0, Count("MessageUser", "MessageId", message));
-            Assert.Equal(1, Count("Message", "Id", message));
+            Assert.Equal(0, Count("Message", "Id", message));
         }
 
         [Fact]
