@@ -133,6 +133,34 @@ namespace Tests.Gui
             Assert.False(Active("KanbanColor", id));
         }
 
+        [Fact]
+        public void AColourWithAHandTypedCodeThatIsNoColourStillListsAndOpensTheBoard()
+        {
+            var browser = new Browser();
+            browser.Click(browser.Get("CodeTables/KanbanColorList.aspx"), "btnSave", "txtCode", "dark", "txtName", "Dark");
+            long dark = Convert.ToInt64(Db.Scalar("SELECT `Id` FROM `KanbanColor` WHERE `Name` = 'Dark'"));
+            try
+            {
+                Page list = browser.Get("CodeTables/KanbanColorList.aspx");
+                Assert.Contains(">Dark<", list.Html);
+                list = Row(browser, list, "grdProjectStatuses", "Dark", "Edit");
+                Assert.Equal("dark", list["txtCode"]);
+                Assert.Equal("Dark", list["txtName"]);
+
+                long project = NewProject("Board with a dark colour", 1);
+                Db.Exec("INSERT INTO `UserProject` (`ProjectId`, `UserId`, `RoleId`) VALUES (@p0, 1, 2)", project);
+                Page settings = browser.Click(browser.Get("CodeTables/ProjectKanbanList.aspx"), "btnSave",
+                    "ddlProject", project.ToString(), "ddlColumns", "2", "ddlColors", dark.ToString());
+                Assert.Contains("<td>" + project + "</td><td>In progress</td>", settings.Html);
+                Assert.Equal(project.ToString(), browser.Get("Pages/Kanban.aspx?pid=" + project)["hdnProjectId"]);
+                Assert.Contains("_Content_kanbanboard", browser.Get("Pages/KanbanOld.aspx?pid=" + project).Html);
+            }
+            finally
+            {
+                Db.Exec("UPDATE `KanbanColor` SET `DeactivationDate` = NOW() WHERE `Id` = @p0", dark);
+            }
+        }
+
         /// <summary>J85: a new column gets a row per language; the three seeded columns cannot be deleted; a column that
         /// holds activities of a project's board stays.</summary>
         [Fact]
@@ -142,6 +170,11 @@ namespace Tests.Gui
             Page list = browser.Get("CodeTables/KanbanColumnList.aspx");
             foreach (string seeded in new[] { "To do", "In progress", "Done" })
                 Assert.Throws<Exception>(() => Row(browser, list, "grdKanbanColumns", ">" + seeded + "<", "Delete"));
+
+            Assert.Equal("", list["ddlColors"]);
+            list = browser.Click(list, "btnSave", "txtName", "Unpainted", "txtDescription", "No colour chosen");
+            Assert.Contains("An error occurred while saving.", list.Html);
+            Assert.Equal(0L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM `KanbanColumn` WHERE `Name` = 'Unpainted'")));
 
             list = browser.Click(list, "btnSave", "txtName", "Testing", "txtDescription", "Being tested", "ddlColors", "4");
             list = browser.Click(list, "btnSave", "txtName", "Parked", "txtDescription", "Parked work", "ddlColors", "2");
@@ -227,6 +260,11 @@ namespace Tests.Gui
 
             list = Row(browser, list, "grdProjectResources", "Crane", "Edit");
             Assert.Equal("3", list["ddlResourceType"]);
+            list = browser.Click(list, "btnSave", "txtResourceDescription", "Crane on rails");
+            Assert.DoesNotContain("The resource has already been added.", list.Html);
+            Assert.Equal("Crane on rails", Db.Scalar("SELECT `ResourceDescription` FROM `Resource` WHERE `Id` = @p0", crane));
+
+            list = Row(browser, list, "grdProjectResources", "Crane", "Edit");
             list = browser.Click(list, "btnSave", "txtResource", "Mobile crane");
             Assert.Equal("Mobile crane", Db.Scalar("SELECT `ResourceName` FROM `Resource` WHERE `Id` = @p0", crane));
 

@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
 using System.Text.RegularExpressions;
 using Tests.Site;
 using Utilities.Text;
@@ -53,6 +55,7 @@ namespace Tests.Gui
         {
             long user = NewUser("dashboard", "x");
             long mine = Project("Dashboard mine", user), other = Project("Dashboard other", 1), archived = Project("Dashboard archived", user);
+            Project("Tunnel <north>", user);
             Db.Exec("UPDATE `Project` SET `IsArchived` = 1 WHERE `Id` = @p0", archived);
             // tasks: today, soon (tomorrow and the 7th day), overdue, closed (overdue), too far ahead; none of another
             // user's or of an archived project
@@ -80,6 +83,8 @@ namespace Tests.Gui
 
             Assert.Contains("Dashboard mine", dashboard.Html);
             Assert.DoesNotContain("Dashboard other", dashboard.Html);
+            Assert.Contains("Tunnel &lt;north&gt;", dashboard.Html);
+            Assert.DoesNotContain("<north>", dashboard.Html);
             Assert.Equal(new[] { 1, 2, 1, 1 }, Counts(dashboard, "Activities"));
             Assert.Equal(new[] { 0, 1, 2, 1 }, Counts(dashboard, "Milestones"));
             Assert.Equal(new[] { 1, 0, 1, 1 }, Counts(dashboard, "AllRisks"));
@@ -163,6 +168,16 @@ namespace Tests.Gui
 
             browser.Get("Pages/Password.aspx?ln=xx");
             Assert.Equal("lang=sr-Latn-RS", browser.Cookie("PMSLanguagePM"));
+        }
+
+        [Fact]
+        public void AnUnknownLanguageInTheCookieStillGetsPages()
+        {
+            var request = new HttpRequestMessage(HttpMethod.Get, new Uri(Browser.Site, "Default.aspx"));
+            request.Headers.Add("Cookie", "TestUser=admin; PMSLanguagePM=lang=xx-YY");
+            HttpResponseMessage response = new HttpClient().SendAsync(request).Result;
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            Assert.Equal("/Default.aspx", response.RequestMessage.RequestUri.AbsolutePath);
         }
 
         [Fact]

@@ -121,10 +121,14 @@ namespace Tests.Gui
 
             long user = NewUser("dojo" + DateTime.Now.Ticks);
             string prefix = "Dojo" + DateTime.Now.Ticks;
-            var ids = Seed(prefix, NewProject(prefix, user), user);
+            long project = NewProject(prefix, user);
+            var ids = Seed(prefix, project, user);
             // nothing of an archived or a deactivated project counts
             Seed(prefix + "x", NewProject(prefix + " archived", user, archived: true), user);
             Seed(prefix + "x", NewProject(prefix + " deactivated", user, deactivated: true), user);
+            // an issue without a deadline is in no due-date list, and a project without a price adds nothing to the budget
+            Db.Exec("UPDATE `Problem` SET `ResolveUntil` = NULL WHERE `Id` = @p0", Item("Problem", prefix + " Problem none", project, user, 0));
+            Db.Exec("UPDATE `Project` SET `ProjectPrice` = NULL WHERE `Id` = @p0", NewProject(prefix + " unpriced", user));
 
             Page after = browser.Get("Pages/Dojo.aspx");
             foreach (string list in lists)
@@ -163,6 +167,8 @@ namespace Tests.Gui
             string prefix = "Mine" + DateTime.Now.Ticks;
             long project = NewProject(prefix, user);
             var ids = Seed(prefix, project, user);
+            // an issue without a deadline is in no due-date list
+            Db.Exec("UPDATE `Problem` SET `ResolveUntil` = NULL WHERE `Id` = @p0", Item("Problem", prefix + " Problem none", project, user, 0));
             // another user's items in the same project and the user's items of an archived project are not the user's list
             Seed(prefix + "x", project, other);
             Seed(prefix + "x", NewProject(prefix + " archived", user, archived: true), user);

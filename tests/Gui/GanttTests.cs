@@ -1,5 +1,6 @@
 using System;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using Tests.Site;
 using Xunit;
 
@@ -218,6 +219,7 @@ namespace Tests.Gui
             Assert.Equal("Card task renamed", Scalar("SELECT `Name` FROM `Activity` WHERE `Id` = @p0", task));
             Assert.Equal(DateTime.Today.AddDays(9), (DateTime)Scalar("SELECT `EndDate` FROM `Activity` WHERE `Id` = @p0", task));
             Assert.Equal(30, Convert.ToInt32(Scalar("SELECT `Progress` FROM `Activity` WHERE `Id` = @p0", task)));
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT `OrdinalNumber` FROM `Activity` WHERE `Id` = @p0", task)));
 
             json = Call(browser, "AddUserActivityModal", "{\"useri\":\"" + member + ";1;" + task + "\"}");
             Assert.Contains("\"Passed\":true", json);
@@ -230,6 +232,27 @@ namespace Tests.Gui
             json = Call(browser, "SaveActivityComments", "{\"comments\":{\"actId\":" + task + ",\"user\":1,\"komentar\":\"Poured on time\",\"language\":\"en-US\",\"notificationDto\":{\"usersDto\":[],\"message\":\"\"},\"filenamesDto\":[],\"virthPath\":\"\"}}");
             Assert.Contains("\"Passed\":true", json);
             Assert.Contains("Poured on time", Call(browser, "GetCommentsData", "{\"parametar\":\"" + task + ";en-US\"}"));
+        }
+
+        /// <summary>The task's pop-up removes a user after asking; the notice he gets links the task.</summary>
+        [Fact]
+        public void PopupRemovesATaskUserAndHisNoticeLinksTheTask()
+        {
+            long project = NewProject("Pop-up users project");
+            long task = NewActivity(project, "Wire the lights", 1);
+            long member = Db.NewUser("popup member", 4);
+            Db.Exec("INSERT INTO `UserProject` (`ProjectId`, `RoleId`, `UserId`) VALUES (@p0, 4, @p1)", project, member);
+            Db.Exec("INSERT INTO `ActivityUser` (`ActivityId`, `UserId`) VALUES (@p0, @p1)", task, member);
+            var browser = new Browser();
+
+            Page users = browser.Get("Pages/GanttActivityUsers.aspx?aid=" + task + "&pid=" + project);
+            string remove = Regex.Match(users.Html, @"__doPostBack\(&#39;([^&]*grdProjectUsers[^&]*)&#39;[^>]*>Remove<").Groups[1].Value;
+            Page asked = browser.PostBack(users, remove, "");
+            Assert.Contains("window.confirm", asked.Html);
+            browser.PostBack(asked, remove, "", "hdnDeletePitanje", "Pitao");
+            Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM `ActivityUser` WHERE `ActivityId` = @p0", task)));
+            Assert.EndsWith("/Pages/Project.aspx?aid=" + task + "&pId=" + project,
+                (string)Scalar("SELECT m.`Url` FROM `Message` m JOIN `MessageUser` mu ON mu.`MessageId` = m.`Id` WHERE mu.`UserId` = @p0", member));
         }
 
         [Fact]

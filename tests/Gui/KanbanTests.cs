@@ -155,7 +155,8 @@ namespace Tests.Gui
         public void ColumnsAndRowsAreAddedRenamedOrderedAndDeleted()
         {
             long project = NewProject("Board arranged", 1);
-            string add = Call("Kanban", "AddColumn", "{\"value\":{\"kolona\":\"On hold\",\"pozicija\":\"\",\"hexBoja\":\"#E74C3C\",\"language\":\"en-US\",\"projekatId\":" + project + ",\"user\":1},\"language\":\"en-US\"}");
+            string hold = "{\"value\":{\"kolona\":\"On hold\",\"pozicija\":\"\",\"hexBoja\":\"#E74C3C\",\"language\":\"en-US\",\"projekatId\":" + project + ",\"user\":1},\"language\":\"en-US\"}";
+            string add = Call("Kanban", "AddColumn", hold);
             Assert.Contains(@"\""id\"":\""onhold\"",\""label\"":\""On hold\""", add);
             long held = Convert.ToInt64(Scalar("SELECT `Id` FROM `KanbanColumn` WHERE `Name` = 'Onhold'"));
             Assert.Equal(4, Convert.ToInt32(Scalar("SELECT `ColumnOrdinalNumber` FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `ColumnId` = @p1", project, held)));
@@ -201,6 +202,32 @@ namespace Tests.Gui
             Call("Kanban", "DeleteRow", "{\"value\":{\"projekatId\":" + project + ",\"user\":1,\"rowid\":\"teamb\"},\"noviRaspored\":[{\"rowid\":\"crew\",\"index\":1}]}");
             Assert.Equal(0L, Count("SELECT COUNT(*) FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `kanbanrowId` = @p1", project, teamB));
             Assert.Equal(0L, Count("SELECT COUNT(*) FROM `KanbanRow` WHERE `Id` = @p0", teamB));
+            // the remaining row takes its new place and keeps the order of its columns
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT MAX(`RowOrdinalNumber`) FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `kanbanrowId` = @p1", project, crew)));
+            Assert.Equal(3L, Count("SELECT COUNT(DISTINCT `ColumnOrdinalNumber`) FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `kanbanrowId` = @p1", project, crew));
+
+            // a column added twice under the same name has one setting for the default row and one for the remaining row
+            Call("Kanban", "AddColumn", hold);
+            Call("Kanban", "AddColumn", hold);
+            Assert.Equal(2L, Count("SELECT COUNT(*) FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `ColumnId` = @p1", project, held));
+        }
+
+        /// <summary>A row renamed to the name of another row of the board joins that row: its own settings go, its cards move over.</summary>
+        [Fact]
+        public void RowRenamedToAnotherRowsNameJoinsThatRow()
+        {
+            long project = NewProject("Board with joined rows", 1);
+            string row = "{\"value\":{\"row\":\"{0}\",\"label\":\"{0}\",\"hexBoja\":\"#2ECC71\",\"language\":\"en-US\",\"before\":\"\",\"projekatId\":" + project + ",\"user\":1},\"language\":\"en-US\"}";
+            Call("Kanban", "AddRow", row.Replace("{0}", "Night shift"));
+            Call("Kanban", "AddRow", row.Replace("{0}", "Day shift"));
+            long night = Convert.ToInt64(Scalar("SELECT `Id` FROM `KanbanRow` WHERE `Name` = 'Nightshift'")), day = Convert.ToInt64(Scalar("SELECT `Id` FROM `KanbanRow` WHERE `Name` = 'Dayshift'"));
+            long card = NewActivity(project, "Check the pumps", 1);
+            OnBoard(project, card, 1, night, 1);
+
+            Assert.Contains("\"Passed\":true", Call("Kanban", "RenameRow", "{\"value\":{\"projekatId\":" + project + ",\"user\":1,\"oldRowName\":\"nightshift\",\"newRowName\":\"Day shift\",\"language\":\"en-US\"}}"));
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `kanbanrowId` = @p1", project, night));
+            Assert.Equal(3L, Count("SELECT COUNT(*) FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `kanbanrowId` = @p1", project, day));
+            Assert.Equal(day, Convert.ToInt64(Placement(card, "RowId")));
         }
 
         /// <summary>A seeded column keeps the name the board sends (the typed name without spaces), so it is renamed like any other.</summary>
@@ -214,17 +241,18 @@ namespace Tests.Gui
             Assert.Equal(Convert.ToInt64(Scalar("SELECT `Id` FROM `KanbanColumn` WHERE `Name` = 'Upnext'")), Convert.ToInt64(Placement(card, "ColumnId")));
         }
 
-        static string SaveCard(long project, long card, string name, string column, string row)
+        static string SaveCard(long project, long card, string name, string column, string row, bool dated = true, long notified = 0)
         {
-            return Call("Kanban", "SaveActivityModal", "{\"activity\":{\"actId\":" + card + ",\"name\":\"" + name + "\",\"startDate\":\"" + DateTime.Today.ToString("yyyy-MM-dd")
-                + "\",\"endDate\":\"" + DateTime.Today.AddDays(4).ToString("yyyy-MM-dd") + "\",\"cString\":\"\",\"estimatedHours\":6,\"autoValue\":\"0\",\"progress\":\"25\",\"priority\":1,"
+            return Call("Kanban", "SaveActivityModal", "{\"activity\":{\"actId\":" + card + ",\"name\":\"" + name + "\",\"startDate\":" + (dated ? "\"" + DateTime.Today.ToString("yyyy-MM-dd") + "\"" : "null")
+                + ",\"endDate\":\"" + DateTime.Today.AddDays(4).ToString("yyyy-MM-dd") + "\",\"cString\":\"\",\"estimatedHours\":6,\"autoValue\":\"0\",\"progress\":\"25\",\"priority\":1,"
                 + "\"isMilestone\":false,\"description\":\"From the board\",\"projectId\":" + project + ",\"currency\":\"1\",\"closed\":false,\"workingHours\":2,\"price\":10,\"user\":1,"
-                + "\"hdField\":\"false\",\"notificationDto\":{\"usersDto\":[],\"message\":\"\"}},\"column\":\"" + column + "\",\"row\":\"" + row + "\"}");
+                + "\"hdField\":\"false\",\"notificationDto\":{\"usersDto\":[" + (notified > 0 ? notified.ToString() : "") + "],\"message\":\"\"}},\"column\":\"" + column + "\",\"row\":\"" + row + "\"}");
         }
 
         [Fact]
         public void CardDialogSavesDetailsMembersCommentsDocumentsAndDeletes()
         {
+            Db.Exec("UPDATE `Mailsetting` SET `mailPort` = @p0, `mailUsername` = 'pm' WHERE `IsActive` = 1", SiteFixture.SmtpPort);
             long project = NewProject("Board cards", 1), member = Db.NewUser("boardmember12", 4);
             Db.Exec("INSERT INTO `UserProject` (`ProjectId`, `RoleId`, `UserId`) VALUES (@p0, 4, @p1)", project, member);
 
@@ -233,10 +261,15 @@ namespace Tests.Gui
             long card = Convert.ToInt64(Scalar("SELECT `Id` FROM `Activity` WHERE `Name` = 'Pour concrete' AND `ProjectId` = @p0", project));
             Assert.Equal(2L, Convert.ToInt64(Placement(card, "ColumnId")));
             Assert.Equal(1L, Count("SELECT COUNT(*) FROM `MessageUser` mu JOIN `Message` m ON m.`Id` = mu.`MessageId` WHERE mu.`UserId` = @p0 AND m.`ProjectId` = @p1", member, project));
-            SaveCard(project, card, "Pour the slab", "", "");
+            SaveCard(project, card, "Pour the slab", "", "", notified: member);
             Assert.Equal("Pour the slab", Scalar("SELECT `Name` FROM `Activity` WHERE `Id` = @p0", card));
             Assert.Equal(25, Convert.ToInt32(Scalar("SELECT `Progress` FROM `Activity` WHERE `Id` = @p0", card)));
             Assert.Contains("Pour the slab", Call("Kanban", "GetActivitiesById", "{\"taskId\":\"" + card + "\"}"));
+            Assert.True(SiteFixture.MailArrived("boardmember12@localhost"));
+
+            // a card without a start date starts today
+            Assert.Contains("\"Passed\":true", SaveCard(project, 0, "Cure the slab", "todo", "default", dated: false));
+            Assert.Equal(DateTime.Today, Convert.ToDateTime(Scalar("SELECT `StartDate` FROM `Activity` WHERE `Name` = 'Cure the slab' AND `ProjectId` = @p0", project)).Date);
 
             // a team member added and removed
             var board = new Browser();

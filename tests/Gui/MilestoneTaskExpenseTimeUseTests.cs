@@ -353,7 +353,7 @@ namespace Tests.Gui
         {
             long project = NewProject("Expenses in dollars");
             NewExpense(project, "Local cement", 120, 20);
-            NewExpense(project, "Imported steel", 100, 10, true);
+            long steel = NewExpense(project, "Imported steel", 100, 10, true);
             var browser = new Browser();
 
             Page list = browser.Get("Pages/ExpenseList.aspx?pid=" + project);
@@ -367,6 +367,25 @@ namespace Tests.Gui
             Page back = browser.Click(alternative, "btnChangeView");
             Assert.Equal("/Pages/ExpenseList.aspx?pId=" + project, back.Uri.PathAndQuery);
             Assert.Contains("Local cement", back.Html);
+
+            // one saved without a quantity opens on its form as well
+            Db.Exec("UPDATE `Expense` SET `Quantity` = NULL WHERE `Id` = @p0", steel);
+            Page open = browser.Get("Pages/Expense.aspx?pId=" + project + "&expenseId=" + steel);
+            Assert.Equal("2", open["ddlCurrency"]);
+            Assert.Equal("200", open["txtPriceAlternative"]);
+        }
+
+        [Fact]
+        public void AFractionalTaxTypedInGermanIsSavedAsTyped()
+        {
+            long project = NewProject("German expense");
+            var browser = new Browser();
+            browser.Get("Default.aspx?ln=de");
+            Page form = browser.Get("Pages/Expense.aspx?pId=" + project);
+
+            browser.Click(form, "btnSave", "txtName", "Paint", "ddlExpenseType", "1", "dtpExpenseDate", Day(1),
+                "txtQuantity", "1", "txtPriceByUnitOfMeasure", "100", "txtTax", "7,5", "hdnPrice", "107.50", "hdnPriceWithoutTax", "100.00");
+            Assert.Equal(7.5m, Convert.ToDecimal(Scalar("SELECT `TaxPercentage` FROM `Expense` WHERE `ProjectId` = @p0", project)));
         }
 
         [Fact]

@@ -281,6 +281,13 @@ namespace Tests.Gui
             Assert.DoesNotContain("The plan", page.Html);
             Assert.Contains("The notes", page.Html);
             Assert.DoesNotContain("The plan", browser.Get("Pages/Files.aspx?pid=" + project).Html);
+
+            // a web page kept as a document comes back as it was written, not run
+            const string source = "<%@ Page Language=\"C#\" %><p><%= 6 * 7 %></p>";
+            page = Upload(browser, page, "The contact page", "contact.aspx", source);
+            Assert.Equal("Saved successfully.", Popup(page));
+            link = Regex.Match(page.Html, @"href=""([^""]*contact\.aspx)""").Groups[1].Value;
+            Assert.Equal(source, browser.Get(new Uri(page.Uri, WebUtility.HtmlDecode(link)).PathAndQuery.TrimStart('/')).Html);
         }
 
         [Theory]
@@ -308,6 +315,10 @@ namespace Tests.Gui
             var browser = new Browser();
             long project = NewProject(browser, "Logframe");
             Page page = browser.Get("Pages/ProjectLogframe.aspx?pid=" + project);
+            // New before anything is saved leaves the empty first version on the form
+            page = browser.Click(page, "btnNew");
+            Assert.Equal("", page["txtCommonGoalTitle"]?.Trim());
+            Assert.Equal(0L, Count("SELECT COUNT(*) FROM `Logframe` WHERE `ProjectId` = @p0", project));
 
             page = browser.Click(page, "btnSave", "txtCommonGoalTitle", "Safer roads", "txtSpecificGoalTitle", "A paved road");
             long first = Count("SELECT `Id` FROM `Logframe` WHERE `ProjectId` = @p0", project);

@@ -148,7 +148,7 @@ namespace Tests.Gui
         public void TeamAddsMembersChangesARoleAndRemovesAMember()
         {
             Db.Exec("UPDATE `Mailsetting` SET `mailPort` = @p0, `mailUsername` = 'pm' WHERE `IsActive` = 1", SiteFixture.SmtpPort);
-            long project = NewProject("Team", 1), ann = Db.NewUser("teamann", 4), ben = Db.NewUser("teamben", 4);
+            long project = NewProject("Team", 1), ann = Db.NewUser("teamann", 4), ben = Db.NewUser("teamben", 4), cid = Db.NewUser("teamcid", 4);
             var browser = new Browser();
             Page team = browser.Get("Pages/ProjectUsers.aspx?pid=" + project);
 
@@ -156,7 +156,8 @@ namespace Tests.Gui
             Assert.Contains("You must choose a user.", none.Html);
 
             team = browser.PostBack(team, Target(team, "btnAddUser"), "", "radAddUserAutocomplete", ann + "\tteamann", "ddlRole", "4");
-            team = browser.PostBack(team, Target(team, "btnAddUser"), "", "radAddUserAutocomplete", ben + "\tteamben", "ddlRole", "4");
+            // a post with a member and a new user adds the new one
+            team = browser.PostBack(team, Target(team, "btnAddUser"), "", "radAddUserAutocomplete", ann + "\tteamann\n" + ben + "\tteamben", "ddlRole", "4");
             Assert.Contains("teamann", team.Html);
             Assert.Contains("teamben", team.Html);
             Assert.Equal(3L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM `UserProject` WHERE `ProjectId` = @p0", project)));
@@ -167,6 +168,10 @@ namespace Tests.Gui
             team = browser.PostBack(team, RowCommand(team, "teamann", "Change role"), "");
             Assert.Equal(ann + "\tteamann", team["radAddUserAutocomplete"]);
             team = browser.PostBack(team, Target(team, "btnAddUser"), "", "ddlRole", "7");
+            Assert.Equal(7L, Convert.ToInt64(Scalar("SELECT `RoleId` FROM `UserProject` WHERE `ProjectId` = @p0 AND `UserId` = @p1", project, ann)));
+            // the next user added after a role change joins the team beside the changed member
+            team = browser.PostBack(team, Target(team, "btnAddUser"), "", "radAddUserAutocomplete", cid + "\tteamcid", "ddlRole", "4");
+            Assert.NotNull(Scalar("SELECT `Id` FROM `UserProject` WHERE `ProjectId` = @p0 AND `UserId` = @p1", project, cid));
             Assert.Equal(7L, Convert.ToInt64(Scalar("SELECT `RoleId` FROM `UserProject` WHERE `ProjectId` = @p0 AND `UserId` = @p1", project, ann)));
 
             Page asked = browser.PostBack(team, RowCommand(team, "teamben", "Remove"), "");
@@ -241,6 +246,8 @@ namespace Tests.Gui
             NewActivity(project, "Overdue", 1, 10, -3);
             Db.Exec("INSERT INTO `Problem` (`ProjectId`, `Name`, `CreatedBy`, `DateCreated`, `UpdatedBy`, `Priority`, `IsClosed`, `ResolveUntil`) VALUES (@p0, 'Overview issue', 1, NOW(), 1, 1, 0, @p1)",
                 project, DateTime.Today.AddDays(2));
+            for (int i = 1; i <= 21; i++)
+                Db.Exec("INSERT INTO `Alteration` (`ProjectId`, `Name`, `CreatedBy`, `DateCreated`, `UpdatedBy`, `IsClosed`) VALUES (@p0, @p1, 1, NOW(), 1, 0)", project, "Overview change " + i);
             var browser = new Browser();
 
             Page overview = browser.Get("Pages/ProjectOverview.aspx?pId=" + project);
@@ -253,6 +260,12 @@ namespace Tests.Gui
             Assert.Contains("Due soon", soon.Html);
             Assert.DoesNotContain("Overdue", soon.Html);
             Assert.Contains("Overview issue", browser.Get("Pages/Dashboard/ProjectProblems.aspx?type=soon").Html);
+
+            // the list of 21 open changes turns to its second page of 20 rows
+            Page changes = browser.Get("Pages/Dashboard/ProjectAlterations.aspx?type=all");
+            Page second = browser.PostBack(changes, Regex.Match(changes.Html, @"__doPostBack\(&#39;([^&]*)&#39;,&#39;&#39;\)"">2</a>").Groups[1].Value, "");
+            Assert.Contains("rgCurrentPage\">2<", second.Html);
+            Assert.Single(Regex.Matches(second.Html, ">Overview change \\d+<"));
         }
 
         [Fact]

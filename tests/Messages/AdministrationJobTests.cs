@@ -36,8 +36,12 @@ namespace Tests.Messages
             Assert.Equal("smtp.example", selected["txtHost"]);
             Page edited = browser.Click(selected, "btnSave", "txtPort", "2587");
             Assert.Equal(2587, Convert.ToInt32(Db.Scalar("SELECT `mailPort` FROM `Mailsetting` WHERE `mailFrom` = 'spare@example'")));
+            Page added = browser.Click(edited, "btnSave", "txtHost", "backup.example", "txtMailUserName", "b", "txtPassword", "p", "txtPort", "25",
+                "txtMailFrom", "backup@example", "txtDisplayName", "Backup", "useWebService", "button2");
+            Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM `Mailsetting` WHERE `mailFrom` = 'backup@example'"));
+            Assert.Equal(2587, Convert.ToInt32(Db.Scalar("SELECT `mailPort` FROM `Mailsetting` WHERE `mailFrom` = 'spare@example' AND `mailServer` = 'smtp.example'")));
 
-            Page asked = browser.PostBack(edited, MessageJobTests.RowLink(edited, "grdMail", row, "Delete"), "");
+            Page asked = browser.PostBack(added, MessageJobTests.RowLink(added, "grdMail", row, "Delete"), "");
             Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM `Mailsetting` WHERE `mailFrom` = 'spare@example'"));
             browser.PostBack(asked, MessageJobTests.GridId(asked, "grdMail"), "FireCommand:Delete:" + row, "hdnDeletePitanje", "Pitao");
 
@@ -57,8 +61,12 @@ namespace Tests.Messages
             Assert.Equal("branch.example", selected["txtName"]);
             Page edited = browser.Click(selected, "btnSave", "txtServerPort", "3269");
             Assert.Equal(3269, Convert.ToInt32(Db.Scalar("SELECT `DPort` FROM `Addomain` WHERE `DName` = 'branch.example'")));
+            Page cancelled = browser.Click(browser.PostBack(edited, MessageJobTests.RowLink(edited, "grdDomain", row, "Select"), ""), "btnCancel");
+            Page added = browser.Click(cancelled, "btnSave", "txtName", "third.example", "txtServerAdress", "127.0.0.1", "txtServerPort", "389");
+            Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM `Addomain` WHERE `DName` = 'third.example'"));
+            Assert.Equal(3269, Convert.ToInt32(Db.Scalar("SELECT `DPort` FROM `Addomain` WHERE `DName` = 'branch.example'")));
 
-            Page asked = browser.PostBack(edited, MessageJobTests.RowLink(edited, "grdDomain", row, "Delete"), "");
+            Page asked = browser.PostBack(added, MessageJobTests.RowLink(added, "grdDomain", row, "Delete"), "");
             Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM `Addomain` WHERE `DName` = 'branch.example'"));
             Page deleted = browser.PostBack(asked, MessageJobTests.GridId(asked, "grdDomain"), "FireCommand:Delete:" + row, "hdnDeletePitanje", "Pitao");
 

@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
+using ProjectManagement.Model.EntityDataModel;
 using Repository;
+using Tests.Site;
 using Xunit;
 using static Tests.RepositoryTests.RepositoryDb;
 
@@ -54,6 +56,22 @@ namespace Tests.RepositoryTests
             var users = new UserRepository().GetAllActiveByProjectId(project).Select(u => u.Id).ToList();
 
             Assert.Equal(new[] { member }, users);
+        }
+
+        [Fact]
+        public void ANewRowRecordsTheUserOfTheRepositoryThatSavedIt()
+        {
+            User first = new UserRepository().GetById(NewUser()), second = new UserRepository().GetById(NewUser());
+            var firstRepository = new GenericRepository<ExpenseType>(first);
+            var secondRepository = new GenericRepository<ExpenseType>(second);
+            var firstType = new ExpenseType { Code = Unique("T"), Name = Unique("type") };
+            var secondType = new ExpenseType { Code = Unique("T"), Name = Unique("type") };
+
+            firstRepository.Save(firstType);
+            secondRepository.Save(secondType);
+
+            Assert.Equal(first.Id, Convert.ToInt64(Db.Scalar("SELECT `CreatedBy` FROM `ExpenseType` WHERE `Id` = @p0", firstType.Id)));
+            Assert.Equal(second.Id, Convert.ToInt64(Db.Scalar("SELECT `CreatedBy` FROM `ExpenseType` WHERE `Id` = @p0", secondType.Id)));
         }
     }
 }
