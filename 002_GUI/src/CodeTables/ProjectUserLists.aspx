@@ -1,4 +1,4 @@
-<%@ Page Title="Target user groups" Language="C#" MasterPageFile="~/OneColumn.Master" AutoEventWireup="true" CodeBehind="ProjectUserList.2.aspx.cs" Inherits="GUI.CodeTables.ProjectUserLists" %>
+<%@ Page Title="Target user groups" Language="C#" MasterPageFile="~/OneColumn.Master" AutoEventWireup="true" CodeBehind="ProjectUserLists.aspx.cs" Inherits="GUI.CodeTables.ProjectUserLists" %>
 <%@ Register Src="~/Controls/LanguageBox.ascx" TagPrefix="uc" TagName="LanguageBox" %>
 <asp:Content ContentPlaceHolderID="Content" runat="server">
     <h1><asp:Literal ID="Literal3" runat="server" Text="Target user groups" /></h1>

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/OneColumn.Master" AutoEventWireup="true" CodeBehind="Kanban.16.aspx.cs" Inherits="GUI.Pages.KanbanOld" %>
+<%@ Page Language="C#" MasterPageFile="~/OneColumn.Master" AutoEventWireup="true" CodeBehind="KanbanOld.aspx.cs" Inherits="GUI.Pages.KanbanOld" %>
 <asp:Content ContentPlaceHolderID="Content" runat="server">
     <asp:HiddenField ID="hdnProjectId" runat="server" />
     <asp:HiddenField ID="hdnUser" runat="server" />

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/OneColumn.Master" AutoEventWireup="true" CodeBehind="Alterations.2.aspx.cs" Inherits="GUI.Pages.Dashboard.Alterations" %>
+<%@ Page Language="C#" MasterPageFile="~/OneColumn.Master" AutoEventWireup="true" CodeBehind="Alterations.aspx.cs" Inherits="GUI.Pages.Dashboard.Alterations" %>
 <asp:Content ContentPlaceHolderID="Content" runat="server">
     <p><asp:Literal ID="Literal1" runat="server" Text="Dashboard" /></p>
     <h1 id="pageTitle" runat="server">Changes</h1>

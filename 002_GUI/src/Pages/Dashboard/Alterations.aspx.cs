@@ -1,77 +1,80 @@
+using GUI.Helpers;
+using Repository;
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Linq;
-using ProjectManagement.Model.EntityDataModel;
-using Repository;
-using Telerik.Web.UI;
+using System.Web.UI;
+using Utilities.Text;
+using String = System.String;
+
 namespace GUI.Pages.Dashboard
 {
-    public partial class Alterationss : Shared.BasePage
+    public partial class Alterations : Shared.BasePage
     {
-        AlterationRepository _repo = new AlterationRepository();
+        /// <summary>
+        /// One repository instance per page object, so each request gets its own.
+        /// </summary>
+        private AlterationRepository _repo = new AlterationRepository();
+
 
         /// <summary>
-        /// Back link points to the current project's dashboard, or to the start page when no
-        /// project is set.
+        /// Every load resets the back link to the dashboard; only a row selection points it back at
+        /// this filtered list.
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (currentProject != null)
-            {
-                Session["AlterationBackLink"] = null;
-                Session["AlterationBackLink"] = "/Pages/ProjectDashboard.aspx?pid=" + currentProject.Id.ToString();
-            }
-            else
-            {
-                Session["AlterationBackLink"] = null;
-                Session["AlterationBackLink"] = "/Default.aspx";
-            }
-            if (!Page.IsPostBack)
-            {
-                if (!String.IsNullOrEmpty(Request.QueryString["type"]))
-                {
-                    GUI.Helpers.GuiHelpers.SetPageTitleToProjectDashboardList(pageTitle, Request.QueryString["type"]);
-                }
-            }
+            Session["AlterationBackLink"] = null;
+            Session["AlterationBackLink"] = "/Default.aspx";
+            if (!Page.IsPostBack && !String.IsNullOrEmpty(Request.QueryString["type"]))
+                GuiHelpers.SetPageTitleToDashboardList(pageTitle, Request.QueryString["type"]);
         }
-        protected void grdTaskList_OnItemCommand(object source, GridCommandEventArgs e)
+
+        protected void grdTaskList_OnItemCommand(object source, Telerik.Web.UI.GridCommandEventArgs e)
         {
-            var dataItem = e.Item as GridDataItem;
+            Telerik.Web.UI.GridDataItem dataItem = e.Item as Telerik.Web.UI.GridDataItem;
             if (dataItem != null)
             {
-                long id = (long)((Hashtable)dataItem.OwnerTableView.DataKeyValues[e.Item.ItemIndex])["Id"];
+                // The key is the nested "Alteration.Id" path, which the grid must declare as its
+                // data key name.
+                Int64 alterationId = (Int64)((Hashtable)dataItem.OwnerTableView.DataKeyValues[e.Item.ItemIndex])["Alteration.Id"];
+
                 switch (e.CommandName)
                 {
+                    case "Delete":
+                        break;
+
+                    // The back link is stored before redirecting so the detail page can return to
+                    // this filtered list.
                     case "Select":
-                        // The back link keeps "pd" only when it was present, so returning restores
-                        // the same list variant.
+
                         if (!String.IsNullOrEmpty(Request.QueryString["type"]))
                         {
-                            if (!string.IsNullOrEmpty(Request.QueryString["pd"]))
-                            {
-                                Session["AlterationBackLink"] = null;
-                                Session["AlterationBackLink"] = "/Pages/Dashboard/Alterationss.aspx?type=" + Request.QueryString["type"] + "&pd=" + Request.QueryString["pd"];
-                            }
-                            else
-                            {
-                                Session["AlterationBackLink"] = null;
-                                Session["AlterationBackLink"] = "/Pages/Dashboard/Alterationss.aspx?type=" + Request.QueryString["type"];
-                            }
+                            Session["AlterationBackLink"] = null;
+                            Session["AlterationBackLink"] = "/Pages/Dashboard/Alterations.aspx?type=" + Request.QueryString["type"];
                         }
                         else
                         {
                             Session["AlterationBackLink"] = null;
                             Session["AlterationBackLink"] = "/Default.aspx";
                         }
-                        Response.Redirect(string.Format(getVirtualPath() + "/Pages/ProjectAlteration.aspx?fromDashboard=true&alterationId={0}", id), false);
+
+
+                        // Completing the request after a non-ending redirect avoids a thread
+                        // abort.
+                        Response.Redirect(String.Format(this.getVirtualPath() + "/Pages/ProjectAlteration.aspx?fromDashboard=true&alterationId={0}", alterationId), false);
                         Context.ApplicationInstance.CompleteRequest();
+
                         break;
                 }
             }
         }
 
-        protected void grdList_OnNeedDataSource(object source, GridNeedDataSourceEventArgs e)
+   
+        /// <summary>
+        /// Rows wrap an Alteration; date filters drop rows with no ResolveUntil, and an empty or
+        /// unknown "type" lists every alteration for the user.
+        /// </summary>
+        protected void grdList_OnNeedDataSource(Object source, Telerik.Web.UI.GridNeedDataSourceEventArgs e)
         {
             if (LoggedUser == null)
             {
@@ -79,18 +82,35 @@ namespace GUI.Pages.Dashboard
                 return;
             }
 
-            // Page_Load allows for currentProject being null; a null project yields an empty list.
-            List<Alteration> ret = currentProject != null ? _repo.GetAllActiveByProjectId(currentProject.Id) : new List<Alteration>();
+            var am = _repo.GetAllAlterationsByUserId(LoggedUser.Id); 
             if (!String.IsNullOrEmpty(Request.QueryString["type"]))
             {
-                // Only "all" changes the list, sorting it by Priority in ascending order; any
-                // other type shows the unsorted active list.
-                if (Request.QueryString["type"] == "all")
+                switch (Request.QueryString["type"])
                 {
-                    ret = ret.OrderBy(t => t.Priority).ToList();
+                    case "today":
+                        am = am.Where(t => t.Alteration.ResolveUntil.HasValue && t.Alteration.ResolveUntil.Value.Date == DateTime.Now.Date && t.Alteration.IsClosed != true && t.Alteration.IsClosed != true).ToList();
+                        break;
+
+                    case "soon":
+                        // Due from tomorrow through seven days ahead, excluding today.
+                        am = am.Where(t => t.Alteration.ResolveUntil.HasValue && t.Alteration.ResolveUntil.Value.Date <= DateTime.Now.AddDays(7).GetFullDay().Date && ((t.Alteration.ResolveUntil.Value.Date) > DateTime.Now.Date) && t.Alteration.IsClosed != true).ToList();
+                        break;
+
+                    case "critical":
+                        am = am.Where(t => t.Alteration.ResolveUntil.HasValue && t.Alteration.ResolveUntil.Value.Date < DateTime.Now.Date && t.Alteration.IsClosed != true).ToList();
+                        break;
+
+                    case "finished":
+                        am = am.Where(t => t.Alteration.IsClosed == true).ToList();
+                        break;
+
+                    case "all":
+                        // Only "all" orders its rows, by priority ascending.
+                        am = am.Where(t => t.Alteration.IsClosed != true).OrderBy(t=>t.Alteration.Priority).ToList();
+                        break;
                 }
             }
-            grdList.DataSource = ret;
+            grdList.DataSource = am;
         }
     }
 }

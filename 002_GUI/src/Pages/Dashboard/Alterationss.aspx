@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/OneColumn.Master" AutoEventWireup="true" CodeBehind="Alterations.aspx.cs" Inherits="GUI.Pages.Dashboard.Alterationss" %>
+<%@ Page Language="C#" MasterPageFile="~/OneColumn.Master" AutoEventWireup="true" CodeBehind="Alterationss.aspx.cs" Inherits="GUI.Pages.Dashboard.Alterationss" %>
 <asp:Content ContentPlaceHolderID="Content" runat="server">
     <p><asp:Literal ID="Literal1" runat="server" Text="Dashboard" /></p>
     <h1 id="pageTitle" runat="server">Changes</h1>

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/OneColumn.Master" AutoEventWireup="true" CodeBehind="Milestones.2.aspx.cs" Inherits="GUI.Pages.Dashboard.Milestones" %>
+<%@ Page Language="C#" MasterPageFile="~/OneColumn.Master" AutoEventWireup="true" CodeBehind="Milestones.aspx.cs" Inherits="GUI.Pages.Dashboard.Milestones" %>
 <asp:Content ContentPlaceHolderID="Content" runat="server">
     <p><asp:Literal ID="Literal1" runat="server" Text="Dashboard" /></p>
     <h1 id="pageTitle" runat="server">Milestones</h1>

@@ -1,69 +1,77 @@
+using GUI.Helpers;
+using ProjectManagement.Model.EntityDataModel;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using ProjectManagement.Model.EntityDataModel;
-using Repository;
-using Telerik.Web.UI;
+using System.Web.UI;
+using Utilities.Text;
+using String = System.String;
+
 namespace GUI.Pages.Dashboard
 {
-    public partial class Milestoness : Shared.BasePage
+    public partial class Milestones : Shared.BasePage
     {
-        ActivityRepository _repo = new ActivityRepository();
+        /// <summary>
+        /// One repository instance per page object, so each request gets its own.
+        /// </summary>
+        private Repository.ActivityRepository _repo = new Repository.ActivityRepository();
+
 
         /// <summary>
-        /// Back link defaults to the project dashboard, or to the start page when no project is
-        /// set.
+        /// Shares the "ActivityBackLink" session key with the activities list, as both open the
+        /// same detail page.
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (currentProject != null)
-            {
-                Session["ActivityBackLink"] = null;
-                Session["ActivityBackLink"] = "/Pages/ProjectDashboard.aspx?pid=" + currentProject.Id.ToString();
-            }
-            else
-            {
-                Session["ActivityBackLink"] = null;
-                Session["ActivityBackLink"] = "/Default.aspx";
-            }
-            if (!Page.IsPostBack)
-            {
-                if (!String.IsNullOrEmpty(Request.QueryString["type"]))
-                {
-                    GUI.Helpers.GuiHelpers.SetPageTitleToProjectDashboardList(pageTitle, Request.QueryString["type"]);
-                }
-            }
+            Session["ActivityBackLink"] = null;
+            Session["ActivityBackLink"] = "/Default.aspx";
+            if (!Page.IsPostBack && !String.IsNullOrEmpty(Request.QueryString["type"]))
+                GuiHelpers.SetPageTitleToDashboardList(pageTitle, Request.QueryString["type"]);
         }
-        protected void grdTaskList_OnItemCommand(object source, GridCommandEventArgs e)
+
+        protected void grdTaskList_OnItemCommand(object source, Telerik.Web.UI.GridCommandEventArgs e)
         {
-            var dataItem = e.Item as GridDataItem;
+            Telerik.Web.UI.GridDataItem dataItem = e.Item as Telerik.Web.UI.GridDataItem;
             if (dataItem != null)
             {
-                long id = (long)((Hashtable)dataItem.OwnerTableView.DataKeyValues[e.Item.ItemIndex])["Id"];
+                // The "Id" data key must be declared on the grid, or the unboxing cast throws.
+                Int64 aid = (Int64)((Hashtable)dataItem.OwnerTableView.DataKeyValues[e.Item.ItemIndex])["Id"];
+
                 switch (e.CommandName)
                 {
+                    case "Delete":
+                        break;
+
                     case "Select":
-                        // The back link keeps only "type", so any "pd" value is not restored on
-                        // return.
+
                         if (!String.IsNullOrEmpty(Request.QueryString["type"]))
                         {
                             Session["ActivityBackLink"] = null;
-                            Session["ActivityBackLink"] = "/Pages/Dashboard/Milestoness.aspx?type=" + Request.QueryString["type"];
+                            Session["ActivityBackLink"] = "/Pages/Dashboard/Milestones.aspx?type=" + Request.QueryString["type"];
                         }
                         else
                         {
                             Session["ActivityBackLink"] = null;
                             Session["ActivityBackLink"] = "/Default.aspx";
                         }
-                        Response.Redirect(string.Format(getVirtualPath() + "/Pages/Activity.aspx?fromDashboard=true&aid={0}", id), false);
+
+
+                        // Milestones open in the activity detail page; completing the request
+                        // after a non-ending redirect avoids a thread abort.
+                        Response.Redirect(String.Format(this.getVirtualPath() + "/Pages/Activity.aspx?fromDashboard=true&aid={0}", aid), false);
                         Context.ApplicationInstance.CompleteRequest();
+
                         break;
                 }
             }
         }
 
-        protected void grdList_OnNeedDataSource(object source, GridNeedDataSourceEventArgs e)
+        /// <summary>
+        /// Each filter keeps only milestones itself; an empty or unknown "type" leaves the
+        /// repository list unfiltered.
+        /// </summary>
+        protected void grdList_OnNeedDataSource(Object source, Telerik.Web.UI.GridNeedDataSourceEventArgs e)
         {
             if (LoggedUser == null)
             {
@@ -71,24 +79,35 @@ namespace GUI.Pages.Dashboard
                 return;
             }
 
-            // With no current project set, the grid shows an empty list.
-            if (currentProject == null)
-            {
-                grdList.DataSource = new List<Activity>();
-                return;
-            }
-            List<Activity> ret = _repo.GetAllActiveByProjectId(currentProject.Id, false);
+            List<Activity> am = _repo.GetAllActiveByUserId3(LoggedUser.Id);
             if (!String.IsNullOrEmpty(Request.QueryString["type"]))
             {
-                // Only "all" narrows to milestones sorted by PriorityId; any other type shows
-                // every active activity, milestones or not.
-                if (Request.QueryString["type"] == "all")
+                switch (Request.QueryString["type"])
                 {
-                    ret = ret.Where(t => t.IsMilestone == true).OrderBy(t => t.PriorityId).ToList();
+                    case "today":
+                        am = am.Where(t => t.EndDate.Date == DateTime.Now.Date && t.IsClosed != true && t.IsMilestone).ToList();
+                        break;
+
+                    case "soon":
+                        // Due from tomorrow through seven days ahead, excluding today.
+                        am = am.Where(t => t.EndDate.Date <= DateTime.Now.AddDays(7).GetFullDay().Date && (t.EndDate.Date > DateTime.Now.Date) && t.IsClosed != true && t.IsMilestone).ToList();
+                        break;
+
+                    case "critical":
+                        am = am.Where(t => t.EndDate.Date < DateTime.Now.Date && t.IsClosed != true && t.IsMilestone).ToList();
+                        break;
+
+                    case "finished":
+                        am = am.Where(t => t.IsClosed == true && t.IsMilestone).ToList();
+                        break;
+
+                    case "all":
+                        // Only "all" orders its rows, by priority id ascending.
+                        am = am.Where(t => t.IsClosed != true && t.IsMilestone).OrderBy(t => t.PriorityId).ToList();
+                        break;
                 }
             }
-            grdList.DataSource = ret;
+            grdList.DataSource = am;
         }
-
     }
 }
