@@ -637,7 +637,7 @@ namespace GUI.Pages
 
             //Get users role for the project they are working on and then the role should have right permissions
             UserProject userProj = entities.UserProjects.Where(p => p.UserId == LoggedUser.Id && p.ProjectId == currentProject.Id).SingleOrDefault();
-            Project proj = entities.Projects.Where(pr => pr.Id == (long)currentProject.Id).SingleOrDefault();
+            Project proj = entities.Projects.Where(pr => pr.Id == currentProject.Id).SingleOrDefault();
 
             List<ProjectManagement.Model.EntityDataModel.Permission> permissions = new List<ProjectManagement.Model.EntityDataModel.Permission>();
 

@@ -452,12 +452,12 @@ namespace GUI.Pages
             if (userDetails != null)
             {
                 //get role
-                roleValue = (long)userDetails.RoleId;
+                roleValue = userDetails.RoleId;
             }
             else if (LoggedUser.RoleId == 1)
             {
                 //if user is not in project but is admin then he has permissions as admin
-                roleValue = (long)LoggedUser.RoleId;
+                roleValue = LoggedUser.RoleId;
             }
             else
             {

@@ -3843,7 +3843,7 @@ namespace GUI.Pages
             ProjectRepository _repoProj = new ProjectRepository();
             MailSettingsRepository _mail = new MailSettingsRepository();
 
-            long userId = Convert.ToInt64(parametarPrvi.ToString());
+            long userId = parametarPrvi;
             Activity _activ = _repoA.GetById(parametarDrugi);
             Project projectNew = new Project();
             UserRepository _repoUser = new UserRepository();
@@ -4173,7 +4173,7 @@ namespace GUI.Pages
                                 if ((jezik == "2") || (jezik == "3") || (jezik == "4") || (jezik == "8"))
                                 {
                                     _actRes.Cost = Decimal.Parse(resource.costs.ToString(), new NumberFormatInfo() { NumberDecimalSeparator = "." });
-                                    _actRes.Amount = Decimal.Parse(resource.amount.ToString().ToString(), new NumberFormatInfo() { NumberDecimalSeparator = "." });
+                                    _actRes.Amount = Decimal.Parse(resource.amount.ToString(), new NumberFormatInfo() { NumberDecimalSeparator = "." });
                                     _actRes.UnitPrice = Decimal.Parse(resourceAdded.cost.ToString(), new NumberFormatInfo() { NumberDecimalSeparator = "." });
                                 }
                                 else
@@ -4185,7 +4185,7 @@ namespace GUI.Pages
 
 
                                 _actRes.ResourceDescription = description;
-                                _actRes.Allocation = Convert.ToInt32(0);
+                                _actRes.Allocation = 0;
                                 _actRes.DateUpdated = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                                 _actRes.UpdatedBy = korisniklogovan.Id;
                                 using (TransactionScope scope = new TransactionScope())
@@ -4345,7 +4345,7 @@ namespace GUI.Pages
                                 }
 
                                 _actRes.ResourceDescription = description;
-                                _actRes.Allocation = Convert.ToInt32(0);
+                                _actRes.Allocation = 0;
                                 _actRes.DateUpdated = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                                 _actRes.UpdatedBy = korisniklogovan.Id;
                                 using (TransactionScope scope = new TransactionScope())

@@ -147,7 +147,7 @@ namespace GUI.Pages
             KanbanProjectSetting setting = new KanbanProjectSetting();
             setting.ProjectId = Convert.ToInt64(value.projekatId);
             setting.ColumnId = addedColumn.Id;
-            setting.kanbanrowId = Convert.ToInt64(0);
+            setting.kanbanrowId = 0;
 
             if (boja != null)
             {

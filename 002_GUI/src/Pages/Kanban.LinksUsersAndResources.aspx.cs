@@ -87,7 +87,7 @@ namespace GUI.Pages
             ActivityRepository repoAct = new ActivityRepository();
             ProjectRepository repoProj = new ProjectRepository();
             MailSettingsRepository repomail = new MailSettingsRepository();
-            long UserIdChange = Convert.ToInt64(userId.ToString());
+            long UserIdChange = userId;
             Activity a = repoAct.GetById(activityId);
             Project p = new Project();
             UserRepository repousers = new UserRepository();
@@ -367,7 +367,7 @@ namespace GUI.Pages
                                     activityResource.UnitPrice = decimal.Parse(projectResource.cost.ToString().Replace(',', '.'), new NumberFormatInfo() { NumberDecimalSeparator = "." });
                                 }
                                 activityResource.ResourceDescription = DescriptionResource;
-                                activityResource.Allocation = Convert.ToInt32(0);
+                                activityResource.Allocation = 0;
                                 activityResource.DateUpdated = Convert.ToDateTime((DateTime.Now).ToString("yyyy-MM-dd HH:mm:ss"));
                                 activityResource.UpdatedBy = user.Id;
                                 using (var scope = new TransactionScope())
@@ -502,7 +502,7 @@ namespace GUI.Pages
                                     activityResource.UnitPrice = decimal.Parse(projectResource.cost.ToString().Replace(',', '.'), new NumberFormatInfo() { NumberDecimalSeparator = "." });
                                 }
                                 activityResource.ResourceDescription = DescriptionResource;
-                                activityResource.Allocation = Convert.ToInt32(0);
+                                activityResource.Allocation = 0;
                                 activityResource.DateUpdated = Convert.ToDateTime((DateTime.Now).ToString("yyyy-MM-dd HH:mm:ss"));
                                 activityResource.UpdatedBy = user.Id;
                                 using (var scope = new TransactionScope())

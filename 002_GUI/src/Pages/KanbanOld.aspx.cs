@@ -895,7 +895,7 @@ namespace GUI.Pages
                     divKolona.ID = s.columnname;
                     divKolona.Attributes.Add("class", "drag-container col-lg-3 col-md-3 col-sm-12 col-xs-12 board-wrapper");
                     divKolona.Attributes.Add("runat", "server");
-                    divKolona.Attributes.Add("columnid", (long)s.columnid + "");
+                    divKolona.Attributes.Add("columnid", s.columnid + "");
                     divKolona.Attributes.Add("dragcont", pozicija.ToString());
                     divKolona.Attributes.Add("ondrop", "handleDrop(event,this,'" + this.LoggedUser.Id.ToString() + "','" + pozicija.ToString() + "')");
                     if (pozicija < brojKolona)
@@ -950,7 +950,7 @@ namespace GUI.Pages
                         liMenuListItemFilter.Attributes.Add("data-toggle", "modal");
                         liMenuListItemFilter.Attributes.Add("data-target", "#columnrenameID");
                         liMenuListItemFilter.Attributes.Add("data-myvaluerename", s.columnname);
-                        liMenuListItemFilter.Attributes.Add("data-myvaluerenameId", (long)s.columnid + "");
+                        liMenuListItemFilter.Attributes.Add("data-myvaluerenameId", s.columnid + "");
                         ulMenuList.Controls.Add(liMenuListItemFilter);
 
                         HtmlGenericControl iMenuListItemFilter = new HtmlGenericControl("I");
@@ -966,7 +966,7 @@ namespace GUI.Pages
                         liMenuListItemDelete.Attributes.Add("data-toggle", "modal");
                         liMenuListItemDelete.Attributes.Add("data-target", "#columndeleteID");
                         liMenuListItemDelete.Attributes.Add("data-myvaluedelete", s.columnname);
-                        liMenuListItemDelete.Attributes.Add("data-myvaluedeleteId", (long)s.columnid + "");
+                        liMenuListItemDelete.Attributes.Add("data-myvaluedeleteId", s.columnid + "");
                         ulMenuList.Controls.Add(liMenuListItemDelete);
 
                         HtmlGenericControl iMenuListItemDelete = new HtmlGenericControl("I");
@@ -1015,7 +1015,7 @@ namespace GUI.Pages
                             div.Attributes.Add("runat", "server");
                             div.Attributes.Add("draggable", "true");
                             div.Attributes.Add("dragobj", pozicija.ToString());
-                            div.Attributes.Add("columnId", (long)s.columnid + "");
+                            div.Attributes.Add("columnId", s.columnid + "");
                             div.Attributes.Add("ondragstart", "handleDragStart(event,'" + item.Id.ToString() + "')");
 
                             div.Attributes.Add("style", "display:block");
@@ -1279,7 +1279,7 @@ namespace GUI.Pages
                     divNewCardAdd.ID = s.columnname + "_add";
                     divNewCardAdd.Attributes.Add("class", "drag-box written-add-card");
                     divNewCardAdd.Attributes.Add("dragobj", pozicija.ToString());
-                    divNewCardAdd.Attributes.Add("columnId", (long)s.columnid + "");
+                    divNewCardAdd.Attributes.Add("columnId", s.columnid + "");
                     divNewCardAdd.Attributes.Add("colorid", (s.columncolor).ToString());
                     divNewCardAdd.Attributes.Add("ondragover", "handleDragOver(event,'" + HttpUtility.JavaScriptStringEncode(s.columnname + "_add") + "')");
                     divKolona.Controls.Add(divNewCardAdd);
@@ -1288,7 +1288,7 @@ namespace GUI.Pages
                     iNewCardAdd.ID = s.columnname + "_add_img";
                     iNewCardAdd.Attributes.Add("class", "fa fa-plus-circle");
                     iNewCardAdd.Attributes.Add("aria-hidden", "true");
-                    iNewCardAdd.Attributes.Add("onclick", "fnaddCard('" + (long)s.columnid + ";" + this.currentProject.Id + ";" + this.LoggedUser.Id + "')");
+                    iNewCardAdd.Attributes.Add("onclick", "fnaddCard('" + s.columnid + ";" + this.currentProject.Id + ";" + this.LoggedUser.Id + "')");
                     iNewCardAdd.Attributes.Add("onmouseover", "");
                     iNewCardAdd.Attributes.Add("style", "cursor: pointer;");
                     iNewCardAdd.Attributes.Add("data-reveal-id", "addCard");
@@ -1324,7 +1324,7 @@ namespace GUI.Pages
                     divKolona.ID = s.columnname;
                     divKolona.Attributes.Add("class", "drag-container col-lg-3 col-md-3 col-sm-12 col-xs-12 board-wrapper");
                     divKolona.Attributes.Add("runat", "server");
-                    divKolona.Attributes.Add("columnid", (long)s.columnid + "");
+                    divKolona.Attributes.Add("columnid", s.columnid + "");
                     divKolona.Attributes.Add("dragcont", pozicija.ToString());
 
                     if (pozicija < brojKolona)
@@ -1379,7 +1379,7 @@ namespace GUI.Pages
                         liMenuListItemFilter.Attributes.Add("data-toggle", "modal");
                         liMenuListItemFilter.Attributes.Add("data-target", "#columnrenameID");
                         liMenuListItemFilter.Attributes.Add("data-myvaluerename", s.columnname);
-                        liMenuListItemFilter.Attributes.Add("data-myvaluerenameId", (long)s.columnid + "");
+                        liMenuListItemFilter.Attributes.Add("data-myvaluerenameId", s.columnid + "");
                         ulMenuList.Controls.Add(liMenuListItemFilter);
 
                         HtmlGenericControl iMenuListItemFilter = new HtmlGenericControl("I");
@@ -1395,7 +1395,7 @@ namespace GUI.Pages
                         liMenuListItemDelete.Attributes.Add("data-toggle", "modal");
                         liMenuListItemDelete.Attributes.Add("data-target", "#columndeleteID");
                         liMenuListItemDelete.Attributes.Add("data-myvaluedelete", s.columnname);
-                        liMenuListItemDelete.Attributes.Add("data-myvaluedeleteId", (long)s.columnid + "");
+                        liMenuListItemDelete.Attributes.Add("data-myvaluedeleteId", s.columnid + "");
                         ulMenuList.Controls.Add(liMenuListItemDelete);
 
                         HtmlGenericControl iMenuListItemDelete = new HtmlGenericControl("I");
@@ -1457,7 +1457,7 @@ namespace GUI.Pages
                             div.Attributes.Add("runat", "server");
                             div.Attributes.Add("draggable", "true");
                             div.Attributes.Add("dragobj", pozicija.ToString());
-                            div.Attributes.Add("columnId", (long)s.columnid + "");
+                            div.Attributes.Add("columnId", s.columnid + "");
                             div.Attributes.Add("ondragstart", "handleDragStart(event,'" + item.Id.ToString() + "')");
 
                             div.Attributes.Add("style", "display:block");
@@ -1722,7 +1722,7 @@ namespace GUI.Pages
                     divNewCardAdd.ID = s.columnname + "_add";
                     divNewCardAdd.Attributes.Add("class", "drag-box written-add-card");
                     divNewCardAdd.Attributes.Add("dragobj", pozicija.ToString());
-                    divNewCardAdd.Attributes.Add("columnId", (long)s.columnid + "");
+                    divNewCardAdd.Attributes.Add("columnId", s.columnid + "");
                     divNewCardAdd.Attributes.Add("colorid", (s.columncolor).ToString());
                     divNewCardAdd.Attributes.Add("ondragover", "handleDragOver(event,'" + HttpUtility.JavaScriptStringEncode(s.columnname + "_add") + "')");
                     divKolona.Controls.Add(divNewCardAdd);
@@ -1731,7 +1731,7 @@ namespace GUI.Pages
                     iNewCardAdd.ID = s.columnname + "_add_img";
                     iNewCardAdd.Attributes.Add("class", "fa fa-plus-circle");
                     iNewCardAdd.Attributes.Add("aria-hidden", "true");
-                    iNewCardAdd.Attributes.Add("onclick", "fnaddCard('" + (long)s.columnid + ";" + this.currentProject.Id + ";" + this.LoggedUser.Id + "')");
+                    iNewCardAdd.Attributes.Add("onclick", "fnaddCard('" + s.columnid + ";" + this.currentProject.Id + ";" + this.LoggedUser.Id + "')");
                     iNewCardAdd.Attributes.Add("onmouseover", "");
                     iNewCardAdd.Attributes.Add("style", "cursor: pointer;");
                     iNewCardAdd.Attributes.Add("data-reveal-id", "addCard");

@@ -337,11 +337,11 @@ namespace GUI.Pages
             List<Permission> permissions = new List<Permission>();
             if (userProject != null)
             {
-                RoleId = (long)userProject.RoleId;
+                RoleId = userProject.RoleId;
             }
             else if (LoggedUser.RoleId == 1)
             {
-                RoleId = (long)LoggedUser.RoleId;
+                RoleId = LoggedUser.RoleId;
             }
             else
             {

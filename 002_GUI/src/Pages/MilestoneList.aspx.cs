@@ -184,12 +184,12 @@ namespace GUI.Pages
 
             if (userProject != null)
             {
-                RoleId = (long)userProject.RoleId;
+                RoleId = userProject.RoleId;
 
             }
             else if (LoggedUser.RoleId == 1)
             {
-                RoleId = (long)LoggedUser.RoleId;
+                RoleId = LoggedUser.RoleId;
             }
             else
             {

@@ -275,7 +275,7 @@ namespace GUI.Pages
                     ColumnColor = 1,
                     CreatedBy = LoggedUser.Id,
                     DateCreated = DateTime.Now,
-                    kanbanrowId = Convert.ToInt64(0),
+                    kanbanrowId = 0,
                     ColumnOrdinalNumber = 1,
                     RowOrdinalNumber = 0
                 });                
@@ -286,7 +286,7 @@ namespace GUI.Pages
                     ColumnColor = 3,
                     CreatedBy = LoggedUser.Id,
                     DateCreated = DateTime.Now,
-                    kanbanrowId = Convert.ToInt64(0),
+                    kanbanrowId = 0,
                     ColumnOrdinalNumber = 2,
                     RowOrdinalNumber = 0
                 });                
@@ -297,7 +297,7 @@ namespace GUI.Pages
                     ColumnColor = 11,
                     CreatedBy = LoggedUser.Id,
                     DateCreated = DateTime.Now,
-                    kanbanrowId = Convert.ToInt64(0),
+                    kanbanrowId = 0,
                     ColumnOrdinalNumber = 3,
                     RowOrdinalNumber = 0
                 });

@@ -382,7 +382,7 @@ namespace GUI.Pages
 
         private void ManagePermissions()
         {
-            var userProjectRoleId = (long)0;
+            long userProjectRoleId = 0;
 
 
             var userProject = this.entities.UserProjects.Where(p => p.UserId == this.LoggedUser.Id && p.ProjectId == this.currentProject.Id).SingleOrDefault();

@@ -48,7 +48,7 @@ namespace GUI.WebService
             else
             {
                 toReturn.Value = "";
-                toReturn.Cost = Convert.ToDouble(0);
+                toReturn.Cost = 0;
                 toReturn.ValueNamed = "";
             }
 

@@ -110,7 +110,7 @@ namespace GUI.Pages.Dashboard
         /// </summary>
         protected void grdList_Project_OnItemCommand(object source, GridCommandEventArgs e)
         {
-            GridDataItem item = (GridDataItem)e.Item as GridDataItem;
+            GridDataItem item = e.Item as GridDataItem;
             if (item != null)
             {
                 long id = (long)(item.OwnerTableView.DataKeyValues[e.Item.ItemIndex])["Id"];
