@@ -141,8 +141,8 @@ namespace GUI.CodeTables
             ddlColumns.SelectedIndex = 0;
 
 
-            var repoProej = new ProjectRepository();
-            var projectListAll = repoProej.GetAllActive();
+            var projectRepo = new ProjectRepository();
+            var projectListAll = projectRepo.GetAllActive();
 
             ddlProject.DataSource = projectListAll;
             ddlProject.DataValueField = "Id";

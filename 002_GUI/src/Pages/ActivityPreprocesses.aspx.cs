@@ -18,7 +18,7 @@ namespace GUI.Pages
     {
         private const long AdministratorRoleId = 1;
         private const long DefaultProjectRoleId = 4;
-        private const long CoreTeamMemberRoleId = 7;
+        private const long ExternalUserRoleId = 7;
 
         private ActivityRepository repo = new ActivityRepository();
         private ProjectManagementEntities entities = new ProjectManagementEntities();
@@ -46,7 +46,7 @@ namespace GUI.Pages
                 {
                     this.RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                 }
-                else if (!userBelongsToProject && LoggedUser.RoleId == CoreTeamMemberRoleId)
+                else if (!userBelongsToProject && LoggedUser.RoleId == ExternalUserRoleId)
                 {
                     this.RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                 }

@@ -260,8 +260,8 @@ namespace GUI.Pages
 
 
                 var expenses = _expenseRepository.GetAllActive();
-                var cinterUnit = "";
-                var centerSymbol = "";
+                var currencyDisplay = "";
+                var currencySymbol = "";
                 decimal plannedExpenses = 0;
                 decimal realExpenses = 0;
                 decimal budget = 0;
@@ -274,8 +274,8 @@ namespace GUI.Pages
                     if (!item.DeactivationDate.HasValue && !item.IsArchived)
                     {
                         budget += item.ProjectPrice ?? decimal.Zero;
-                        cinterUnit = item.Currency.Display;
-                        centerSymbol = item.Currency.Symbol;
+                        currencyDisplay = item.Currency.Display;
+                        currencySymbol = item.Currency.Symbol;
                     }
                 }
                 if (expenses != null)
@@ -299,7 +299,7 @@ namespace GUI.Pages
                     }
                 }
 
-                BarChart.PlotArea.YAxis.TitleAppearance.Text = cinterUnit;
+                BarChart.PlotArea.YAxis.TitleAppearance.Text = currencyDisplay;
                 // The 5000 of headroom above the largest bar leaves room for the labels drawn
                 // outside the bar end. For example, real 12000, planned 8000 and budget 20000 give
                 // an axis maximum of 25000.
@@ -307,8 +307,8 @@ namespace GUI.Pages
 
                 BarSeries barSeries = new BarSeries();
                 barSeries.LabelsAppearance.Position = BarColumnLabelsPosition.OutsideEnd;
-                barSeries.LabelsAppearance.DataFormatString = "{0}" + cinterUnit;
-                barSeries.TooltipsAppearance.DataFormatString = "{0}" + cinterUnit;
+                barSeries.LabelsAppearance.DataFormatString = "{0}" + currencyDisplay;
+                barSeries.TooltipsAppearance.DataFormatString = "{0}" + currencyDisplay;
                 // The bars are added in a fixed order, real then planned then budget, each with
                 // its own colour, so the markup legend must follow that order.
                 barSeries.SeriesItems.Add(new CategorySeriesItem(realExpenses, ColorTranslator.FromHtml("#45a51c")));
@@ -364,7 +364,7 @@ namespace GUI.Pages
                 donutSeriesNote2.StartAngle = 90;
                 donutSeriesNote2.LabelsAppearance.Visible = true;
                 donutSeriesNote2.LabelsAppearance.Position = PieAndDonutLabelsPosition.OutsideEnd;
-                donutSeriesNote2.TooltipsAppearance.DataFormatString = "{0}" + cinterUnit;
+                donutSeriesNote2.TooltipsAppearance.DataFormatString = "{0}" + currencyDisplay;
                 foreach (var item in dictType)
                 {
                     // Types with a zero total are left out so the donut shows no empty slices.
@@ -424,9 +424,9 @@ namespace GUI.Pages
                     }
                 }
                 // All amounts are shown with the currency symbol taken from the budget loop above.
-                lblTotal.Text = String.Format("{0} {1}", timeUsesPayableAmount, centerSymbol);
-                lblUnpayable.Text = String.Format("{0} {1}", timeUsesUnpayableAmount, centerSymbol);
-                lblPayable.Text = String.Format("{0} {1}", timeUsesPayableAmount - timeUsesUnpayableAmount, centerSymbol);
+                lblTotal.Text = String.Format("{0} {1}", timeUsesPayableAmount, currencySymbol);
+                lblUnpayable.Text = String.Format("{0} {1}", timeUsesUnpayableAmount, currencySymbol);
+                lblPayable.Text = String.Format("{0} {1}", timeUsesPayableAmount - timeUsesUnpayableAmount, currencySymbol);
                 Label1.Text = String.Format("{0} {1}", time, GetLexicalItem("Common_Hours"));
                 Label2.Text = String.Format("{0} {1}", minutes, GetLexicalItem("Common_Minutes"));
 
@@ -453,12 +453,12 @@ namespace GUI.Pages
                 {
                     availableBudgetPrecentage = decimal.Zero;
                 }
-                lblTotalExp.Text = string.Format("{0} {1}", string.Format("{0:0.00}", plannedExpenses + realExpenses), centerSymbol);
-                lblPayableTime.Text = string.Format("{0} {1}", timeUsesPayableAmount - timeUsesUnpayableAmount, centerSymbol);
-                lblResources.Text = string.Format("{0} {1}", string.Format("{0:0.00}", costRealResource), centerSymbol);
+                lblTotalExp.Text = string.Format("{0} {1}", string.Format("{0:0.00}", plannedExpenses + realExpenses), currencySymbol);
+                lblPayableTime.Text = string.Format("{0} {1}", timeUsesPayableAmount - timeUsesUnpayableAmount, currencySymbol);
+                lblResources.Text = string.Format("{0} {1}", string.Format("{0:0.00}", costRealResource), currencySymbol);
                 // The budget shown is the full budget. The spent percentage follows it in
                 // brackets.
-                lblBudgetleft.Text = string.Format("{0} {1} {2} {3} {4} {5} {6}", centerSymbol, string.Format("{0:0.00}", budget), "(", availableBudgetPrecentage, " % ", GetLexicalItem("UI_Spent"), ")");
+                lblBudgetleft.Text = string.Format("{0} {1} {2} {3} {4} {5} {6}", currencySymbol, string.Format("{0:0.00}", budget), "(", availableBudgetPrecentage, " % ", GetLexicalItem("UI_Spent"), ")");
                 /// END labele
                 #endregion
             }

@@ -267,7 +267,7 @@ namespace GUI.Pages
 
             if (chkUsers.Items != null && chkUsers.Items.Count > 0)
             {
-                string subject = message.Body;
+                string body = message.Body;
                 string title = message.Title;
                 List<string> to = new List<string>();
                 string to2 = "";
@@ -295,7 +295,7 @@ namespace GUI.Pages
                     Mailsetting ms = repoMail.GetActive();
                     MailSettingsclass m2 = new MailSettingsclass { Host = ms.mailServer, Port = Convert.ToInt32(ms.mailPort), DisplayName = ms.DisplayName, Mail = ms.mailFrom, Username = ms.mailUsername, Password = ms.mailPassword, SSL = ms.protocol };
 
-                    MailRequest em = new MailRequest { ToEmail = to2.TrimEnd(','), Subject = title, Body = subject };
+                    MailRequest em = new MailRequest { ToEmail = to2.TrimEnd(','), Subject = title, Body = body };
 
                     if (ms.IsMailValidated == true)
                     {
@@ -305,7 +305,7 @@ namespace GUI.Pages
                         }
                         else
                         {
-                            EMail.Send(to, title, subject, m2);
+                            EMail.Send(to, title, body, m2);
                         }
                     }
                 }

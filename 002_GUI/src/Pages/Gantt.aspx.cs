@@ -283,18 +283,18 @@ namespace GUI.Pages
             DataSet dsResult = new DataSet();
             DataTable oTable = new DataTable();
             DataTable dtUsers = new DataTable();
-            DataTable rxsUsers = new DataTable();
-            DataTable dxzUsers = new DataTable();
-            DataTable scUsers = new DataTable();
-            DataTable prUsers = new DataTable();
+            DataTable dtResources = new DataTable();
+            DataTable dtSubActivities = new DataTable();
+            DataTable dtDocuments = new DataTable();
+            DataTable dtEmpty = new DataTable();
 
 
             dsResult.Tables.Add(oTable);
             dsResult.Tables.Add(dtUsers);
-            dsResult.Tables.Add(rxsUsers);
-            dsResult.Tables.Add(dxzUsers);
-            dsResult.Tables.Add(scUsers);
-            dsResult.Tables.Add(prUsers);
+            dsResult.Tables.Add(dtResources);
+            dsResult.Tables.Add(dtSubActivities);
+            dsResult.Tables.Add(dtDocuments);
+            dsResult.Tables.Add(dtEmpty);
 
 
 
@@ -337,60 +337,60 @@ namespace GUI.Pages
             dtUsers.Columns.Add("Role");
             dtUsers.Columns.Add("Name");
 
-            rxsUsers.Columns.Add("Id");
-            rxsUsers.Columns.Add("Name");
-            rxsUsers.Columns.Add("ProjectResourceId");
-            rxsUsers.Columns.Add("ResourceDescription");
-            rxsUsers.Columns.Add("ActivityId");
-            rxsUsers.Columns.Add("DateCreated");
-            rxsUsers.Columns.Add("CreatedBy");
-            rxsUsers.Columns.Add("DeactivationDate");
-            rxsUsers.Columns.Add("Allocation");
-            rxsUsers.Columns.Add("Amount");
-            rxsUsers.Columns.Add("ValueResource");
-            rxsUsers.Columns.Add("Cost");
-            rxsUsers.Columns.Add("DateUpdated");
-            rxsUsers.Columns.Add("UpdatedBy");
-            rxsUsers.Columns.Add("UnitPrice");
+            dtResources.Columns.Add("Id");
+            dtResources.Columns.Add("Name");
+            dtResources.Columns.Add("ProjectResourceId");
+            dtResources.Columns.Add("ResourceDescription");
+            dtResources.Columns.Add("ActivityId");
+            dtResources.Columns.Add("DateCreated");
+            dtResources.Columns.Add("CreatedBy");
+            dtResources.Columns.Add("DeactivationDate");
+            dtResources.Columns.Add("Allocation");
+            dtResources.Columns.Add("Amount");
+            dtResources.Columns.Add("ValueResource");
+            dtResources.Columns.Add("Cost");
+            dtResources.Columns.Add("DateUpdated");
+            dtResources.Columns.Add("UpdatedBy");
+            dtResources.Columns.Add("UnitPrice");
 
 
-            dxzUsers.Columns.Add("Id");
-            dxzUsers.Columns.Add("Name");
-            dxzUsers.Columns.Add("Description");
-            dxzUsers.Columns.Add("StartDate");
-            dxzUsers.Columns.Add("EndDate");
-            dxzUsers.Columns.Add("Duration");
-            dxzUsers.Columns.Add("WorkingFund");
-            dxzUsers.Columns.Add("Price");
-            dxzUsers.Columns.Add("ParentId");
-            dxzUsers.Columns.Add("PriorityId");
-            dxzUsers.Columns.Add("Progress");
-            dxzUsers.Columns.Add("EstimatedTimeHours");
-            dxzUsers.Columns.Add("EstimatedTimeMinutes");
-            dxzUsers.Columns.Add("Activated");
-            dxzUsers.Columns.Add("DateCreated");
-            dxzUsers.Columns.Add("CreatedBy");
-            dxzUsers.Columns.Add("DeactivationDate");
-            dxzUsers.Columns.Add("ProjectId");
-            dxzUsers.Columns.Add("CurrencyId");
-            dxzUsers.Columns.Add("OrdinalNumber");
-            dxzUsers.Columns.Add("IsClosed");
-            dxzUsers.Columns.Add("IsMilestone");
-            dxzUsers.Columns.Add("SolveDate");
-            dxzUsers.Columns.Add("DateUpdated");
-            dxzUsers.Columns.Add("UpdatedBy");
+            dtSubActivities.Columns.Add("Id");
+            dtSubActivities.Columns.Add("Name");
+            dtSubActivities.Columns.Add("Description");
+            dtSubActivities.Columns.Add("StartDate");
+            dtSubActivities.Columns.Add("EndDate");
+            dtSubActivities.Columns.Add("Duration");
+            dtSubActivities.Columns.Add("WorkingFund");
+            dtSubActivities.Columns.Add("Price");
+            dtSubActivities.Columns.Add("ParentId");
+            dtSubActivities.Columns.Add("PriorityId");
+            dtSubActivities.Columns.Add("Progress");
+            dtSubActivities.Columns.Add("EstimatedTimeHours");
+            dtSubActivities.Columns.Add("EstimatedTimeMinutes");
+            dtSubActivities.Columns.Add("Activated");
+            dtSubActivities.Columns.Add("DateCreated");
+            dtSubActivities.Columns.Add("CreatedBy");
+            dtSubActivities.Columns.Add("DeactivationDate");
+            dtSubActivities.Columns.Add("ProjectId");
+            dtSubActivities.Columns.Add("CurrencyId");
+            dtSubActivities.Columns.Add("OrdinalNumber");
+            dtSubActivities.Columns.Add("IsClosed");
+            dtSubActivities.Columns.Add("IsMilestone");
+            dtSubActivities.Columns.Add("SolveDate");
+            dtSubActivities.Columns.Add("DateUpdated");
+            dtSubActivities.Columns.Add("UpdatedBy");
 
-            scUsers.Columns.Add("Id");
-            scUsers.Columns.Add("DocumentName");
-            scUsers.Columns.Add("ActivityId");
-            scUsers.Columns.Add("OriginId");
-            scUsers.Columns.Add("UploadType");
-            scUsers.Columns.Add("DateCreated");
-            scUsers.Columns.Add("CreatedBy");
-            scUsers.Columns.Add("DeactivationDate");
-            scUsers.Columns.Add("Description");
-            scUsers.Columns.Add("FileName");
-            scUsers.Columns.Add("FilePath");
+            dtDocuments.Columns.Add("Id");
+            dtDocuments.Columns.Add("DocumentName");
+            dtDocuments.Columns.Add("ActivityId");
+            dtDocuments.Columns.Add("OriginId");
+            dtDocuments.Columns.Add("UploadType");
+            dtDocuments.Columns.Add("DateCreated");
+            dtDocuments.Columns.Add("CreatedBy");
+            dtDocuments.Columns.Add("DeactivationDate");
+            dtDocuments.Columns.Add("Description");
+            dtDocuments.Columns.Add("FileName");
+            dtDocuments.Columns.Add("FilePath");
 
             dsResult.Tables[0].TableName = "data";
             dsResult.Tables[1].TableName = "actUsers";
@@ -446,8 +446,8 @@ namespace GUI.Pages
                 {
                     solvedDate = activity.SolveDate.Value.Year.ToString() + "-" + activity.SolveDate.Value.Month.ToString().PadLeft(2, '0') + "-" + activity.SolveDate.Value.Day.ToString().PadLeft(2, '0');
                 }
-                int fractionPov = Convert.ToInt32(((Convert.ToDecimal(activity.Progress, CultureInfo.InvariantCulture) != 0) ? (Convert.ToDecimal(activity.Progress, CultureInfo.InvariantCulture) / Convert.ToDecimal(100, CultureInfo.InvariantCulture)) : 0) * 100);
-                var progressFinal = fractionPov.ToString().Replace(",", ".");
+                int progressPercent = Convert.ToInt32(((Convert.ToDecimal(activity.Progress, CultureInfo.InvariantCulture) != 0) ? (Convert.ToDecimal(activity.Progress, CultureInfo.InvariantCulture) / Convert.ToDecimal(100, CultureInfo.InvariantCulture)) : 0) * 100);
+                var progressFinal = progressPercent.ToString().Replace(",", ".");
 
 
                 DataRow dr = oTable.NewRow();
@@ -694,16 +694,16 @@ namespace GUI.Pages
                     }
                     else
                     {
-                        foreach (ActivityUser aust in users)
+                        foreach (ActivityUser activityUser in users)
                         {
                             count++;
                             if (count == users.Count)
                             {
-                                add += aust.User.Name;
+                                add += activityUser.User.Name;
                             }
                             else
                             {
-                                add += aust.User.Name + "#";
+                                add += activityUser.User.Name + "#";
                             }
                         }
                     }
@@ -1608,7 +1608,7 @@ namespace GUI.Pages
                 }
                 var progress = BusinessLogicHelper.GetProjectProgress(project.Id, _actrepo);//racunanje prosecnog progresa
                 var progressFinal = (progress / 100).ToString().Replace(",", ".");
-                var fractionPov = (Convert.ToDecimal(progress, CultureInfo.InvariantCulture) != 0 ? (Convert.ToDecimal(progress, CultureInfo.InvariantCulture) / Convert.ToDecimal(100, CultureInfo.InvariantCulture)) : 0);
+                var progressPercent = (Convert.ToDecimal(progress, CultureInfo.InvariantCulture) != 0 ? (Convert.ToDecimal(progress, CultureInfo.InvariantCulture) / Convert.ToDecimal(100, CultureInfo.InvariantCulture)) : 0);
 
 
                 DataRow dr = oTable.NewRow();
@@ -1621,7 +1621,7 @@ namespace GUI.Pages
                 dr["progress"] = progressFinal;
                 dr["priority"] = "";
                 dr["assigned"] = "";
-                if (fractionPov == 1)
+                if (progressPercent == 1)
                 {
                     dr["isfinished"] = "Yes";
                 }
@@ -1699,16 +1699,16 @@ namespace GUI.Pages
                     }
                     else
                     {
-                        foreach (ActivityUser aust in users)
+                        foreach (ActivityUser activityUser in users)
                         {
                             count++;
                             if (count == users.Count)
                             {
-                                add += aust.User.Name;
+                                add += activityUser.User.Name;
                             }
                             else
                             {
-                                add += aust.User.Name + "#";
+                                add += activityUser.User.Name + "#";
                             }
                         }
                     }
@@ -3226,7 +3226,7 @@ namespace GUI.Pages
                 var progress = BusinessLogicHelper.GetProjectProgress(projectData.Id, _repo);//racunanje prosecnog progresa
                 var progressFinal = (progress / 100).ToString().Replace(",", ".");
 
-                var fractionPov = (Convert.ToDecimal(progress, CultureInfo.InvariantCulture) != 0 ? (Convert.ToDecimal(progress, CultureInfo.InvariantCulture) / Convert.ToDecimal(100, CultureInfo.InvariantCulture)) : 0);
+                var progressPercent = (Convert.ToDecimal(progress, CultureInfo.InvariantCulture) != 0 ? (Convert.ToDecimal(progress, CultureInfo.InvariantCulture) / Convert.ToDecimal(100, CultureInfo.InvariantCulture)) : 0);
 
 
                 DataRow dr = oTable.NewRow();
@@ -3243,7 +3243,7 @@ namespace GUI.Pages
                 dr["progress"] = progressFinal;
                 dr["priority"] = "";
                 dr["assigned"] = "";
-                if (fractionPov == 1)
+                if (progressPercent == 1)
                 {
                     dr["isfinished"] = "Yes";
                 }
@@ -3328,16 +3328,16 @@ namespace GUI.Pages
                     }
                     else
                     {
-                        foreach (ActivityUser aust in users)
+                        foreach (ActivityUser activityUser in users)
                         {
                             count++;
                             if (count == users.Count)
                             {
-                                add += aust.User.Name;
+                                add += activityUser.User.Name;
                             }
                             else
                             {
-                                add += aust.User.Name + "#";
+                                add += activityUser.User.Name + "#";
                             }
                         }
                     }
@@ -3848,7 +3848,7 @@ namespace GUI.Pages
             Project projectNew = new Project();
             UserRepository _repoUser = new UserRepository();
             projectNew = _repoProj.GetById(parametarTreci);
-            User currAdder = _repoUser.GetById(GetSessionUser().Id);
+            User actingUser = _repoUser.GetById(GetSessionUser().Id);
 
 
 
@@ -3867,7 +3867,7 @@ namespace GUI.Pages
                 mess.Type = (int)MessageTypes.Normal;
                 mess.Title = projectNew.Name;
 
-                mess.Body = currAdder.Name + " " + ProjectManagementUI.Activity_RemovedYouFromActivity + ": <b>" + projectNew.Name + "</b>";
+                mess.Body = actingUser.Name + " " + ProjectManagementUI.Activity_RemovedYouFromActivity + ": <b>" + projectNew.Name + "</b>";
 
                 mess.MessagePriority = (int)MessagePriority.Normal;
 
@@ -3877,10 +3877,10 @@ namespace GUI.Pages
                 List<string> recepients = new List<string>();
                 string mails = "";
 
-                var messRepoGeneric = new GenericRepository<Message>(currAdder);
+                var messRepoGeneric = new GenericRepository<Message>(actingUser);
                 messRepoGeneric.Save(mess);
 
-                var messUsrRepoGeneric = new GenericRepository<MessageUser>(currAdder);
+                var messUsrRepoGeneric = new GenericRepository<MessageUser>(actingUser);
 
                 MessageUser msUr = new MessageUser();
                 msUr.IsRead = false;

@@ -525,25 +525,25 @@ namespace GUI.Pages
         public long GetGanttActivities(long pId, string language, string userId, string ordnumber)
         {
             MySqlConnection conn = new MySqlConnection(ConfigurationManager.ConnectionStrings["connectionStringMySql"].ConnectionString);
-            using (MySqlCommand cmdCourses = new MySqlCommand())
+            using (MySqlCommand cmdActivities = new MySqlCommand())
             {
-                cmdCourses.CommandText = "sp_GetProjectActivitiesGantt_update";
-                cmdCourses.CommandType = CommandType.StoredProcedure;
-                cmdCourses.Connection = conn;
-                cmdCourses.Parameters.AddWithValue("ProjectId", pId);
-                cmdCourses.Parameters["ProjectId"].Direction = ParameterDirection.Input;
-                cmdCourses.Parameters.AddWithValue("language", language);
-                cmdCourses.Parameters["language"].Direction = ParameterDirection.Input;
-                cmdCourses.Parameters.AddWithValue("userId", userId);
-                cmdCourses.Parameters["userId"].Direction = ParameterDirection.Input;
-                cmdCourses.Parameters.AddWithValue("ordinalnumber", ordnumber);
-                cmdCourses.Parameters["ordinalnumber"].Direction = ParameterDirection.Input;
+                cmdActivities.CommandText = "sp_GetProjectActivitiesGantt_update";
+                cmdActivities.CommandType = CommandType.StoredProcedure;
+                cmdActivities.Connection = conn;
+                cmdActivities.Parameters.AddWithValue("ProjectId", pId);
+                cmdActivities.Parameters["ProjectId"].Direction = ParameterDirection.Input;
+                cmdActivities.Parameters.AddWithValue("language", language);
+                cmdActivities.Parameters["language"].Direction = ParameterDirection.Input;
+                cmdActivities.Parameters.AddWithValue("userId", userId);
+                cmdActivities.Parameters["userId"].Direction = ParameterDirection.Input;
+                cmdActivities.Parameters.AddWithValue("ordinalnumber", ordnumber);
+                cmdActivities.Parameters["ordinalnumber"].Direction = ParameterDirection.Input;
 
-                MySqlDataAdapter myAdapter = new MySqlDataAdapter(cmdCourses);
-                DataTable courses = new DataTable();
-                myAdapter.Fill(courses);
+                MySqlDataAdapter myAdapter = new MySqlDataAdapter(cmdActivities);
+                DataTable activities = new DataTable();
+                myAdapter.Fill(activities);
 
-                return Convert.ToInt64((courses.Rows[0][1].ToString()));
+                return Convert.ToInt64((activities.Rows[0][1].ToString()));
             }
         }
         #endregion

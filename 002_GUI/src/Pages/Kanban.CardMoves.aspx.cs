@@ -148,7 +148,7 @@ namespace GUI.Pages
 
 
             //convert options
-            long dolgce = Convert.ToInt64(columndescriptionlocalized);
+            long draggedActivityId = Convert.ToInt64(columndescriptionlocalized);
             long stariid = Convert.ToInt64(oldcolumnId);
             long noviid = Convert.ToInt64(lastupdatedby);
             int ordinalnum = Convert.ToInt32(ordinalnumber);
@@ -167,38 +167,38 @@ namespace GUI.Pages
             //drag from column to backlog
             if (stariid != 0 && noviid == 0 && stariid != noviid)
             {
-                KanbanProjectActivity Dragether = repoKanban.GetKanbanActivityForColumn(dolgce);
+                KanbanProjectActivity placement = repoKanban.GetKanbanActivityForColumn(draggedActivityId);
                 int oldcolordnum;
                 long Projid;
-                if (Dragether != null)
+                if (placement != null)
                 {
-                    oldcolordnum = Dragether.OrdinalNumber;
-                    Projid = Dragether.ProjectId;
+                    oldcolordnum = placement.OrdinalNumber;
+                    Projid = placement.ProjectId;
 
-                    repoKanban.DeleteActivity(dolgce);
+                    repoKanban.DeleteActivity(draggedActivityId);
 
                     var repomin1 = repoKanban.ReorderActivities(backlogid, Projid, oldcolordnum);
 
                     oldcolumnname = repoKanban.GetColumnById(backlogid).Name;
 
                     response.Passed = true;
-                    response.Message = stariid.ToString() + ";" + oldcolumnname + ";" + repomin1.ToString() + "; ; ; ;" + dolgce.ToString();
+                    response.Message = stariid.ToString() + ";" + oldcolumnname + ";" + repomin1.ToString() + "; ; ; ;" + draggedActivityId.ToString();
                 }
             }
             //from colum to other colum
             else if (noviid != 0 && stariid != 0 && stariid != noviid)
             {
-                var Dragether2 = repoActivities.GetById(dolgce);
+                var draggedActivity = repoActivities.GetById(draggedActivityId);
 
-                if (Dragether2 != null)
+                if (draggedActivity != null)
                 {
                     int colnum = ordinalnum + 1;
 
-                    long ProjetId = Dragether2.ProjectId;
+                    long ProjetId = draggedActivity.ProjectId;
                     long datacolumn = targetcolumnid;
-                    repoKanban.SaveActivityToColumn1(Dragether2.Id, ProjetId, colnum, datacolumn, last);
+                    repoKanban.SaveActivityToColumn1(draggedActivity.Id, ProjetId, colnum, datacolumn, last);
 
-                    long activityId = Dragether2.Id;
+                    long activityId = draggedActivity.Id;
 
                     //PREMETA U OVU KOLONU
                     var repomin = repoKanban.ReorderActivities1(targetcolumnid, activityId, ProjetId, colnum);
@@ -212,23 +212,23 @@ namespace GUI.Pages
                     oldcolumnname = repoKanban.GetColumnById(backlogid).Name;
 
                     response.Passed = true;
-                    response.Message = stariid.ToString() + ";" + oldcolumnname + ";" + repomin2.ToString() + ";" + noviid.ToString() + ";" + newcolumnname + ";" + repomin.ToString() + ";" + Dragether2.Id.ToString();
+                    response.Message = stariid.ToString() + ";" + oldcolumnname + ";" + repomin2.ToString() + ";" + noviid.ToString() + ";" + newcolumnname + ";" + repomin.ToString() + ";" + draggedActivity.Id.ToString();
                 }
             }
             //samo drag from backlog
             else if (stariid == 0 && noviid != 0 && stariid != noviid)
             {
-                var Dragether = repoActivities.GetById(dolgce);
+                var draggedActivity = repoActivities.GetById(draggedActivityId);
 
-                if (Dragether != null)
+                if (draggedActivity != null)
                 {
                     int colnum = ordinalnum + 1;
 
-                    long ProjetId = Dragether.ProjectId;
+                    long ProjetId = draggedActivity.ProjectId;
                     long columnId = targetcolumnid;
-                    repoKanban.SaveActivityToColumn(Dragether.Id, ProjetId, colnum, columnId, last);
+                    repoKanban.SaveActivityToColumn(draggedActivity.Id, ProjetId, colnum, columnId, last);
 
-                    long activityId = Dragether.Id;
+                    long activityId = draggedActivity.Id;
 
                     //PREMETA U OVU KOLONU
                     var repomin = repoKanban.ReorderActivities1(targetcolumnid, activityId, ProjetId, colnum);
@@ -236,26 +236,26 @@ namespace GUI.Pages
                     newcolumnname = repoKanban.GetColumnById(targetcolumnid).Name;
 
                     response.Passed = true;
-                    response.Message = stariid.ToString() + "; ; ;" + noviid.ToString() + ";" + newcolumnname + ";" + repomin.ToString() + ";" + Dragether.Id.ToString();
+                    response.Message = stariid.ToString() + "; ; ;" + noviid.ToString() + ";" + newcolumnname + ";" + repomin.ToString() + ";" + draggedActivity.Id.ToString();
                 }
             }
             //samo drag unutar kolone
 
             else if (stariid == noviid && stariid != 0 && noviid != 0)
             {
-                var Dragether = repoActivities.GetById(dolgce);
+                var draggedActivity = repoActivities.GetById(draggedActivityId);
 
-                var Dragether1 = repoKanban.GetKanbanActivityForColumn(dolgce);
+                var placement = repoKanban.GetKanbanActivityForColumn(draggedActivityId);
                 int colnum = ordinalnum + 1;
-                if (Dragether != null && Dragether1 != null)
+                if (draggedActivity != null && placement != null)
                 {
-                    int oldcolumnnumber = Dragether1.OrdinalNumber;
+                    int oldcolumnnumber = placement.OrdinalNumber;
 
-                    long ProjetId = Dragether.ProjectId;
+                    long ProjetId = draggedActivity.ProjectId;
                     long columnId = targetcolumnid;
-                    repoKanban.SaveActivityToColumn2(Dragether.Id, ProjetId, oldcolumnnumber, columnId, last);
+                    repoKanban.SaveActivityToColumn2(draggedActivity.Id, ProjetId, oldcolumnnumber, columnId, last);
 
-                    repoKanban.ReorderActivities3(targetcolumnid, Dragether.Id, ProjetId, oldcolumnnumber, colnum);
+                    repoKanban.ReorderActivities3(targetcolumnid, draggedActivity.Id, ProjetId, oldcolumnnumber, colnum);
 
                     response.Passed = true;
                     response.Message = stariid.ToString() + "; ; ;" + noviid.ToString() + "; ; ; ";

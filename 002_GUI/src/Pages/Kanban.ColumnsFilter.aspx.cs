@@ -27,19 +27,19 @@ namespace GUI.Pages
             List<Repository.KanbanProjectSettingLocalized> kanbanLocalized = kr.GetAllSettingsForProject(currentProject.Id, lang, userforcolumns);
             int numberofcolumns = kanbanLocalized.Count;
             var counter = 0;
-            foreach (KanbanProjectSettingLocalized kulk in kanbanLocalized)
+            foreach (KanbanProjectSettingLocalized columnSetting in kanbanLocalized)
             {
                 counter++;
 
 
-                if (kulk.hide != true)
+                if (columnSetting.hide != true)
                 {
                     HtmlGenericControl childDiv = new HtmlGenericControl("DIV");
-                    childDiv.ID = kulk.columnname;
+                    childDiv.ID = columnSetting.columnname;
                     childDiv.Attributes.Add("class", "drag-container col-lg-3 col-md-3 col-sm-12 col-xs-12 board-wrapper");
                     childDiv.Attributes.Add("runat", "server");
                     childDiv.Attributes.Add("dragcont", counter.ToString());
-                    childDiv.Attributes.Add("columnid", kulk.columnid.ToString() );
+                    childDiv.Attributes.Add("columnid", columnSetting.columnid.ToString() );
 
                     if (counter < numberofcolumns)
                     {
@@ -51,36 +51,36 @@ namespace GUI.Pages
                     }
 
                     HtmlGenericControl innerChildDiv = new HtmlGenericControl("DIV");
-                    innerChildDiv.ID = kulk.columnname + "_caption";
+                    innerChildDiv.ID = columnSetting.columnname + "_caption";
                     innerChildDiv.Attributes.Add("class", "caption light bordered");
-                    innerChildDiv.Attributes.Add("style", "border-top-color:" + kulk.columncolor + "!important");
+                    innerChildDiv.Attributes.Add("style", "border-top-color:" + columnSetting.columncolor + "!important");
                     childDiv.Controls.Add(innerChildDiv);
 
                     HtmlGenericControl column_title = new HtmlGenericControl("SPAN");
-                    column_title.ID = kulk.columnname + "_captionspan";
+                    column_title.ID = columnSetting.columnname + "_captionspan";
                     column_title.Attributes.Add("class", "caption-subject font-dark bold uppercase");
-                    column_title.InnerText = kulk.columndescriptionlocalized;
+                    column_title.InnerText = columnSetting.columndescriptionlocalized;
                     innerChildDiv.Controls.Add(column_title);
 
                     HtmlGenericControl column_number = new HtmlGenericControl("SPAN");
-                    column_number.ID = kulk.columnname + "_captionspannumber";
+                    column_number.ID = columnSetting.columnname + "_captionspannumber";
                     column_number.Attributes.Add("class", "badge badge-default task-number");
                     column_number.InnerHtml = "0";
                     innerChildDiv.Controls.Add(column_number);
 
                     HtmlGenericControl column_menu = new HtmlGenericControl("DIV");
-                    column_menu.ID = kulk.columnname + "_column_menu";
+                    column_menu.ID = columnSetting.columnname + "_column_menu";
                     column_menu.Attributes.Add("class", "column-menu");
                     innerChildDiv.Controls.Add(column_menu);
 
                     HtmlGenericControl column_menu_arrow = new HtmlGenericControl("I");
-                    column_menu_arrow.ID = kulk.columnname + "_strelica";
+                    column_menu_arrow.ID = columnSetting.columnname + "_strelica";
                     column_menu_arrow.Attributes.Add("class", "fa fa-chevron-down");
                     column_menu_arrow.Attributes.Add("aria-hidden", "true");
                     column_menu.Controls.Add(column_menu_arrow);
 
                     HtmlGenericControl column_menu_list = new HtmlGenericControl("UL");
-                    column_menu_list.ID = kulk.columnname + "_menulist";
+                    column_menu_list.ID = columnSetting.columnname + "_menulist";
                     column_menu.Controls.Add(column_menu_list);
 
 
@@ -89,32 +89,32 @@ namespace GUI.Pages
                     if (roleProjectId == 2)
                     {
                         HtmlGenericControl column_menu_list_item_filter = new HtmlGenericControl("LI");
-                        column_menu_list_item_filter.ID = kulk.columnname + "_menulistitemfilter";
+                        column_menu_list_item_filter.ID = columnSetting.columnname + "_menulistitemfilter";
                         column_menu_list_item_filter.Attributes.Add("class", "column-menu-filter");
                         column_menu_list_item_filter.Attributes.Add("data-toggle", "modal");
                         column_menu_list_item_filter.Attributes.Add("data-target", "#columnrenameID");
-                        column_menu_list_item_filter.Attributes.Add("data-myvaluerename", kulk.columnname);
-                        column_menu_list_item_filter.Attributes.Add("data-myvaluerenameId", kulk.columnid.ToString());
+                        column_menu_list_item_filter.Attributes.Add("data-myvaluerename", columnSetting.columnname);
+                        column_menu_list_item_filter.Attributes.Add("data-myvaluerenameId", columnSetting.columnid.ToString());
                         column_menu_list.Controls.Add(column_menu_list_item_filter);
 
                         HtmlGenericControl column_menu_list_item_filter_ima = new HtmlGenericControl("I");
-                        column_menu_list_item_filter_ima.ID = kulk.columnname + "_filterimmage";
+                        column_menu_list_item_filter_ima.ID = columnSetting.columnname + "_filterimmage";
                         column_menu_list_item_filter_ima.Attributes.Add("class", "fa fa-pencil-square-o");
                         column_menu_list_item_filter_ima.Attributes.Add("aria-hidden", "true");
                         column_menu_list_item_filter_ima.InnerHtml = Resources.ProjectManagementUI.Kanban_Edit;
                         column_menu_list_item_filter.Controls.Add(column_menu_list_item_filter_ima);
 
                         HtmlGenericControl column_menu_list_item_delete = new HtmlGenericControl("LI");
-                        column_menu_list_item_delete.ID = kulk.columnname + "_menulistitemdelete";
+                        column_menu_list_item_delete.ID = columnSetting.columnname + "_menulistitemdelete";
                         column_menu_list_item_delete.Attributes.Add("class", "column-menu-delete");
                         column_menu_list_item_delete.Attributes.Add("data-toggle", "modal");
                         column_menu_list_item_delete.Attributes.Add("data-target", "#columndeleteID");
-                        column_menu_list_item_delete.Attributes.Add("data-myvaluedelete", kulk.columnname);
-                        column_menu_list_item_delete.Attributes.Add("data-myvaluedeleteId", kulk.columnid.ToString());
+                        column_menu_list_item_delete.Attributes.Add("data-myvaluedelete", columnSetting.columnname);
+                        column_menu_list_item_delete.Attributes.Add("data-myvaluedeleteId", columnSetting.columnid.ToString());
                         column_menu_list.Controls.Add(column_menu_list_item_delete);
 
                         HtmlGenericControl column_menu_list_item_delete_img = new HtmlGenericControl("I");
-                        column_menu_list_item_delete_img.ID = kulk.columnname + "_deleteimmage";
+                        column_menu_list_item_delete_img.ID = columnSetting.columnname + "_deleteimmage";
                         column_menu_list_item_delete_img.Attributes.Add("class", "fa fa-trash");
                         column_menu_list_item_delete_img.Attributes.Add("aria-hidden", "true");
                         column_menu_list_item_delete_img.InnerHtml = Resources.ProjectManagementUI.UI_DeleteColumn;
@@ -124,22 +124,22 @@ namespace GUI.Pages
 
 
                     HtmlGenericControl column_menu_list_item_move = new HtmlGenericControl("LI");
-                    column_menu_list_item_move.ID = kulk.columnname + "_menulistitemmove";
+                    column_menu_list_item_move.ID = columnSetting.columnname + "_menulistitemmove";
                     column_menu_list_item_move.Attributes.Add("class", "column-menu-move");
                     column_menu_list_item_move.Attributes.Add("data-toggle", "modal");
                     column_menu_list_item_move.Attributes.Add("data-target", "#columnmoveID");
-                    column_menu_list_item_move.Attributes.Add("data-myvalue", kulk.columnname);
-                    column_menu_list_item_move.Attributes.Add("data-myposition", kulk.ordinalnumber.ToString());
+                    column_menu_list_item_move.Attributes.Add("data-myvalue", columnSetting.columnname);
+                    column_menu_list_item_move.Attributes.Add("data-myposition", columnSetting.ordinalnumber.ToString());
                     column_menu_list.Controls.Add(column_menu_list_item_move);
 
                     HtmlGenericControl column_menu_list_item_move_img = new HtmlGenericControl("I");
-                    column_menu_list_item_move_img.ID = kulk.columnname + "_moveimmage";
+                    column_menu_list_item_move_img.ID = columnSetting.columnname + "_moveimmage";
                     column_menu_list_item_move_img.Attributes.Add("class", "fa fa-arrows");
                     column_menu_list_item_move_img.Attributes.Add("aria-hidden", "true");
                     column_menu_list_item_move_img.InnerText = Resources.ProjectManagementUI.UI_MoveColumn;
                     column_menu_list_item_move.Controls.Add(column_menu_list_item_move_img);
 
-                    List<ProjectManagement.Model.EntityDataModel.KanbanProjectActivity> lista = kr.GetAllKanbanActivitiesForColumn(kulk.columnid, currentProject.Id);
+                    List<ProjectManagement.Model.EntityDataModel.KanbanProjectActivity> lista = kr.GetAllKanbanActivitiesForColumn(columnSetting.columnid, currentProject.Id);
 
                     int number_of_activities = 0;
                     foreach (ProjectManagement.Model.EntityDataModel.KanbanProjectActivity kpa in lista)
@@ -175,12 +175,12 @@ namespace GUI.Pages
                             task.Attributes.Add("runat", "server");
                             task.Attributes.Add("draggable", "true");
                             task.Attributes.Add("dragobj", counter.ToString());
-                            task.Attributes.Add("columnId", kulk.columnid.ToString());
+                            task.Attributes.Add("columnId", columnSetting.columnid.ToString());
                             task.Attributes.Add("ondragstart", "handleDragStart(event,'" + activityK.Id.ToString() + "')");
                             task.Attributes.Add("style", "display:block");
                             task.Attributes.Add("ondragend", "handleDragEnd(event,'" + activityK.Id.ToString() + "')");
                             task.Attributes.Add("ondragover", "handleDragOver(event,'" + activityK.Id.ToString() + "')");
-                            task.Attributes.Add("style", "border-top-color:" + kulk.columncolor + "!important");
+                            task.Attributes.Add("style", "border-top-color:" + columnSetting.columncolor + "!important");
                             childDiv.Controls.Add(task);
 
                             HtmlGenericControl div_describer = new HtmlGenericControl("DIV");
@@ -220,12 +220,12 @@ namespace GUI.Pages
 
                             //OVER HOVER
                             HtmlGenericControl div_overHover = new HtmlGenericControl("DIV");
-                            div_overHover.ID = activityK.Id.ToString() + "_edit_" + kulk.columnname;
+                            div_overHover.ID = activityK.Id.ToString() + "_edit_" + columnSetting.columnname;
                             div_overHover.Attributes.Add("class", "task-edit");
                             task.Controls.Add(div_overHover);
 
                             HtmlGenericControl div_overHover_img = new HtmlGenericControl("I");
-                            div_overHover_img.ID = activityK.Id.ToString() + "_editimage_" + kulk.columnname;
+                            div_overHover_img.ID = activityK.Id.ToString() + "_editimage_" + columnSetting.columnname;
                             div_overHover_img.Attributes.Add("class", "fa fa-edit");
                             div_overHover_img.Attributes.Add("onclick", "openRadWindow(" + activityK.Id.ToString() + ",0)");
                             div_overHover_img.Attributes.Add("onmouseover", "");
@@ -234,29 +234,29 @@ namespace GUI.Pages
 
                             //CONTENT
                             HtmlGenericControl div_content = new HtmlGenericControl("DIV");
-                            div_content.ID = activityK.Id.ToString() + "_content_" + kulk.columnname;
+                            div_content.ID = activityK.Id.ToString() + "_content_" + columnSetting.columnname;
                             div_content.Attributes.Add("class", "taks-content-wraper");
                             task.Controls.Add(div_content);
 
                             HtmlGenericControl div_content_div_portlet = new HtmlGenericControl("DIV");
-                            div_content_div_portlet.ID = activityK.Id.ToString() + "_title_" + kulk.columnname;
+                            div_content_div_portlet.ID = activityK.Id.ToString() + "_title_" + columnSetting.columnname;
                             div_content_div_portlet.Attributes.Add("class", "portlet-title");
                             div_content.Controls.Add(div_content_div_portlet);
 
                             HtmlGenericControl div_content_div_caption = new HtmlGenericControl("DIV");
-                            div_content_div_caption.ID = activityK.Id + "_caption_" + kulk.columnname;
+                            div_content_div_caption.ID = activityK.Id + "_caption_" + columnSetting.columnname;
                             div_content_div_caption.Attributes.Add("class", "caption");
                             div_content_div_portlet.Controls.Add(div_content_div_caption);
 
                             HtmlGenericControl div_content_div_caption_span = new HtmlGenericControl("SPAN");
-                            div_content_div_caption_span.ID = activityK.Id + "_caption_span_" + kulk.columnname;
+                            div_content_div_caption_span.ID = activityK.Id + "_caption_span_" + columnSetting.columnname;
                             div_content_div_caption_span.Attributes.Add("class", "caption-subject font-dark bold uppercase");
                             div_content_div_caption_span.InnerText = activityK.Name;
                             div_content_div_caption.Controls.Add(div_content_div_caption_span);
 
 
                             HtmlGenericControl div_content_div_caption_nav = new HtmlGenericControl("DIV");
-                            div_content_div_caption_nav.ID = activityK.Id + "_about_" + kulk.columnname;
+                            div_content_div_caption_nav.ID = activityK.Id + "_about_" + columnSetting.columnname;
                             div_content_div_caption_nav.Attributes.Add("class", "task-about");
 
                             if (activityK.Description.Length <= 50)
@@ -272,29 +272,29 @@ namespace GUI.Pages
 
                         
                             HtmlGenericControl div_content_div_date = new HtmlGenericControl("DIV");
-                            div_content_div_date.ID = activityK.Id + "_dates_" + kulk.columnname;
+                            div_content_div_date.ID = activityK.Id + "_dates_" + columnSetting.columnname;
                             div_content_div_date.Attributes.Add("class", "task-date");
                             div_content.Controls.Add(div_content_div_date);
 
                             HtmlGenericControl div_content_div_date_start = new HtmlGenericControl("I");
-                            div_content_div_date_start.ID = activityK.Id + "_start_" + kulk.columnname;
+                            div_content_div_date_start.ID = activityK.Id + "_start_" + columnSetting.columnname;
                             div_content_div_date_start.Attributes.Add("class", "fa fa-calendar");
                             div_content_div_date_start.InnerHtml = activityK.StartDateLocalized;
                             div_content_div_date.Controls.Add(div_content_div_date_start);
 
                             HtmlGenericControl div_content_div_date_end = new HtmlGenericControl("I");
-                            div_content_div_date_end.ID = activityK.Id + "_end_" + kulk.columnname;
+                            div_content_div_date_end.ID = activityK.Id + "_end_" + columnSetting.columnname;
                             div_content_div_date_end.Attributes.Add("class", "fa fa-angle-right");
                             div_content_div_date_end.InnerHtml = activityK.EndDateLocalized;
                             div_content_div_date.Controls.Add(div_content_div_date_end);
 
                             HtmlGenericControl div_content_div_progress = new HtmlGenericControl("DIV");
-                            div_content_div_progress.ID = activityK.Id + "_progress_" + kulk.columnname;
+                            div_content_div_progress.ID = activityK.Id + "_progress_" + columnSetting.columnname;
                             div_content_div_progress.Attributes.Add("class", "progress");
                             div_content.Controls.Add(div_content_div_progress);
 
                             HtmlGenericControl div_content_div_progress_bar = new HtmlGenericControl("DIV");
-                            div_content_div_progress_bar.ID = activityK.Id + "_progressbar_" + kulk.columnname;
+                            div_content_div_progress_bar.ID = activityK.Id + "_progressbar_" + columnSetting.columnname;
                             div_content_div_progress_bar.Attributes.Add("class", "progress-bar bg-success");
                             div_content_div_progress_bar.Attributes.Add("role", "progressbar");
                             div_content_div_progress_bar.Attributes.Add("style", "width: " + activityK.Progress + "%");
@@ -306,12 +306,12 @@ namespace GUI.Pages
 
                             //ASSIGN
                             HtmlGenericControl div_content_div_assign = new HtmlGenericControl("DIV");
-                            div_content_div_assign.ID = activityK.Id + "_assigned_" + kulk.columnname;
+                            div_content_div_assign.ID = activityK.Id + "_assigned_" + columnSetting.columnname;
                             div_content_div_assign.Attributes.Add("class", "taks-asigned");
                             div_content.Controls.Add(div_content_div_assign);
 
                             HtmlGenericControl div_content_div_assign_avatar = new HtmlGenericControl("DIV");
-                            div_content_div_assign_avatar.ID = activityK.Id + "_assigned_avatar_" + kulk.columnname;
+                            div_content_div_assign_avatar.ID = activityK.Id + "_assigned_avatar_" + columnSetting.columnname;
                             div_content_div_assign_avatar.Attributes.Add("class", "task-avatar-wrapper");
                             div_content_div_assign.Controls.Add(div_content_div_assign_avatar);
 
@@ -344,17 +344,17 @@ namespace GUI.Pages
 
                             //ROW
                             HtmlGenericControl div_content_div_row = new HtmlGenericControl("DIV");
-                            div_content_div_row.ID = activityK.Id + "_row_" + kulk.columnname;
+                            div_content_div_row.ID = activityK.Id + "_row_" + columnSetting.columnname;
                             div_content_div_row.Attributes.Add("class", "row");
                             task.Controls.Add(div_content_div_row);
 
                             HtmlGenericControl div_content_div_row_div1 = new HtmlGenericControl("DIV");
-                            div_content_div_row_div1.ID = activityK.Id + "_row1_" + kulk.columnname;
+                            div_content_div_row_div1.ID = activityK.Id + "_row1_" + columnSetting.columnname;
                             div_content_div_row_div1.Attributes.Add("class", "col-xs-6");
                             div_content_div_row.Controls.Add(div_content_div_row_div1);
 
                             HtmlGenericControl div_content_div_row_div1_prior = new HtmlGenericControl("DIV");
-                            div_content_div_row_div1_prior.ID = activityK.Id + "_priority_" + kulk.columnname;
+                            div_content_div_row_div1_prior.ID = activityK.Id + "_priority_" + columnSetting.columnname;
                             div_content_div_row_div1_prior.Attributes.Add("class", "task-priority");
                             div_content_div_row_div1.Controls.Add(div_content_div_row_div1_prior);
 
@@ -363,12 +363,12 @@ namespace GUI.Pages
                                 case (1):
                                     //high
                                     HtmlGenericControl div_content_div_row_div1_prior_high = new HtmlGenericControl("SPAN");
-                                    div_content_div_row_div1_prior_high.ID = activityK.Id + "_priority_high_" + kulk.columnname;
+                                    div_content_div_row_div1_prior_high.ID = activityK.Id + "_priority_high_" + columnSetting.columnname;
                                     div_content_div_row_div1_prior_high.Attributes.Add("class", "high show");
                                     div_content_div_row_div1_prior.Controls.Add(div_content_div_row_div1_prior_high);
 
                                     HtmlGenericControl div_content_div_row_div1_prior_high_ico = new HtmlGenericControl("I");
-                                    div_content_div_row_div1_prior_high_ico.ID = activityK.Id + "_priority_high_icon_" + kulk.columnname;
+                                    div_content_div_row_div1_prior_high_ico.ID = activityK.Id + "_priority_high_icon_" + columnSetting.columnname;
                                     div_content_div_row_div1_prior_high_ico.Attributes.Add("class", "fa fa-arrow-circle-o-up");
                                     div_content_div_row_div1_prior_high_ico.Attributes.Add("style", "color:red");
                                     div_content_div_row_div1_prior_high.Controls.Add(div_content_div_row_div1_prior_high_ico);
@@ -377,12 +377,12 @@ namespace GUI.Pages
                                 case (2):
                                     //normal
                                     HtmlGenericControl div_content_div_row_div1_prior_normal = new HtmlGenericControl("SPAN");
-                                    div_content_div_row_div1_prior_normal.ID = activityK.Id + "_priority_normal_" + kulk.columnname;
+                                    div_content_div_row_div1_prior_normal.ID = activityK.Id + "_priority_normal_" + columnSetting.columnname;
                                     div_content_div_row_div1_prior_normal.Attributes.Add("class", "normal");
                                     div_content_div_row_div1_prior.Controls.Add(div_content_div_row_div1_prior_normal);
 
                                     HtmlGenericControl div_content_div_row_div1_prior_normal_ico = new HtmlGenericControl("I");
-                                    div_content_div_row_div1_prior_normal_ico.ID = activityK.Id + "_priority_normal_icon_" + kulk.columnname;
+                                    div_content_div_row_div1_prior_normal_ico.ID = activityK.Id + "_priority_normal_icon_" + columnSetting.columnname;
                                     div_content_div_row_div1_prior_normal_ico.Attributes.Add("class", "fa fa-arrow-circle-o-right");
                                     div_content_div_row_div1_prior_normal_ico.Attributes.Add("style", "color:blue");
                                     div_content_div_row_div1_prior_normal.Controls.Add(div_content_div_row_div1_prior_normal_ico);
@@ -391,12 +391,12 @@ namespace GUI.Pages
                                 default:
                                     //low
                                     HtmlGenericControl div_content_div_row_div1_prior_low = new HtmlGenericControl("SPAN");
-                                    div_content_div_row_div1_prior_low.ID = activityK.Id + "_priority_low_" + kulk.columnname;
+                                    div_content_div_row_div1_prior_low.ID = activityK.Id + "_priority_low_" + columnSetting.columnname;
                                     div_content_div_row_div1_prior_low.Attributes.Add("class", "low");
                                     div_content_div_row_div1_prior.Controls.Add(div_content_div_row_div1_prior_low);
 
                                     HtmlGenericControl div_content_div_row_div1_prior_low_ico = new HtmlGenericControl("I");
-                                    div_content_div_row_div1_prior_low_ico.ID = activityK.Id + "_priority_low_icon_" + kulk.columnname;
+                                    div_content_div_row_div1_prior_low_ico.ID = activityK.Id + "_priority_low_icon_" + columnSetting.columnname;
                                     div_content_div_row_div1_prior_low_ico.Attributes.Add("class", "fa fa-arrow-circle-o-down");
                                     div_content_div_row_div1_prior_low_ico.Attributes.Add("style", "color:green");
                                     div_content_div_row_div1_prior_low.Controls.Add(div_content_div_row_div1_prior_low_ico);
@@ -422,24 +422,24 @@ namespace GUI.Pages
                             }
 
                             HtmlGenericControl est_span = new HtmlGenericControl("SPAN");
-                            est_span.ID = activityK.Id.ToString() + "_est_" + kulk.columnname;
+                            est_span.ID = activityK.Id.ToString() + "_est_" + columnSetting.columnname;
                             est_span.Attributes.Add("class", "taks-hours");
                             est_span.InnerHtml = (numberOfDays).ToString() + " d";
                             div_content_div_row_div1.Controls.Add(est_span);
 
 
                             HtmlGenericControl div_content_div_row_div2 = new HtmlGenericControl("DIV");
-                            div_content_div_row_div2.ID = activityK.Id + "_comments_" + kulk.columnname;
+                            div_content_div_row_div2.ID = activityK.Id + "_comments_" + columnSetting.columnname;
                             div_content_div_row_div2.Attributes.Add("class", "col-xs-6 text-right");
                             div_content_div_row.Controls.Add(div_content_div_row_div2);
 
                             HtmlGenericControl div_content_div_row_div2_span = new HtmlGenericControl("SPAN");
-                            div_content_div_row_div2_span.ID = activityK.Id + "_comments_span_" + kulk.columnname;
+                            div_content_div_row_div2_span.ID = activityK.Id + "_comments_span_" + columnSetting.columnname;
                             div_content_div_row_div2.Controls.Add(div_content_div_row_div2_span);
 
 
                             HtmlGenericControl div_content_div_row_div2_span_icon = new HtmlGenericControl("I");
-                            div_content_div_row_div2_span_icon.ID = activityK.Id + "_comments_span_icon_" + kulk.columnname;
+                            div_content_div_row_div2_span_icon.ID = activityK.Id + "_comments_span_icon_" + columnSetting.columnname;
                             div_content_div_row_div2_span_icon.Attributes.Add("class", "fa fa-commenting-o");
                             div_content_div_row_div2_span_icon.Attributes.Add("onclick", "openRadWindow(" + activityK.Id.ToString() + ",1)");
                             div_content_div_row_div2_span_icon.Attributes.Add("onmouseover", "");
@@ -450,12 +450,12 @@ namespace GUI.Pages
 
 
                             HtmlGenericControl div_content_div_row_div3_span = new HtmlGenericControl("SPAN");
-                            div_content_div_row_div3_span.ID = activityK.Id + "_dokument_span_" + kulk.columnname;
+                            div_content_div_row_div3_span.ID = activityK.Id + "_dokument_span_" + columnSetting.columnname;
                             div_content_div_row_div2.Controls.Add(div_content_div_row_div3_span);
 
 
                             HtmlGenericControl div_content_div_row_div3_span_icon = new HtmlGenericControl("I");
-                            div_content_div_row_div3_span_icon.ID = activityK.Id + "_dokument_span_icon_" + kulk.columnname;
+                            div_content_div_row_div3_span_icon.ID = activityK.Id + "_dokument_span_icon_" + columnSetting.columnname;
                             div_content_div_row_div3_span_icon.Attributes.Add("class", "fa fa-paperclip");
                             div_content_div_row_div3_span_icon.Attributes.Add("onclick", "openRadWindow(" + activityK.Id.ToString() + ",2)");
                             div_content_div_row_div3_span_icon.Attributes.Add("onmouseover", "");
@@ -472,26 +472,26 @@ namespace GUI.Pages
 
                     //Dodati option da se doda novi task
                     HtmlGenericControl AddDiv = new HtmlGenericControl("DIV");
-                    AddDiv.ID = kulk.columnname + "_add";
+                    AddDiv.ID = columnSetting.columnname + "_add";
                     AddDiv.Attributes.Add("class", "drag-box written-add-card");
                     AddDiv.Attributes.Add("dragobj", counter.ToString());
-                    AddDiv.Attributes.Add("columnId", kulk.columnid.ToString());
-                    AddDiv.Attributes.Add("colorid", kulk.columncolor);
-                    AddDiv.Attributes.Add("ondragover", "handleDragOver(event,'" + HttpUtility.JavaScriptStringEncode(kulk.columnname + "_add") + "')");
+                    AddDiv.Attributes.Add("columnId", columnSetting.columnid.ToString());
+                    AddDiv.Attributes.Add("colorid", columnSetting.columncolor);
+                    AddDiv.Attributes.Add("ondragover", "handleDragOver(event,'" + HttpUtility.JavaScriptStringEncode(columnSetting.columnname + "_add") + "')");
                     childDiv.Controls.Add(AddDiv);
 
                     HtmlGenericControl AddIconI = new HtmlGenericControl("I");
-                    AddIconI.ID = kulk.columnname + "_add_img";
+                    AddIconI.ID = columnSetting.columnname + "_add_img";
                     AddIconI.Attributes.Add("class", "fa fa-plus-circle");
                     AddIconI.Attributes.Add("aria-hidden", "true");
                     AddIconI.Attributes.Add("onmouseover", "");
                     AddIconI.Attributes.Add("style", "cursor: pointer;");
                     AddIconI.Attributes.Add("data-reveal-id", "addCard");
-                    AddIconI.Attributes.Add("onclick", "fnaddCard('" + kulk.columnid.ToString() + ";" + currentProject.Id.ToString() +";" + LoggedUser.Id.ToString() + "')");
+                    AddIconI.Attributes.Add("onclick", "fnaddCard('" + columnSetting.columnid.ToString() + ";" + currentProject.Id.ToString() +";" + LoggedUser.Id.ToString() + "')");
                     AddDiv.Controls.Add(AddIconI);
 
                     HtmlGenericControl AddSpan = new HtmlGenericControl("SPAN");
-                    AddSpan.ID = kulk.columnname + "_add_card";
+                    AddSpan.ID = columnSetting.columnname + "_add_card";
                     AddSpan.InnerHtml = Resources.ProjectManagementUI.UI_Add_Card;
                     AddIconI.Controls.Add(AddSpan);
                 }

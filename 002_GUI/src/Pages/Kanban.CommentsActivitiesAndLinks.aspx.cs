@@ -197,8 +197,8 @@ namespace GUI.Pages
                 m1.Comment = comments.notificationDto.message.ToString();
                 m1.MessagePriority = 2;
                 m1.Body = MessageHelper.GetMessageBody(user.Name, Resources.ProjectManagementUI.Activity_AddedNoteTo, m.Url, activity.Name, comments.notificationDto.message.ToString());
-                string penguin = m1.Body;
-                string tit = m1.Title;
+                string mailBody = m1.Body;
+                string mailSubject = m1.Title;
                 List<string> tos = new List<string>();
                 string allcc = "";
                 for(int i = 0; i < usrIds.Length; i++)
@@ -233,8 +233,8 @@ namespace GUI.Pages
                     MailRequest mail = new MailRequest
                     {
                         ToEmail = allcc.TrimEnd(','),
-                        Subject = tit,
-                        Body = penguin
+                        Subject = mailSubject,
+                        Body = mailBody
                     };
 
                     if (mailSet.IsMailValidated)
@@ -245,7 +245,7 @@ namespace GUI.Pages
                         }
                         else
                         {
-                            EMail.Send(tos, tit, penguin, mscd);
+                            EMail.Send(tos, mailSubject, mailBody, mscd);
                         }
                     }
                 }

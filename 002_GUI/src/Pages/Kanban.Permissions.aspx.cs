@@ -19,41 +19,41 @@ namespace GUI.Pages
 		{
 			AjaxData r_val = new AjaxData();
 			var oActivityRepo = new ActivityRepository();
-			var oErpProjectRepo = new ProjectRepository();
+			var projectRepo = new ProjectRepository();
 			var oUserRepo = new UserRepository();
 			string[] arrParameter = parametaR.Split(';');
 			long lngUserID = 0;
-			long lngErpProjID = 0;
+			long projectId = 0;
 			try { lngUserID = Convert.ToInt64(arrParameter[0]); } catch { lngUserID = 0; }
-			try { lngErpProjID = Convert.ToInt64(arrParameter[1]); } catch { lngErpProjID = 0; }
-			var oUserProject = oErpProjectRepo.GetUserProjectById(lngUserID, lngErpProjID);
-			var oProject = oErpProjectRepo.GetById(lngErpProjID);
+			try { projectId = Convert.ToInt64(arrParameter[1]); } catch { projectId = 0; }
+			var oUserProject = projectRepo.GetUserProjectById(lngUserID, projectId);
+			var oProject = projectRepo.GetById(projectId);
 			var oUser = oUserRepo.GetById(lngUserID);
 			DataSet ds = new DataSet();
-			DataTable dtDepartments = new DataTable();
-			ds.Tables.Add(dtDepartments);
-			dtDepartments.Columns.Add("ViewTask");
-			dtDepartments.Columns.Add("ViewTaskDocuments");
-			dtDepartments.Columns.Add("ViewTaskTeamMembers");
-			dtDepartments.Columns.Add("ViewTaskResources");
-			dtDepartments.Columns.Add("ViewTaskComments");
-			dtDepartments.Columns.Add("ViewReordering");
-			dtDepartments.Columns.Add("TaskEdit");
-			dtDepartments.Columns.Add("TaskNew");
-			dtDepartments.Columns.Add("TaskDelete");
-			dtDepartments.Columns.Add("DocumentsNew");
-			dtDepartments.Columns.Add("DocumentsDelete");
-			dtDepartments.Columns.Add("TeamMembersNew");
-			dtDepartments.Columns.Add("TeamMembersDelete");
-			dtDepartments.Columns.Add("ResourcesNew");
-			dtDepartments.Columns.Add("ResourcesEdit");
-			dtDepartments.Columns.Add("ResourcesDelete");
-			dtDepartments.Columns.Add("CommentsDelete");
-			dtDepartments.Columns.Add("CommentsEdit");
-			dtDepartments.Columns.Add("KanbanColumnAdd");
-			dtDepartments.Columns.Add("KanbanColumnDelete");
-			dtDepartments.Columns.Add("KanbanRowAdd");
-			dtDepartments.Columns.Add("KanbanRowDelete");
+			DataTable dtPermissions = new DataTable();
+			ds.Tables.Add(dtPermissions);
+			dtPermissions.Columns.Add("ViewTask");
+			dtPermissions.Columns.Add("ViewTaskDocuments");
+			dtPermissions.Columns.Add("ViewTaskTeamMembers");
+			dtPermissions.Columns.Add("ViewTaskResources");
+			dtPermissions.Columns.Add("ViewTaskComments");
+			dtPermissions.Columns.Add("ViewReordering");
+			dtPermissions.Columns.Add("TaskEdit");
+			dtPermissions.Columns.Add("TaskNew");
+			dtPermissions.Columns.Add("TaskDelete");
+			dtPermissions.Columns.Add("DocumentsNew");
+			dtPermissions.Columns.Add("DocumentsDelete");
+			dtPermissions.Columns.Add("TeamMembersNew");
+			dtPermissions.Columns.Add("TeamMembersDelete");
+			dtPermissions.Columns.Add("ResourcesNew");
+			dtPermissions.Columns.Add("ResourcesEdit");
+			dtPermissions.Columns.Add("ResourcesDelete");
+			dtPermissions.Columns.Add("CommentsDelete");
+			dtPermissions.Columns.Add("CommentsEdit");
+			dtPermissions.Columns.Add("KanbanColumnAdd");
+			dtPermissions.Columns.Add("KanbanColumnDelete");
+			dtPermissions.Columns.Add("KanbanRowAdd");
+			dtPermissions.Columns.Add("KanbanRowDelete");
 
 			ds.Tables[0].TableName = "userPermissions";
 			long rolePermissionId = 0;
@@ -70,7 +70,7 @@ namespace GUI.Pages
 			if (userPermissions.Count > 0)
 			{
 				StringBuilder strTabPermissions = new StringBuilder();
-				DataRow dtNewRow = dtDepartments.NewRow();
+				DataRow dtNewRow = dtPermissions.NewRow();
 				if (
 					(GuiHelpers.UserHasPermissions(userPermissions, PermissionConstants.ActivityView)) ||
 					(GuiHelpers.UserHasPermissions(userPermissions, PermissionConstants.ProjectViewAll)) ||
@@ -283,7 +283,7 @@ namespace GUI.Pages
 				{
 					dtNewRow["KanbanRowDelete"] = false;
 				}
-				dtDepartments.Rows.Add(dtNewRow);
+				dtPermissions.Rows.Add(dtNewRow);
 				r_val.Passed = true;
 				r_val.Message = JsonConvert.SerializeObject(ds);
 			}

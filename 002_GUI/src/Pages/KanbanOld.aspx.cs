@@ -2582,9 +2582,9 @@ namespace GUI.Pages
                         new GenericRepository<KanbanProjectSetting>().Save(kanSetting);
                         transaction.Complete();
                     }
-                    catch (Exception efg)
+                    catch (Exception ex)
                     {
-                        efg.ToString();
+                        ex.ToString();
                         transaction.Dispose();
                     }
                 }
@@ -2602,9 +2602,9 @@ namespace GUI.Pages
                         }
                         transaction.Complete();
                     }
-                    catch (Exception ffg)
+                    catch (Exception ex)
                     {
-                        ffg.ToString();
+                        ex.ToString();
                         transaction.Dispose();
                     }
                 }
@@ -2621,9 +2621,9 @@ namespace GUI.Pages
                         }
                         transaction.Complete();
                     }
-                    catch (Exception dfg)
+                    catch (Exception ex)
                     {
-                        dfg.ToString();
+                        ex.ToString();
                         transaction.Dispose();
                     }
                 }

@@ -79,7 +79,7 @@ namespace GUI.Pages
                             repo.Delete(id);
 
                             //dodao sta je uradjeno
-                            List<User> rasqURSI = userRepo.GetAllActiveByProjectId(prb.ProjectId);
+                            List<User> projectUsers = userRepo.GetAllActiveByProjectId(prb.ProjectId);
                             var genericMsgRepo = new GenericRepository<Message>(LoggedUser);
                             Message message = new Message();
                             message.ProjectId = prb.ProjectId;
@@ -90,7 +90,7 @@ namespace GUI.Pages
                             message.Url = ""; // this message now has no web link, only popup with message 
                             message.Body = GUI.Helpers.MessageHelper.GetNotificationBody(LoggedUser.Name, ProjectManagementUI.Problem_Deleted, message.Url, prb.Name, "");
                             genericMsgRepo.Save(message);
-                            foreach (User user in rasqURSI)
+                            foreach (User user in projectUsers)
                             {
                                 if (user.Id != (long)logovaniUser)
                                 {

@@ -249,7 +249,7 @@ namespace GUI.Pages
                         {
                             
                             var serverData = repoMail.GetActive();
-                            MailSettingsclass definition = new MailSettingsclass
+                            MailSettingsclass mailSettings = new MailSettingsclass
                             {
                                 Host = serverData.mailServer,
                                 Port = Convert.ToInt32(serverData.mailPort),
@@ -276,11 +276,11 @@ namespace GUI.Pages
 
                                 if (serverData.useWebService)
                                 {
-                                    MailService.SendEmail(request, definition);
+                                    MailService.SendEmail(request, mailSettings);
                                 }
                                 else
                                 {
-                                    EMail.Send(eMail, heading, body, definition);
+                                    EMail.Send(eMail, heading, body, mailSettings);
 
                                 }
 

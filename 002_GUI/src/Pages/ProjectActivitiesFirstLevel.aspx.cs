@@ -91,12 +91,12 @@ namespace GUI.Pages
 						foreach (RadTreeNode item in treeView.Nodes)
 						{
 							long ItemID = long.Parse(item.Value);
-							var recl = repo.GetById(ItemID);
-							if (recl != null)
+							var activity = repo.GetById(ItemID);
+							if (activity != null)
 							{
-								recl.OrdinalNumber = item.Index + 1;
+								activity.OrdinalNumber = item.Index + 1;
 								GenericRepository<Activity> Repo = new GenericRepository<Activity>(LoggedUser);
-								Repo.Save(recl);
+								Repo.Save(activity);
 							}
 						}
 						RebindTreeView();

@@ -280,20 +280,20 @@ namespace GUI.Pages
 
             if (chkUsers.Items != null && chkUsers.Items.Count > 0)
             {
-                var itemtm = new Message();
-                itemtm.ProjectId = alteration.ProjectId;
-                itemtm.Url = URL.GetVirtualPathFull() +
+                var notification = new Message();
+                notification.ProjectId = alteration.ProjectId;
+                notification.Url = URL.GetVirtualPathFull() +
                              "/Pages/ProjectAlteration.aspx?pid=" +
                              alteration.ProjectId.ToString() + "&alterationId=" + alteration.Id.ToString();
-                itemtm.Type = (int)MessageType.Notification;
-                itemtm.Title = currentProject.Name + " - " + alteration.Name;
-                itemtm.Comment = txtComment.Text;
-                itemtm.MessagePriority = (int?)MessagePriority.Normal;
-                itemtm.Body = MessageHelper.GetAlterationDetailedBodyMessage(LoggedUser.Name,
+                notification.Type = (int)MessageType.Notification;
+                notification.Title = currentProject.Name + " - " + alteration.Name;
+                notification.Comment = txtComment.Text;
+                notification.MessagePriority = (int?)MessagePriority.Normal;
+                notification.Body = MessageHelper.GetAlterationDetailedBodyMessage(LoggedUser.Name,
                     message.Url,
                     alteration.Name, txtComment.Text, ClosedAlteration, NewAlteration, ReopenedAlt);
-                var body = itemtm.Body;
-                var subject = itemtm.Title;
+                var body = notification.Body;
+                var subject = notification.Title;
 
 
                 List<string> emails = new List<string>();
@@ -457,7 +457,7 @@ namespace GUI.Pages
         {
             long id = 0;
             var userProject = entities.UserProjects.Where(p => p.UserId == LoggedUser.Id&&p.ProjectId==currentProject.Id).SingleOrDefault();
-            var tes = entities.Projects.Where(pr => pr.Id == currentProject.Id).SingleOrDefault();
+            var loadedProject = entities.Projects.Where(pr => pr.Id == currentProject.Id).SingleOrDefault();
             List<Permission> rolePermissions = new List<Permission>();
             if (userProject != null)
             {

@@ -127,7 +127,7 @@ namespace GUI.Pages
         {
             long id = 0;
             var userProject = entities.UserProjects.Where(p => p.UserId == LoggedUser.Id&&p.ProjectId==currentProject.Id).SingleOrDefault();
-            var tes = entities.Projects.Where(pr => pr.Id == currentProject.Id).SingleOrDefault();
+            var loadedProject = entities.Projects.Where(pr => pr.Id == currentProject.Id).SingleOrDefault();
             List<Permission> rolePermissions = new List<Permission>();
             var testUser = LoggedUser.Id.ToString();
             var testRole = LoggedUser.RoleId.ToString();

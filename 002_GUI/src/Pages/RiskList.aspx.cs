@@ -80,7 +80,7 @@ namespace GUI.Pages
                             repo.Delete(id);
 
                             //dodao sta je uradjeno
-                            List<User> rasqURSI = userRepo.GetAllActiveByProjectId(ris.ProjectId);
+                            List<User> projectUsers = userRepo.GetAllActiveByProjectId(ris.ProjectId);
                             var genericMsgRepo = new GenericRepository<Message>(LoggedUser);
                             Message message = new Message();
                             message.ProjectId = ris.ProjectId;
@@ -90,7 +90,7 @@ namespace GUI.Pages
                             message.Url = ""; // this message now has no web link, only popup with message 
                             message.Body = GUI.Helpers.MessageHelper.GetNotificationBody(LoggedUser.Name, ProjectManagementUI.Risk_Deleted, message.Url, ris.Name, "");
                             genericMsgRepo.Save(message);
-                            foreach (User user in rasqURSI)
+                            foreach (User user in projectUsers)
                             {
                                 if (user.Id != (long)logovaniUser)
                                 {

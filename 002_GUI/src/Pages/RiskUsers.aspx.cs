@@ -129,12 +129,12 @@ namespace GUI.Pages
                             messageUser.MessageId = message.Id;
                             messageUser.UserId = riskUser.UserId; 
                             repoSavingMessageUser.Save(messageUser);
-                            var riskUserBodmin = userRepo.GetById(riskUser.UserId);
-                            if (riskUserBodmin != null)
+                            var riskUserAccount = userRepo.GetById(riskUser.UserId);
+                            if (riskUserAccount != null)
                             {
-                                receipients.Add(riskUserBodmin.Email);
+                                receipients.Add(riskUserAccount.Email);
 
-                                receipientsMail = riskUserBodmin.Email + ",";
+                                receipientsMail = riskUserAccount.Email + ",";
                             }
                             try
                             {
