@@ -167,7 +167,7 @@ namespace GUI
                     soonCount = 0;
                     criticalCount = 0;
                     finishedCount = 0;
-                    var risks = _riskRepository.GetRisksByUserId2(LoggedUser.Id);
+                    var risks = _riskRepository.GetActiveRisksByUserId(LoggedUser.Id);
                     if (risks != null && risks.Count > 0)
                     {
                         foreach (var item in risks)
@@ -211,7 +211,7 @@ namespace GUI
                     soonCount = 0;
                     criticalCount = 0;
                     finishedCount = 0;
-                    var issues = _problemRepository.GetAllActiveProblemsByUser2(LoggedUser.Id);
+                    var issues = _problemRepository.GetAllActiveProblemsByUser(LoggedUser.Id);
                     if (issues != null && issues.Count > 0)
                     {
                         foreach (var item in issues)
@@ -252,7 +252,7 @@ namespace GUI
                     soonCount = 0;
                     criticalCount = 0;
                     finishedCount = 0;
-                    var alteration = _alterationRepository.GetAllActiveAlterationsByUser2(LoggedUser.Id);
+                    var alteration = _alterationRepository.GetAllActiveAlterationsByUser(LoggedUser.Id);
                     if (alteration != null && alteration.Count > 0)
                     {
                         foreach (var item in alteration)
@@ -292,7 +292,7 @@ namespace GUI
                     soonCount = 0;
                     criticalCount = 0;
                     finishedCount = 0;
-                    var milestones = _activityRepository.GetAllActiveByUserId3(LoggedUser.Id);
+                    var milestones = _activityRepository.GetAllActiveNonArchivedByUserId(LoggedUser.Id);
                     // Unlike tasks, this list is not pre-filtered, so each condition checks
                     // IsMilestone itself.
                     foreach (Activity item in milestones)

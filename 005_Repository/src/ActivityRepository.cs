@@ -93,7 +93,7 @@ namespace Repository
         /// applied. A string with fewer than four separators throws when indexing. A non-numeric id
         /// or unparsable date throws from Convert.
         /// </summary>
-        public List<Activity> GetAllActiveByProjectIdFilter1(long projectId,  string filter, bool milestones = false)
+        public List<Activity> GetAllActiveByProjectIdFieldFilter(long projectId,  string filter, bool milestones = false)
         {
             IEnumerable<Activity> resultUser=null;
             IEnumerable<Activity> resultFinExec=null;
@@ -286,12 +286,12 @@ namespace Repository
         /// The result combines the name search with the structured filter. Both helpers return
         /// lists rather than null, so the intersection branch is the one that applies in practice.
         /// </summary>
-        public List<Activity> GetAllActiveByProjectIdFilter2(long projectId, string searchFilter,string filter, bool milestones = false)
+        public List<Activity> GetAllActiveByProjectIdSearchAndFieldFilter(long projectId, string searchFilter,string filter, bool milestones = false)
         {
             List<Activity> resultFilter1 = null;
             List<Activity> resultFilter2 = null;
             resultFilter2 = GetAllActiveByProjectIdFilter(projectId, searchFilter);
-            resultFilter1 = GetAllActiveByProjectIdFilter1(projectId, filter);
+            resultFilter1 = GetAllActiveByProjectIdFieldFilter(projectId, filter);
             List<Activity> result = null;
             if (resultFilter2 == null && resultFilter1 == null)
             {
@@ -480,7 +480,7 @@ namespace Repository
                     ).Select(h => h.a);
             return list.Distinct().ToList();
         }
-        public List<Activity> GetAllActiveByUserId2(long userId)
+        public List<Activity> GetAllOpenByUserId(long userId)
         {
             IQueryable<Activity> list;
             list = entities.Activities.Join(entities.ActivityUsers, a => a.Id, au => au.ActivityId, (a, au) => new { a, au })
@@ -518,10 +518,10 @@ namespace Repository
         }
 
         /// <summary>
-        /// Same five-field filter format as GetAllActiveByProjectIdFilter1, applied to one
+        /// Same five-field filter format as GetAllActiveByProjectIdFieldFilter, applied to one
         /// activity. The result is null when any supplied criterion rejects it.
         /// </summary>
-        public Activity GetByIdFilter1(long id, string filter)
+        public Activity GetByIdFieldFilter(long id, string filter)
         {
             IEnumerable<Activity> resultUser = null;
             IEnumerable<Activity> resultFinExec = null;
@@ -703,13 +703,13 @@ namespace Repository
             return resultUser.FirstOrDefault();
         }
 
-        public Activity GetByIdFilter2(long id, string searchFilter, string filter)
+        public Activity GetByIdSearchAndFieldFilter(long id, string searchFilter, string filter)
         {
             Activity resultFilter1 = null;
             Activity resultFilter2 = null;
             Activity result = null;
             resultFilter2 = GetByIdFilter(id, searchFilter);
-            resultFilter1 = GetByIdFilter1(id, filter);
+            resultFilter1 = GetByIdFieldFilter(id, filter);
             if (resultFilter2 == null && resultFilter1 == null)
             {
                 var activity = entities.Activities.Where(a => a.Id == id && a.DeactivationDate == null);
@@ -1556,18 +1556,6 @@ namespace Repository
         }
 
 
-
-        /// <summary>
-        /// Active activities (milestones too) assigned to the user in active, not archived projects.
-        /// </summary>
-        public List<Activity> GetAllActiveByUserId3(long userId)
-        {
-            return entities.Activities.Join(entities.ActivityUsers, a => a.Id, au => au.ActivityId, (a, au) => new { a, au })
-                .Where(h => h.au.UserId == userId && h.a.DeactivationDate == null && !h.a.Project.IsArchived && h.a.Project.DeactivationDate == null)
-                .Select(h => h.a)
-                .Distinct()
-                .ToList();
-        }
 
         /// <summary>
         /// Like GetAllActivitysByUserId, restricted to one project.

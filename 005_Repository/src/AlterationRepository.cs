@@ -62,7 +62,7 @@ namespace Repository
         /// The join yields one row per assigned user, so Distinct is needed to return each
         /// alteration once. Only assignments that are still active count.
         /// </summary>
-        public List<Alteration> GetAllActiveAlterationsByUser2(long userId)
+        public List<Alteration> GetAllActiveAlterationsByUser(long userId)
         {
             var items = entities.Alterations
                 .Join(entities.AlterationUsers,
@@ -140,7 +140,7 @@ namespace Repository
         /// on a foreign key from the notes. The two deletes are not in one transaction, and each
         /// failure is only logged, so the second delete still runs after the first fails.
         /// </summary>
-        public static void DeleteFilesByAlternationId2(long id)
+        public static void DeleteAlterationUpdate(long id)
         {
             string query = "DELETE FROM AlternationDocumentNote WHERE AlternationUpdateId=@id";
             string query2 = "DELETE FROM AlternationUpdate WHERE Id=@id";
@@ -229,7 +229,7 @@ namespace Repository
         /// <summary>
         /// Active alterations of the project assigned to the user through an active link.
         /// </summary>
-        public List<Alteration> GetAllActiveByUserAndProjectId1(long userId, long projectId)
+        public List<Alteration> GetAllActiveAssignedByUserAndProjectId(long userId, long projectId)
         {
             return entities.Alterations
                 .Join(entities.AlterationUsers,

@@ -129,7 +129,7 @@ namespace Repository
         /// have a placement, otherwise kpa is null and the assignments below throw before the try
         /// block.
         /// </summary>
-        public bool SaveActivityToColumn1(long actId, long projid, int OrdNum, long Dkolona, long Uid)
+        public bool MoveActivityToColumn(long actId, long projid, int OrdNum, long Dkolona, long Uid)
         {
             bool result = false;
             KanbanProjectActivity kpa = GetKanbanActivityForColumn(actId);
@@ -157,7 +157,7 @@ namespace Repository
         /// Only refreshes the audit fields. Column and ordinal are left as they are, and the
         /// activity must already have a placement.
         /// </summary>
-        public bool SaveActivityToColumn2( long actId, long projid, int? OrdNum, long Dkolona, long Uid)
+        public bool UpdateActivityPlacementAudit( long actId, long projid, int? OrdNum, long Dkolona, long Uid)
         {
             bool result = false;
             KanbanProjectActivity kpa = GetKanbanActivityForColumn(actId);
@@ -701,7 +701,7 @@ namespace Repository
         /// Same as above but limited to one project. A new card is usually placed at this value
         /// plus one.
         /// </summary>
-        public int GetKanbanMaxColumnOrdinalNumber1(long columnId, long projectId)
+        public int GetKanbanMaxColumnOrdinalNumberInProject(long columnId, long projectId)
         {
             int maxOrdinalNumber = 0;
             if (entities.KanbanProjectActivities.Where(u => u.ColumnId == columnId && u.ProjectId == projectId).Count() > 0)
@@ -874,7 +874,7 @@ namespace Repository
         /// down by one. For example, ordinals 1,2,3 plus the moved card placed at 2 give
         /// 1,2(moved),3,4.
         /// </summary>
-        public int ReorderActivities1(long Dcolumn, long actid, long projid, int originalOrdNum)
+        public int OpenSlotInColumn(long Dcolumn, long actid, long projid, int originalOrdNum)
         {
             var listForReorder = GetAllKanbanActivitiesForColumn(Dcolumn, projid);
             if (listForReorder != null && listForReorder.Count > 0)
@@ -902,7 +902,7 @@ namespace Repository
         /// after it up by one. For example, ordinals 1,2,4 (Count 3) have 3 missing, so the card at
         /// 4 becomes 3.
         /// </summary>
-        public int ReorderActivities2(long Scolumn, long projid )
+        public int CloseFirstGapInColumn(long Scolumn, long projid )
         {
             var listForReorder = GetAllKanbanActivitiesForColumn(Scolumn, projid);
             if (listForReorder != null && listForReorder.Count > 0)
@@ -938,7 +938,7 @@ namespace Repository
         /// Moves card actid within one column from originalOrdNum to requestedOrdNum and shifts the
         /// cards between the two positions. Nothing is saved when the column holds no cards.
         /// </summary>
-        public void ReorderActivities3(long Dcolumn, long actid, long projid,int? originalOrdNum, int requestedOrdNum)
+        public void MoveActivityWithinColumn(long Dcolumn, long actid, long projid,int? originalOrdNum, int requestedOrdNum)
         {
             var listForReorder = GetAllKanbanActivitiesForColumn(Dcolumn, projid);
             if (listForReorder != null && listForReorder.Count > 0)

@@ -59,7 +59,7 @@ namespace Repository
                 .ToList();
         }
 
-        public List<Problem> GetAllActiveByUserIdAndProjectId1(long userId, long projectId)
+        public List<Problem> GetAllActiveAssignedByUserIdAndProjectId(long userId, long projectId)
         {
             return GetAllProblemsByUserIdAndProject(userId, projectId);
         }
@@ -68,7 +68,7 @@ namespace Repository
         /// Active problems of active, not archived projects assigned to the user through an active
         /// link; the join gives one row per link, so Distinct returns each problem once.
         /// </summary>
-        public List<Problem> GetAllActiveProblemsByUser2(long userId)
+        public List<Problem> GetAllActiveProblemsByUser(long userId)
         {
             return entities.Problems.Join(entities.ProblemUsers, a => a.Id, au => au.ProblemId, (a, au) => new { a, au })
                 .Join(entities.Projects, h => h.a.ProjectId, p => p.Id, (h, p) => new { h.a, h.au, p })
@@ -148,9 +148,9 @@ namespace Repository
 
         /// <summary>
         /// Hard-deletes one ProblemUpdate (id is an update id) and its notes, like
-        /// RiskRepository.DeleteFilesByRiskId2.
+        /// RiskRepository.DeleteRiskUpdate.
         /// </summary>
-        public static void DeleteFilesByProblemId2(long id)
+        public static void DeleteProblemUpdate(long id)
         {
             ExecuteDelete("DELETE FROM ProblemDocumentNote WHERE ProblemId=@id", id);
             ExecuteDelete("DELETE FROM ProblemUpdate WHERE Id=@id", id);

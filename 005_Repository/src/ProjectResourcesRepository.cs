@@ -77,7 +77,7 @@ namespace Repository
         /// <summary>
         /// Deactivates the resource of the code table.
         /// </summary>
-        public void DeleteProjectResource1(long resourceId)
+        public void DeactivateResource(long resourceId)
         {
             var resource = GetResourceById(resourceId);
             if (resource != null)

@@ -130,7 +130,7 @@ namespace Repository
         {
             try
             {
-                // This list still includes archived projects, unlike GetProjectParam1.
+                // This list still includes archived projects, unlike GetProjectParamForUser.
                 return entities.Projects.Where(p => p.DeactivationDate == null).ToList();
             }
             catch (Exception ex)
@@ -139,7 +139,7 @@ namespace Repository
             }
         }
 
-        public List<Project> GetProjectParam1(long userId)
+        public List<Project> GetProjectParamForUser(long userId)
         {
             try
             {
@@ -218,12 +218,12 @@ namespace Repository
         }
 
 
-        public List<ProjectApplied> GetProjectApplied1(long userId)
+        public List<ProjectApplied> GetProjectAppliedForUser(long userId)
         {
             try
             {
                 // Distinct removes the repeats produced by several matching UserProjects rows.
-                // Unlike GetProjectParam1, there is no archive filter here.
+                // Unlike GetProjectParamForUser, there is no archive filter here.
                 return (from p in entities.ProjectApplieds
                         join up in entities.UserProjects on p.Id equals up.ProjectId
                         where (up.UserId == userId || p.CreatedBy == userId) && p.DeactivationDate == null

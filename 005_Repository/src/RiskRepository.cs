@@ -62,7 +62,7 @@ namespace Repository
             return list;
         }
 
-        public List<Risk> GetRisksByUserId2(long userId)
+        public List<Risk> GetActiveRisksByUserId(long userId)
 
         {
             // Unlike GetRisksByUserId, this version keeps only active links on active risks in
@@ -277,7 +277,7 @@ namespace Repository
         }
 
 
-        public static void DeleteFilesByRiskId2(long id)
+        public static void DeleteRiskUpdate(long id)
         {
             MySqlConnection objConn = new MySqlConnection(ConfigurationManager.ConnectionStrings["connectionStringMySql"].ConnectionString);
             // Here the id is a RiskUpdate id, not a risk id, and it is bound to @id in both
@@ -367,7 +367,7 @@ namespace Repository
             return entities.Risks.Where(o => o.DeactivationDate == null && o.Project.DeactivationDate == null && o.ProjectId == id).ToList();
         }
 
-        public List<Risk> GetAllActiveByUserAndProjectId1(long userId, long projectId)
+        public List<Risk> GetAllActiveAssignedByUserAndProjectId(long userId, long projectId)
         {
             // Unlike GetAllActiveByUserAndProjectId, only risks assigned to the user through an
             // active link count.

@@ -24,7 +24,7 @@ namespace Tests.RepositoryTests
             var repository = new ActivityRepository();
 
             Assert.Equal(new[] { created, shared }, repository.GetAllActiveByUserAndProjectId(user, project).Select(a => a.Id).OrderBy(id => id).ToArray());
-            Assert.Equal(new[] { created, shared, others }, repository.GetAllActiveByProjectIdFilter1(project, ";;;" + dates).Select(a => a.Id).OrderBy(id => id).ToArray());
+            Assert.Equal(new[] { created, shared, others }, repository.GetAllActiveByProjectIdFieldFilter(project, ";;;" + dates).Select(a => a.Id).OrderBy(id => id).ToArray());
         }
 
         [Fact]
@@ -66,12 +66,12 @@ namespace Tests.RepositoryTests
         {
             long project = NewProject(), other = NewProject();
             var repository = new KanbanRepository();
-            Assert.Equal(0, repository.GetKanbanMaxColumnOrdinalNumber1(2, project));
+            Assert.Equal(0, repository.GetKanbanMaxColumnOrdinalNumberInProject(2, project));
 
             foreach (var card in new[] { (project, 3), (project, 7), (other, 9) })
                 Insert("KanbanProjectActivity", new { ProjectId = card.Item1, ActivityId = NewActivity(card.Item1), ColumnId = 2, RowId = 0, CreatedBy = 1, DateCreated = DateTime.Now, LastUpdatedBy = 1, LastUpdatedDate = DateTime.Now, OrdinalNumber = card.Item2 });
 
-            Assert.Equal(7, repository.GetKanbanMaxColumnOrdinalNumber1(2, project));
+            Assert.Equal(7, repository.GetKanbanMaxColumnOrdinalNumberInProject(2, project));
         }
 
         [Fact]

@@ -29,7 +29,7 @@ namespace Tests.RepositoryTests
             Insert("RiskUser", new { RiskId = assigned, UserId = user });
             Insert("RiskUser", new { RiskId = unassigned, UserId = user, DeactivationDate = DateTime.Now });
 
-            Assert.Equal(new[] { assigned }, new RiskRepository().GetRisksByUserId2(user).Select(r => r.Id).ToArray());
+            Assert.Equal(new[] { assigned }, new RiskRepository().GetActiveRisksByUserId(user).Select(r => r.Id).ToArray());
             Assert.Equal(new[] { assigned, unassigned }, new RiskRepository().GetRisksByUserId(user).Select(r => r.Id).OrderBy(id => id).ToArray());
         }
 
@@ -42,7 +42,7 @@ namespace Tests.RepositoryTests
             Insert("ProblemUser", new { ProblemId = assigned, UserId = user });
             Insert("ProblemUser", new { ProblemId = unlinked, UserId = user, DeactivationDate = DateTime.Now });
 
-            Assert.Equal(new[] { assigned }, new ProblemRepository().GetAllActiveProblemsByUser2(user).Select(p => p.Id).ToArray());
+            Assert.Equal(new[] { assigned }, new ProblemRepository().GetAllActiveProblemsByUser(user).Select(p => p.Id).ToArray());
         }
 
         [Fact]

@@ -54,7 +54,7 @@ namespace GUI.CodeTables
                     int check_resource_used = pr.GetProjectResourceByIdForDelete(resourceId);
                     if (check_resource_in_act == 0 && check_resource_used==0)
                     {
-                        pr.DeleteProjectResource1(resourceId);
+                        pr.DeactivateResource(resourceId);
                     }
                     else
                     {
@@ -102,7 +102,7 @@ namespace GUI.CodeTables
 
             var resourseTypes = repo.GetAllActiveResourceType(language);
 
-            GuiHelpers.SetTelerikComboData2(ddlResourceType, resourseTypes, true, "ParentId", "Name", false, "");
+            GuiHelpers.SetTelerikComboData(ddlResourceType, resourseTypes, true, "ParentId", "Name", false, "");
         }
 
 

@@ -58,7 +58,7 @@ namespace GUI.CodeTables
 
                     if (_inActivities == 0 && _inProject == 0)
                     {
-                        repo.DeleteProjectResource1(id);
+                        repo.DeactivateResource(id);
                     }
                     else
                     {
@@ -149,7 +149,7 @@ namespace GUI.CodeTables
             }
             List<ResourceTypeLocalized> resTypeLocalizedList = repo.GetAllActiveResourceType(lang);
 
-            GuiHelpers.SetTelerikComboData2(ddlResourceType, resTypeLocalizedList, true, "ParentId", "Name", false, "");
+            GuiHelpers.SetTelerikComboData(ddlResourceType, resTypeLocalizedList, true, "ParentId", "Name", false, "");
         }
 
         /// <summary>

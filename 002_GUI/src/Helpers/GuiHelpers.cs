@@ -113,16 +113,6 @@ namespace GUI.Helpers
                 combo.SelectedIndex = 0;
         }
 
-        public static void SetTelerikComboData1(RadComboBox combo, IEnumerable data, bool addEmpty, string valueField, string textField, bool selectFirst = false, string selectedValue = "")
-        {
-            SetTelerikComboData(combo, data, addEmpty, valueField, textField, selectFirst, selectedValue);
-        }
-
-        public static void SetTelerikComboData2(RadComboBox combo, IEnumerable data, bool addEmpty, string valueField, string textField, bool selectFirst = false, string selectedValue = "")
-        {
-            SetTelerikComboData(combo, data, addEmpty, valueField, textField, selectFirst, selectedValue);
-        }
-
         /// <summary>
         /// The priorities (EnumPriority), by id, in the UI language.
         /// </summary>

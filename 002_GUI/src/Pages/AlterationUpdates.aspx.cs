@@ -391,7 +391,7 @@ namespace GUI.Pages
             }
             try
             {
-                AlterationRepository.DeleteFilesByAlternationId2(id.Value);
+                AlterationRepository.DeleteAlterationUpdate(id.Value);
                 jax.Passed = true;
                 jax.Message = "Saved";
             }

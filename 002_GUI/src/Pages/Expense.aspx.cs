@@ -386,7 +386,7 @@ namespace GUI.Pages
         private void RefreshCombos()
         {
             List<Activity> ac = new ActivityRepository().GetAllActiveByProjectId(currentProject.Id, false);
-            GuiHelpers.SetTelerikComboData1(ddlActivity, ac, true, "Id", "Name", false, "");
+            GuiHelpers.SetTelerikComboData(ddlActivity, ac, true, "Id", "Name", false, "");
 
             List<Currency> curr = new GenericRepository<Currency>(LoggedUser).GetAll(false).Where(c => c.Id != currentProject.CurrencyId).ToList();
             GuiHelpers.SetTelerikComboData(ddlCurrency, curr, true, "Id", "Name", false, "");

@@ -35,11 +35,11 @@ namespace GUI.Pages
             }
             else if (searchFilter == string.Empty && filter != string.Empty)
             {
-                activity = activityRepository.GetAllActiveByProjectIdFilter1(currentProject.Id, filter, false);
+                activity = activityRepository.GetAllActiveByProjectIdFieldFilter(currentProject.Id, filter, false);
             }
             else if (searchFilter != string.Empty && filter != string.Empty)
             {
-                activity = activityRepository.GetAllActiveByProjectIdFilter2(currentProject.Id, searchFilter, filter, false);
+                activity = activityRepository.GetAllActiveByProjectIdSearchAndFieldFilter(currentProject.Id, searchFilter, filter, false);
             }
 
 

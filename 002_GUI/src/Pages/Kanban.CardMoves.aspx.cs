@@ -196,16 +196,16 @@ namespace GUI.Pages
 
                     long ProjetId = draggedActivity.ProjectId;
                     long datacolumn = targetcolumnid;
-                    repoKanban.SaveActivityToColumn1(draggedActivity.Id, ProjetId, colnum, datacolumn, last);
+                    repoKanban.MoveActivityToColumn(draggedActivity.Id, ProjetId, colnum, datacolumn, last);
 
                     long activityId = draggedActivity.Id;
 
                     //PREMETA U OVU KOLONU
-                    var repomin = repoKanban.ReorderActivities1(targetcolumnid, activityId, ProjetId, colnum);
+                    var repomin = repoKanban.OpenSlotInColumn(targetcolumnid, activityId, ProjetId, colnum);
 
 
                     //ovo je vezano za stariColumn
-                    var repomin2 = repoKanban.ReorderActivities2(backlogid, ProjetId);
+                    var repomin2 = repoKanban.CloseFirstGapInColumn(backlogid, ProjetId);
 
 
                     newcolumnname = repoKanban.GetColumnById(targetcolumnid).Name;
@@ -231,7 +231,7 @@ namespace GUI.Pages
                     long activityId = draggedActivity.Id;
 
                     //PREMETA U OVU KOLONU
-                    var repomin = repoKanban.ReorderActivities1(targetcolumnid, activityId, ProjetId, colnum);
+                    var repomin = repoKanban.OpenSlotInColumn(targetcolumnid, activityId, ProjetId, colnum);
 
                     newcolumnname = repoKanban.GetColumnById(targetcolumnid).Name;
 
@@ -253,9 +253,9 @@ namespace GUI.Pages
 
                     long ProjetId = draggedActivity.ProjectId;
                     long columnId = targetcolumnid;
-                    repoKanban.SaveActivityToColumn2(draggedActivity.Id, ProjetId, oldcolumnnumber, columnId, last);
+                    repoKanban.UpdateActivityPlacementAudit(draggedActivity.Id, ProjetId, oldcolumnnumber, columnId, last);
 
-                    repoKanban.ReorderActivities3(targetcolumnid, draggedActivity.Id, ProjetId, oldcolumnnumber, colnum);
+                    repoKanban.MoveActivityWithinColumn(targetcolumnid, draggedActivity.Id, ProjetId, oldcolumnnumber, colnum);
 
                     response.Passed = true;
                     response.Message = stariid.ToString() + "; ; ;" + noviid.ToString() + "; ; ; ";

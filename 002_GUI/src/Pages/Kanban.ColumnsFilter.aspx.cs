@@ -152,12 +152,12 @@ namespace GUI.Pages
                         }
                         else if (searchFilter == string.Empty && filter!=string.Empty)
                         {
-                             activityK = ar.GetByIdFilter1(kpa.ActivityId,filter);
+                             activityK = ar.GetByIdFieldFilter(kpa.ActivityId,filter);
                            
                         }
                         else if (searchFilter != string.Empty && filter != string.Empty)
                         {
-                             activityK = ar.GetByIdFilter2(kpa.ActivityId,searchFilter,filter);
+                             activityK = ar.GetByIdSearchAndFieldFilter(kpa.ActivityId,searchFilter,filter);
 
                            
                         }

@@ -582,11 +582,11 @@ namespace GUI.Pages
             }
             else if (searchFilter == string.Empty && filter != string.Empty)
             {
-                listActivity = repo.GetAllActiveByProjectIdFilter1(this.currentProject.Id, filter, false);
+                listActivity = repo.GetAllActiveByProjectIdFieldFilter(this.currentProject.Id, filter, false);
             }
             else if (searchFilter != string.Empty && filter != string.Empty)
             {
-                listActivity = repo.GetAllActiveByProjectIdFilter2(this.currentProject.Id, searchFilter, filter, false);
+                listActivity = repo.GetAllActiveByProjectIdSearchAndFieldFilter(this.currentProject.Id, searchFilter, filter, false);
             }
 
             //atributi za poziciju
@@ -1438,11 +1438,11 @@ namespace GUI.Pages
                         }
                         else if (searchFilter == string.Empty && filter != string.Empty)
                         {
-                            item = repo.GetByIdFilter1(kpa.ActivityId, filter);
+                            item = repo.GetByIdFieldFilter(kpa.ActivityId, filter);
                         }
                         else if (searchFilter != string.Empty && filter != string.Empty)
                         {
-                            item = repo.GetByIdFilter2(kpa.ActivityId, searchFilter, filter);
+                            item = repo.GetByIdSearchAndFieldFilter(kpa.ActivityId, searchFilter, filter);
                         }
                         if (item != null)
                         {
@@ -1996,11 +1996,11 @@ namespace GUI.Pages
                     long columnToUpdate = columnId;
 
                     //change colomnid for item dragged
-                    repoKanban.SaveActivityToColumn1(item.Id, projectId, ordinalNumber, columnToUpdate, newpositiontoupdate);
+                    repoKanban.MoveActivityToColumn(item.Id, projectId, ordinalNumber, columnToUpdate, newpositiontoupdate);
 
                     //update rest that i cant reset
-                    int brojac1 = repoKanban.ReorderActivities1(columnId, item.Id, projectId, ordinalNumber);
-                    int brojac2 = repoKanban.ReorderActivities2(columnId1, projectId);
+                    int brojac1 = repoKanban.OpenSlotInColumn(columnId, item.Id, projectId, ordinalNumber);
+                    int brojac2 = repoKanban.CloseFirstGapInColumn(columnId1, projectId);
 
                     string columnName1 = repoKanban.GetColumnById(columnId).Name;
                     string oldColumnName = repoKanban.GetColumnById(columnId1).Name;
@@ -2024,7 +2024,7 @@ namespace GUI.Pages
                     repoKanban.SaveActivityToColumn(item.Id, projectId, ordinalNumber, columnToUpdate, newpositiontoupdate);
 
                     //update rest
-                    int brojac1 = repoKanban.ReorderActivities1(columnId, item.Id, projectId, ordinalNumber);
+                    int brojac1 = repoKanban.OpenSlotInColumn(columnId, item.Id, projectId, ordinalNumber);
                     string columnName1 = repoKanban.GetColumnById(columnId).Name;
 
                     data.Passed = true;
@@ -2046,10 +2046,10 @@ namespace GUI.Pages
                     long columnToUpdate = columnId;
 
                     //change colomnid for item dragged
-                    repoKanban.SaveActivityToColumn2(item.Id, projectId, oldordinalNumber, columnToUpdate, newpositiontoupdate);
+                    repoKanban.UpdateActivityPlacementAudit(item.Id, projectId, oldordinalNumber, columnToUpdate, newpositiontoupdate);
 
                     //update rest 
-                    repoKanban.ReorderActivities3(columnId, item.Id, projectId, oldordinalNumber, positionTouppdate1);
+                    repoKanban.MoveActivityWithinColumn(columnId, item.Id, projectId, oldordinalNumber, positionTouppdate1);
 
                     data.Passed = true;
                     data.Message = oldcolumnId.ToString() + "; ; ;" + newcolumnId.ToString() + "; ; ; ";
@@ -2217,7 +2217,7 @@ namespace GUI.Pages
                 if (param[3] == "Backlog" && param[4] != "Backlog")
                 {
                     KanbanColumn kcNew = repoKanban.GetColumnByName(param[4]);
-                    int ordinalNumber = repoKanban.GetKanbanMaxColumnOrdinalNumber1(kcNew.Id, Convert.ToInt64(param[0]));
+                    int ordinalNumber = repoKanban.GetKanbanMaxColumnOrdinalNumberInProject(kcNew.Id, Convert.ToInt64(param[0]));
 
                     KanbanProjectActivity kpa = new KanbanProjectActivity();
                     kpa.ActivityId = Convert.ToInt64(param[2]);
@@ -2254,7 +2254,7 @@ namespace GUI.Pages
 
                     KanbanColumn kcOld = repoKanban.GetColumnByName(param[3]);
                     KanbanColumn kcNew = repoKanban.GetColumnByName(param[4]);
-                    int ordinalNumber = repoKanban.GetKanbanMaxColumnOrdinalNumber1(kcNew.Id, Convert.ToInt64(param[0]));
+                    int ordinalNumber = repoKanban.GetKanbanMaxColumnOrdinalNumberInProject(kcNew.Id, Convert.ToInt64(param[0]));
 
                     if (item != null)
                     {

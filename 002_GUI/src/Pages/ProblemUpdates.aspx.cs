@@ -398,7 +398,7 @@ namespace GUI.Pages
             {
                 GenericRepository<ProblemUpdate> repo = new GenericRepository<ProblemUpdate>(null);
                 repo.Delete(nUpdateId.Value);
-                ProblemRepository.DeleteFilesByProblemId2(nUpdateId.Value);
+                ProblemRepository.DeleteProblemUpdate(nUpdateId.Value);
                 info.Passed = true;
                 info.Message = "Saved";
             }

@@ -232,9 +232,9 @@ namespace GUI.Pages
 
             IDproveriteRadAktivnostUProjektu = actRepo.GetAllActivitysByUserIdAndProjectId(IDuser, IDproject, false).Count;
             IDproveriteRadNeaktivnostUProjektu = actRepo.GetAllActivitysByUserIdAndProjectId(IDuser, IDproject, true).Count;
-            IDproveriteRadRizikUProjektu = riskRepo.GetAllActiveByUserAndProjectId1(IDuser, IDproject).Count;
-            IDproveriteRadIssuUProjektu = probRepo.GetAllActiveByUserIdAndProjectId1(IDuser, IDproject).Count;
-            IDproveriteRadPromenaUProjektu = alterRepo.GetAllActiveByUserAndProjectId1(IDuser, IDproject).Count;
+            IDproveriteRadRizikUProjektu = riskRepo.GetAllActiveAssignedByUserAndProjectId(IDuser, IDproject).Count;
+            IDproveriteRadIssuUProjektu = probRepo.GetAllActiveAssignedByUserIdAndProjectId(IDuser, IDproject).Count;
+            IDproveriteRadPromenaUProjektu = alterRepo.GetAllActiveAssignedByUserAndProjectId(IDuser, IDproject).Count;
 
 
             if (IDproveriteRadAktivnostUProjektu + IDproveriteRadPromenaUProjektu + IDproveriteRadRizikUProjektu + IDproveriteRadIssuUProjektu 

@@ -17,7 +17,7 @@ namespace GUI.Pages
     /// <summary>
     /// Notes tab of a risk (?pid&amp;riskId), named by RiskNavigation: the risk's notes, newest first, with their files
     /// (RiskRepository.GetUpdatesById, GetUpdateDocumentsById); a note is added with its files and removed with them
-    /// (RiskRepository.DeleteFilesByRiskId2).
+    /// (RiskRepository.DeleteRiskUpdate).
     /// </summary>
     public partial class RiskUpdates : BasePage
     {
@@ -84,7 +84,7 @@ namespace GUI.Pages
             {
                 return new AjaxInfo { Passed = false, Message = "Not Saved" };
             }
-            RiskRepository.DeleteFilesByRiskId2(id.Value);
+            RiskRepository.DeleteRiskUpdate(id.Value);
             return new AjaxInfo { Passed = true, Message = "Saved" };
         }
     }

@@ -79,7 +79,7 @@ namespace GUI.Pages.Dashboard
                 return;
             }
 
-            List<Activity> am = _repo.GetAllActiveByUserId3(LoggedUser.Id);
+            List<Activity> am = _repo.GetAllActiveNonArchivedByUserId(LoggedUser.Id);
             if (!String.IsNullOrEmpty(Request.QueryString["type"]))
             {
                 switch (Request.QueryString["type"])
