@@ -68,17 +68,8 @@ namespace GUI.Helpers
                     var up = repo.GetUserProjectById(user.Id, project.Id);
                     if (up != null)
                     {
-                        // The test is on the row's assigned RoleId: a row holding role 1 maps to
-                        // role 1, every other row uses its assigned
-                        // RoleId.
-                        if (up.RoleId == 1)
-                        {
-                            role = 1;
-                        }
-                        else
-                        {
-                            role = up.RoleId;
-                        }
+                        // The member's role on the project is the row's assigned RoleId.
+                        role = up.RoleId;
                     }
                     else
                     {
@@ -163,14 +154,7 @@ namespace GUI.Helpers
                     var up = repo.GetUserProjectById(user.Id, project.Id);
                     if (up != null)
                     {
-                        if (up.RoleId == 1)
-                        {
-                            role = 1;
-                        }
-                        else
-                        {
-                            role = up.RoleId;
-                        }
+                        role = up.RoleId;
                     }
                     else
                     {
@@ -233,14 +217,7 @@ namespace GUI.Helpers
                     var up = repo.GetUserProjectById(user.Id, project.Id);
                     if (up != null)
                     {
-                        if (up.RoleId == 1)
-                        {
-                            role = 1;
-                        }
-                        else
-                        {
-                            role = up.RoleId;
-                        }
+                        role = up.RoleId;
                     }
                     else
                     {
@@ -301,14 +278,7 @@ namespace GUI.Helpers
                     var up = repo.GetUserProjectById(user.Id, project.Id);
                     if (up != null)
                     {
-                        if (up.RoleId == 1)
-                        {
-                            role = 1;
-                        }
-                        else
-                        {
-                            role = up.RoleId;
-                        }
+                        role = up.RoleId;
                     }
                     else
                     {
@@ -369,14 +339,7 @@ namespace GUI.Helpers
                     var up = repo.GetUserProjectById(user.Id, project.Id);
                     if (up != null)
                     {
-                        if (up.RoleId == 1)
-                        {
-                            role = 1;
-                        }
-                        else
-                        {
-                            role = up.RoleId;
-                        }
+                        role = up.RoleId;
                     }
                     else
                     {
@@ -437,14 +400,7 @@ namespace GUI.Helpers
                     var up = repo.GetUserProjectById(user.Id, project.Id);
                     if (up != null)
                     {
-                        if (up.RoleId == 1)
-                        {
-                            role = 1;
-                        }
-                        else
-                        {
-                            role = up.RoleId;
-                        }
+                        role = up.RoleId;
                     }
                     else
                     {
