@@ -42,7 +42,7 @@
         <label><input type="radio" id="lowvalue" name="priorityFilter" runat="server" onclick="ganttPage.filter()" /> <span id="low" runat="server"></span></label>
         <label><input type="radio" id="mediumvalue" name="priorityFilter" runat="server" onclick="ganttPage.filter()" /> <span id="medium" runat="server"></span></label>
         <span id="assigned" runat="server"></span>
-        <telerik:RadComboBox ID="rcbBlah" runat="server" onchange="ganttPage.filter()" />
+        <telerik:RadComboBox ID="rcbUserFilter" runat="server" onchange="ganttPage.filter()" />
         <span id="finishedh" runat="server"></span>
         <label><input type="radio" name="finishedFilter" value="" checked="checked" onclick="ganttPage.filter()" /> <span id="alltasks1" runat="server"></span></label>
         <label><input type="radio" name="finishedFilter" value="No" onclick="ganttPage.filter()" /> <span id="notfinished" runat="server"></span></label>
@@ -475,7 +475,7 @@
             if (task.type == 'project') return true;
             var priority = document.querySelector('input[name$="priorityFilter"]:checked');
             var done = document.querySelector('input[name="finishedFilter"]:checked');
-            var user = document.getElementById('<%= rcbBlah.ClientID %>');
+            var user = document.getElementById('<%= rcbUserFilter.ClientID %>');
             var name = user && user.value && user.value != '0' ? user.value : '';
             return (!priority || !priority.value || task.priority == priority.value)
                 && (!done || !done.value || task.isfinished == done.value)

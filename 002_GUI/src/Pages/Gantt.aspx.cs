@@ -184,7 +184,7 @@ namespace GUI.Pages
 
 
             RefreshCombos();
-            LoadrcbBlah_combo(currentProject.Id);
+            LoadUserFilterCombo(currentProject.Id);
             this.txtStartDate.EnableAjaxSkinRendering = true;
             this.txtEndDate.EnableAjaxSkinRendering = true;
             dtpDateSolved.EnableAjaxSkinRendering = true;
@@ -4608,59 +4608,59 @@ namespace GUI.Pages
             GuiHelpers.SetPriorityComboBox(ddlPriority);
         }
 
-        private void LoadrcbBlah_combo(long prId)
+        private void LoadUserFilterCombo(long prId)
         {
             List<User> users = repoUser.GetAllActiveByProjectId(prId);
-            rcbBlah.DataSource = users;
-            rcbBlah.DataValueField = "Name";
-            rcbBlah.DataTextField = "Name";
-            rcbBlah.DataBind();
+            rcbUserFilter.DataSource = users;
+            rcbUserFilter.DataValueField = "Name";
+            rcbUserFilter.DataTextField = "Name";
+            rcbUserFilter.DataBind();
 
-            rcbBlah.Items.Insert(0, new Telerik.Web.UI.RadComboBoxItem(nerasporedjen, nerasporedjen));
+            rcbUserFilter.Items.Insert(0, new Telerik.Web.UI.RadComboBoxItem(nerasporedjen, nerasporedjen));
 
             if (Session["lang"].ToString() == "de-DE")
             {
-                rcbBlah.Items.Insert(0, new Telerik.Web.UI.RadComboBoxItem("Alles", "0"));
+                rcbUserFilter.Items.Insert(0, new Telerik.Web.UI.RadComboBoxItem("Alles", "0"));
             }
             else if (Session["lang"].ToString() == "sr-Latn-RS")
             {
-                rcbBlah.Items.Insert(0, new Telerik.Web.UI.RadComboBoxItem("Svi", "0"));
+                rcbUserFilter.Items.Insert(0, new Telerik.Web.UI.RadComboBoxItem("Svi", "0"));
             }
             else if (Session["lang"].ToString() == "es-ES")
             {
-                rcbBlah.Items.Insert(0, new Telerik.Web.UI.RadComboBoxItem("Todos", "0"));
+                rcbUserFilter.Items.Insert(0, new Telerik.Web.UI.RadComboBoxItem("Todos", "0"));
             }
             else if (Session["lang"].ToString() == "hr-HR")
             {
-                rcbBlah.Items.Insert(0, new Telerik.Web.UI.RadComboBoxItem("Svi", "0"));
+                rcbUserFilter.Items.Insert(0, new Telerik.Web.UI.RadComboBoxItem("Svi", "0"));
             }
 
             else
             {
-                rcbBlah.Items.Insert(0, new Telerik.Web.UI.RadComboBoxItem("All", "0"));
+                rcbUserFilter.Items.Insert(0, new Telerik.Web.UI.RadComboBoxItem("All", "0"));
             }
 
-            rcbBlah.SelectedIndex = 0;
+            rcbUserFilter.SelectedIndex = 0;
 
             if (Session["lang"].ToString() == "de-DE")
             {
-                rcbBlah.FindItemByText("Alles").Checked = true;
+                rcbUserFilter.FindItemByText("Alles").Checked = true;
             }
             else if (Session["lang"].ToString() == "sr-Latn-RS")
             {
-                rcbBlah.FindItemByText("Svi").Checked = true;
+                rcbUserFilter.FindItemByText("Svi").Checked = true;
             }
             else if (Session["lang"].ToString() == "es-ES")
             {
-                rcbBlah.FindItemByText("Todos").Checked = true;
+                rcbUserFilter.FindItemByText("Todos").Checked = true;
             }
             else if (Session["lang"].ToString() == "hr-HR")
             {
-                rcbBlah.FindItemByText("Svi").Checked = true;
+                rcbUserFilter.FindItemByText("Svi").Checked = true;
             }
             else
             {
-                rcbBlah.FindItemByText("All").Checked = true;
+                rcbUserFilter.FindItemByText("All").Checked = true;
             }
         }
 

@@ -137,7 +137,7 @@ namespace GUI.Pages
             srednjiprioritet = Resources.ProjectManagementUI.Common_Medium;
             nerasporedjen = Resources.ProjectManagementUI.Common_Unassigned;
 
-            LoadrcbBlah_combo(currentProject.Id);
+            LoadUserFilterCombo(currentProject.Id);
         }
         public static string visokprioritet = String.Empty;
         public static string nizakprioritet = String.Empty;
@@ -174,53 +174,53 @@ namespace GUI.Pages
         }
 
 
-        void LoadrcbBlah_combo(Int64 prId)
+        void LoadUserFilterCombo(Int64 prId)
         {
 
             var listaUser = repoUser.GetAllActiveByProjectId(prId);
-            rcbBlah.DataSource = listaUser;
-            rcbBlah.DataValueField = "Name";
-            rcbBlah.DataTextField = "Name";
-            rcbBlah.DataBind();
+            rcbUserFilter.DataSource = listaUser;
+            rcbUserFilter.DataValueField = "Name";
+            rcbUserFilter.DataTextField = "Name";
+            rcbUserFilter.DataBind();
 
-            rcbBlah.Items.Insert(0, new RadComboBoxItem(Resources.ProjectManagementUI.Common_Unassigned, Resources.ProjectManagementUI.Common_Unassigned));
-
-            if (Session["lang"].ToString() == "de-DE")
-                rcbBlah.Items.Insert(0, new RadComboBoxItem("Alles", "0"));
-
-            else if (Session["lang"].ToString() == "sr-Latn-RS")
-                rcbBlah.Items.Insert(0, new RadComboBoxItem("Svi", "0"));
-
-            else if (Session["lang"].ToString() == "es-ES")
-                rcbBlah.Items.Insert(0, new RadComboBoxItem("Todos", "0"));
-            else if (Session["lang"].ToString() == "hr-HR")
-                rcbBlah.Items.Insert(0, new RadComboBoxItem("Svi", "0"));
-            else if (Session["lang"].ToString() == "sl-SI")
-                rcbBlah.Items.Insert(0, new RadComboBoxItem("Vsi", "0"));
-            else if (Session["lang"].ToString() == "it-IT")
-                rcbBlah.Items.Insert(0, new RadComboBoxItem("Tutti", "0"));
-            else
-                rcbBlah.Items.Insert(0, new RadComboBoxItem("All", "0"));
-
-            rcbBlah.SelectedIndex = 0;
-
+            rcbUserFilter.Items.Insert(0, new RadComboBoxItem(Resources.ProjectManagementUI.Common_Unassigned, Resources.ProjectManagementUI.Common_Unassigned));
 
             if (Session["lang"].ToString() == "de-DE")
-                rcbBlah.FindItemByText("Alles").Checked = true;
+                rcbUserFilter.Items.Insert(0, new RadComboBoxItem("Alles", "0"));
 
             else if (Session["lang"].ToString() == "sr-Latn-RS")
-                rcbBlah.FindItemByText("Svi").Checked = true;
+                rcbUserFilter.Items.Insert(0, new RadComboBoxItem("Svi", "0"));
 
             else if (Session["lang"].ToString() == "es-ES")
-                rcbBlah.FindItemByText("Todos").Checked = true;
+                rcbUserFilter.Items.Insert(0, new RadComboBoxItem("Todos", "0"));
             else if (Session["lang"].ToString() == "hr-HR")
-                rcbBlah.FindItemByText("Svi").Checked = true;
-            else if (Session["lang"].ToString() == "it-IT")
-                rcbBlah.FindItemByText("Tutti").Checked = true;
+                rcbUserFilter.Items.Insert(0, new RadComboBoxItem("Svi", "0"));
             else if (Session["lang"].ToString() == "sl-SI")
-                rcbBlah.FindItemByText("Vsi").Checked = true;
+                rcbUserFilter.Items.Insert(0, new RadComboBoxItem("Vsi", "0"));
+            else if (Session["lang"].ToString() == "it-IT")
+                rcbUserFilter.Items.Insert(0, new RadComboBoxItem("Tutti", "0"));
             else
-                rcbBlah.FindItemByText("All").Checked = true;
+                rcbUserFilter.Items.Insert(0, new RadComboBoxItem("All", "0"));
+
+            rcbUserFilter.SelectedIndex = 0;
+
+
+            if (Session["lang"].ToString() == "de-DE")
+                rcbUserFilter.FindItemByText("Alles").Checked = true;
+
+            else if (Session["lang"].ToString() == "sr-Latn-RS")
+                rcbUserFilter.FindItemByText("Svi").Checked = true;
+
+            else if (Session["lang"].ToString() == "es-ES")
+                rcbUserFilter.FindItemByText("Todos").Checked = true;
+            else if (Session["lang"].ToString() == "hr-HR")
+                rcbUserFilter.FindItemByText("Svi").Checked = true;
+            else if (Session["lang"].ToString() == "it-IT")
+                rcbUserFilter.FindItemByText("Tutti").Checked = true;
+            else if (Session["lang"].ToString() == "sl-SI")
+                rcbUserFilter.FindItemByText("Vsi").Checked = true;
+            else
+                rcbUserFilter.FindItemByText("All").Checked = true;
         }
 
         [System.Web.Services.WebMethod]

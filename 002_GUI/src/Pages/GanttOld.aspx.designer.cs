@@ -22,7 +22,7 @@ namespace GUI.Pages
         protected global::System.Web.UI.HtmlControls.HtmlInputRadioButton mediumvalue;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl medium;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl assigned;
-        protected global::Telerik.Web.UI.RadComboBox rcbBlah;
+        protected global::Telerik.Web.UI.RadComboBox rcbUserFilter;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl finishedh;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl alltasks1;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl notfinished;
