@@ -62,7 +62,7 @@
         <label><input type="radio" name="day" value="office" onclick="ganttPage.workTime(null, true)" /> <span id="officehours" runat="server"></span></label>
     </div>
     <div id="gantt_here" style="width:100%; height:500px;"></div>
-    <%-- The task card (J37) of the chart: its data comes and goes through the page's web methods. --%>
+    <%-- The task card of the chart: its data comes and goes through the page's web methods. --%>
     <div id="taskCard" style="display:none">
         <h3><asp:Literal ID="Literal2" runat="server" Text="Activity" /></h3>
         <asp:HiddenField ID="hdnId" runat="server" Value="0" />
@@ -273,7 +273,7 @@
             gantt.init('gantt_here');
             load();
 
-            // the task card (J37): details from GetActivitiesById, saved by SaveActivityModal; the task's users
+            // the task card: details from GetActivitiesById, saved by SaveActivityModal; the task's users
             var cardTask = 0;
             function field(id) { return document.getElementById(id); }
             var card = {
