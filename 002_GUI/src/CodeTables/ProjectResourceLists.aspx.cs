@@ -10,6 +10,7 @@ using System.Transactions;
 using Resources;
 using System.Web.UI.WebControls;
 using System.Web;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.CodeTables
 {
@@ -294,7 +295,7 @@ namespace GUI.CodeTables
                     roleID = LoggedUser.RoleId;
                 }
                 else
-                    roleID = 4; //last changed value from 5 - Fieldworker to 4 - Administrator
+                    roleID = (long)ERole.User; //last changed value from 5 - Fieldworker to 4 - User
             }
 
             RolePermissionRepository rolePerRepo = new RolePermissionRepository();

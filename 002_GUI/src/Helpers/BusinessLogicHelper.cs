@@ -13,6 +13,7 @@ using System.Web.UI;
 using System.Web;
 using System.Web.SessionState;
 using Repository;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Helpers
 {
@@ -76,7 +77,7 @@ namespace GUI.Helpers
                         // A creator of the project who has no UserProject row still passes
                         // IsUserOnProject, so a fallback role of 7 is used for the permission
                         // lookup.
-                        role = 7;
+                        role = (long)ERole.ExternalUser;
                     }
 
                     var rolePermissionRepo = new RolePermissionRepository();
@@ -158,7 +159,7 @@ namespace GUI.Helpers
                     }
                     else
                     {
-                        role = 7;
+                        role = (long)ERole.ExternalUser;
                     }
 
                     var rolePermissionRepo = new RolePermissionRepository();
@@ -221,7 +222,7 @@ namespace GUI.Helpers
                     }
                     else
                     {
-                        role = 7;
+                        role = (long)ERole.ExternalUser;
                     }
 
                     var rolePermissionRepo = new RolePermissionRepository();
@@ -282,7 +283,7 @@ namespace GUI.Helpers
                     }
                     else
                     {
-                        role = 7;
+                        role = (long)ERole.ExternalUser;
                     }
 
                     var rolePermissionRepo = new RolePermissionRepository();
@@ -343,7 +344,7 @@ namespace GUI.Helpers
                     }
                     else
                     {
-                        role = 7;
+                        role = (long)ERole.ExternalUser;
                     }
 
                     var rolePermissionRepo = new RolePermissionRepository();
@@ -404,7 +405,7 @@ namespace GUI.Helpers
                     }
                     else
                     {
-                        role = 7;
+                        role = (long)ERole.ExternalUser;
                     }
 
                     var rolePermissionRepo = new RolePermissionRepository();

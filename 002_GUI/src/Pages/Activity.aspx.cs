@@ -14,6 +14,7 @@ using Resources;
 using ProjectManagement.Model.EntityDataModel;
 using System.Net.Mail;
 using GUI.Shared;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -63,7 +64,7 @@ namespace GUI.Pages
                     {
                         RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                     }
-                    else if (LoggedUser.RoleId == 7)
+                    else if (LoggedUser.RoleId == (long)ERole.ExternalUser)
                     {
                         RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                     }
@@ -145,7 +146,7 @@ namespace GUI.Pages
                             {
                                 RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                             }
-                            else if (LoggedUser.RoleId == 7)
+                            else if (LoggedUser.RoleId == (long)ERole.ExternalUser)
                             {
                                 RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                             }
@@ -645,13 +646,13 @@ namespace GUI.Pages
             {
                 roleForProject = userProj.RoleId;
             }
-            else if (LoggedUser.RoleId == 1) //System admin
+            else if (LoggedUser.RoleId == (long)ERole.Admin) //System admin
             {
                 roleForProject = LoggedUser.RoleId;
             }
             else //something terrible is going on!
             {
-                roleForProject = 4; //not allow user to any type of edit on project or activity
+                roleForProject = (long)ERole.User; //not allow user to any type of edit on project or activity
             }
             permissions = new RolePermissionRepository().GetRolePermissions(roleForProject);
 

@@ -19,6 +19,7 @@ using Utilities.Config;
 using System.Net.Mail;
 using Utilities.Net;
 using Utilities.Text;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -69,7 +70,7 @@ namespace GUI.Pages
                 {
                     bool isUserBelongsToProject = repopr.GetUserBelongsProjectById(LoggedUser.Id, currentProject.Id);
                     if (!isUserBelongsToProject && currentProject.IsPrivate) RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
-                    else if (!isUserBelongsToProject && LoggedUser.RoleId == 7) RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
+                    else if (!isUserBelongsToProject && LoggedUser.RoleId == (long)ERole.ExternalUser) RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                     Activity requestedActivity = Session["CurrentActivity"] as Activity;
                     if (requestedActivity != null && requestedActivity.ProjectId != currentProject.Id) RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                 }
@@ -454,7 +455,7 @@ namespace GUI.Pages
                 //get role
                 roleValue = userDetails.RoleId;
             }
-            else if (LoggedUser.RoleId == 1)
+            else if (LoggedUser.RoleId == (long)ERole.Admin)
             {
                 //if user is not in project but is admin then he has permissions as admin
                 roleValue = LoggedUser.RoleId;
@@ -462,7 +463,7 @@ namespace GUI.Pages
             else
             {
                 //if user is not in project then he gets the default role
-                roleValue = 4;
+                roleValue = (long)ERole.User;
             }
             permissions = new RolePermissionRepository().GetRolePermissions(roleValue);
 

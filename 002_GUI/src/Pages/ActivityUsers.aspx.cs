@@ -10,6 +10,7 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using ProjectManagement.Model.Constants;
 using Logger = Utilities.IO.Logger;
 using URL = Utilities.Net.URL;
 
@@ -48,7 +49,7 @@ namespace GUI.Pages
                     {
                         this.RedirectToErrorPage(ProjectManagementUI.Error_ProjectIsPrivate);
                     }
-                    else if (!belongsToProject && this.LoggedUser.RoleId == 7L)
+                    else if (!belongsToProject && this.LoggedUser.RoleId == (long)ERole.ExternalUser)
                     {
                         this.RedirectToErrorPage(ProjectManagementUI.error_invalid_permission);
                     }
@@ -320,7 +321,7 @@ namespace GUI.Pages
             var userProject = this._entities.UserProjects.Where(p => p.UserId == LoggedUser.Id && p.ProjectId == currentProject.Id).SingleOrDefault();
             this._entities.Projects.Where(pr => pr.Id == currentProject.Id).SingleOrDefault();
             List<Permission> source = new List<Permission>();
-            roleId = userProject != null ? userProject.RoleId : ((LoggedUser.RoleId == 1L) ? LoggedUser.RoleId : 4L);
+            roleId = userProject != null ? userProject.RoleId : ((LoggedUser.RoleId == (long)ERole.Admin) ? LoggedUser.RoleId : 4L);
             source = new RolePermissionRepository().GetRolePermissions(roleId);
             this.btnAddUser.Visible = GuiHelpers.UserHasPermissions(source, PermissionConstants.ActivityUserNew);
             this.grdProjectUsers.MasterTableView.GetColumn("DeleteColumn").Visible = GuiHelpers.UserHasPermissions(source, PermissionConstants.ActivityUserDelete);

@@ -9,6 +9,7 @@ using System.Web.UI;
 using GUI.Shared;
 using Telerik.Web.UI;
 using Utilities.IO;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -32,7 +33,7 @@ namespace GUI.Pages
                     {
                         this.RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                     }
-                    else if (!members && LoggedUser.RoleId == 7)
+                    else if (!members && LoggedUser.RoleId == (long)ERole.ExternalUser)
                     {
                         this.RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                     }
@@ -144,13 +145,13 @@ namespace GUI.Pages
             {
                 roleId = project.RoleId;
             }
-            else if (LoggedUser.RoleId == 1)
+            else if (LoggedUser.RoleId == (long)ERole.Admin)
             {
                 roleId = loggedUser.RoleId;
             }
             else
             {
-                roleId = 4;
+                roleId = (long)ERole.User;
             }
 
             var repoActivities = new RolePermissionRepository();

@@ -19,6 +19,7 @@ using System.IO.Compression;
 using System.Transactions;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
+using ProjectManagement.Model.Constants;
 
 
 namespace GUI.Pages
@@ -65,7 +66,7 @@ namespace GUI.Pages
                 {
                     RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                 }
-                else if (!b && LoggedUser.RoleId == 7)
+                else if (!b && LoggedUser.RoleId == (long)ERole.ExternalUser)
                 {
                     RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                 }
@@ -417,7 +418,7 @@ namespace GUI.Pages
             {
                 PermissionHasRoleId = currentuserproject.RoleId;
             }
-            else if (LoggedUser.RoleId == 1)
+            else if (LoggedUser.RoleId == (long)ERole.Admin)
             {
                 PermissionHasRoleId = LoggedUser.RoleId;
             }

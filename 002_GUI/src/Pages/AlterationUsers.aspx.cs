@@ -14,6 +14,7 @@ using System.Web.UI.WebControls;
 using Telerik.Web.UI;
 using Utilities.IO;
 using Utilities.Net;
+using ProjectManagement.Model.Constants;
 
 
 namespace GUI.Pages
@@ -44,7 +45,7 @@ namespace GUI.Pages
                     bool userBelongsProject = repopr.GetUserBelongsProjectById(LoggedUser.Id, currentProject.Id);
                     if (!userBelongsProject && currentProject.IsPrivate == true)
                         RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
-                    else if (!userBelongsProject && LoggedUser.RoleId == 7)
+                    else if (!userBelongsProject && LoggedUser.RoleId == (long)ERole.ExternalUser)
                         RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                     else if (currentAlteration == null || currentAlteration.ProjectId != currentProject.Id)
                         RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
@@ -314,8 +315,8 @@ namespace GUI.Pages
             {
                 roleId = userProject.RoleId;
             }
-            else if (LoggedUser.RoleId == 1) { roleId = LoggedUser.RoleId; }
-            else { roleId = 4; }
+            else if (LoggedUser.RoleId == (long)ERole.Admin) { roleId = LoggedUser.RoleId; }
+            else { roleId = (long)ERole.User; }
 
             RolePermissionRepository rolepermissionrepository = new RolePermissionRepository();
             permissions = rolepermissionrepository.GetRolePermissions(roleId);

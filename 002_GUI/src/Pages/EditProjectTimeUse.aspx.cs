@@ -14,6 +14,7 @@ using Repository;
 using Resources;
 using Utilities.IO;
 using GUI.Controls;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -48,7 +49,7 @@ namespace GUI.Pages
                 {
                     RedirectToErrorPage(ProjectManagementUI.Error_ProjectIsPrivate);
                 }
-                else if (!userBelongs && LoggedUser.RoleId == 7)
+                else if (!userBelongs && LoggedUser.RoleId == (long)ERole.ExternalUser)
                 {
                     RedirectToErrorPage(ProjectManagementUI.error_invalid_permission);
                 }
@@ -283,10 +284,10 @@ namespace GUI.Pages
             }
             else
             {
-                if (LoggedUser.RoleId == 1)
+                if (LoggedUser.RoleId == (long)ERole.Admin)
                     roleId = LoggedUser.RoleId;
                 else
-                    roleId = 4;
+                    roleId = (long)ERole.User;
             }
 
             RolePermissions = new RolePermissionRepository().GetRolePermissions(roleId);

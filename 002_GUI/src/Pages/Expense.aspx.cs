@@ -12,6 +12,7 @@ using Telerik.Web.UI;
 using Utilities.Net;
 using Utilities.IO;
 using GUI.Shared;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -54,7 +55,7 @@ namespace GUI.Pages
                 {
                     RedirectToErrorPage(ProjectManagementUI.Error_ProjectIsPrivate);
                 }
-                else if (!IsUserOnProject && LoggedUser.RoleId == 7)
+                else if (!IsUserOnProject && LoggedUser.RoleId == (long)ERole.ExternalUser)
                 {
                     RedirectToErrorPage(ProjectManagementUI.error_invalid_permission);
                 }
@@ -405,13 +406,13 @@ namespace GUI.Pages
             {
                 roleId = assignedRole.RoleId;
             }
-            else if (LoggedUser.RoleId == 1)
+            else if (LoggedUser.RoleId == (long)ERole.Admin)
             {
                 roleId = LoggedUser.RoleId;
             }
             else
             {
-                roleId = 4L;
+                roleId = (long)ERole.User;
             }
 
             permissions = new RolePermissionRepository().GetRolePermissions(roleId);

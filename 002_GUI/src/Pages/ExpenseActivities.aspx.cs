@@ -10,6 +10,7 @@ using System.Data.Objects.DataClasses;
 using System.Web.UI;
 using Resources;
 using Utilities.IO;
+using ProjectManagement.Model.Constants;
 
 
 namespace GUI.Pages
@@ -41,7 +42,7 @@ namespace GUI.Pages
                 {
                     RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                 }
-                else if (!userBelongs && LoggedUser.RoleId == 7)
+                else if (!userBelongs && LoggedUser.RoleId == (long)ERole.ExternalUser)
                 {
                     RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                 }
@@ -175,10 +176,10 @@ namespace GUI.Pages
             }
             else
             {
-                if (LoggedUser.RoleId == 1)
+                if (LoggedUser.RoleId == (long)ERole.Admin)
                     roleId = LoggedUser.RoleId;
                 else
-                    roleId = 4;
+                    roleId = (long)ERole.User;
             }
 
             RolePermissions = new RolePermissionRepository().GetRolePermissions(roleId);

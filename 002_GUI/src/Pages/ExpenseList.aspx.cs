@@ -9,6 +9,7 @@ using ProjectManagement.Model.EntityDataModel;
 using Repository;
 using Resources;
 using Telerik.Web.UI;
+using ProjectManagement.Model.Constants;
 using Expense = ProjectManagement.Model.EntityDataModel.Expense;
 using PermissionConstants = GUI.Helpers.PermissionConstants;
 
@@ -278,7 +279,7 @@ namespace GUI.Pages
 			{
 				roleID = upr.RoleId;
 			}
-			else if (LoggedUser.RoleId == 1)
+			else if (LoggedUser.RoleId == (long)ERole.Admin)
 			{
 				roleID = LoggedUser.RoleId;
 			}

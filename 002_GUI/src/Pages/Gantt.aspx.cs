@@ -22,6 +22,7 @@ using Utilities.Net;
 using Resources;
 using GUI.Helpers;
 using ProjectManagement.Model;
+using ProjectManagement.Model.Constants;
 using EntityDataModel = ProjectManagement.Model.EntityDataModel;
 
 namespace GUI.Pages
@@ -57,7 +58,7 @@ namespace GUI.Pages
                         {
                             RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                         }
-                        else if (!userConnected && LoggedUser.RoleId == 7)
+                        else if (!userConnected && LoggedUser.RoleId == (long)ERole.ExternalUser)
                         {
                             RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                         }
@@ -854,11 +855,11 @@ namespace GUI.Pages
             }
             else
             {
-                if (korisnik.RoleId == 1)
+                if (korisnik.RoleId == (long)ERole.Admin)
                     role = korisnik.RoleId;
 
                 else
-                    role = 4;
+                    role = (long)ERole.User;
             }
             RolePermissionRepository _repoPermissions = new RolePermissionRepository();
 

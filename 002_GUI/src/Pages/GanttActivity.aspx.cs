@@ -15,6 +15,7 @@ using System.Net.Mail;
 using MySql.Data.MySqlClient;
 using System.Configuration;
 using System.Data;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -67,7 +68,7 @@ namespace GUI.Pages
                         // The project Current Project is not public and the user is not a member of that Current Project
                         RedirectToErrorPage(ProjectManagementUI.Error_ProjectIsPrivate);
                     }
-                    else if (!isMember && this.LoggedUser.RoleId == 7)
+                    else if (!isMember && this.LoggedUser.RoleId == (long)ERole.ExternalUser)
                     {
                         // The user is a non admin one and the user is not member of the Current Project 
                         RedirectToErrorPage(ProjectManagementUI.error_invalid_permission);
@@ -123,7 +124,7 @@ namespace GUI.Pages
                         // The project Current Project is not public and the user is not a member of that Current Project
                         RedirectToErrorPage(ProjectManagementUI.Error_ProjectIsPrivate);
                     }
-                    else if (!isMember && this.LoggedUser.RoleId == 7)
+                    else if (!isMember && this.LoggedUser.RoleId == (long)ERole.ExternalUser)
                     {
                         // The user is a non admin one and the user is not member of the Current Project 
                         RedirectToErrorPage(ProjectManagementUI.error_invalid_permission);
@@ -614,13 +615,13 @@ namespace GUI.Pages
             }
             else
             {
-                if (LoggedUser.RoleId == 1)
+                if (LoggedUser.RoleId == (long)ERole.Admin)
                 {
                     roleId = LoggedUser.RoleId;
                 }
                 else
                 {
-                    roleId = 4;
+                    roleId = (long)ERole.User;
                 }
             }
 

@@ -16,6 +16,7 @@ using System.Linq;
 using System.Web.UI.WebControls;
 using System.Web.Services;
 using System.Web;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -52,7 +53,7 @@ namespace GUI.Pages
                 {
                     RedirectToErrorPage(GUI.Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                 }
-                else if (ex == false && LoggedUser.RoleId == 7)
+                else if (ex == false && LoggedUser.RoleId == (long)ERole.ExternalUser)
                 {
                     RedirectToErrorPage(GUI.Resources.ProjectManagementUI.error_invalid_permission);
                 }
@@ -357,13 +358,13 @@ namespace GUI.Pages
             }
             else
             {
-                if (LoggedUser.RoleId == 1)
+                if (LoggedUser.RoleId == (long)ERole.Admin)
                 {
                     roleId = LoggedUser.RoleId;
                 }
                 else
                 {
-                    roleId = 4;
+                    roleId = (long)ERole.User;
                 }
             }
 

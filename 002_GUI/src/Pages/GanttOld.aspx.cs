@@ -17,6 +17,7 @@ using System.Linq;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using Telerik.Web.UI;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -48,7 +49,7 @@ namespace GUI.Pages
                 {
                     RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                 }
-                else if (!isMember && LoggedUser.RoleId == 7)
+                else if (!isMember && LoggedUser.RoleId == (long)ERole.ExternalUser)
                 {
                     RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                 }
@@ -164,7 +165,7 @@ namespace GUI.Pages
             if (user == null || project == null)
                 return false;
             bool isMember = repoProject.GetUserBelongsProjectById(user.Id, projectId);
-            return isMember || (!project.IsPrivate && user.RoleId != 7);
+            return isMember || (!project.IsPrivate && user.RoleId != (long)ERole.ExternalUser);
         }
 
         private static bool CanAccessActivity(long activityId)

@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using System.Linq;
 using System.Security.Cryptography;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -408,7 +409,7 @@ namespace GUI.Pages
             {
                 projectRoleId = userProject.RoleId;
             }
-            else if (user.RoleId == 1)
+            else if (user.RoleId == (long)ERole.Admin)
             {
                 projectRoleId = user.RoleId;
             }

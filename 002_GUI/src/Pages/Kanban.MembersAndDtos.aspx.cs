@@ -11,6 +11,7 @@ using GUI.Helpers;
 using System.Web.UI.WebControls;
 using System.Web;
 using System.Net.Mail;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -174,13 +175,13 @@ namespace GUI.Pages
             {
                 roleProjectId = userProject.RoleId;
             }
-            else if (LoggedUser.RoleId == 1)
+            else if (LoggedUser.RoleId == (long)ERole.Admin)
             {
                 roleProjectId = LoggedUser.RoleId;
             }
             else
             {
-                roleProjectId = 4;
+                roleProjectId = (long)ERole.User;
             }
             RolePermissionRepository repo = new RolePermissionRepository();
             Permissiones = repo.GetRolePermissions(roleProjectId);

@@ -9,6 +9,7 @@ using System.Text;
 using System.Web;
 using System.Web.Services;
 using GUI.Shared;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -61,7 +62,7 @@ namespace GUI.Pages
 			if (oUserProject != null)
 				rolePermissionId = oUserProject.RoleId;
 			else
-			if (oUser.RoleId == 1)
+			if (oUser.RoleId == (long)ERole.Admin)
 				rolePermissionId = oUser.RoleId;
 			else
 				rolePermissionId = 4;

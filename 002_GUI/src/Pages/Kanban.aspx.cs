@@ -13,6 +13,7 @@ using Telerik.Web.UI;
 using GUI.Shared;
 using System.Net.Mail;
 using Repository;
+using ProjectManagement.Model.Constants;
 namespace GUI.Pages
 {
     public partial class Kanban : BasePage
@@ -255,7 +256,7 @@ namespace GUI.Pages
                 {
                     RedirectToErrorPage( ProjectManagementUI.Error_ProjectIsPrivate );
                 }
-                else if ( !joined && LoggedUser.RoleId == 7 )
+                else if ( !joined && LoggedUser.RoleId == (long)ERole.ExternalUser )
                 {
                     RedirectToErrorPage( ProjectManagementUI.error_invalid_permission );
                 }
@@ -302,13 +303,13 @@ namespace GUI.Pages
             {
                 roleProjectId = project.RoleId;
             }
-            else if ( LoggedUser.RoleId == 1 )
+            else if ( LoggedUser.RoleId == (long)ERole.Admin )
             {
                 roleProjectId = LoggedUser.RoleId;
             }
             else
             {
-                roleProjectId = 7;
+                roleProjectId = (long)ERole.ExternalUser;
             }
             hdnView.Value = roleProjectId.ToString();
             if ( kultura == "en-US" )

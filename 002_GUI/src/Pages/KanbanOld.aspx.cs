@@ -13,6 +13,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Telerik.Web.UI;
 using Utilities.IO;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -164,7 +165,7 @@ namespace GUI.Pages
                     }
                     else
                     {
-                        if (this.LoggedUser.RoleId == 7)
+                        if (this.LoggedUser.RoleId == (long)ERole.ExternalUser)
                         {
                             // permission denied message
                             RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
@@ -207,13 +208,13 @@ namespace GUI.Pages
             }
             else
             {
-                if (LoggedUser.RoleId == 1)
+                if (LoggedUser.RoleId == (long)ERole.Admin)
                 {
                     this.roleProjectId = LoggedUser.RoleId;
                 }
                 else
                 {
-                    this.roleProjectId = 7;
+                    this.roleProjectId = (long)ERole.ExternalUser;
                 }
             }
 
@@ -2863,13 +2864,13 @@ namespace GUI.Pages
             }
             else
             {
-                if (LoggedUser.RoleId == 1)
+                if (LoggedUser.RoleId == (long)ERole.Admin)
                 {
                     this.roleProjectId = LoggedUser.RoleId;
                 }
                 else
                 {
-                    this.roleProjectId = 4;
+                    this.roleProjectId = (long)ERole.User;
                 }
             }
             rolepermission = new RolePermissionRepository().GetRolePermissions(this.roleProjectId);

@@ -16,6 +16,7 @@ using System.Data;
 using System.Web.Security;
 using ProjectManagement.Reports;
 using System.Web;
+using ProjectManagement.Model.Constants;
 
 
 namespace GUI.Pages
@@ -46,7 +47,7 @@ namespace GUI.Pages
                 {
                     this.RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                 }
-                else if (projecttop == false && this.LoggedUser.RoleId == 7)
+                else if (projecttop == false && this.LoggedUser.RoleId == (long)ERole.ExternalUser)
                 { this.RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission); }
             }
             if (!Page.IsPostBack)
@@ -339,13 +340,13 @@ namespace GUI.Pages
             {
                 RoleId = userProject.RoleId;
             }
-            else if (LoggedUser.RoleId == 1)
+            else if (LoggedUser.RoleId == (long)ERole.Admin)
             {
                 RoleId = LoggedUser.RoleId;
             }
             else
             {
-                RoleId = 4;
+                RoleId = (long)ERole.User;
             }
             permissions = new RolePermissionRepository().GetRolePermissions(RoleId);
 

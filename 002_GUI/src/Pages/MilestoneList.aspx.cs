@@ -16,6 +16,7 @@ using ProjectManagement.Reports;
 using Telerik.Reporting;
 using Utilities;
 using Utilities.IO;
+using ProjectManagement.Model.Constants;
 
 
 namespace GUI.Pages
@@ -55,7 +56,7 @@ namespace GUI.Pages
                 {
                     this.RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                 }
-                else if (projecttop == false && this.LoggedUser.RoleId == 7)
+                else if (projecttop == false && this.LoggedUser.RoleId == (long)ERole.ExternalUser)
                 { this.RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission); }
             }
             ManagePermissions();
@@ -187,13 +188,13 @@ namespace GUI.Pages
                 RoleId = userProject.RoleId;
 
             }
-            else if (LoggedUser.RoleId == 1)
+            else if (LoggedUser.RoleId == (long)ERole.Admin)
             {
                 RoleId = LoggedUser.RoleId;
             }
             else
             {
-                RoleId = 4;
+                RoleId = (long)ERole.User;
             }
             permissions = new RolePermissionRepository().GetRolePermissions(RoleId);
             GuiHelpers.SetGridColumnState((grdList.MasterTableView.GetColumn("SelectColumn") as GridButtonColumn), permissions, PermissionConstants.MilestoneEdit + "," + PermissionConstants.MilestoneView + "," + PermissionConstants.ProjectEditAll);

@@ -11,6 +11,7 @@ using Telerik.Web.UI;
 using Utilities.Config;
 using Utilities.IO;
 using Utilities.Net;
+using ProjectManagement.Model.Constants;
 using EntityDataModel = ProjectManagement.Model.EntityDataModel.ProjectManagementEntities;
 
 namespace GUI.Pages
@@ -307,7 +308,7 @@ namespace GUI.Pages
 			{
 				currentRoleId = userProject.RoleId;
 			}
-			else if (LoggedUser.RoleId == 1)
+			else if (LoggedUser.RoleId == (long)ERole.Admin)
 			{
 				currentRoleId = LoggedUser.RoleId;
 			}

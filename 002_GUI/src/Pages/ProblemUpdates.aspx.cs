@@ -20,6 +20,7 @@ using GUI.Controls;
 using Utilities.Net;
 using System.Web.UI.WebControls;
 using GUI.Helpers;
+using ProjectManagement.Model.Constants;
 
 
 namespace GUI.Pages
@@ -70,7 +71,7 @@ namespace GUI.Pages
                     {
                         RedirectToErrorPage(ProjectManagementUI.Error_ProjectIsPrivate);
                     }
-                    else if(pripada == false && LoggedUser.RoleId == 7)
+                    else if(pripada == false && LoggedUser.RoleId == (long)ERole.ExternalUser)
                     {
                         RedirectToErrorPage(ProjectManagementUI.error_invalid_permission);
                     }
@@ -423,12 +424,12 @@ namespace GUI.Pages
             {
                 roleId = selektovani.RoleId;
             }
-            else if (LoggedUser.RoleId == 1)
+            else if (LoggedUser.RoleId == (long)ERole.Admin)
             {
                 roleId = LoggedUser.RoleId;
             }
             else {
-                roleId = 4;
+                roleId = (long)ERole.User;
             }
 
             permissions = new RolePermissionRepository().GetRolePermissions(roleId);

@@ -11,6 +11,7 @@ using LicenceValidator;
 using Utilities;
 using Utilities.Config;
 using Utilities.IO;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -94,7 +95,7 @@ namespace GUI.Pages
                     {
                         RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                     }
-                }else if (!userbelongstoProject && LoggedUser.RoleId == 7) // manager svih kompanija
+                }else if (!userbelongstoProject && LoggedUser.RoleId == (long)ERole.ExternalUser) // manager svih kompanija
                 {
                     RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                 }

@@ -8,6 +8,7 @@ using System.Transactions;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Telerik.Web.UI;
+using ProjectManagement.Model.Constants;
 using EntityDataModel = ProjectManagement.Model.EntityDataModel.ProjectManagementEntities;
 
 namespace GUI.Pages
@@ -132,7 +133,7 @@ namespace GUI.Pages
 			{
 				currentRoleId = userProject.RoleId;
 			}
-			else if (LoggedUser.RoleId == 1)
+			else if (LoggedUser.RoleId == (long)ERole.Admin)
 			{
 				currentRoleId = LoggedUser.RoleId;
 			}

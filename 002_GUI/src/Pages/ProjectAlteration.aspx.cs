@@ -9,6 +9,7 @@ using System.Transactions;
 using System.Web.UI.WebControls;
 using Utilities.IO;
 using Utilities.Net;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -45,7 +46,7 @@ namespace GUI.Pages
                     {
                         RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                     }
-                    else if(!hasaccess&& LoggedUser.RoleId == 7)
+                    else if(!hasaccess&& LoggedUser.RoleId == (long)ERole.ExternalUser)
                     {
                         RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                     }
@@ -68,7 +69,7 @@ namespace GUI.Pages
                             RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                             return;
                         }
-                        else if (!hasAlterationProjectAccess && LoggedUser.RoleId == 7)
+                        else if (!hasAlterationProjectAccess && LoggedUser.RoleId == (long)ERole.ExternalUser)
                         {
                             currentProject = null;
                             RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
@@ -465,7 +466,7 @@ namespace GUI.Pages
             }
             else
             {
-                if (LoggedUser.RoleId == 1)
+                if (LoggedUser.RoleId == (long)ERole.Admin)
                 {
                     id = LoggedUser.RoleId;
                 }

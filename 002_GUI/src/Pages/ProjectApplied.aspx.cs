@@ -10,6 +10,7 @@ using GUI.Shared;
 using ProjectManagement.Model.EntityDataModel;
 using Repository;
 using Telerik.Web.UI;
+using ProjectManagement.Model.Constants;
 namespace GUI.Pages
 {
     /// <summary>
@@ -40,7 +41,7 @@ namespace GUI.Pages
                 {
                     RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                 }
-                else if (!hasRight && LoggedUser.RoleId == 7)
+                else if (!hasRight && LoggedUser.RoleId == (long)ERole.ExternalUser)
                 {
                     RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                 }
@@ -189,13 +190,13 @@ namespace GUI.Pages
             }
             else
             {
-                if (LoggedUser.RoleId == 1)
+                if (LoggedUser.RoleId == (long)ERole.Admin)
                 {
                     roleId = LoggedUser.RoleId;
                 }
                 else
                 {
-                    roleId = 4;
+                    roleId = (long)ERole.User;
                 }
             }
 

@@ -10,6 +10,7 @@ using Telerik.Web.UI;
 
 using GUI.Shared;
 using System.Data.Entity;
+using ProjectManagement.Model.Constants;
 namespace GUI.Pages
 {
     /// <summary>
@@ -230,13 +231,13 @@ namespace GUI.Pages
             }
             else
             {
-                if (LoggedUser.RoleId == 1)
+                if (LoggedUser.RoleId == (long)ERole.Admin)
                 {
                     roleId = LoggedUser.RoleId;
                 }
                 else
                 {
-                    roleId = 4;
+                    roleId = (long)ERole.User;
                 }
             }
 

@@ -8,6 +8,7 @@ using GUI.Shared;
 using MySql.Data.MySqlClient;
 using ProjectManagement.Model.EntityDataModel;
 using Telerik.Web.UI;
+using ProjectManagement.Model.Constants;
 
 
 namespace GUI.Pages
@@ -31,7 +32,7 @@ namespace GUI.Pages
                 {
                     RedirectToErrorPage(Resources.Error_ProjectIsPrivate);
                 }
-                else if (!userIsAssigned && LoggedUser.RoleId == 7)
+                else if (!userIsAssigned && LoggedUser.RoleId == (long)ERole.ExternalUser)
                 {
                     RedirectToErrorPage(Resources.error_invalid_permission);
                 }
@@ -140,13 +141,13 @@ namespace GUI.Pages
             }
             else
             {
-                if (LoggedUser.RoleId == 1) // global admin
+                if (LoggedUser.RoleId == (long)ERole.Admin) // global admin
                 {
                     RoleID = LoggedUser.RoleId;
                 }
                 else
                 {
-                    RoleID = 4; // Member
+                    RoleID = (long)ERole.User; // Member
                 }
             }
             perm = new RolePermissionRepository().GetRolePermissions(RoleID);

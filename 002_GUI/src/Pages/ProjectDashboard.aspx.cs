@@ -13,6 +13,7 @@ using Telerik.Web.UI.HtmlChart;
 using Telerik.Web.UI.HtmlChart.PlotArea;
 using Telerik.Web.UI.HtmlChart.PlotArea.Series;
 using Telerik.Web.UI;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -51,7 +52,7 @@ namespace GUI.Pages
                     {
                         // On a public project only role 7 must also be a member; every other role
                         // passes this check.
-                        if (!userInProject && this.LoggedUser.RoleId == 7)
+                        if (!userInProject && this.LoggedUser.RoleId == (long)ERole.ExternalUser)
                             RedirectToErrorPage(ProjectManagementUI.error_invalid_permission);
                     }
 

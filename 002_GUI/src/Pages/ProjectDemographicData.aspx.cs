@@ -6,6 +6,7 @@ using GUI.Helpers;
 using ProjectManagement.Model.EntityDataModel;
 using Repository;
 using Resources;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -49,7 +50,7 @@ namespace GUI.Pages
                 {
                     RedirectToErrorPage(ProjectManagementUI.Error_ProjectIsPrivate);
                 }
-                else if(!userIsInProject && LoggedUser.RoleId == 7)
+                else if(!userIsInProject && LoggedUser.RoleId == (long)ERole.ExternalUser)
                 {
                     RedirectToErrorPage(ProjectManagementUI.error_invalid_permission);
                 }
@@ -346,7 +347,7 @@ namespace GUI.Pages
             {
                 roleId = currentUserproject.RoleId;
             }
-            else if (LoggedUser.RoleId == 1)
+            else if (LoggedUser.RoleId == (long)ERole.Admin)
             {
                 //Only super admin has access if is not a member of the team
                 roleId = LoggedUser.RoleId;
@@ -354,7 +355,7 @@ namespace GUI.Pages
             else
             {
                 //Otherwise the id has to be 4
-                roleId = 4;
+                roleId = (long)ERole.User;
             }
 
             var repo = new RolePermissionRepository();

@@ -11,6 +11,7 @@ using Utilities.IO;
 namespace GUI.Pages
 {
 	using System.Web.UI;
+	using ProjectManagement.Model.Constants;
 	using EntityDataModel = ProjectManagement.Model.EntityDataModel.ProjectManagementEntities;
 
 	public partial class ProjectDocuments : GUI.Shared.BasePage
@@ -171,7 +172,7 @@ namespace GUI.Pages
 			{
 				currentRoleId = userProject.RoleId;
 			}
-			else if (LoggedUser.RoleId == 1)
+			else if (LoggedUser.RoleId == (long)ERole.Admin)
 			{
 				currentRoleId = LoggedUser.RoleId;
 			}

@@ -10,6 +10,7 @@ using Repository;
 using Utilities.IO;
 using Utilities.Net;
 using Utilities.Text;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -279,13 +280,13 @@ namespace GUI.Pages
             }
             else
             {
-                if (LoggedUser.RoleId == 1) //Admin
+                if (LoggedUser.RoleId == (long)ERole.Admin) //Admin
                 {
                     roleId = LoggedUser.RoleId;
                 }
                 else
                 {
-                    roleId = 4; //Viewer
+                    roleId = (long)ERole.User; //Viewer
                 }
             }
 

@@ -10,6 +10,7 @@ using Utilities.Text;
 using GUI.Helpers;
 using GUI.Shared;
 using Utilities.IO;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -138,13 +139,13 @@ namespace GUI.Pages
             }
             else
             {
-                if (LoggedUser.RoleId == 1) //Admin
+                if (LoggedUser.RoleId == (long)ERole.Admin) //Admin
                 {
                     roleId = LoggedUser.RoleId;
                 }
                 else
                 {
-                    roleId = 4; //Viewer
+                    roleId = (long)ERole.User; //Viewer
                 }
             }
 

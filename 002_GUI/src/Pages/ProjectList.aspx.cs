@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Telerik.Web.UI;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -96,7 +97,7 @@ namespace GUI.Pages
             {
                 if (LoggedUser.Id == 1)
                 {
-                    roleId = 1;
+                    roleId = (long)ERole.Admin;
                 }
                 else
                 {
@@ -107,11 +108,11 @@ namespace GUI.Pages
             {
                 if (LoggedUser.Id == 1)
                 {
-                    roleId = 1;
+                    roleId = (long)ERole.Admin;
                 }
                 else
                 {
-                    roleId = 7;
+                    roleId = (long)ERole.ExternalUser;
                 }
             }
 
@@ -148,7 +149,7 @@ namespace GUI.Pages
                 {
                     id = 1;
                 }
-                else if (LoggedUser.RoleId == 7)
+                else if (LoggedUser.RoleId == (long)ERole.ExternalUser)
                 {
                     id = 7;
                 }

@@ -8,6 +8,7 @@ using GUI.Shared;
 using ProjectManagement.Model.EntityDataModel;
 using Repository;
 using Telerik.Web.UI;
+using ProjectManagement.Model.Constants;
 
 
 namespace GUI.Pages
@@ -44,7 +45,7 @@ namespace GUI.Pages
                 {
                     RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                 }
-                else if (!userbelongstoProject && LoggedUser.RoleId == 7) // manager svih kompanija
+                else if (!userbelongstoProject && LoggedUser.RoleId == (long)ERole.ExternalUser) // manager svih kompanija
                 {
                     RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                 }
@@ -202,7 +203,7 @@ namespace GUI.Pages
             {
                 roleId = userproject.RoleId;
             }
-            else if (LoggedUser.RoleId == 1)
+            else if (LoggedUser.RoleId == (long)ERole.Admin)
             {
                 roleId = LoggedUser.RoleId;
             }

@@ -7,6 +7,7 @@ using System.Linq;
 using System.Web.UI.WebControls;
 using Telerik.Web.UI;
 using GUI.Helpers;
+using ProjectManagement.Model.Constants;
 
 
 
@@ -28,7 +29,7 @@ namespace GUI.Pages
                 {
                     this.RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                 }
-                else if (!belongs && LoggedUser.RoleId == 7)
+                else if (!belongs && LoggedUser.RoleId == (long)ERole.ExternalUser)
                 {
                     this.RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                 }

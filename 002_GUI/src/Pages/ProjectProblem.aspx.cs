@@ -15,6 +15,7 @@ using System.Transactions;
 using System.Web.UI.WebControls;
 using Utilities.Net;
 using Utilities.IO;
+using ProjectManagement.Model.Constants;
 
 
 #endregion
@@ -112,7 +113,7 @@ namespace GUI.Pages
                 bool IsClientMemberProject = new ProjectRepository().GetUserBelongsProjectById(LoggedUser.Id, currentProject.Id);
                 if (!IsClientMemberProject && currentProject.IsPrivate)
                     RedirectToErrorPage(ProjectManagementUI.Error_ProjectIsPrivate);
-                else if (!IsClientMemberProject && LoggedUser.RoleId == 7)
+                else if (!IsClientMemberProject && LoggedUser.RoleId == (long)ERole.ExternalUser)
                     RedirectToErrorPage(ProjectManagementUI.error_invalid_permission);
             }
             folderVirtualPath = getVirtualPath() + Utilities.Config.ConfigurationReader.Get("ProblemDocumentsPath");
@@ -573,7 +574,7 @@ namespace GUI.Pages
             if (project == null)
                 return false;
             bool isMember = new ProjectRepository().GetUserBelongsProjectById(LoggedUser.Id, project.Id);
-            return isMember || (!project.IsPrivate && LoggedUser.RoleId != 7);
+            return isMember || (!project.IsPrivate && LoggedUser.RoleId != (long)ERole.ExternalUser);
         }
 
         private void ManagePermissions()
@@ -588,7 +589,7 @@ namespace GUI.Pages
             {
                 projRoleId = projLog.RoleId;
             }
-            else if (LoggedUser.RoleId == 1)
+            else if (LoggedUser.RoleId == (long)ERole.Admin)
             {
                 projRoleId = LoggedUser.RoleId;
             }

@@ -9,6 +9,7 @@ using Telerik.Web.UI;
 using Utilities;
 using ProjectManagement.Model.EntityDataModel;
 using GUI.Helpers;
+using ProjectManagement.Model.Constants;
 
 
 
@@ -33,7 +34,7 @@ namespace GUI.Pages
                 {
                     this.RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                 }
-                else if (!belongs && LoggedUser.RoleId == 7)
+                else if (!belongs && LoggedUser.RoleId == (long)ERole.ExternalUser)
                 {
                     this.RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                 }

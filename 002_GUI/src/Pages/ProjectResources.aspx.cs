@@ -12,6 +12,7 @@ using System.Linq;
 using System.Transactions;
 using Telerik.Web.UI;
 using Utilities.IO;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -60,7 +61,7 @@ namespace GUI.Pages
                 {
                     RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                 }
-                else if (!userBelongsProjectById && LoggedUser.RoleId == 7L)
+                else if (!userBelongsProjectById && LoggedUser.RoleId == (long)ERole.ExternalUser)
                 {
                     RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                 }
@@ -342,17 +343,17 @@ namespace GUI.Pages
 
             List<ProjectManagement.Model.EntityDataModel.Permission> permissions = new List<ProjectManagement.Model.EntityDataModel.Permission>();
 
-            if (planOwnToUsers != null && LoggedUser.RoleId != 1)
+            if (planOwnToUsers != null && LoggedUser.RoleId != (long)ERole.Admin)
             {
                 roleId = planOwnToUsers.RoleId;
             }
-            else if (LoggedUser.RoleId == 1)
+            else if (LoggedUser.RoleId == (long)ERole.Admin)
             {
                 roleId = LoggedUser.RoleId;
             }
             else
             {
-                roleId = 4;
+                roleId = (long)ERole.User;
             }
 
 

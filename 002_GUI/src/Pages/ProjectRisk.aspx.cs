@@ -14,6 +14,7 @@ using Utilities.Text;
 using Utilities;
 using Utilities.Net;
 using Utilities.Config;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -51,7 +52,7 @@ namespace GUI.Pages
                 {
                     RedirectToErrorPage(ProjectManagementUI.Error_ProjectIsPrivate);
                 }
-                else if (!userIsOnProject && LoggedUser.RoleId == 7)
+                else if (!userIsOnProject && LoggedUser.RoleId == (long)ERole.ExternalUser)
                 {
                     RedirectToErrorPage(ProjectManagementUI.error_invalid_permission);
                 }
@@ -70,7 +71,7 @@ namespace GUI.Pages
                         {
                             RedirectToErrorPage(ProjectManagementUI.Error_ProjectIsPrivate);
                         }
-                        else if (!userIsOnRiskProject && LoggedUser.RoleId == 7)
+                        else if (!userIsOnRiskProject && LoggedUser.RoleId == (long)ERole.ExternalUser)
                         {
                             RedirectToErrorPage(ProjectManagementUI.error_invalid_permission);
                         }
@@ -527,13 +528,13 @@ namespace GUI.Pages
             {
                 roleId = userProject.RoleId;
             }
-            else if (LoggedUser.RoleId == 1)
+            else if (LoggedUser.RoleId == (long)ERole.Admin)
             {
                 roleId = LoggedUser.RoleId;
             }
             else
             {
-                roleId = 4;
+                roleId = (long)ERole.User;
             }
             RolePermissionRepository rolep = new RolePermissionRepository();
             listOfPermissions = rolep.GetRolePermissions(roleId);

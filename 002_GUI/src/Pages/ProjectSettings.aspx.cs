@@ -4,6 +4,7 @@ using ProjectManagement.Model.EntityDataModel;
 using Repository;
 using System;
 using System.Collections.Generic;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -22,7 +23,7 @@ namespace GUI.Pages
                 {
                     RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                 }
-                else if (!userBelongsProjectById && LoggedUser.RoleId == 7)
+                else if (!userBelongsProjectById && LoggedUser.RoleId == (long)ERole.ExternalUser)
                 {
                     RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                 }

@@ -9,6 +9,7 @@ using Telerik.Web.UI;
 using ProjectManagement.Model.EntityDataModel;
 using GUI.Helpers;
 using System.Collections.Generic;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -50,7 +51,7 @@ namespace GUI.Pages
                 {
                     RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                 }
-                else if(!result && LoggedUser.RoleId == 7)
+                else if(!result && LoggedUser.RoleId == (long)ERole.ExternalUser)
                 {
                     RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                 }
@@ -224,14 +225,14 @@ namespace GUI.Pages
             {
                 roleId = projectUserRole.RoleId;
             }
-            else if (LoggedUser.RoleId == 1)
+            else if (LoggedUser.RoleId == (long)ERole.Admin)
             {
                 roleId = LoggedUser.RoleId;
             }
             else
             {
                 // Users with no project role who are not role 1 get the permissions of role 4.
-                roleId = 4;
+                roleId = (long)ERole.User;
             }
 
             permissions = new RolePermissionRepository().GetRolePermissions(roleId);

@@ -12,6 +12,7 @@ using MySql.Data.MySqlClient;
 using ProjectManagement.Model.EntityDataModel;
 using Telerik.Web.UI;
 using Utilities.Config;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -42,7 +43,7 @@ namespace GUI.Pages
                 {
                     RedirectToErrorPage(Resources.Error_ProjectIsPrivate);
                 }
-                else if (!userIsAssigned && LoggedUser.RoleId == 7)
+                else if (!userIsAssigned && LoggedUser.RoleId == (long)ERole.ExternalUser)
                 {
                     RedirectToErrorPage(Resources.error_invalid_permission);
                 }
@@ -526,7 +527,7 @@ namespace GUI.Pages
             }
             else
             {
-                if (LoggedUser.RoleId == 1) // global admin
+                if (LoggedUser.RoleId == (long)ERole.Admin) // global admin
                 {
                     RoleID = LoggedUser.RoleId;
                 }
@@ -536,7 +537,7 @@ namespace GUI.Pages
                 }
                 else
                 {
-                    RoleID = 4; // Member
+                    RoleID = (long)ERole.User; // Member
                 }
             }
             perm = new RolePermissionRepository().GetRolePermissions(RoleID);

@@ -9,6 +9,7 @@ using Repository;
 using Telerik.Web.UI;
 using GUI.Shared;
 using Resources;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -37,7 +38,7 @@ namespace GUI.Pages
                         {
                             RedirectToErrorPage(ProjectManagementUI.Error_ProjectIsPrivate);
                         }
-                        else if (!ret && LoggedUser.RoleId == 7)
+                        else if (!ret && LoggedUser.RoleId == (long)ERole.ExternalUser)
                         {
                             RedirectToErrorPage(ProjectManagementUI.error_invalid_permission);
                         }
@@ -178,13 +179,13 @@ namespace GUI.Pages
             }
             else
             {
-                if (LoggedUser.RoleId == 1) //admin invokator moze da edituje
+                if (LoggedUser.RoleId == (long)ERole.Admin) //admin invokator moze da edituje
                 {
                     roleId = LoggedUser.RoleId;
                 }
                 else
                 {
-                    roleId = 4;
+                    roleId = (long)ERole.User;
                 }
             }
 

@@ -12,6 +12,7 @@ using Resources;
 using Telerik.Web.UI;
 using Repository;
 using Utilities.IO;
+using ProjectManagement.Model.Constants;
 namespace GUI.Pages
 {
     public partial class RiskUsers : Shared.BasePage
@@ -51,7 +52,7 @@ namespace GUI.Pages
                         {
                             RedirectToErrorPage(ProjectManagementUI.Error_ProjectIsPrivate);
                         }
-                        else if (!LoggedUserBelongToProject && LoggedUser.RoleId == 7)
+                        else if (!LoggedUserBelongToProject && LoggedUser.RoleId == (long)ERole.ExternalUser)
                         {
                             RedirectToErrorPage(ProjectManagementUI.error_invalid_permission);
                         }
@@ -319,13 +320,13 @@ namespace GUI.Pages
                 roleId = usp.RoleId;
             else
             {
-                if (LoggedUser.RoleId == 1)
+                if (LoggedUser.RoleId == (long)ERole.Admin)
                 {
                     roleId = LoggedUser.RoleId;
                 }
                 else
                 {
-                    roleId = 4; //Member ukoliko je role id co member
+                    roleId = (long)ERole.User; //Member ukoliko je role id co member
                 }
             }
             RolePermissionRepository rpr = new RolePermissionRepository();

@@ -9,6 +9,7 @@ using ProjectManagement.Model.EntityDataModel;
 using Telerik.Web.UI;
 using GUI.Helpers;
 using Utilities.IO;
+using ProjectManagement.Model.Constants;
 
 
 namespace GUI.Pages
@@ -32,7 +33,7 @@ namespace GUI.Pages
                 {
                     this.RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                 }
-                else if (!belongs && LoggedUser.RoleId == 7)
+                else if (!belongs && LoggedUser.RoleId == (long)ERole.ExternalUser)
                 {
                     this.RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                 }

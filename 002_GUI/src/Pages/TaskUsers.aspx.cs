@@ -13,6 +13,7 @@ using Telerik.Web.UI;
 using ProjectManagement.Model.EntityDataModel;
 using GUI.Helpers;
 using System.Transactions;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -44,7 +45,7 @@ namespace GUI.Pages
                     }
                     else
                     {
-                        if (!uP && LoggedUser.RoleId == 7)
+                        if (!uP && LoggedUser.RoleId == (long)ERole.ExternalUser)
                         {
                             RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                         }
@@ -401,13 +402,13 @@ namespace GUI.Pages
             {
                 // A non-member keeps global role 1; any other non-member gets role 4, whatever
                 // their global role.
-                if (LoggedUser.RoleId == 1)
+                if (LoggedUser.RoleId == (long)ERole.Admin)
                 {
                     roleId = LoggedUser.RoleId;
                 }
                 else
                 {
-                    roleId = 4;//Colaborador (No está en el proyecto)
+                    roleId = (long)ERole.User;//Colaborador (No está en el proyecto)
                 }
             }
 

@@ -8,6 +8,7 @@ using GUI.Shared;
 using ProjectManagement.Model.EntityDataModel;
 using Repository;
 using Telerik.Web.UI;
+using ProjectManagement.Model.Constants;
 
 namespace GUI.Pages
 {
@@ -48,7 +49,7 @@ namespace GUI.Pages
                 {
                     RedirectToErrorPage(Resources.ProjectManagementUI.Error_ProjectIsPrivate);
                 }
-                else if (!member && LoggedUser.RoleId == 7)
+                else if (!member && LoggedUser.RoleId == (long)ERole.ExternalUser)
                 {
                     RedirectToErrorPage(Resources.ProjectManagementUI.error_invalid_permission);
                 }
@@ -323,13 +324,13 @@ namespace GUI.Pages
             {
                 // Without membership, role 1 keeps its own role and everyone else falls back to
                 // role 4's permissions.
-                if (LoggedUser.RoleId == 1)
+                if (LoggedUser.RoleId == (long)ERole.Admin)
                 {
                     roleId = LoggedUser.RoleId;
                 }
                 else
                 {
-                    roleId = 4;
+                    roleId = (long)ERole.User;
                 }
 
             }

@@ -12,6 +12,7 @@ namespace GUI.Pages.Dashboard
     using Utilities.Text;
     using ResourcesW = Resources.ProjectManagementUI;
     using Helpers;
+    using ProjectManagement.Model.Constants;
 
     public partial class ProjectProjects : BasePage
     {
@@ -127,7 +128,7 @@ namespace GUI.Pages.Dashboard
 
                 if (LoggedUser.Id == 1)
                 {
-                    roleId = 1;
+                    roleId = (long)ERole.Admin;
                 }
                 else
                 {
@@ -138,11 +139,11 @@ namespace GUI.Pages.Dashboard
             {
                 if (LoggedUser.Id == 1)
                 {
-                    roleId = 1;
+                    roleId = (long)ERole.Admin;
                 }
                 else
                 {
-                    roleId = 7;
+                    roleId = (long)ERole.ExternalUser;
                 }
             }
             permissions = new RolePermissionRepository().GetRolePermissions(roleId);
