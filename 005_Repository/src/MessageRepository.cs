@@ -42,24 +42,24 @@ namespace Repository
             MessageFolders folder3 = new MessageFolders();
             MessageFolders folder4 = new MessageFolders();
 
-            folder1.FolderId = 1;
+            folder1.FolderId = (long)Enumerators.FoldersMessage.Inbox;
             folder1.FolderName = "Inbox";
-            folder1.Description = "Inbox" + " ( " + GetNumberMessagesInFolder(Convert.ToInt32(1), userId) + " )";
+            folder1.Description = "Inbox" + " ( " + GetNumberMessagesInFolder((long)Enumerators.FoldersMessage.Inbox, userId) + " )";
             list.Add(folder1);
 
-            folder2.FolderId = 2;
+            folder2.FolderId = (long)Enumerators.FoldersMessage.Sent;
             folder2.FolderName = "Sent";
-            folder2.Description = "Sent" + " ( " + GetNumberMessagesInFolder(Convert.ToInt32(2), userId) + " )";
+            folder2.Description = "Sent" + " ( " + GetNumberMessagesInFolder((long)Enumerators.FoldersMessage.Sent, userId) + " )";
             list.Add(folder2);
 
-            folder3.FolderId = 3;
+            folder3.FolderId = (long)Enumerators.FoldersMessage.Draft;
             folder3.FolderName = "Draft";
-            folder3.Description = "Draft" + " ( " + GetNumberMessagesInFolder(Convert.ToInt32(3), userId) + " )";
+            folder3.Description = "Draft" + " ( " + GetNumberMessagesInFolder((long)Enumerators.FoldersMessage.Draft, userId) + " )";
             list.Add(folder3);
 
-            folder4.FolderId = 4;
+            folder4.FolderId = (long)Enumerators.FoldersMessage.Deleted;
             folder4.FolderName = "Deleted";
-            folder4.Description = "Deleted" + " ( " + GetNumberMessagesInFolder(Convert.ToInt32(4), userId) + " )";
+            folder4.Description = "Deleted" + " ( " + GetNumberMessagesInFolder((long)Enumerators.FoldersMessage.Deleted, userId) + " )";
             list.Add(folder4);
 
             return list;
@@ -74,24 +74,24 @@ namespace Repository
 
             switch (folderId)
             {
-                case 1://inbox
+                case (long)Enumerators.FoldersMessage.Inbox:
                     // The inbox count reads the ViewMessages view per recipient row, so it leaves
                     // out rows flagged deleted or deactivated. A null IsDeleted counts as not
                     // deleted because (null == true) is false.
                     i = entities.ViewMessages.Where(m => m.Type == 2 && m.UserId == userId && m.DeactivationDate == null && (m.IsDeleted == true) != true).OrderByDescending(p => p.DateCreated).ToList().Count;
                     break;
 
-                case 2://sent
+                case (long)Enumerators.FoldersMessage.Sent:
                     // Sent and draft counts ignore DeactivationDate, so deactivated messages still
                     // count here.
                     i = entities.Messages.Where(m => m.Folder == folderId && m.Type == 2 && m.CreatedBy == userId).OrderByDescending(p => p.DateCreated).ToList().Count;
                     break;
 
-                case 3://draft
+                case (long)Enumerators.FoldersMessage.Draft:
                     i = entities.Messages.Where(m => m.Folder == folderId && m.Type == 2 && m.CreatedBy == userId).OrderByDescending(p => p.DateCreated).ToList().Count;
                     break;
 
-                case 4://deleted
+                case (long)Enumerators.FoldersMessage.Deleted:
                     // Folder 4 has two sources: the user's own messages moved to folder 4 and
                     // still active, plus recipient rows the user flagged deleted. The two counts
                     // are added, so a message the user both sent to themselves and deleted in both
@@ -141,7 +141,7 @@ namespace Repository
                         Title = item.Title,
                         Body = item.Body,
                         Url = item.Url,
-                        Folder = 1,
+                        Folder = (int)Enumerators.FoldersMessage.Inbox,
                         FolderName = folderName,
                         Comment = item.Comment,
                         CreatedBy = item.CreatedBy,
@@ -177,10 +177,10 @@ namespace Repository
                     toList = GetUsersForMessage(item.Id);
                     toListId = GetUsersIdForMessage(item.Id);
                     toListId = GetUsersIdForMessage(item.Id);
-                    if (item.Folder == 1) { folderName = "Inbox"; }
-                    else if (item.Folder == 2) { folderName = "Sent"; }
-                    else if (item.Folder == 3) { folderName = "Draft"; }
-                    else if (item.Folder == 4) { folderName = "Deleted"; }
+                    if (item.Folder == (int)Enumerators.FoldersMessage.Inbox) { folderName = "Inbox"; }
+                    else if (item.Folder == (int)Enumerators.FoldersMessage.Sent) { folderName = "Sent"; }
+                    else if (item.Folder == (int)Enumerators.FoldersMessage.Draft) { folderName = "Draft"; }
+                    else if (item.Folder == (int)Enumerators.FoldersMessage.Deleted) { folderName = "Deleted"; }
 
                     ListNew.Add(new Poruka
                     {
@@ -221,10 +221,10 @@ namespace Repository
 
                     toList = GetUsersForMessage(item.Id);
                     toListId = GetUsersIdForMessage(item.Id);
-                    if (item.Folder == 1) { folderName = "Inbox"; }
-                    else if (item.Folder == 2) { folderName = "Sent"; }
-                    else if (item.Folder == 3) { folderName = "Draft"; }
-                    else if (item.Folder == 4) { folderName = "Deleted"; }
+                    if (item.Folder == (int)Enumerators.FoldersMessage.Inbox) { folderName = "Inbox"; }
+                    else if (item.Folder == (int)Enumerators.FoldersMessage.Sent) { folderName = "Sent"; }
+                    else if (item.Folder == (int)Enumerators.FoldersMessage.Draft) { folderName = "Draft"; }
+                    else if (item.Folder == (int)Enumerators.FoldersMessage.Deleted) { folderName = "Deleted"; }
 
                     ListNew.Add(new Poruka
                     {
@@ -283,7 +283,7 @@ namespace Repository
                             Title = item.Title,
                             Body = item.Body,
                             Url = item.Url,
-                            Folder = 1,
+                            Folder = (int)Enumerators.FoldersMessage.Inbox,
                             FolderName = folderName,
                             Comment = item.Comment,
                             CreatedBy = item.CreatedBy,
@@ -319,10 +319,10 @@ namespace Repository
 
                         toList = GetUsersForMessage(item.Id);
                         toListId = GetUsersIdForMessage(item.Id);
-                        if (item.Folder == 1) { folderName = "Inbox"; }
-                        else if (item.Folder == 2) { folderName = "Sent"; }
-                        else if (item.Folder == 3) { folderName = "Draft"; }
-                        else if (item.Folder == 4) { folderName = "Deleted"; }
+                        if (item.Folder == (int)Enumerators.FoldersMessage.Inbox) { folderName = "Inbox"; }
+                        else if (item.Folder == (int)Enumerators.FoldersMessage.Sent) { folderName = "Sent"; }
+                        else if (item.Folder == (int)Enumerators.FoldersMessage.Draft) { folderName = "Draft"; }
+                        else if (item.Folder == (int)Enumerators.FoldersMessage.Deleted) { folderName = "Deleted"; }
 
                         ListNew.Add(new Poruka
                         {
@@ -520,7 +520,7 @@ namespace Repository
 
                 if (mesageUser != null)
                 {
-                    mesageUser.Folder = 4;//FOLDER= DELETED
+                    mesageUser.Folder = (int)Enumerators.FoldersMessage.Deleted;
                     Save();
                 }
             }
@@ -530,7 +530,7 @@ namespace Repository
 
                 if (mesageUser != null)
                 {
-                    mesageUser.Folder = 4;//FOLDER= DELETED
+                    mesageUser.Folder = (int)Enumerators.FoldersMessage.Deleted;
                     Save();
                 }
             }

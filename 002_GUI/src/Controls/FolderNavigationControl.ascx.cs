@@ -37,24 +37,24 @@ namespace GUI.Controls
                 // text; other folders keep their stored description.
                 switch (mf.FolderId)
                 {
-                    case 1:
+                    case (long)Enumerators.FoldersMessage.Inbox:
                         description = mf.Description.Replace("Inbox", GUI.Resources.ProjectManagementUI.Common_FolderInbox);
                         // Writes the translated text back onto the folder object, which the node
                         // text below reads.
                         mf.Description = description;
                         break;
 
-                    case 2:
+                    case (long)Enumerators.FoldersMessage.Sent:
                         description = mf.Description.Replace("Sent", GUI.Resources.ProjectManagementUI.Common_FolderSent);
                         mf.Description = description;
                         break;
 
-                    case 3:
+                    case (long)Enumerators.FoldersMessage.Draft:
                         description = mf.Description.Replace("Draft", GUI.Resources.ProjectManagementUI.Common_FolderDraft);
                         mf.Description = description;
                         break;
 
-                    case 4:
+                    case (long)Enumerators.FoldersMessage.Deleted:
                         description = mf.Description.Replace("Deleted", GUI.Resources.ProjectManagementUI.Common_FolderDeleted);
                         mf.Description = description;
                         break;

@@ -111,7 +111,7 @@ namespace GUI.Pages
                 message.Type = 2;
                 message.Title = txtSubject.Text;
                 message.Body = Body.Content;
-                message.Folder = 2;
+                message.Folder = (int)Enumerators.FoldersMessage.Sent;
 
                 message.DateSentReceived = DateTime.Now;
 
@@ -165,7 +165,7 @@ namespace GUI.Pages
             message.Type = 2;
             message.Title = txtSubject.Text;
             message.Body = Body.Content;
-            message.Folder = 3;
+            message.Folder = (int)Enumerators.FoldersMessage.Draft;
 
             message.MessagePriority = 2;
 
