@@ -122,15 +122,15 @@ namespace GUI.Pages
                 {
                     // Priority 1 counts as high, 3 as normal and 2 as low; any other value is
                     // counted nowhere.
-                    if (task.PriorityId == 1)
+                    if (task.PriorityId == (int)Enumerators.Priority.High)
                     {
                         taskImportantCount++;
                     }
-                    else if (task.PriorityId == 3)
+                    else if (task.PriorityId == (int)Enumerators.Priority.Normal)
                     {
                         taskNormalCount++;
                     }
-                    else if (task.PriorityId == 2)
+                    else if (task.PriorityId == (int)Enumerators.Priority.Low)
                     {
                         taskLowCount++;
                     }
@@ -158,15 +158,15 @@ namespace GUI.Pages
                 foreach (var problem in problems)
                 {
                     // Same mapping as tasks: 1 high, 3 normal, 2 low.
-                    if (problem.Priority == 1)
+                    if (problem.Priority == (int)Enumerators.Priority.High)
                     {
                         problemImportantCount++;
                     }
-                    else if (problem.Priority == 3)
+                    else if (problem.Priority == (int)Enumerators.Priority.Normal)
                     {
                         problemNormalCount++;
                     }
-                    else if (problem.Priority == 2)
+                    else if (problem.Priority == (int)Enumerators.Priority.Low)
                     {
                         problemLowCount++;
                     }

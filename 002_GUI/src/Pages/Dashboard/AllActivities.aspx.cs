@@ -120,13 +120,13 @@ namespace GUI.Pages.Dashboard
                         break;
                     case "high":
                         // PriorityId 1 is listed as high, 3 as normal and 2 as low.
-                        result = listCritical.Where(t => t.PriorityId != null && t.PriorityId == 1 && !t.IsMilestone).ToList();
+                        result = listCritical.Where(t => t.PriorityId != null && t.PriorityId == (long)Enumerators.Priority.High && !t.IsMilestone).ToList();
                         break;
                     case "normal":
-                        result = listCritical.Where(t => t.PriorityId != null && t.PriorityId == 3 && !t.IsMilestone).ToList();
+                        result = listCritical.Where(t => t.PriorityId != null && t.PriorityId == (long)Enumerators.Priority.Normal && !t.IsMilestone).ToList();
                         break;
                     case "low":
-                        result = listCritical.Where(t => t.PriorityId != null && t.PriorityId == 2 && !t.IsMilestone).ToList();
+                        result = listCritical.Where(t => t.PriorityId != null && t.PriorityId == (long)Enumerators.Priority.Low && !t.IsMilestone).ToList();
                         break;
                     case "upcoming":
                         result = result.Where(t => t.EndDate.Date <= Date.GetFullDay(DateTime.Now.AddDays(7)) &&

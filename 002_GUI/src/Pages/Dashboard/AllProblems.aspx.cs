@@ -182,15 +182,15 @@ namespace GUI.Pages.Dashboard
                 switch (Request.QueryString["type"])
                 {
                     case "high":
-                        priority = 1;
+                        priority = (int)Enumerators.Priority.High;
                         break;
 
                     case "normal":
-                        priority = 3;
+                        priority = (int)Enumerators.Priority.Normal;
                         break;
 
                     case "low":
-                        priority = 2;
+                        priority = (int)Enumerators.Priority.Low;
                         break;
                 }
                 if (currentProject != null)

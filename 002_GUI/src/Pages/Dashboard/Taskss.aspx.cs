@@ -140,13 +140,13 @@ namespace GUI.Pages.Dashboard
                         // The priority numbers are not in rank order: "high" is 1, "low" is 2 and
                         // "normal" is 3.
                         case "high":
-                            priority = 1;
+                            priority = (long)Enumerators.Priority.High;
                             break;
                         case "normal":
-                            priority = 3;
+                            priority = (long)Enumerators.Priority.Normal;
                             break;
                         case "low":
-                            priority = 2;
+                            priority = (long)Enumerators.Priority.Low;
                             break;
                     }
                     // Without a selected project the list stays empty.
