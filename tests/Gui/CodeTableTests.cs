@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests.Gui
 {
-    /// <summary>The code tables (J80-J97) under Administration, as the seeded administrator.</summary>
+    /// <summary>The code tables under Administration, as the seeded administrator.</summary>
     [Collection("Site")]
     public class CodeTableTests
     {
@@ -40,7 +40,7 @@ namespace Tests.Gui
             return Db.Exec("INSERT INTO `Project` (`Name`, `CurrencyId`, `IsArchived`, `IsPrivate`, `CreatedBy`, `DateCreated`) VALUES (@p0, @p1, 0, 0, 1, NOW())", name, currencyId);
         }
 
-        /// <summary>J81-J83, J87, J90-J93, J95-J97: add two rows, edit one, delete the other.</summary>
+        /// <summary>A simple code table: add two rows, edit one, delete the other.</summary>
         [Theory]
         [InlineData("ProjectPriorityList", "grdProjectStatuses", "ProjectPriority", "ProjectPriorityLocalized", "PriorityId")]
         [InlineData("ProjectStatusList", "grdProjectStatuses", "ProjectStatus", "ProjectStatusLocalized", "ParentId")]
@@ -94,7 +94,7 @@ namespace Tests.Gui
             Assert.DoesNotContain("Angehalten", list.Html);
         }
 
-        /// <summary>J80: a new currency, then it becomes the default; the old default's active projects follow it.</summary>
+        /// <summary>A new currency, then it becomes the default; the old default's active projects follow it.</summary>
         [Fact]
         public void ManageCurrenciesAndSetTheDefault()
         {
@@ -115,7 +115,7 @@ namespace Tests.Gui
             Row(browser, list, "grdCurrencies", "Swiss franc", "Edit");
         }
 
-        /// <summary>J84: the colour picker fills code and name; the colour is saved and painted in the list.</summary>
+        /// <summary>The colour picker fills code and name; the colour is saved and painted in the list.</summary>
         [Fact]
         public void ManageKanbanColours()
         {
@@ -161,7 +161,7 @@ namespace Tests.Gui
             }
         }
 
-        /// <summary>J85: a new column gets a row per language; the three seeded columns cannot be deleted; a column that
+        /// <summary>A new column gets a row per language; the three seeded columns cannot be deleted; a column that
         /// holds activities of a project's board stays.</summary>
         [Fact]
         public void ManageKanbanColumns()
@@ -194,7 +194,7 @@ namespace Tests.Gui
             Assert.Contains("Parked work", list.Html);
         }
 
-        /// <summary>J86: a column on a project's board, with the member's own setting made for it.</summary>
+        /// <summary>A column on a project's board, with the member's own setting made for it.</summary>
         [Fact]
         public void SetAProjectsKanbanColumn()
         {
@@ -211,7 +211,7 @@ namespace Tests.Gui
             Assert.Contains("In progress", list.Html);
         }
 
-        /// <summary>J86: the list opens with a project's board as a new project gets it (colours 1, 3 and 11); a column's delete deactivates it.</summary>
+        /// <summary>The list opens with a project's board as a new project gets it (colours 1, 3 and 11); a column's delete deactivates it.</summary>
         [Fact]
         public void ListAProjectsBoardAndDeleteAColumn()
         {
@@ -229,7 +229,7 @@ namespace Tests.Gui
             Assert.DoesNotContain(project + "</td><td>Done</td>", list.Html);
         }
 
-        /// <summary>J88, J89: organisation units and applicant institutions carry an institution type and are deactivated.</summary>
+        /// <summary>Organisation units and applicant institutions carry an institution type and are deactivated.</summary>
         [Theory]
         [InlineData("OrganizationUnitList", "grdOrganizationUnits", "OrganizationUnit")]
         [InlineData("ProjectAppliedList", "grdProjectApplied", "ProjectApplied")]
@@ -247,7 +247,7 @@ namespace Tests.Gui
             Assert.False(Active(table, id));
         }
 
-        /// <summary>J94: the resource catalogue; a second resource of the same name is refused, one in use is kept.</summary>
+        /// <summary>The resource catalogue; a second resource of the same name is refused, one in use is kept.</summary>
         [Fact]
         public void ManageTheResourceCatalogue()
         {

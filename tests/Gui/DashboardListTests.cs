@@ -109,7 +109,7 @@ namespace Tests.Gui
             return Regex.Match(row.Value, @"__doPostBack\((?:'|&#39;)([^'&]*)(?:'|&#39;)[^>]*>" + Regex.Escape(linkText) + "<").Groups[1].Value;
         }
 
-        /// <summary>J09: the company dashboard counts the items of all active projects by due date and its lists show them; a row opens its editor from the dashboard.</summary>
+        /// <summary>The company dashboard counts the items of all active projects by due date and its lists show them; a row opens its editor from the dashboard.</summary>
         [Fact]
         public void CompanyDashboardCountsAndListsTheItemsOfActiveProjectsByDueDate()
         {
@@ -158,7 +158,7 @@ namespace Tests.Gui
             Assert.Contains(prefix + " act d7", activity.Html);
         }
 
-        /// <summary>J08: the start page's counters open the user's own lists by due date; a row opens its editor from the dashboard.</summary>
+        /// <summary>The start page's counters open the user's own lists by due date; a row opens its editor from the dashboard.</summary>
         [Fact]
         public void PersonalListsShowTheUsersItemsByDueDate()
         {

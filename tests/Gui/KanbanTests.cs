@@ -313,7 +313,7 @@ namespace Tests.Gui
             Assert.Null(Placement(card, "Id"));
         }
 
-        /// <summary>J44: the old board draws the columns and cards on the server; its web methods take the values joined by ';'.</summary>
+        /// <summary>The old board draws the columns and cards on the server; its web methods take the values joined by ';'.</summary>
         [Fact]
         public void OldBoardShowsCardsMovesThemAndAddsAColumn()
         {
