@@ -1,11 +1,11 @@
 #!/usr/bin/env bash
 # Builds the site and serves it on 127.0.0.1: MariaDB with the schema, mono-fastcgi-server4 and nginx (Debian).
 # Settings (environment): PORT (web, 8080), DB_PORT (3307), FCGI_PORT (9000), DB_NAME (ProjectManagement),
-# SITE (the web root to serve, 002_GUI/src), RUN (state folder, .run). "start.sh stop" stops what it started.
+# SITE (the web root to serve, GUI/src), RUN (state folder, .run). "start.sh stop" stops what it started.
 set -euo pipefail
 cd "$(dirname "$0")"
 PORT=${PORT:-8080} DB_PORT=${DB_PORT:-3307} FCGI_PORT=${FCGI_PORT:-9000} DB_NAME=${DB_NAME:-ProjectManagement}
-SITE=$(realpath "${SITE:-002_GUI/src}") RUN=$(realpath -m "${RUN:-.run}")
+SITE=$(realpath "${SITE:-GUI/src}") RUN=$(realpath -m "${RUN:-.run}")
 mkdir -p "$RUN"
 
 # stops the processes named in the given pid files and waits until they are gone
@@ -21,7 +21,7 @@ kill_wait() {
 stop() { kill_wait nginx fcgi mysql; }
 if [ "${1:-}" = stop ]; then stop; exit 0; fi
 
-[ "${SKIP_BUILD:-}" = 1 ] || dotnet build 002_GUI/GUI.csproj -nologo -v q
+[ "${SKIP_BUILD:-}" = 1 ] || dotnet build GUI/GUI.csproj -nologo -v q
 
 # MariaDB, a private instance; the old-mode flags keep MySql.Data 6.9 working with MariaDB 10.10+
 sql() { mysql --protocol=socket -S "$RUN/mysql.sock" -uroot "$@"; }
@@ -34,7 +34,7 @@ if ! [ -S "$RUN/mysql.sock" ] || ! sql -e "select 1" >/dev/null 2>&1; then
 fi
 if ! sql -e "use \`$DB_NAME\`" 2>/dev/null; then
   sql -e "create database \`$DB_NAME\` character set utf8mb4"
-  sql "$DB_NAME" < 003_ProjectManagementModelEntityData/sql/schema.sql
+  sql "$DB_NAME" < ProjectManagement.Model/sql/schema.sql
 fi
 sql -e "create user if not exists 'pm'@'127.0.0.1' identified with mysql_native_password using password('pm');
         grant all on \`$DB_NAME\`.* to 'pm'@'127.0.0.1'"

@@ -14,7 +14,7 @@ namespace Tests.Site
     }
 
     /// <summary>
-    /// Serves a copy of 002_GUI/src (with the test-only session module registered in its Web.config) through
+    /// Serves a copy of GUI/src (with the test-only session module registered in its Web.config) through
     /// start.sh on a fresh test database made from the schema script, and runs a local SMTP sink. Ports and the state
     /// folder (default tests/bin/run) come from TEST_PORT, TEST_DB_PORT, TEST_FCGI_PORT, TEST_SMTP_PORT, TEST_RUN; TEST_KEEP=1 leaves it running.
     /// </summary>
@@ -36,7 +36,7 @@ namespace Tests.Site
             if (Directory.Exists(Run))
                 Directory.Delete(Run, true);
             Directory.CreateDirectory(Run);
-            Shell($"cp -a '{root}/002_GUI/src' '{site}' && cp '{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SessionModule.dll")}' '{site}/bin/'");
+            Shell($"cp -a '{root}/GUI/src' '{site}' && cp '{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SessionModule.dll")}' '{site}/bin/'");
             WriteConfig(Path.Combine(site, "Web.config"));
             Shell($"/usr/bin/python3 -u -m aiosmtpd -n -l 127.0.0.1:{SmtpPort} > '{MailLog}' 2>&1 & echo $! > '{Run}/smtp.pid'");
             try

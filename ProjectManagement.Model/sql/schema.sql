@@ -1,5 +1,5 @@
 -- Schema of the ProjectManagement database for MariaDB (10.3 or later): tables and the view behind the EF4 model
--- (003_ProjectManagementModelEntityData/Model/ProjectManagementModel.ssdl), the stored procedures the code calls, and the
+-- (ProjectManagement.Model/Model/ProjectManagementModel.ssdl), the stored procedures the code calls, and the
 -- rows a fresh install needs. Load it into an empty database made with CHARACTER SET utf8mb4: mariadb <database> < schema.sql
 -- Tables are utf8mb4: MySql.Data 6.9.12 knows no character set named utf8mb3. It also reads information_schema (utf8mb3)
 -- to check stored-procedure parameters, so its connection strings need CheckParameters=false.
