@@ -89,6 +89,18 @@ namespace GUI.Helpers
         }
 
         /// <summary>
+        /// A project's pages are open to its members, and to anyone but an external user when the
+        /// project is not private.
+        /// </summary>
+        public static bool CanSeeProject(Project project, User user)
+        {
+            if (project == null || user == null)
+                return false;
+            bool isMember = new ProjectRepository().GetUserBelongsProjectById(user.Id, project.Id);
+            return isMember || (!project.IsPrivate && user.RoleId != (long)ERole.ExternalUser);
+        }
+
+        /// <summary>
         /// A user counts as on the project if any UserProject row names them or if they created the
         /// project. An empty or null membership list still lets the creator through.
         /// </summary>

@@ -4665,11 +4665,6 @@ namespace GUI.Pages
             }
         }
 
-        private static User GetSessionUser()
-        {
-            return HttpContext.Current.Session["CurrentUser"] as User;
-        }
-
         public static String getVirtualPathGantt()
         {
             return System.Web.HttpRuntime.AppDomainAppVirtualPath.ToString().TrimEnd('/');

@@ -145,11 +145,6 @@ namespace GUI.Pages
         public static string srednjiprioritet = String.Empty;
         public static string nerasporedjen = String.Empty;
 
-        private static ProjectManagement.Model.EntityDataModel.User GetLogKorisnik()
-        {
-            return HttpContext.Current.Session["CurrentUser"] as ProjectManagement.Model.EntityDataModel.User;
-        }
-
         private static string GetLabel(string name)
         {
             object lang = HttpContext.Current.Session["lang"];
@@ -159,13 +154,7 @@ namespace GUI.Pages
 
         private static bool CanAccessProject(long projectId)
         {
-            ProjectManagement.Model.EntityDataModel.User user = GetLogKorisnik();
-            ProjectRepository repoProject = new ProjectRepository();
-            Project project = repoProject.GetById(projectId);
-            if (user == null || project == null)
-                return false;
-            bool isMember = repoProject.GetUserBelongsProjectById(user.Id, projectId);
-            return isMember || (!project.IsPrivate && user.RoleId != (long)ERole.ExternalUser);
+            return BusinessLogicHelper.CanSeeProject(new ProjectRepository().GetById(projectId), GetSessionUser());
         }
 
         private static bool CanAccessActivity(long activityId)
@@ -451,7 +440,7 @@ namespace GUI.Pages
         public static AjaxData UpdateActivities(string task)
         {
             AjaxData result = new AjaxData();
-            ProjectManagement.Model.EntityDataModel.User LogKorisnik = GetLogKorisnik();
+            ProjectManagement.Model.EntityDataModel.User LogKorisnik = GetSessionUser();
             ActivityRepository repo = new ActivityRepository();
             ProjectRepository repoProject = new ProjectRepository();
             UserRepository repoUser = new UserRepository();
@@ -585,7 +574,7 @@ namespace GUI.Pages
         public static AjaxData InsertActivities(string task)
         {
             AjaxData result = new AjaxData();
-            ProjectManagement.Model.EntityDataModel.User LogKorisnik = GetLogKorisnik();
+            ProjectManagement.Model.EntityDataModel.User LogKorisnik = GetSessionUser();
             ActivityRepository repo = new ActivityRepository();
             ProjectRepository repoProject = new ProjectRepository();
             UserRepository repoUser = new UserRepository();
@@ -725,7 +714,7 @@ namespace GUI.Pages
         public static AjaxData InsertLink(string link)
         {
             AjaxData result = new AjaxData();
-            ProjectManagement.Model.EntityDataModel.User LogKorisnik = GetLogKorisnik();
+            ProjectManagement.Model.EntityDataModel.User LogKorisnik = GetSessionUser();
             ActivityRepository repo = new ActivityRepository();
             ProjectRepository repoProject = new ProjectRepository();
             UserRepository repoUser = new UserRepository();
@@ -779,7 +768,7 @@ namespace GUI.Pages
         public static AjaxData UpdateLink(string link)
         {
             AjaxData result = new AjaxData();
-            ProjectManagement.Model.EntityDataModel.User LogKorisnik = GetLogKorisnik();
+            ProjectManagement.Model.EntityDataModel.User LogKorisnik = GetSessionUser();
             ActivityRepository repo = new ActivityRepository();
             ProjectRepository repoProject = new ProjectRepository();
             UserRepository repoUser = new UserRepository();

@@ -920,10 +920,6 @@ namespace GUI.Pages
             return aj;
         }
 
-        private static User GetSessionUser()
-        {
-            return HttpContext.Current.Session["CurrentUser"] as User;
-        }
          
     }
 }

@@ -127,7 +127,7 @@ namespace GUI.Pages
                         var problem = repo.GetById(GuiHelpers.ParseToLong(Request.QueryString["problemId"]).Value);
                         currentProject = new Project();
                         currentProject = new ProjectRepository().GetById(problem.ProjectId);
-                        if (!UserCanAccessProject(currentProject))
+                        if (!BusinessLogicHelper.CanSeeProject(currentProject, LoggedUser))
                             RedirectToErrorPage(ProjectManagementUI.error_invalid_permission);
                     }
                     if (!string.IsNullOrEmpty(Request.QueryString["problemId"])) 
@@ -174,7 +174,7 @@ namespace GUI.Pages
             if(!string.IsNullOrEmpty(Request.QueryString["problemId"]))
             {
                 var docProblem = repo.GetById(long.Parse(Request.QueryString["problemId"]));
-                if (docProblem != null && UserCanAccessProject(new ProjectRepository().GetById(docProblem.ProjectId)))
+                if (docProblem != null && BusinessLogicHelper.CanSeeProject(new ProjectRepository().GetById(docProblem.ProjectId), LoggedUser))
                     q = repo.GetAllProblemDocumentsByProblemId(long.Parse(Request.QueryString["problemId"]));
             }
             if (q != null)
@@ -567,14 +567,6 @@ namespace GUI.Pages
             }
 
             grdDocuments.DataSource = q;
-        }
-
-        private bool UserCanAccessProject(Project project)
-        {
-            if (project == null)
-                return false;
-            bool isMember = new ProjectRepository().GetUserBelongsProjectById(LoggedUser.Id, project.Id);
-            return isMember || (!project.IsPrivate && LoggedUser.RoleId != (long)ERole.ExternalUser);
         }
 
         private void ManagePermissions()

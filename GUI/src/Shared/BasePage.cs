@@ -137,6 +137,12 @@ namespace GUI.Shared
             }
         }
 
+        /// <summary>The logged user for the static web methods of a page, which have no page instance.</summary>
+        protected static User GetSessionUser()
+        {
+            return HttpContext.Current.Session["CurrentUser"] as User;
+        }
+
         protected List<Permission> Permissions
         {
             get
