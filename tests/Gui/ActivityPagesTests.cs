@@ -234,9 +234,10 @@ namespace Tests.Gui
         {
             long project = NewProject("Reordered by number", 1);
             long a = NewActivity(project, "First job", 1), b = NewActivity(project, "Second job", 2), c = NewActivity(project, "Third job", 3);
-            var client = new HttpClient();
-            Func<long, int, string> reorder = (id, number) => client.PostAsync(new Uri(Browser.Site, "Pages/ActivityList.aspx/ReorderActivities"),
-                new StringContent("{\"activityId\":\"" + id + "\",\"orderNumber\":\"" + number + "\"}", System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+            var client = new Browser();
+            client.Get("Pages/ActivityList.aspx?pid=" + project);
+            Func<long, int, string> reorder = (id, number) => client.Send(new HttpRequestMessage(HttpMethod.Post, new Uri(Browser.Site, "Pages/ActivityList.aspx/ReorderActivities")) {
+                Content = new StringContent("{\"activityId\":\"" + id + "\",\"orderNumber\":\"" + number + "\"}", System.Text.Encoding.UTF8, "application/json") }).Html;
             Func<long, int> order = id => Convert.ToInt32(Scalar("SELECT `OrdinalNumber` FROM `Activity` WHERE `Id` = @p0", id));
 
             Assert.Contains("The ordinal number cannot be bigger than 3", reorder(c, 4));
@@ -246,6 +247,13 @@ namespace Tests.Gui
             Assert.Contains("\"Passed\":true", reorder(c, 1));
             Assert.Equal(1, order(c));
             Assert.Equal(new[] { 2, 3 }, new[] { order(a), order(b) });
+
+            // a viewer of the project may not reorder it
+            Db.Member(project, Db.NewUser("orderviewer", 4), 4);
+            client = new Browser("orderviewer");
+            client.Get("Pages/ActivityList.aspx?pid=" + project);
+            Assert.Contains("\"Passed\":false", reorder(a, 1));
+            Assert.Equal(2, order(a));
         }
 
         [Fact]
@@ -275,7 +283,7 @@ namespace Tests.Gui
         [Fact]
         public void NoteWithAnAttachmentIsAddedAndDeleted()
         {
-            long project = NewProject("Noted activity", 1), member = Db.NewUser("note reader", 4);
+            long project = NewProject("Noted activity", 1), member = Db.NewUser("notereader", 4);
             Db.Member(project, member, 4);
             long id = NewActivity(project, "Pour concrete", 1);
             var cookies = new CookieContainer();
@@ -288,20 +296,26 @@ namespace Tests.Gui
             var content = new MultipartFormDataContent();
             foreach (var field in form.Form)
                 content.Add(new StringContent(field.Value), field.Key);
-            content.Add(new StringContent("The first layer is in."), form.Name("txtUpdateRich"));
+            content.Add(new StringContent("The first layer is in &lt;B2&gt;."), form.Name("txtUpdateRich"));
             content.Add(new StringContent(""), form.Name("btnSave"));
             content.Add(new ByteArrayContent(System.Text.Encoding.UTF8.GetBytes("level readings")), form.Name("radAsyncUpload"), "readings.txt");
             string saved = client.PostAsync(address, content).Result.Content.ReadAsStringAsync().Result;
 
             long update = Convert.ToInt64(Scalar("SELECT `Id` FROM `ActivityUpdate` WHERE `ActivityId` = @p0", id));
-            Assert.Contains("The first layer is in.", saved);
+            Assert.Contains("The first layer is in &lt;B2&gt;.", saved);
             Assert.Contains("readings.txt", saved);
             Assert.Equal("Levels at noon", Scalar("SELECT `Description` FROM `ActivityDocumentNote` WHERE `ActivityId` = @p0 AND `DocumentName` = 'readings.txt'", update));
             string link = Regex.Match(saved, @"href='/(WebService/FileDownloader\.ashx\?file=[^']*)'").Groups[1].Value;
             Assert.Equal("level readings", client.GetStringAsync(new Uri(Browser.Site, link)).Result);
             Assert.Equal(1L, Count("SELECT COUNT(*) FROM `MessageUser` mu JOIN `Message` m ON m.`Id` = mu.`MessageId` WHERE mu.`UserId` = @p0 AND m.`ProjectId` = @p1", member, project));
 
+            // only the author deletes a note
+            var reader = new Browser("notereader");
+            reader.Get("Pages/ActivityUpdates.aspx?pid=" + project + "&aid=" + id);
             var call = new StringContent("{\"updateId\":\"" + update + "\"}", System.Text.Encoding.UTF8, "application/json");
+            Assert.Contains("\"Passed\":false", reader.Send(new HttpRequestMessage(HttpMethod.Post, new Uri(Browser.Site, "Pages/ActivityUpdates.aspx/DeleteUpdate")) { Content = call }).Html);
+            Assert.Null(Scalar("SELECT `DeactivationDate` FROM `ActivityUpdate` WHERE `Id` = @p0", update) as DateTime?);
+            call = new StringContent("{\"updateId\":\"" + update + "\"}", System.Text.Encoding.UTF8, "application/json");
             string answer = client.PostAsync(new Uri(Browser.Site, "Pages/ActivityUpdates.aspx/DeleteUpdate"), call).Result.Content.ReadAsStringAsync().Result;
             Assert.Contains("\"Passed\":true", answer);
             Assert.NotNull(Scalar("SELECT `DeactivationDate` FROM `ActivityUpdate` WHERE `Id` = @p0", update) as DateTime?);

@@ -221,7 +221,7 @@ namespace Tests.Gui
         [Fact]
         public void NoteWithAnAttachmentIsAddedAndDeleted()
         {
-            long member = Db.NewUser("change note reader", 4), project = NewProject("Noted change", member), id = NewChange(project, "New lamp posts");
+            long member = Db.NewUser("changenotereader", 4), project = NewProject("Noted change", member), id = NewChange(project, "New lamp posts");
             var browser = new Browser();
             Page form = browser.Get("Pages/AlterationUpdates.aspx?alterationId=" + id + "&pId=" + project + "&Notified=true");
             Assert.Contains("AlterationUsers.aspx?pid=" + project + "&amp;alterationId=" + id, form.Html);
@@ -230,27 +230,31 @@ namespace Tests.Gui
             var content = new MultipartFormDataContent();
             foreach (var field in form.Form)
                 content.Add(new StringContent(field.Value), field.Key);
-            content.Add(new StringContent("Offer received."), form.Name("txtUpdateRich"));
+            content.Add(new StringContent("Offer received &lt;signed&gt;."), form.Name("txtUpdateRich"));
             content.Add(new StringContent(""), form.Name("btnSave"));
             content.Add(new ByteArrayContent(System.Text.Encoding.UTF8.GetBytes("lamp offer")), form.Name("radAsyncUpload"), "offer.txt");
             Page saved = browser.Send(new HttpRequestMessage(HttpMethod.Post, form.Uri) { Content = content });
 
             long update = Convert.ToInt64(Scalar("SELECT `Id` FROM `AlternationUpdate` WHERE `AlternationId` = @p0", id));
             string stored = (string)Scalar("SELECT `FileName` FROM `AlternationDocumentNote` WHERE `AlternationUpdateId` = @p0 AND `Description` = 'Supplier offer'", update);
-            Assert.Contains("Offer received.", saved.Html);
+            Assert.Contains("Offer received &lt;signed&gt;.", saved.Html);
             Assert.Contains("/Files/Documents/Alteration/" + stored + "' target=_blank>offer.txt</a>", saved.Html);
             Assert.Equal("lamp offer", new HttpClient().GetStringAsync(new Uri(Browser.Site, "Files/Documents/Alteration/" + stored)).Result);
             Assert.Equal(1L, Count(Notices, member, project));
 
-            var call = new StringContent("{\"updateId\":\"" + update + "\"}", System.Text.Encoding.UTF8, "application/json");
-            string answer = new HttpClient().PostAsync(new Uri(Browser.Site, "Pages/AlterationUpdates.aspx/DeleteUpdate"), call).Result.Content.ReadAsStringAsync().Result;
-            Assert.Contains("\"Passed\":true", answer);
+            // only the author deletes a note
+            Func<Browser, string, string> delete = (user, note) => user.Send(new HttpRequestMessage(HttpMethod.Post, new Uri(Browser.Site, "Pages/AlterationUpdates.aspx/DeleteUpdate")) {
+                Content = new StringContent("{\"updateId\":\"" + note + "\"}", System.Text.Encoding.UTF8, "application/json") }).Html;
+            var reader = new Browser("changenotereader");
+            reader.Get("Pages/AlterationUpdates.aspx?pid=" + project + "&alterationId=" + id);
+            Assert.Contains("\"Passed\":false", delete(reader, update.ToString()));
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM `AlternationUpdate` WHERE `AlternationId` = @p0", id));
+            Assert.Contains("\"Passed\":true", delete(browser, update.ToString()));
             Assert.Equal(0L, Count("SELECT COUNT(*) FROM `AlternationUpdate` WHERE `AlternationId` = @p0", id));
             Assert.Equal(0L, Count("SELECT COUNT(*) FROM `AlternationDocumentNote` WHERE `AlternationUpdateId` = @p0", update));
-            Assert.DoesNotContain("Offer received.", browser.Get("Pages/AlterationUpdates.aspx?pid=" + project + "&alterationId=" + id).Html);
+            Assert.DoesNotContain("Offer received", browser.Get("Pages/AlterationUpdates.aspx?pid=" + project + "&alterationId=" + id).Html);
 
-            var bad = new StringContent("{\"updateId\":\"none\"}", System.Text.Encoding.UTF8, "application/json");
-            Assert.Contains("\"Passed\":false", new HttpClient().PostAsync(new Uri(Browser.Site, "Pages/AlterationUpdates.aspx/DeleteUpdate"), bad).Result.Content.ReadAsStringAsync().Result);
+            Assert.Contains("\"Passed\":false", delete(browser, "none"));
         }
     }
 }

@@ -74,6 +74,13 @@ namespace Tests.Gui
             Assert.Contains(page + " second", list.Html);
             if (localized != null)
                 Assert.Equal((long)Languages, Convert.ToInt64(Db.Scalar($"SELECT COUNT(*) FROM `{localized}` WHERE `{parent}` = @p0", first)));
+            // a translation keeps the name stored in the default culture (the units write one name to every language)
+            if (localized != null && page != "MesurmentUnits")
+            {
+                list = Row(browser, list, grid, page + " second", "Edit");
+                browser.Click(list, "btnSave", "txtName", page + " zwei", "ddlLanguage", "de-DE");
+                Assert.Equal(page + " second", Db.Scalar($"SELECT `Name` FROM `{table}` WHERE `Id` = @p0", second));
+            }
         }
 
         [Fact]

@@ -46,12 +46,17 @@ namespace Tests.Gui
                 "VALUES (@p0, @p1, @p2, @p3, 1, NOW(), 1, NOW(), @p4)", project, activity, column, row, ordinal);
         }
 
-        /// <summary>Calls a web method of the page with a JSON body; returns the JSON answer ({"d": ...}).</summary>
-        static string Call(string page, string method, string json)
+        /// <summary>A session of the seeded administrator, opened by a page as the board's own is.</summary>
+        static readonly Lazy<Browser> Admin = new Lazy<Browser>(() => Opened(new Browser()));
+
+        static Browser Opened(Browser browser)
         {
-            var content = new StringContent(json, Encoding.UTF8, "application/json");
-            return new HttpClient().PostAsync(new Uri(Browser.Site, "Pages/" + page + ".aspx/" + method), content).Result.Content.ReadAsStringAsync().Result;
+            browser.Get("Pages/ProjectList.aspx");
+            return browser;
         }
+
+        /// <summary>Calls a web method of the page with a JSON body as the administrator; returns the JSON answer ({"d": ...}).</summary>
+        static string Call(string page, string method, string json) => Call(Admin.Value, page, method, json);
 
         /// <summary>Calls a web method as the user of the browser's session (the methods that record who acted).</summary>
         static string Call(Browser browser, string page, string method, string json)
@@ -99,9 +104,27 @@ namespace Tests.Gui
             Assert.Contains(@"\""KanbanColumnAdd\"":\""False\""", rights);
             Assert.Contains(@"\""ViewTask\"":\""True\""", rights);
 
+            // the viewer's own session neither deletes, moves nor unlinks a card
+            long card = NewActivity(project, "Watched card", 1), next = NewActivity(project, "Next card", 2);
+            long link = Db.Exec("INSERT INTO `ActivityPreprocess` (`ActivityId`, `CreatedBy`, `DateCreated`, `PreprocessType`, `ReferingActivityId`) VALUES (@p0, 1, NOW(), 1, @p1)", card, next);
+            Browser watcher = Opened(new Browser("boardviewer"));
+            Call(watcher, "Kanban", "DeleteAktivityModal", "{\"data\":\"" + card + ";;;;;;;;;;;" + project + ";;;;;" + viewer + "\"}");
+            Assert.Contains("\"Passed\":false", Call(watcher, "Kanban", "ReorderActivities", "{\"parametar\":\"" + card + ";" + next + ";" + next + ";project\"}"));
+            Call(watcher, "Kanban", "DeleteLink", "{\"linkId\":" + link + "}");
+            Assert.Null(Scalar("SELECT `DeactivationDate` FROM `Activity` WHERE `Id` = @p0", card) as DateTime?);
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT `OrdinalNumber` FROM `Activity` WHERE `Id` = @p0", card)));
+            Assert.Null(Scalar("SELECT `DeactivationDate` FROM `ActivityPreprocess` WHERE `Id` = @p0", link) as DateTime?);
+            // hiding a column changes the viewer's own setting, not the one of the user the call names
+            string setting = "INSERT INTO `KanbanUserProjectSetting` (`ProjectId`, `ColumnId`, `ColumnColor`, `CreatedBy`, `DateCreated`, `UserId`, `Hide`, `OrdinalNumber`) VALUES (@p0, 1, 1, 1, NOW(), @p1, 0, 1)";
+            long adminColumn = Db.Exec(setting, project, 1), viewerColumn = Db.Exec(setting, project, viewer);
+            Call(watcher, "Kanban", "HideColumns", "{\"value\":\"" + project + "#1#1#true\"}");
+            Assert.False(Convert.ToBoolean(Scalar("SELECT `Hide` FROM `KanbanUserProjectSetting` WHERE `Id` = @p0", adminColumn)));
+            Assert.True(Convert.ToBoolean(Scalar("SELECT `Hide` FROM `KanbanUserProjectSetting` WHERE `Id` = @p0", viewerColumn)));
+
             long hidden = NewProject("Board kept private", 1, true);
             Page refused = new Browser("boardoutsider").Get("Pages/Kanban.aspx?pid=" + hidden);
             Assert.Equal("/ErrorPage.aspx", refused.Uri.AbsolutePath);
+            Assert.Contains("\"Passed\":false", Call(Opened(new Browser("boardoutsider")), "Kanban", "GetDataForKanban", "{\"prid\":" + hidden + ",\"usid\":1,\"language\":\"en-US\"}"));
             Assert.Equal("/Pages/Kanban.aspx", new Browser("boardviewer").Get("Pages/Kanban.aspx?pid=" + project).Uri.AbsolutePath);
         }
 

@@ -177,7 +177,7 @@ namespace Tests.Gui
             long project = NewProject("Milestone team"), worker = Db.NewUser("milestoneworker", 4), helper = Db.NewUser("milestonehelper", 4);
             Db.Member(project, worker, 4);
             Db.Member(project, helper, 4);
-            long id = NewMilestone(project, "Handover");
+            long id = NewMilestone(project, "Handover <east>");
             var browser = new Browser();
             Page users = browser.Get("Pages/MilestoneUser.aspx?pid=" + project + "&mid=" + id);
 
@@ -196,6 +196,8 @@ namespace Tests.Gui
             Assert.DoesNotContain("milestoneworker@localhost", removed.Html);
             Assert.Contains("milestonehelper@localhost", removed.Html);
             Assert.Equal(2L, Notices(worker, project));
+            // the milestone's name goes into both notices as text
+            Assert.Equal(2L, Count("SELECT COUNT(*) FROM `Message` m JOIN `MessageUser` mu ON mu.`MessageId` = m.`Id` WHERE mu.`UserId` = @p0 AND m.`Body` LIKE '%Handover &lt;east&gt;</b>'", worker));
         }
 
         [Fact]

@@ -402,8 +402,8 @@ namespace Tests.Gui
             Uri address = new Uri(Browser.Site, "Pages/ProblemUpdates.aspx?pid=" + project + "&problemId=" + issue);
             var form = new Page(address, client.GetStringAsync(address).Result);
             string description = Regex.Match(form.Html, @"name=""([^""]*radAsyncUploadTextBox0)""").Groups[1].Value;
-            string saved = PostWithFile(client, form, "btnSave", "rust.txt", "red spots", "txtUpdateRich", "Painted the beams.", description, "Spots");
-            Assert.Contains("Painted the beams.", saved);
+            string saved = PostWithFile(client, form, "btnSave", "rust.txt", "red spots", "txtUpdateRich", "Painted the beams &lt;B4&gt;.", description, "Spots");
+            Assert.Contains("Painted the beams &lt;B4&gt;.", saved);
             Assert.Contains("rust.txt", saved);
             long update = Convert.ToInt64(Scalar("SELECT `Id` FROM `ProblemUpdate` WHERE `ProblemId` = @p0", issue));
             string stored = (string)Scalar("SELECT `FileName` FROM `ProblemDocumentNote` WHERE `ProblemId` = @p0", update);
@@ -415,7 +415,13 @@ namespace Tests.Gui
                 Db.Exec("INSERT INTO `Problem` (`Id`, `ProjectId`, `Name`, `CreatedBy`, `DateCreated`, `UpdatedBy`, `IsClosed`) VALUES (@p0, @p1, 'Namesake', 1, NOW(), 1, 0)", update, project);
             long other = Db.Exec("INSERT INTO `ProblemUpdate` (`ProblemId`, `ProblemUpdate`, `CreatedBy`, `DateCreated`) VALUES (@p0, 'keep me', 1, NOW())", update);
 
+            // only the author deletes a note
+            var reader = new Browser("issuenotereader");
+            reader.Get("Pages/ProblemUpdates.aspx?pid=" + project + "&problemId=" + issue);
             var call = new StringContent("{\"updateId\":\"" + update + "\"}", System.Text.Encoding.UTF8, "application/json");
+            Assert.Contains("\"Passed\":false", reader.Send(new HttpRequestMessage(HttpMethod.Post, new Uri(Browser.Site, "Pages/ProblemUpdates.aspx/DeleteUpdate")) { Content = call }).Html);
+            Assert.Equal(1L, Count("SELECT COUNT(*) FROM `ProblemUpdate` WHERE `Id` = @p0", update));
+            call = new StringContent("{\"updateId\":\"" + update + "\"}", System.Text.Encoding.UTF8, "application/json");
             Assert.Contains("\"Passed\":true", client.PostAsync(new Uri(Browser.Site, "Pages/ProblemUpdates.aspx/DeleteUpdate"), call).Result.Content.ReadAsStringAsync().Result);
             Assert.Equal(0L, Count("SELECT COUNT(*) FROM `ProblemUpdate` WHERE `Id` = @p0", update));
             Assert.Equal(0L, Count("SELECT COUNT(*) FROM `ProblemDocumentNote` WHERE `ProblemId` = @p0", update));

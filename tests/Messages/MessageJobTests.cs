@@ -114,6 +114,12 @@ namespace Tests.Messages
             long received = Db.Exec("INSERT INTO `MessageUser` (`MessageId`, `UserId`, `IsRead`) VALUES (@p0, @p1, 0)", message, user);
             var browser = new Browser("ntf_read");
 
+            // another user's copy is neither shown nor marked read
+            Db.NewUser("ntf_other");
+            Assert.DoesNotContain("The risk was closed", new Browser("ntf_other").Get("Pages/NotificationMessage.aspx?MessageUserId=" + notification).Html);
+            Assert.DoesNotContain("Detailed text", new Browser("ntf_other").Get("Pages/MessageNotification.aspx?MessageUserId=" + received).Html);
+            Assert.Equal(2L, Db.Scalar("SELECT COUNT(*) FROM `MessageUser` WHERE `UserId` = @p0 AND `IsRead` = 0", user));
+
             Page shown = browser.Get("Pages/NotificationMessage.aspx?MessageUserId=" + notification);
             Assert.Contains("Risk closed", shown.Html);
             Assert.Contains("The risk was closed", shown.Html);

@@ -199,7 +199,8 @@ namespace GUI.CodeTables
                 language = ddlLanguage.SelectedValue;
 
             item.Code = txtCode.Text;
-            item.Name = txtName.Text;
+            if (item.Id == 0 || language == Utilities.Config.ConfigurationReader.Get("DefaultCulture"))
+                item.Name = txtName.Text;
             item.Display = txtDisplay.Text;
             item.Symbol = txtSymbol.Text;
             // The RadNumericTextBox value is a double and is cast to the entity's decimal rate.

@@ -52,7 +52,7 @@ namespace GUI.CodeTables
                     if (ExpenseType != null)
                     {
                         this.txtCode.Text = ExpenseType.Code;
-                        // The edit box shows NameLocalized, while saving writes Name.
+                        // The edit box shows NameLocalized; saving writes Name only for a new row or in the default culture.
                         this.txtName.Text = ExpenseType.NameLocalized;
                         this.txtId.Text = ExpenseType.Id.ToString();
                         this.txtCode.Focus();
@@ -98,7 +98,8 @@ namespace GUI.CodeTables
             }
 
             expenseType.Code = this.txtCode.Text;
-            expenseType.Name = this.txtName.Text;
+            if (expenseType.Id == 0 || language == Utilities.Config.ConfigurationReader.Get("DefaultCulture"))
+                expenseType.Name = this.txtName.Text;
 
             // The parent save and the translated-row saves commit together or not at all.
             using (TransactionScope scope = new TransactionScope())

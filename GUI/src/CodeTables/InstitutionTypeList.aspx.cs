@@ -92,7 +92,8 @@ namespace GUI.CodeTables
 
 
 			institutionType.Code = txtCode.Text;
-			institutionType.Name = txtName.Text;
+			if (institutionType.Id == 0 || language == Utilities.Config.ConfigurationReader.Get("DefaultCulture"))
+				institutionType.Name = txtName.Text;
 
 			using (var transaction = new TransactionScope())
 			{

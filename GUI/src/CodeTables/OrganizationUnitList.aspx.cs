@@ -98,7 +98,8 @@ namespace GUI.CodeTables
                 language = ddlLanguage.SelectedValue;
 
             item.Code = txtCode.Text;
-            item.Name = txtName.Text;
+            if (item.Id == 0 || language == Utilities.Config.ConfigurationReader.Get("DefaultCulture"))
+                item.Name = txtName.Text;
             item.Address = txtAddress.Text;
             item.ContactPersonName = txtcontactPerson.Text;
             item.Email = txtEmail.Text;

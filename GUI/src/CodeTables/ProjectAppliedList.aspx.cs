@@ -155,7 +155,8 @@ namespace GUI.CodeTables
 
 
             projectApplied.Code = txtCode.Text;
-            projectApplied.Name = txtName.Text;
+            if (projectApplied.Id == 0 || language == Utilities.Config.ConfigurationReader.Get("DefaultCulture"))
+                projectApplied.Name = txtName.Text;
             projectApplied.Address = txtAddress.Text;
             projectApplied.ContactPersonName = txtcontactPerson.Text;
             projectApplied.Email = txtEmail.Text;

@@ -119,7 +119,8 @@ namespace GUI.CodeTables
             }
 
             objProjectApplied.Code = txtCode.Text;
-            objProjectApplied.Name = txtName.Text;
+            if (objProjectApplied.Id == 0 || language == Utilities.Config.ConfigurationReader.Get("DefaultCulture"))
+                objProjectApplied.Name = txtName.Text;
             objProjectApplied.Address = txtAddress.Text;
             objProjectApplied.ContactPersonName = txtcontactPerson.Text;
             objProjectApplied.Email = txtEmail.Text;

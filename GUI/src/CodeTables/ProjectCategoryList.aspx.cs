@@ -109,7 +109,8 @@ namespace GUI.CodeTables
 
 
             projectCategory.Code = txtCode.Text;
-            projectCategory.Name = txtName.Text;
+            if (projectCategory.Id == 0 || language == Utilities.Config.ConfigurationReader.Get("DefaultCulture"))
+                projectCategory.Name = txtName.Text;
             using (var scope = new TransactionScope())
             {
                 try

@@ -106,7 +106,8 @@ namespace GUI.CodeTables
 
 
             inAccordanceWith.Code = txtCode.Text;
-            inAccordanceWith.Name = txtName.Text;
+            if (inAccordanceWith.Id == 0 || language == Utilities.Config.ConfigurationReader.Get("DefaultCulture"))
+                inAccordanceWith.Name = txtName.Text;
             using (var scope = new TransactionScope())
             {
                 try

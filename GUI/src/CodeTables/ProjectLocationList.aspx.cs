@@ -92,7 +92,8 @@ namespace GUI.CodeTables
 
 
 			projectLocation.Code = txtCode.Text;
-			projectLocation.Name = txtName.Text;
+			if (projectLocation.Id == 0 || language == Utilities.Config.ConfigurationReader.Get("DefaultCulture"))
+				projectLocation.Name = txtName.Text;
 
 			using (var transaction = new TransactionScope())
 			{

@@ -98,7 +98,8 @@ namespace GUI.CodeTables
             }
 
             objProjectLocation.Code = txtCode.Text;
-            objProjectLocation.Name = txtName.Text;
+            if (objProjectLocation.Id == 0 || language == Utilities.Config.ConfigurationReader.Get("DefaultCulture"))
+                objProjectLocation.Name = txtName.Text;
 
             using (var scope = new TransactionScope())
             {

@@ -94,7 +94,8 @@ namespace GUI.CodeTables
             }
 
             model.Code = txtCode.Text;
-            model.Name = txtName.Text;
+            if (model.Id == 0 || language == Utilities.Config.ConfigurationReader.Get("DefaultCulture"))
+                model.Name = txtName.Text;
 
             using (var scope = new TransactionScope())
             {

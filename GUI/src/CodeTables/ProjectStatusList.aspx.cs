@@ -88,7 +88,8 @@ namespace GUI.CodeTables
                 language = ddlLanguage.SelectedValue;
 
             status.Code = txtCode.Text;
-            status.Name = txtName.Text;
+            if (status.Id == 0 || language == Utilities.Config.ConfigurationReader.Get("DefaultCulture"))
+                status.Name = txtName.Text;
 
             using (TransactionScope scope = new TransactionScope())
             {

@@ -101,7 +101,8 @@ namespace GUI.CodeTables
 
 
             currentUser.Code = txtCode.Text;
-            currentUser.Name = txtName.Text;
+            if (currentUser.Id == 0 || lang == Utilities.Config.ConfigurationReader.Get("DefaultCulture"))
+                currentUser.Name = txtName.Text;
 
 
             using (TransactionScope t = new TransactionScope())

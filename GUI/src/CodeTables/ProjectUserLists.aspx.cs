@@ -103,7 +103,8 @@ namespace GUI.CodeTables
 				language = langBox.SelectedValue;
 
 			projectUser.Code = txtCode.Text;
-			projectUser.Name = txtName.Text;
+			if (projectUser.Id == 0 || language == Utilities.Config.ConfigurationReader.Get("DefaultCulture"))
+				projectUser.Name = txtName.Text;
 
 			using (var transaction = new TransactionScope())
 			{

@@ -52,7 +52,7 @@ namespace GUI.CodeTables
                     if (ResourceType != null)
                     {
                         this.txtCode.Text = ResourceType.Code;
-                        // The edit box shows NameLocalized, while saving writes Name.
+                        // The edit box shows NameLocalized; saving writes Name only for a new row or in the default culture.
                         this.txtName.Text = ResourceType.NameLocalized;
                         this.txtId.Text = ResourceType.Id.ToString();
                         this.txtCode.Focus();
@@ -97,7 +97,8 @@ namespace GUI.CodeTables
             }
 
             resourceType.Code = this.txtCode.Text;
-            resourceType.Name = this.txtName.Text;
+            if (resourceType.Id == 0 || language == Utilities.Config.ConfigurationReader.Get("DefaultCulture"))
+                resourceType.Name = this.txtName.Text;
 
             // The parent save and the translated-row saves commit together or not at all.
             using (TransactionScope scope = new TransactionScope())

@@ -179,7 +179,7 @@ namespace GUI.Pages
                 grdList.DataSource = list1;
         }
 
-		[WebMethod]
+		[WebMethod(EnableSession = true)]
 		public static AjaxInfo ReorderActivities(string activityId, string orderNumber)
 		{
 			AjaxInfo returner = new AjaxInfo();
@@ -195,6 +195,8 @@ namespace GUI.Pages
 
 			//Set to a variable
 			var activity = repo.GetById(id.Value);
+			if (activity != null && !SessionUserHasPermission(activity.ProjectId, PermissionConstants.ActivityEdit))
+				return new AjaxInfo() { Passed = false, Message = "Not Saved" };
 
 			if (activity != null)
 			{

@@ -395,7 +395,7 @@ namespace GUI.Pages
                 userName.Text = activityUpdateRow.User != null ? activityUpdateRow.User.Name : "Nepoznato";
                 dateCreated.Text = activityUpdateRow.DateCreated.ToShortDateString() + " " + activityUpdateRow.DateCreated.ToShortTimeString();
 
-                update.Text = System.Web.HttpUtility.HtmlDecode(activityUpdateRow.ActivityUpdate1);
+                update.Text = new Ganss.Xss.HtmlSanitizer().Sanitize(activityUpdateRow.ActivityUpdate1);
                 //Pass update id as attribute of the delete anchor
                 lnkDelete.Attributes.Add("updateId", activityUpdateRow.Id.ToString());
                 updateFiles.Text = sb.ToString();
@@ -412,7 +412,7 @@ namespace GUI.Pages
 
         #region WebMethods
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static AjaxInfo DeleteUpdate(string updateId)
         {
             AjaxInfo ret = new AjaxInfo();
@@ -424,6 +424,9 @@ namespace GUI.Pages
             try
             {
                 GenericRepository<ActivityUpdate> repo = new GenericRepository<ActivityUpdate>((User)null);
+                ActivityUpdate update = repo.GetById(id.Value);
+                if (update == null || !IsSessionUserAuthor(update.CreatedBy))
+                    return new AjaxInfo() { Passed = false, Message = "Not Saved" };
                 repo.Delete(id.Value);
                 ret.Passed = true;
                 ret.Message = "Saved";

@@ -109,7 +109,7 @@ namespace GUI.Pages
                                 Url = URL.GetVirtualPathFull() + "/Pages/Project.aspx?aid=" + this._activity.Id + "&pId=" + this._activity.ProjectId,
                                 Type = 1,
                                 Title = this.currentProject.Name,
-                                Body = this.LoggedUser.Name + " " + ProjectManagementUI.Activity_RemovedYouFromActivity + ": <b>" + this.currentProject.Name + "</b>",
+                                Body = HttpUtility.HtmlEncode(this.LoggedUser.Name) + " " + ProjectManagementUI.Activity_RemovedYouFromActivity + ": <b>" + HttpUtility.HtmlEncode(this.currentProject.Name) + "</b>",
                                 MessagePriority = 2
                             };
                             var text = message.Body;

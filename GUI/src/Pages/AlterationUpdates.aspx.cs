@@ -352,7 +352,7 @@ namespace GUI.Pages
                 }
                 ltrUser.Text = item.User != null ? item.User.Name : "Nepoznato";
                 ltrDate.Text = item.DateCreated.ToShortDateString() + " " + item.DateCreated.ToShortTimeString();
-                ltrUpdate.Text = HttpUtility.HtmlDecode(item.AlternationUpdate1);
+                ltrUpdate.Text = new Ganss.Xss.HtmlSanitizer().Sanitize(item.AlternationUpdate1);
                 lnkDelete.Attributes.Add("updateId", item.Id.ToString());
                 ltrDocuments.Text = sb.ToString();
 
@@ -375,7 +375,7 @@ namespace GUI.Pages
         /// <returns>
         /// The <see cref="AjaxInfo"/>.
         /// </returns>
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static AjaxInfo DeleteUpdate(string updateId)
         {
             AjaxInfo jax = new AjaxInfo();
@@ -389,6 +389,11 @@ namespace GUI.Pages
                     Passed = false,
                     Message = "Jedinstveni identifikator nije prosledjen."
                 };
+            }
+            AlternationUpdate update = new GenericRepository<AlternationUpdate>().GetById(id.Value);
+            if (update == null || !IsSessionUserAuthor(update.CreatedBy))
+            {
+                return new AjaxInfo() { Passed = false, Message = "Not Saved" };
             }
             try
             {

@@ -58,8 +58,7 @@ namespace GUI.Pages
             {
                 // Refresh Combos
                 RefreshCombos();
-                // An Id of 0 or less sends the user back to the project page. The redirect passes
-                // false, so the rest of Page_Load still runs after it.
+                // An Id of 0 or less sends the user back to the project page and ends Page_Load.
                 if (sessionProject.Id > 0)
                 {
                     currentProject = new ProjectRepository().GetById(sessionProject.Id);
@@ -77,6 +76,7 @@ namespace GUI.Pages
                     currentProject = null;
                     Response.Redirect("/Pages/Project.aspx", false);
                     Context.ApplicationInstance.CompleteRequest();
+                    return;
                 }
             }
             hdnProjectId.Value = currentProject.Id.ToString();
@@ -173,11 +173,11 @@ namespace GUI.Pages
             // survive postbacks.
             if (NewTimeUse)
             {
-                message.Body = LoggedUser.Name + " " + ProjectManagementUI.TimeUse_Aded + " " + currentProject.Name + "</b>";
+                message.Body = System.Web.HttpUtility.HtmlEncode(LoggedUser.Name) + " " + ProjectManagementUI.TimeUse_Aded + " " + System.Web.HttpUtility.HtmlEncode(currentProject.Name) + "</b>";
             }
             else
             {
-                message.Body = LoggedUser.Name + " " + ProjectManagementUI.TimeUse_Updated + " " + currentProject.Name + "</b>";
+                message.Body = System.Web.HttpUtility.HtmlEncode(LoggedUser.Name) + " " + ProjectManagementUI.TimeUse_Updated + " " + System.Web.HttpUtility.HtmlEncode(currentProject.Name) + "</b>";
             }
             
             // The Message must be saved first so that message.Id exists for each MessageUser row.

@@ -314,7 +314,8 @@
                     list.innerHTML = '';
                     JSON.parse(info.Message).actComments.forEach(function (n) {
                         var item = document.createElement('li');
-                        item.innerHTML = n.userNameCreated + ' ' + n.DateCreated + ': ' + n.ActivityUpdate + ' ';
+                        item.textContent = n.userNameCreated + ' ' + n.DateCreated + ': ';
+                        item.insertAdjacentHTML('beforeend', n.ActivityUpdate + ' ');
                         var remove = document.createElement('a');
                         remove.href = '#';
                         remove.textContent = 'Delete';

@@ -1381,7 +1381,7 @@ namespace GUI.Pages
                     #region updatu
                     DataRow dr = oTable.NewRow();
                     dr["Id"] = upd.Id;
-                    dr["ActivityUpdate"] = HttpUtility.HtmlDecode(upd.ActivityUpdate1);
+                    dr["ActivityUpdate"] = new Ganss.Xss.HtmlSanitizer().Sanitize(upd.ActivityUpdate1);
                     dr["ActivityId"] = upd.ActivityId;
                     dr["DateCreated"] = upd.DateCreated;
                     dr["CreatedBy"] = upd.CreatedBy;
@@ -3539,7 +3539,7 @@ namespace GUI.Pages
         /// </summary>
         /// <param name="taskId">ID of the activity in int type</param>
         /// <returns></returns>
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static GUI.Helpers.AjaxData DeleteActivities(int taskId)
         {
             GUI.Helpers.AjaxData info = new GUI.Helpers.AjaxData();
@@ -3551,6 +3551,8 @@ namespace GUI.Pages
 
             // import activity entity 
             Activity process = _repo.GetById(taskId);
+            if (process == null || !SessionUserHasPermission(process.ProjectId, PermissionConstants.ActivityDelete))
+                return info;
             
             // Import child activities
             List<Activity> child = _repo.GetChildActivities(process.Id);
@@ -3808,7 +3810,7 @@ namespace GUI.Pages
             return info;
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static GUI.Helpers.AjaxData DeleteLink(int linkId)
         {
             GUI.Helpers.AjaxData info = new GUI.Helpers.AjaxData();
@@ -3817,7 +3819,7 @@ namespace GUI.Pages
 
             ActivityPreprocess preprocess = _repo.GetPreprocessById(linkId);
 
-            if (preprocess != null)
+            if (preprocess != null && SessionUserHasPermission(_repo.GetById(preprocess.ActivityId).ProjectId, PermissionConstants.ActivityEdit))
             {
                 _repo.DeactivatePreprocesss(linkId);
                 info.Passed = true;
@@ -3868,7 +3870,7 @@ namespace GUI.Pages
                 mess.Type = (int)MessageTypes.Normal;
                 mess.Title = projectNew.Name;
 
-                mess.Body = actingUser.Name + " " + ProjectManagementUI.Activity_RemovedYouFromActivity + ": <b>" + projectNew.Name + "</b>";
+                mess.Body = HttpUtility.HtmlEncode(actingUser.Name) + " " + ProjectManagementUI.Activity_RemovedYouFromActivity + ": <b>" + HttpUtility.HtmlEncode(projectNew.Name) + "</b>";
 
                 mess.MessagePriority = (int)MessagePriority.Normal;
 
@@ -4507,7 +4509,7 @@ namespace GUI.Pages
         /// </summary>
         /// <param name="parametar"></param>
         /// <returns></returns>
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static GUI.Helpers.AjaxInfo ReorderActivities(string parametar)
         {
 
@@ -4520,6 +4522,9 @@ namespace GUI.Pages
             string[] linije = parametar.Split(';');
             long? id = GuiHelpers.ParseToLong(linije[0]);
             long activityId = Convert.ToInt64(linije[0]);
+            EntityDataModel.Activity moved = _repo.GetById(activityId);
+            if (moved == null || !SessionUserHasPermission(moved.ProjectId, PermissionConstants.ActivityEdit))
+                return new GUI.Helpers.AjaxInfo { Passed = false, Message = "Not Saved" };
             long lastIndex;
             string ordinalNumberBefore;
             EntityDataModel.Activity activ = new EntityDataModel.Activity();

@@ -112,7 +112,7 @@ namespace GUI.Pages
                                 newMessage.Type = (int)Enums.MessageType.Reminder;
                                 newMessage.Title = currentProject.Name;
                                 newMessage.MessagePriority = (int)Enums.MessagePriority.High;
-                                newMessage.Body = LoggedUser.Name + " " + ProjectManagementUI.Activity_RemovedYouFromActivity + ": <b>" + currentProject.Name + "</b>";
+                                newMessage.Body = System.Web.HttpUtility.HtmlEncode(LoggedUser.Name) + " " + ProjectManagementUI.Activity_RemovedYouFromActivity + ": <b>" + System.Web.HttpUtility.HtmlEncode(currentProject.Name) + "</b>";
 
                                 var messageBody = newMessage.Body;
                                 var messageTitle = newMessage.Title;

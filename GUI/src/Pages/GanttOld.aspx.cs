@@ -152,17 +152,6 @@ namespace GUI.Pages
             return Resources.ProjectManagementUI.ResourceManager.GetString(name, culture);
         }
 
-        private static bool CanAccessProject(long projectId)
-        {
-            return BusinessLogicHelper.CanSeeProject(new ProjectRepository().GetById(projectId), GetSessionUser());
-        }
-
-        private static bool CanAccessActivity(long activityId)
-        {
-            Activity activity = new ActivityRepository().GetById(activityId);
-            return activity != null && CanAccessProject(activity.ProjectId);
-        }
-
 
         void LoadUserFilterCombo(Int64 prId)
         {
@@ -213,7 +202,7 @@ namespace GUI.Pages
                 rcbUserFilter.FindItemByText("All").Checked = true;
         }
 
-        [System.Web.Services.WebMethod]
+        [System.Web.Services.WebMethod(EnableSession = true)]
         public static AjaxData GetActivities(string project)
         {
             AjaxData result = new AjaxData();
@@ -436,7 +425,7 @@ namespace GUI.Pages
             return result;
         }
 
-        [System.Web.Services.WebMethod]
+        [System.Web.Services.WebMethod(EnableSession = true)]
         public static AjaxData UpdateActivities(string task)
         {
             AjaxData result = new AjaxData();
@@ -533,7 +522,7 @@ namespace GUI.Pages
             return result;
         }
 
-        [System.Web.Services.WebMethod]
+        [System.Web.Services.WebMethod(EnableSession = true)]
         public static AjaxData DeleteActivities(int taskId)
         {
             AjaxData result = new AjaxData();
@@ -570,7 +559,7 @@ namespace GUI.Pages
             return result;
         }
 
-        [System.Web.Services.WebMethod]
+        [System.Web.Services.WebMethod(EnableSession = true)]
         public static AjaxData InsertActivities(string task)
         {
             AjaxData result = new AjaxData();
@@ -710,7 +699,7 @@ namespace GUI.Pages
             return result;
         }
 
-        [System.Web.Services.WebMethod]
+        [System.Web.Services.WebMethod(EnableSession = true)]
         public static AjaxData InsertLink(string link)
         {
             AjaxData result = new AjaxData();
@@ -764,7 +753,7 @@ namespace GUI.Pages
             return result;
         }
 
-        [System.Web.Services.WebMethod]
+        [System.Web.Services.WebMethod(EnableSession = true)]
         public static AjaxData UpdateLink(string link)
         {
             AjaxData result = new AjaxData();
@@ -817,7 +806,7 @@ namespace GUI.Pages
             return result;
         }
 
-        [System.Web.Services.WebMethod]
+        [System.Web.Services.WebMethod(EnableSession = true)]
         public static AjaxData DeleteLink(int linkId)
         {
             AjaxData result = new AjaxData();

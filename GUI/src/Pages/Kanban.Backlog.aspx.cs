@@ -354,6 +354,7 @@ namespace GUI.Pages
                     // text.
                     taskFilesIcon.InnerHtml = numberOfDocuments.ToString();
                     taskFilesSpan.Controls.Add(taskFilesIcon);
+                    backlogcolumn.Controls.Add(activityDiv);
                 }
             }
 
@@ -368,6 +369,7 @@ namespace GUI.Pages
             backlog_empty.Attributes.Add("columnid", "0");
             backlog_empty.Attributes.Add("style", "display:block");
             backlog_empty.Attributes.Add("ondragover", "handleDragOver(event,'Backlog_empty')");
+            backlogcolumn.Controls.Add(backlog_empty);
         }
 
     }

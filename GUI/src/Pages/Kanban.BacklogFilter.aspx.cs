@@ -352,6 +352,7 @@ namespace GUI.Pages
                     RowDiv3SpanImg.Attributes.Add("style", "cursor: pointer;");
                     RowDiv3SpanImg.InnerHtml = Documentscnt.ToString();
                     RowDiv3Span.Controls.Add(RowDiv3SpanImg);
+                    backlogcolumn.Controls.Add(divTaskWrapper);
                 }
             }
 
@@ -366,6 +367,7 @@ namespace GUI.Pages
             EmptyDiv.Attributes.Add("columnid", "0");
             EmptyDiv.Attributes.Add("style", "display:block");
             EmptyDiv.Attributes.Add("ondragover", "handleDragOver(event,'Backlog_empty')");
+            backlogcolumn.Controls.Add(EmptyDiv);
         }
     }
 }

@@ -16,10 +16,13 @@ namespace GUI.Pages
     public partial class Kanban : BasePage
     {
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static AjaxData GetDataForKanban(long prid, long usid, string language)
         {
             AjaxData ajaxData = new AjaxData();
+            if (!CanAccessProject(prid))
+                return ajaxData;
+            usid = GetSessionUser().Id;
             ActivityRepository activityReposity = new ActivityRepository();
             KanbanRepository kanbanRepository = new KanbanRepository();
             ProjectRepository projectRepository = new ProjectRepository();

@@ -827,7 +827,7 @@ namespace GUI.Pages
             return ajaxData;
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static AjaxData SaveReorderingModal(string parametar, string user)
         {
 
@@ -837,7 +837,7 @@ namespace GUI.Pages
 
             bool saveSuccess = true;
 
-            User loggedUser = (User)userRepo.GetById(long.Parse(user));
+            User loggedUser = (User)userRepo.GetById(GetSessionUser().Id);
 
             string[] ordinal = parametar.Split(';');
 

@@ -656,7 +656,7 @@ namespace GUI.Pages
 
 			return toReturn;
 		}
-		[WebMethod]
+		[WebMethod(EnableSession = true)]
 		public static AjaxData DeleteAktivityModal(string data)
 		{
 			AjaxData toReturn = new AjaxData();
@@ -709,9 +709,12 @@ namespace GUI.Pages
 					usId = 0;
 				}
 			}
+			usId = GetSessionUser().Id;
 			User currentUser = _userRepository.GetById(usId);
 			activityFind = _activityRepository.GetById(activityId);
 			#endregion
+			if (activityFind == null || !SessionUserHasPermission(activityFind.ProjectId, PermissionConstants.ActivityDelete))
+				return toReturn;
 
 			var childActivities = _activityRepository.GetChildActivities(activityId);
 

@@ -83,13 +83,13 @@ namespace GUI.Pages
         }
 
         //Hide View
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static AjaxData HideColumns(string value)
         {
             AjaxData response = new AjaxData();
             string[] parts = value.Split(new char[] { '#' });
             string projectId = parts[0];
-            string user = parts[1];
+            string user = GetSessionUser().Id.ToString();
             string columnId = parts[2];
             string HideorShow = parts[3];
 

@@ -723,7 +723,7 @@ namespace GUI.Pages
             return aj;
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static AjaxData DeleteActivities(int taskId)
         {
             AjaxData aj = new AjaxData();
@@ -731,6 +731,8 @@ namespace GUI.Pages
             ProjectRepository projectRepo = new ProjectRepository();
 
             var act = actRepo.GetById((long)taskId);
+            if (act == null || !SessionUserHasPermission(act.ProjectId, PermissionConstants.ActivityDelete))
+                return aj;
 
             List<Activity> activityList = new List<Activity>();
 

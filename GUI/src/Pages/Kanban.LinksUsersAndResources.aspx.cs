@@ -59,7 +59,7 @@ namespace GUI.Pages
             }
             return ajaxData;
         }
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static AjaxData DeleteLink(int linkId)
         {
             AjaxData ajaxData = new AjaxData();
@@ -67,7 +67,7 @@ namespace GUI.Pages
             ProjectRepository repoProj = new ProjectRepository();
             ActivityPreprocess preprocess = new ActivityPreprocess();
             preprocess = repoAct.GetPreprocessById(linkId);
-            if (preprocess != null)
+            if (preprocess != null && SessionUserHasPermission(repoAct.GetById(preprocess.ActivityId).ProjectId, PermissionConstants.ActivityEdit))
             {
                 repoAct.DeactivatePreprocesss(linkId);
                 ajaxData.Passed = true;
@@ -106,7 +106,7 @@ namespace GUI.Pages
                 message.Url = URL.GetVirtualPathFull() + "/Pages/Project.aspx?aid=" + a.Id.ToString() + "&pId=" + a.ProjectId.ToString();
                 message.Type = (int)MessageHelper.NotificationType.Project;
                 message.Title = p.Name;
-                message.Body = user.Name + " " + Resources.ProjectManagementUI.Activity_RemovedYouFromActivity + ": <b>" + p.Name + "</b>";
+                message.Body = HttpUtility.HtmlEncode(user.Name) + " " + Resources.ProjectManagementUI.Activity_RemovedYouFromActivity + ": <b>" + HttpUtility.HtmlEncode(p.Name) + "</b>";
                 message.MessagePriority = (int)MessageHelper.NotificationPriority.Normal;
                 string tekst = message.Body;
                 string naslov = message.Title;

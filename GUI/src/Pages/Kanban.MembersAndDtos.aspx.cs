@@ -71,7 +71,7 @@ namespace GUI.Pages
         }
         #endregion
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static AjaxInfo ReorderActivities(string parametar)
         {
             AjaxInfo ajax = new AjaxInfo();
@@ -80,6 +80,9 @@ namespace GUI.Pages
             string[] param = parametar.Split(new char[] { ';' });
             long? activityId = GuiHelpers.ParseToLong(param[0]);
             long myvarActivityId = Convert.ToInt64(param[0]);
+            Activity moved = repo.GetById(myvarActivityId);
+            if (moved == null || !SessionUserHasPermission(moved.ProjectId, PermissionConstants.ActivityEdit))
+                return new AjaxInfo { Passed = false, Message = "Not Saved" };
             long activityParentId;
             String newOrdinalNumber;
             Activity activity = new Activity();

@@ -376,13 +376,13 @@ namespace GUI.Pages
             return rezultat;
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static AjaxData DeleteColumn(KanbanDeleteColumnDto value, List<KanbanReorderColumnDto> columnIndexList)
         {
             var result = new AjaxData();
             KanbanRepository repo = new KanbanRepository();
 
-            if (value.projekatId.ToString() != string.Empty && value.columnIndex != string.Empty)
+            if (value.projekatId.ToString() != string.Empty && value.columnIndex != string.Empty && SessionUserHasPermission(Convert.ToInt64(value.projekatId), PermissionConstants.KanbanColumnDelete))
             {
                 if (repo.GetActivitiesinColumn(Convert.ToInt64(value.projekatId), Convert.ToInt64(value.columnIndex)) == 0)
                 {

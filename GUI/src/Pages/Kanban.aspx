@@ -21,6 +21,7 @@
     </div>
     <div id="kanbanMessage" class="message"></div>
     <div id="kanbanBoard"></div>
+    <div id="backlogcolumn" runat="server"></div>
 
     <%-- the card dialog: details, users, resources, comments, documents --%>
     <div id="cardDialog" style="display:none; border:1px solid #888; padding:8px; margin-top:8px">

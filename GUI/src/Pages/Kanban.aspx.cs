@@ -38,6 +38,7 @@ namespace GUI.Pages
         protected HiddenField hdnDefaultCurr;
         protected HiddenField hdnselectedAct;
         protected HiddenField hdnView;
+        protected HtmlGenericControl backlogcolumn;
         protected HiddenField hdnAddCardColumn;
         protected HiddenField hdnAddCardRow;
         protected System.Web.UI.WebControls.Button btnKanban;
@@ -358,10 +359,13 @@ namespace GUI.Pages
 
 
         }
-        [System.Web.Services.WebMethod] 
+        [System.Web.Services.WebMethod(EnableSession = true)] 
         public static List<KanbanColumns> GetColumns(string language,long prid,long usid)
         {
             var col = new List<KanbanColumns>();
+            if (!CanAccessProject(prid))
+                return col;
+            usid = GetSessionUser().Id;
             ActivityRepository activityRepo = new ActivityRepository();
             KanbanRepository kanrepo = new KanbanRepository();
             ProjectRepository prepo = new ProjectRepository();

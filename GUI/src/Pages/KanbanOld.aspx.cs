@@ -369,7 +369,7 @@ namespace GUI.Pages
                     HtmlGenericControl spanCaption = new HtmlGenericControl("SPAN");
                     spanCaption.ID = item.Id.ToString() + "_caption_span";
                     spanCaption.Attributes.Add("class", "caption-subject font-dark bold uppercase");
-                    spanCaption.InnerHtml = item.Name;
+                    spanCaption.InnerText = item.Name;
                     divCaption.Controls.Add(spanCaption);
 
                     HtmlGenericControl divTaskAbout = new HtmlGenericControl("DIV");
@@ -378,11 +378,11 @@ namespace GUI.Pages
 
                     if ((item.Description ?? "").Length <= 50)
                     {
-                        divTaskAbout.InnerHtml = item.Description;
+                        divTaskAbout.InnerText = item.Description;
                     }
                     else
                     {
-                        divTaskAbout.InnerHtml = item.Description.Substring(0, 50);
+                        divTaskAbout.InnerText = item.Description.Substring(0, 50);
                     }
 
                     divContentWraper.Controls.Add(divTaskAbout);
@@ -446,7 +446,7 @@ namespace GUI.Pages
 
                         divAssignedUsersAvatar.Attributes.Add("height", "42");
                         divAssignedUsersAvatar.Attributes.Add("width", "42");
-                        divAssignedUsersAvatar.InnerHtml = au.User.Name;
+                        divAssignedUsersAvatar.InnerText = au.User.Name;
                         divAssignedUsers.Controls.Add(divAssignedUsersAvatar);
                     }
 
@@ -676,7 +676,7 @@ namespace GUI.Pages
                     HtmlGenericControl spanCaption = new HtmlGenericControl("SPAN");
                     spanCaption.ID = item.Id.ToString() + "_caption_span";
                     spanCaption.Attributes.Add("class", "caption-subject font-dark bold uppercase");
-                    spanCaption.InnerHtml = item.Name;
+                    spanCaption.InnerText = item.Name;
                     divCaption.Controls.Add(spanCaption);
 
                     HtmlGenericControl divTaskAbout = new HtmlGenericControl("DIV");
@@ -684,11 +684,11 @@ namespace GUI.Pages
                     divTaskAbout.Attributes.Add("class", "task-about");
                     if ((item.Description ?? "").Length <= 50)
                     {
-                        divTaskAbout.InnerHtml = item.Description;
+                        divTaskAbout.InnerText = item.Description;
                     }
                     else
                     {
-                        divTaskAbout.InnerHtml = item.Description.Substring(0, 50);
+                        divTaskAbout.InnerText = item.Description.Substring(0, 50);
                     }
                     divContentWraper.Controls.Add(divTaskAbout);
 
@@ -751,7 +751,7 @@ namespace GUI.Pages
 
                         divAssignedUsersAvatar.Attributes.Add("height", "42px");
                         divAssignedUsersAvatar.Attributes.Add("width", "42px");
-                        divAssignedUsersAvatar.InnerHtml = au.User.Name;
+                        divAssignedUsersAvatar.InnerText = au.User.Name;
                         divAssignedUsers.Controls.Add(divAssignedUsersAvatar);
                     }
 
@@ -919,7 +919,7 @@ namespace GUI.Pages
                     HtmlGenericControl divCaptionSpan = new HtmlGenericControl("SPAN");
                     divCaptionSpan.ID = s.columnname + "_captionspan";
                     divCaptionSpan.Attributes.Add("class", "caption-subject font-dark bold uppercase");
-                    divCaptionSpan.InnerHtml = s.columndescriptionlocalized;
+                    divCaptionSpan.InnerText = s.columndescriptionlocalized;
                     divCaption.Controls.Add(divCaptionSpan);
 
                     HtmlGenericControl divCaptionSpanBadge = new HtmlGenericControl("SPAN");
@@ -1086,7 +1086,7 @@ namespace GUI.Pages
                             HtmlGenericControl spanCaptionTask = new HtmlGenericControl("SPAN");
                             spanCaptionTask.ID = item.Id.ToString() + "_caption_span_" + s.columnname;
                             spanCaptionTask.Attributes.Add("class", "caption-subject font-dark bold uppercase");
-                            spanCaptionTask.InnerHtml = item.Name;
+                            spanCaptionTask.InnerText = item.Name;
                             divCaptionTask.Controls.Add(spanCaptionTask);
 
                             HtmlGenericControl divTaskAbout = new HtmlGenericControl("DIV");
@@ -1095,11 +1095,11 @@ namespace GUI.Pages
 
                             if ((item.Description ?? "").Length <= 50)
                             {
-                                divTaskAbout.InnerHtml = item.Description;
+                                divTaskAbout.InnerText = item.Description;
                             }
                             else
                             {
-                                divTaskAbout.InnerHtml = item.Description.Substring(0, 50);
+                                divTaskAbout.InnerText = item.Description.Substring(0, 50);
                             }
 
                             divContentWraper.Controls.Add(divTaskAbout);
@@ -1163,7 +1163,7 @@ namespace GUI.Pages
 
                                 divAssignedUsersAvatar.Attributes.Add("height", "42");
                                 divAssignedUsersAvatar.Attributes.Add("width", "42");
-                                divAssignedUsersAvatar.InnerHtml = au.User.Name;
+                                divAssignedUsersAvatar.InnerText = au.User.Name;
                                 divAssignedUsers.Controls.Add(divAssignedUsersAvatar);
                             }
 
@@ -1348,7 +1348,7 @@ namespace GUI.Pages
                     HtmlGenericControl divCaptionSpan = new HtmlGenericControl("SPAN");
                     divCaptionSpan.ID = s.columnname + "_captionspan";
                     divCaptionSpan.Attributes.Add("class", "caption-subject font-dark bold uppercase");
-                    divCaptionSpan.InnerHtml = s.columndescriptionlocalized;
+                    divCaptionSpan.InnerText = s.columndescriptionlocalized;
                     divCaption.Controls.Add(divCaptionSpan);
 
                     HtmlGenericControl divCaptionSpanBadge = new HtmlGenericControl("SPAN");
@@ -1528,7 +1528,7 @@ namespace GUI.Pages
                             HtmlGenericControl spanCaptionTask = new HtmlGenericControl("SPAN");
                             spanCaptionTask.ID = item.Id.ToString() + "_caption_span_" + s.columnname;
                             spanCaptionTask.Attributes.Add("class", "caption-subject font-dark bold uppercase");
-                            spanCaptionTask.InnerHtml = item.Name;
+                            spanCaptionTask.InnerText = item.Name;
                             divCaptionTask.Controls.Add(spanCaptionTask);
 
                             HtmlGenericControl divTaskAbout = new HtmlGenericControl("DIV");
@@ -1537,11 +1537,11 @@ namespace GUI.Pages
 
                             if ((item.Description ?? "").Length <= 50)
                             {
-                                divTaskAbout.InnerHtml = item.Description;
+                                divTaskAbout.InnerText = item.Description;
                             }
                             else
                             {
-                                divTaskAbout.InnerHtml = item.Description.Substring(0, 50);
+                                divTaskAbout.InnerText = item.Description.Substring(0, 50);
                             }
 
                             divContentWraper.Controls.Add(divTaskAbout);
@@ -1606,7 +1606,7 @@ namespace GUI.Pages
 
                                 divAssignedUsersAvatar.Attributes.Add("height", "42");
                                 divAssignedUsersAvatar.Attributes.Add("width", "42");
-                                divAssignedUsersAvatar.InnerHtml = au.User.Name;
+                                divAssignedUsersAvatar.InnerText = au.User.Name;
                                 divAssignedUsers.Controls.Add(divAssignedUsersAvatar);
                             }
 
@@ -1773,7 +1773,7 @@ namespace GUI.Pages
                 myDiv.Controls.Add(myCheckBox);
 
                 HtmlGenericControl myLabel = new HtmlGenericControl("LABEL");
-                myLabel.InnerHtml = s.columndescriptionlocalized;
+                myLabel.InnerText = s.columndescriptionlocalized;
                 myLabel.Attributes.Add("for", s.columnname + "_input");
                 myDiv.Controls.Add(myLabel);
             }
@@ -1889,14 +1889,14 @@ namespace GUI.Pages
             this.Context.ApplicationInstance.CompleteRequest();
         }
         #region WebMethods
-        [System.Web.Services.WebMethod]
+        [System.Web.Services.WebMethod(EnableSession = true)]
         public static AjaxData HideColumns(string value)
         {
             AjaxData data = new AjaxData();
 
             string[] result = value.Split('#');
             string kanbanSettingId = result[0];
-            string userId = result[1];
+            string userId = GetSessionUser().Id.ToString();
             string columnId = result[2];
             string hide = result[3];
 
@@ -2776,7 +2776,7 @@ namespace GUI.Pages
             return data;
         }
 
-        [System.Web.Services.WebMethod]
+        [System.Web.Services.WebMethod(EnableSession = true)]
         public static AjaxData DeleteColumn(string value)
         {
             AjaxData data = new AjaxData();
@@ -2784,7 +2784,7 @@ namespace GUI.Pages
             string[] param = value.Split(';');
             KanbanRepository repoKanban = new KanbanRepository();
 
-            if (param[0] != string.Empty && param[3] != string.Empty)
+            if (param[0] != string.Empty && param[3] != string.Empty && SessionUserHasPermission(Convert.ToInt64(param[0]), PermissionConstants.KanbanColumnDelete))
             {
                 if (repoKanban.GetActivitiesinColumn(Convert.ToInt64(param[0]), Convert.ToInt64(param[3])) == 0)
                 {

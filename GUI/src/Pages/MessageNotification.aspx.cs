@@ -18,7 +18,7 @@ namespace GUI.Pages
             {
                 MessageRepository mRepo = new MessageRepository();
                 message = mRepo.GetMessageUserByMessageUserId(long.Parse(Request["MessageUserId"]));
-                if (message != null && message.Message != null)
+                if (message != null && message.Message != null && message.UserId == LoggedUser.Id)
                 {
                     if (message.Message.Type != null && message.Message.Type.Value == 1)
                     {

@@ -102,7 +102,7 @@ namespace GUI.Pages
 						message.Type = (int)EnumMessageTypes.Activity;
 						message.Title = currentProject.Name + " - " + milestones.Name;
 						message.MessagePriority = (int)Enums.MessagePriority.Medium;
-						message.Body = LoggedUser.Name + " " + Resources.ProjectManagementUI.Milestone_RemovedYouFromActivity + milestones.Name + "</b>";
+						message.Body = HttpUtility.HtmlEncode(LoggedUser.Name) + " " + Resources.ProjectManagementUI.Milestone_RemovedYouFromActivity + HttpUtility.HtmlEncode(milestones.Name) + "</b>";
 						string svak_posalji_na = message.Body;
 						string svak_posalji_na1 = message.Title;
 						List<string> sviMailovi = new List<string>();
@@ -224,7 +224,7 @@ namespace GUI.Pages
 						message.Url = getVirtualPath() + "/Pages/Milestone.aspx?mid=" + milestone.Id.ToString();
 						message.Type = (int)EnumMessageTypes.Activity;
 						message.Title = milestone.Name;
-						message.Body = LoggedUser.Name + " " + Resources.ProjectManagementUI.Milestone_AddYouOnActivity + milestone.Name + "</b>";
+						message.Body = HttpUtility.HtmlEncode(LoggedUser.Name) + " " + Resources.ProjectManagementUI.Milestone_AddYouOnActivity + HttpUtility.HtmlEncode(milestone.Name) + "</b>";
 						message.MessagePriority = (int)Enums.MessagePriority.Medium;
 						string svak_posalji_na = message.Body;
 						string svak_posalji_na1 = message.Title;

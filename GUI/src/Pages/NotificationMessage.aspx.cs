@@ -16,7 +16,7 @@ namespace GUI.Pages
                 MessageRepository repoMessage = new MessageRepository();
                 notificationMessage = repoMessage.GetNotificationUserByMessageUserId(long.Parse(Request["MessageUserId"]));
 
-                if (notificationMessage != null)
+                if (notificationMessage != null && notificationMessage.UserId == LoggedUser.Id)
                 {
                     if (notificationMessage.Message != null)
                     {

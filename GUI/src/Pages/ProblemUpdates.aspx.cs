@@ -369,7 +369,7 @@ namespace GUI.Pages
                 }
                 ltrUser.Text = (query.User != null ? query.User.Name : "Nepoznato");
                 ltrDate.Text = query.DateCreated.ToShortDateString() + " " + query.DateCreated.ToShortTimeString();
-                ltrUpdate.Text = HttpUtility.HtmlDecode(query.ProblemUpdate1);
+                ltrUpdate.Text = new Ganss.Xss.HtmlSanitizer().Sanitize(query.ProblemUpdate1);
                 lnkDelete.Attributes.Add("updateId", query.Id.ToString());
                 ltrFiles.Text = strFiles.ToString();
                 if (query.User != null && query.User.Id != LoggedUser.Id)
@@ -385,7 +385,7 @@ namespace GUI.Pages
             }
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static AjaxInfo DeleteUpdate(string updateId)
         {
             AjaxInfo info = new AjaxInfo();
@@ -398,6 +398,9 @@ namespace GUI.Pages
             try
             {
                 GenericRepository<ProblemUpdate> repo = new GenericRepository<ProblemUpdate>(null);
+                ProblemUpdate update = repo.GetById(nUpdateId.Value);
+                if (update == null || !IsSessionUserAuthor(update.CreatedBy))
+                    return new AjaxInfo { Passed = false, Message = "Not Saved" };
                 repo.Delete(nUpdateId.Value);
                 ProblemRepository.DeleteProblemUpdate(nUpdateId.Value);
                 info.Passed = true;

@@ -113,7 +113,7 @@ namespace GUI.Pages
                             m.Type = 1;
                             m.Title = currentProject.Name + " - " + currentProblem.Name;
 
-                            m.Body = LoggedUser.Name + " " + Resources.ProjectManagementUI.Problem_RemovedYouFromProblem + currentProblem.Name + "</b>";
+                            m.Body = System.Web.HttpUtility.HtmlEncode(LoggedUser.Name) + " " + Resources.ProjectManagementUI.Problem_RemovedYouFromProblem + System.Web.HttpUtility.HtmlEncode(currentProblem.Name) + "</b>";
 
 
                             m.MessagePriority = 2;

@@ -217,7 +217,7 @@ namespace GUI.Pages
                     {
                         projectresource pr = new projectresource();
 
-                        pr.ProjectId = long.Parse(hdnProjectId.Value);
+                        pr.ProjectId = currentProject.Id;
                         pr.ResourceId = long.Parse(hdnProjectResourceId.Value);
                         pr.ResourceTypeId = long.Parse(hdnTipResursa.Value);
 
@@ -258,7 +258,7 @@ namespace GUI.Pages
                 }
                 else if (exists == true && checkifEntityExists != null && hdnId.Value != "0")
                 {
-                    checkifEntityExists.ProjectId = long.Parse(hdnProjectId.Value);
+                    checkifEntityExists.ProjectId = currentProject.Id;
                     checkifEntityExists.ResourceId = long.Parse(hdnProjectResourceId.Value);
                     checkifEntityExists.ResourceTypeId = long.Parse(hdnTipResursa.Value);
 

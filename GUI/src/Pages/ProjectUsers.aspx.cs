@@ -113,7 +113,7 @@ namespace GUI.Pages
                                         message.Type = (int)MessageType.Comment;
                                         message.Title = project.Name;
                                         message.MessagePriority = 2;
-                                        message.Body = LoggedUser.Name + " " + Resources.Message_RemovedYou + project.Name + "</b>";
+                                        message.Body = HttpUtility.HtmlEncode(LoggedUser.Name) + " " + Resources.Message_RemovedYou + HttpUtility.HtmlEncode(project.Name) + "</b>";
 
                                         string emailBody = message.Body;
                                         string emailSubject = message.Title;

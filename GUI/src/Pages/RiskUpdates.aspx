@@ -12,8 +12,8 @@
     <asp:Repeater ID="rptUpdates" runat="server">
         <ItemTemplate>
             <div class="update">
-                <b><%# Eval("User.Name") %></b> <%# Eval("DateCreated") %>
-                <a href="#" updateId="<%# Eval("Id") %>" onclick="return deleteUpdate(this);">Delete</a>
+                <b><%# HttpUtility.HtmlEncode(Eval("User.Name")) %></b> <%# Eval("DateCreated") %>
+                <a href="#" updateId="<%# Eval("Id") %>" style="<%# (long)Eval("CreatedBy") == LoggedUser.Id ? "" : "display:none" %>" onclick="return deleteUpdate(this);">Delete</a>
                 <div><%# HttpUtility.HtmlEncode(Eval("RiskUpdate1")) %></div>
                 <div><%# Files((long)Eval("Id")) %></div>
             </div>

@@ -76,11 +76,12 @@ namespace GUI.Pages
             rptUpdates.DataBind();
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static AjaxInfo DeleteUpdate(string updateId)
         {
             long? id = GuiHelpers.ParseToLong(updateId);
-            if (!id.HasValue)
+            RiskUpdate update = id.HasValue ? new GenericRepository<RiskUpdate>().GetById(id.Value) : null;
+            if (update == null || !IsSessionUserAuthor(update.CreatedBy))
             {
                 return new AjaxInfo { Passed = false, Message = "Not Saved" };
             }

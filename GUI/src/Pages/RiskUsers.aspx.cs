@@ -115,7 +115,7 @@ namespace GUI.Pages
                             message.Title = currentProject.Name+" - "+ currentRisk.Name;
                             message.MessagePriority = 2; //low - 0, mid - 1, high - 2
 
-                            message.Body = LoggedUser.Name + " " + ProjectManagementUI.Message_RemovedYouFromRisk + currentRisk.Name+"</b>";
+                            message.Body = HttpUtility.HtmlEncode(LoggedUser.Name) + " " + ProjectManagementUI.Message_RemovedYouFromRisk + HttpUtility.HtmlEncode(currentRisk.Name)+"</b>";
                        var Body = message.Body;
                             var Title = message.Title;
                             

@@ -20,6 +20,7 @@ using System.Text;
 using Newtonsoft.Json;
 using System.Data.Entity;
 using System.Web.Services;
+using ProjectManagement.Model.Constants;
 
 
 
@@ -141,6 +142,38 @@ namespace GUI.Shared
         protected static User GetSessionUser()
         {
             return HttpContext.Current.Session["CurrentUser"] as User;
+        }
+
+        protected static bool CanAccessProject(long projectId)
+        {
+            return BusinessLogicHelper.CanSeeProject(new ProjectRepository().GetById(projectId), GetSessionUser());
+        }
+
+        protected static bool CanAccessActivity(long activityId)
+        {
+            Activity activity = new ActivityRepository().GetById(activityId);
+            return activity != null && CanAccessProject(activity.ProjectId);
+        }
+
+        /// <summary>
+        /// True when the logged user may see the project and holds one of the permissions on it, by the role rule of
+        /// the pages' ManagePermissions: the role held on the project, else an administrator's own role, else User.
+        /// </summary>
+        protected static bool SessionUserHasPermission(long projectId, string permissions)
+        {
+            if (!CanAccessProject(projectId))
+                return false;
+            User user = GetSessionUser();
+            UserProject userProject = new ProjectRepository().GetUserProjectById(user.Id, projectId);
+            long roleId = userProject != null ? userProject.RoleId : user.RoleId == (long)ERole.Admin ? user.RoleId : (long)ERole.User;
+            return new RolePermissionRepository().GetRolePermissions(roleId).UserHasPermissions(permissions);
+        }
+
+        /// <summary>True when the logged user wrote the update; its page shows the delete link to the author alone.</summary>
+        protected static bool IsSessionUserAuthor(long createdBy)
+        {
+            User user = GetSessionUser();
+            return user != null && createdBy == user.Id;
         }
 
         protected List<Permission> Permissions
