@@ -120,6 +120,12 @@ namespace Tests.Gui
             Call(watcher, "Kanban", "HideColumns", "{\"value\":\"" + project + "#1#1#true\"}");
             Assert.False(Convert.ToBoolean(Scalar("SELECT `Hide` FROM `KanbanUserProjectSetting` WHERE `Id` = @p0", adminColumn)));
             Assert.True(Convert.ToBoolean(Scalar("SELECT `Hide` FROM `KanbanUserProjectSetting` WHERE `Id` = @p0", viewerColumn)));
+            // nor deletes a column, on either board
+            string doneColumn = "SELECT COUNT(*) FROM `KanbanProjectSetting` WHERE `ProjectId` = @p0 AND `ColumnId` = 3";
+            Call(watcher, "KanbanOld", "DeleteColumn", "{\"value\":\"" + project + ";;;3\"}");
+            Assert.Equal(1L, Count(doneColumn, project));
+            Call(watcher, "Kanban", "DeleteColumn", "{\"value\":{\"projekatId\":" + project + ",\"user\":1,\"id\":\"done\",\"columnIndex\":\"3\",\"columnOldName\":\"done\",\"label\":\"done\",\"ordinal_number\":\"1\"},\"columnIndexList\":[]}");
+            Assert.Equal(1L, Count(doneColumn, project));
 
             long hidden = NewProject("Board kept private", 1, true);
             Page refused = new Browser("boardoutsider").Get("Pages/Kanban.aspx?pid=" + hidden);
@@ -341,12 +347,13 @@ namespace Tests.Gui
         public void OldBoardShowsCardsMovesThemAndAddsAColumn()
         {
             long project = NewProject("Old board", 1);
-            long card = NewActivity(project, "Sand the floor", 1), waiting = NewActivity(project, "Varnish the floor", 2);
+            long card = NewActivity(project, "Sand the floor", 1), waiting = NewActivity(project, "Varnish the floor <oak>", 2);
             OnBoard(project, card, 1, 0, 1);
 
             var browser = new Browser();
             Page page = browser.Click(browser.Get("Pages/Gantt.aspx?pid=" + project), "btnKanbanOld");
             Assert.Equal("/Pages/KanbanOld.aspx", page.Uri.AbsolutePath);
+            Assert.DoesNotContain("Varnish the floor <oak>", page.Html);
             Assert.Matches("_Content_ToDo\"[^>]*columnid=\"1\"(?:(?!_Content_InProgress\").)*Sand the floor", page.Html);
             Assert.Matches("_Content_backlogcolumn\"(?:(?!_Content_kanbanboard).)*Varnish the floor", page.Html);
 
