@@ -27,8 +27,8 @@ namespace GUI
 
         protected void btnBack_Click(object sender, EventArgs e)
         {
-            Response.Redirect(HttpContext.Current.Request.Url.PathAndQuery + "&error=true", false);
-            Context.ApplicationInstance.CompleteRequest();
+            // Back two history steps, past this button's own postback, as on ErrorPage.
+            ClientScript.RegisterClientScriptBlock(this.GetType(), "keyClientBlock", "<script>javascript:history.go(-2);</script>");
         }
     }
 }

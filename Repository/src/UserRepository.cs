@@ -50,7 +50,7 @@ namespace Repository
         //vraca korisnicko ime korisnika
         public string GetUserName(User korisnik)
         {
-            return entities.Users.Where(u => u == korisnik).FirstOrDefault().UserName;
+            return entities.Users.Where(u => u.Id == korisnik.Id).FirstOrDefault().UserName;
         }
 
 

@@ -349,6 +349,17 @@ namespace Tests.Gui
             page = browser.Click(page, "btnSave", "radActivityAutocomplete", first + "\tFoundation", "ddlPreprocess", "2", "txtNumberOfDays", "1");
             Assert.Equal(1L, Count("SELECT COUNT(*) FROM `ActivityPreprocess` WHERE `ActivityId` = @p0", second));
 
+            // a second row chosen after the first, without New, is the one saved
+            long third = NewActivity(project, "Survey", 3);
+            // due after the dashboard's lists, which this test leaves alone
+            Db.Exec("UPDATE `Activity` SET `EndDate` = CURDATE() + INTERVAL 2 MONTH WHERE `Id` = @p0", third);
+            long survey = Db.Exec("INSERT INTO `ActivityPreprocess` (`ActivityId`, `CreatedBy`, `DateCreated`, `PreprocessType`, `ReferingActivityId`) VALUES (@p0, 1, NOW(), 1, @p1)", second, third);
+            page = browser.Get("Pages/ActivityPreprocesses.aspx?pid=" + project + "&aid=" + second);
+            page = browser.PostBack(page, RowCommand(page, "Foundation", "Edit"), "");
+            page = browser.PostBack(page, RowCommand(page, "Survey", "Edit"), "");
+            page = browser.Click(page, "btnSave", "txtNumberOfDays", "7");
+            Assert.Equal(7, Convert.ToInt32(Scalar("SELECT `NumberOfDays` FROM `ActivityPreprocess` WHERE `Id` = @p0", survey)));
+
             page = browser.PostBack(page, RowCommand(page, "Foundation", "Delete"), "");
             Assert.NotNull(Scalar("SELECT `DeactivationDate` FROM `ActivityPreprocess` WHERE `Id` = @p0", link) as DateTime?);
             Assert.DoesNotContain("Foundation", Regex.Match(page.Html, "<table.*</table>", RegexOptions.Singleline).Value);

@@ -190,6 +190,11 @@ namespace Tests.Gui
             Assert.DoesNotMatch("name=\"[^\"]*btnBack\"", browser.Get("ErrorPage.aspx?err=x&deac=1").Html);
 
             Assert.Equal("/Default.aspx", Path(browser.Click(error, "btnHome")));
+
+            // the chart's error page goes back in the history, as this one does
+            Page back = browser.Click(browser.Get("GanttErrorPage.aspx"), "btnBack");
+            Assert.Equal("/GanttErrorPage.aspx", Path(back));
+            Assert.Contains("history.go(-2)", back.Html);
         }
     }
 }

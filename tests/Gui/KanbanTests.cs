@@ -92,6 +92,17 @@ namespace Tests.Gui
 
             string rights = Call("Kanban", "GetUserPermissions", "{\"parametaR\":\"1;" + project + "\"}");
             Assert.Contains(@"\""KanbanColumnAdd\"":\""True\""", rights);
+
+            // a column the user has no setting for yet is hidden, on either board
+            string hidden = "SELECT `Hide` FROM `KanbanUserProjectSetting` WHERE `ProjectId` = @p0 AND `UserId` = 1 AND `ColumnId` = @p1";
+            Assert.Contains("\"Passed\":true", Call("Kanban", "HideColumns", "{\"value\":\"" + project + "#1#1#true\"}"));
+            Assert.True(Convert.ToBoolean(Scalar(hidden, project, 1)));
+            Assert.Contains("\"Passed\":true", Call("KanbanOld", "HideColumns", "{\"value\":\"" + project + "#1#2#true\"}"));
+            Assert.True(Convert.ToBoolean(Scalar(hidden, project, 2)));
+
+            // a deactivated project's board is refused
+            Db.Exec("UPDATE `Project` SET `DeactivationDate` = NOW() WHERE `Id` = @p0", project);
+            Assert.Equal("/ErrorPage.aspx", browser.Get("Pages/Kanban.aspx?pid=" + project).Uri.AbsolutePath);
         }
 
         /// <summary>A member who is no project manager gets the board without the column and row rights; a private project is closed to others.</summary>

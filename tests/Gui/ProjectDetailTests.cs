@@ -224,6 +224,8 @@ namespace Tests.Gui
         [Fact]
         public void ProjectResourcesArePlanned()
         {
+            // without a project in the session the page leads to the project page
+            Assert.Equal("/Pages/Project.aspx", Path(new Browser().Get("Pages/ProjectResources.aspx")));
             var browser = new Browser();
             long project = NewProject(browser, "Resources");
             Page page = browser.Get("Pages/ProjectResources.aspx?pid=" + project);
@@ -238,13 +240,13 @@ namespace Tests.Gui
             Assert.Equal("Saved successfully.", Popup(page));
             Assert.Contains("<td>Truck driver</td>", page.Html);
 
-            // a resource chosen in the box brings its own type; a planned amount of 0 is asked about first
+            // a resource chosen in the box brings its own type; a cleared planned amount counts as 0, which is asked about first
             // (an id that is no resource type's id: the type is looked up through the resource)
             const long crane = 9301;
             Db.Exec("INSERT INTO `Resource` (`Id`, `ResourceName`, `ResourceTypeId`, `CreatedBy`, `DateCreated`) VALUES (@p0, 'Crane of resources', 3, 1, NOW())", crane);
             page = browser.PostBack(page, page.Name("radResourceAutocomplete"), "", "radResourceAutocomplete", crane + "\tCrane of resources");
             Assert.Equal("Equipment", page["txtResourceType"]);
-            Page asked = browser.Click(page, "btnSave", "ddlValueList", Option(page, "ddlValueList", "Day"), "txtCosts", "300", "txtPlanedAmount", "0");
+            Page asked = browser.Click(page, "btnSave", "ddlValueList", Option(page, "ddlValueList", "Day"), "txtCosts", "300", "txtPlanedAmount", "");
             Assert.Contains("window['confirmCallBackFn']", asked.Html);
             Assert.Equal(1L, Count("SELECT COUNT(*) FROM `projectresource` WHERE `ProjectId` = @p0", project));
             page = browser.Click(asked, "btnSave", "hdnSavePitanje", "Moze");

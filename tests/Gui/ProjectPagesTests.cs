@@ -231,6 +231,8 @@ namespace Tests.Gui
             Assert.DoesNotContain("Urgent work", normal.Html);
             Page risks = browser.Get("Pages/Dashboard/Riskss.aspx?type=all&pd=true");
             Assert.Contains("Dashboard risk", risks.Html);
+            // the milestone list opened without a type shows no plain activity
+            Assert.DoesNotContain("Normal work", browser.Get("Pages/Dashboard/Milestoness.aspx").Html);
 
             Page finished = browser.Get("Pages/Dashboard/Activitiess.aspx?type=finished&pd=true");
             Page opened = browser.PostBack(finished, RowCommand(finished, "Done work", "Open"), "");

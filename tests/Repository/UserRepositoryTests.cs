@@ -16,6 +16,7 @@ namespace Tests.RepositoryTests
         {
             long id = NewUser("s3cret");
             string userName = new UserRepository().GetUserName(id);
+            Assert.Equal(userName, new UserRepository().GetUserName(new UserRepository().GetById(id)));
 
             Assert.Equal(id, new UserRepository().GetForAuthentication(userName, "s3cret").Id);
             Assert.Null(new UserRepository().GetForAuthentication(userName, "wrong"));

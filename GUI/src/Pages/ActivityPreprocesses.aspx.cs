@@ -185,6 +185,7 @@ namespace GUI.Pages
                     ActivityPreprocess preprocess = repo.GetPreprocessById(id);
                     if (preprocess != null)
                     {
+                        this.radActivityAutocomplete.Entries.Clear();
                         this.radActivityAutocomplete.Entries.Add(
                             new AutoCompleteBoxEntry(preprocess.ReferingActivity.Name, preprocess.ReferingActivity.Id.ToString()));
 

@@ -292,7 +292,8 @@ namespace GUI.Pages
                 decimal procenatZavrsetka = Convert.ToDecimal(temp, CultureInfo.InvariantCulture) != 0 ? Convert.ToDecimal(temp, CultureInfo.InvariantCulture) / Convert.ToDecimal(100, CultureInfo.InvariantCulture) : 0;
 
                 DataRow row1 = aktivnosti.NewRow();
-                row1["id"] = project_row.Id;
+                // the project row gets an id no activity has (a project and an activity may share a number)
+                row1["id"] = "project";
                 row1["text"] = project_row.Name.ToString();
                 row1["start_date"] = datumPocetka;
                 row1["progress"] = percentage;
@@ -335,7 +336,7 @@ namespace GUI.Pages
                     if (all_activities[i].ParentId != null)
                         row["parent"] = all_activities[i].ParentId;
                     else
-                        row["parent"] = project_row.Id;
+                        row["parent"] = "project";
 
                     row["progress"] = percentage1;
 

@@ -103,6 +103,12 @@ namespace GUI.Pages
             {
                 model.Hide = Convert.ToBoolean(HideorShow);
             }
+            else
+            {
+                // The user's first setting of this column is made in the column's place on the board.
+                KanbanProjectSetting column = repoKanban.GetSettingsForProjectAndColumn(Convert.ToInt64(projectId), Convert.ToInt64(columnId));
+                model = new KanbanUserProjectSetting() { ProjectId = column.ProjectId, ColumnId = column.ColumnId, ColumnColor = column.ColumnColor, UserId = Convert.ToInt64(user), CreatedBy = Convert.ToInt64(user), DateCreated = DateTime.Now, Hide = Convert.ToBoolean(HideorShow), OrdinalNumber = column.ColumnOrdinalNumber };
+            }
 
             //CrudObject
             bool isSaved = false;

@@ -261,6 +261,10 @@ namespace GUI.Pages
                 {
                     RedirectToErrorPage( ProjectManagementUI.error_invalid_permission );
                 }
+                else if ( currentProject.DeactivationDate != null )
+                {
+                    RedirectToErrorPage( ProjectManagementUI.Error_ProjectDeactivated + "&deac=1" );
+                }
 
             }
             else

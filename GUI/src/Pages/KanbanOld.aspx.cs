@@ -1908,6 +1908,12 @@ namespace GUI.Pages
             {
                 settings.Hide = Convert.ToBoolean(hide);
             }
+            else
+            {
+                // The user's first setting of this column is made in the column's place on the board.
+                KanbanProjectSetting column = repoColumn.GetSettingsForProjectAndColumn(Convert.ToInt64(kanbanSettingId), Convert.ToInt64(columnId));
+                settings = new KanbanUserProjectSetting() { ProjectId = column.ProjectId, ColumnId = column.ColumnId, ColumnColor = column.ColumnColor, UserId = Convert.ToInt64(userId), CreatedBy = Convert.ToInt64(userId), DateCreated = DateTime.Now, Hide = Convert.ToBoolean(hide), OrdinalNumber = column.ColumnOrdinalNumber };
+            }
 
             bool final = false;
 

@@ -52,7 +52,7 @@ namespace GUI.Pages
                 language = Session["lang"].ToString();
             }
 
-            Project s = (Project)Session["CurrentProject"];
+            Project s = currentProject;
             if (s.Id > 0L)
             {
                 currentProject = repo.GetById(s.Id);
@@ -188,6 +188,9 @@ namespace GUI.Pages
         protected void BtnSaveClick(object source, EventArgs e)
         {
             ProjectResourcesRepository repo = new ProjectResourcesRepository();
+            // A cleared amount counts as 0, the value the form starts with.
+            txtCosts.Value = txtCosts.Value ?? 0;
+            txtPlanedAmount.Value = txtPlanedAmount.Value ?? 0;
 
             foreach (AutoCompleteBoxEntry entry in radResourceAutocomplete.Entries)
             {

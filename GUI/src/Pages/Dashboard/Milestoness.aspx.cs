@@ -77,14 +77,14 @@ namespace GUI.Pages.Dashboard
                 grdList.DataSource = new List<Activity>();
                 return;
             }
-            List<Activity> ret = _repo.GetAllActiveByProjectId(currentProject.Id, false);
+            // The project's active milestones are listed whatever the type; "all" sorts them by
+            // PriorityId.
+            List<Activity> ret = _repo.GetAllActiveByProjectId(currentProject.Id, false).Where(t => t.IsMilestone == true).ToList();
             if (!String.IsNullOrEmpty(Request.QueryString["type"]))
             {
-                // Only "all" narrows to milestones sorted by PriorityId; any other type shows
-                // every active activity, milestones or not.
                 if (Request.QueryString["type"] == "all")
                 {
-                    ret = ret.Where(t => t.IsMilestone == true).OrderBy(t => t.PriorityId).ToList();
+                    ret = ret.OrderBy(t => t.PriorityId).ToList();
                 }
             }
             grdList.DataSource = ret;
