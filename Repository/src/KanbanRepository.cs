@@ -319,6 +319,14 @@ namespace Repository
         {
             return entities.KanbanUserProjectSettings.Where(u => u.ProjectId == pid && u.UserId == userId && u.ColumnId == columnId).FirstOrDefault();
         }
+        /// <summary>
+        /// A user's first setting of a column (not yet saved), in the place and colour the column has on the project's board.
+        /// </summary>
+        public KanbanUserProjectSetting NewUserSettingForColumn(long pid, long userId, long columnId, bool hide)
+        {
+            KanbanProjectSetting column = GetSettingsForProjectAndColumn(pid, columnId);
+            return new KanbanUserProjectSetting() { ProjectId = pid, ColumnId = columnId, ColumnColor = column.ColumnColor, UserId = userId, CreatedBy = userId, DateCreated = DateTime.Now, Hide = hide, OrdinalNumber = column.ColumnOrdinalNumber };
+        }
         public List<KanbanUserProjectSetting> GetUserSettingsForProjectColumn(long pid, long columnId)
         {
             return entities.KanbanUserProjectSettings.Where(u => u.ProjectId == pid && u.ColumnId == columnId).ToList();

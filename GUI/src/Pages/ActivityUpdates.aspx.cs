@@ -395,7 +395,7 @@ namespace GUI.Pages
                 userName.Text = activityUpdateRow.User != null ? activityUpdateRow.User.Name : "Nepoznato";
                 dateCreated.Text = activityUpdateRow.DateCreated.ToShortDateString() + " " + activityUpdateRow.DateCreated.ToShortTimeString();
 
-                update.Text = new Ganss.Xss.HtmlSanitizer().Sanitize(activityUpdateRow.ActivityUpdate1);
+                update.Text = NoteSanitizer.Sanitize(activityUpdateRow.ActivityUpdate1);
                 //Pass update id as attribute of the delete anchor
                 lnkDelete.Attributes.Add("updateId", activityUpdateRow.Id.ToString());
                 updateFiles.Text = sb.ToString();

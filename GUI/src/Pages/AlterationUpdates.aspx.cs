@@ -352,7 +352,7 @@ namespace GUI.Pages
                 }
                 ltrUser.Text = item.User != null ? item.User.Name : "Nepoznato";
                 ltrDate.Text = item.DateCreated.ToShortDateString() + " " + item.DateCreated.ToShortTimeString();
-                ltrUpdate.Text = new Ganss.Xss.HtmlSanitizer().Sanitize(item.AlternationUpdate1);
+                ltrUpdate.Text = NoteSanitizer.Sanitize(item.AlternationUpdate1);
                 lnkDelete.Attributes.Add("updateId", item.Id.ToString());
                 ltrDocuments.Text = sb.ToString();
 

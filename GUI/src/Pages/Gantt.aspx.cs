@@ -1381,7 +1381,7 @@ namespace GUI.Pages
                     #region updatu
                     DataRow dr = oTable.NewRow();
                     dr["Id"] = upd.Id;
-                    dr["ActivityUpdate"] = new Ganss.Xss.HtmlSanitizer().Sanitize(upd.ActivityUpdate1);
+                    dr["ActivityUpdate"] = NoteSanitizer.Sanitize(upd.ActivityUpdate1);
                     dr["ActivityId"] = upd.ActivityId;
                     dr["DateCreated"] = upd.DateCreated;
                     dr["CreatedBy"] = upd.CreatedBy;

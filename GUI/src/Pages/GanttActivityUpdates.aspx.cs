@@ -306,7 +306,7 @@ namespace GUI.Pages
 
                 ltrUser.Text = update.User != null ? update.User.Name : "Nepoznato";
                 ltrDate.Text = update.DateCreated.ToShortDateString() + " " + update.DateCreated.ToShortTimeString();
-                ltrUpdate.Text = new Ganss.Xss.HtmlSanitizer().Sanitize(update.ActivityUpdate1);
+                ltrUpdate.Text = NoteSanitizer.Sanitize(update.ActivityUpdate1);
                 deleteUpdate.Attributes.Add("updateId", update.Id.ToString());
 
                 ltrFiles.Text = filesInfo.ToString();
@@ -332,10 +332,11 @@ namespace GUI.Pages
 
             try
             {
-                ActivityUpdate update = new GenericRepository<ActivityUpdate>(null).GetById(updId.Value);
+                GenericRepository<ActivityUpdate> repo = new GenericRepository<ActivityUpdate>(null);
+                ActivityUpdate update = repo.GetById(updId.Value);
                 if (update == null || !IsSessionUserAuthor(update.CreatedBy))
                     return new AjaxInfo { Passed = false, Message = "Not Saved" };
-                new GenericRepository<ActivityUpdate>(null).Delete(updId.Value);
+                repo.Delete(updId.Value);
                 returnVal.Passed = true;
                 returnVal.Message = "Saved";
             }

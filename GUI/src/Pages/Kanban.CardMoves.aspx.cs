@@ -105,9 +105,7 @@ namespace GUI.Pages
             }
             else
             {
-                // The user's first setting of this column is made in the column's place on the board.
-                KanbanProjectSetting column = repoKanban.GetSettingsForProjectAndColumn(Convert.ToInt64(projectId), Convert.ToInt64(columnId));
-                model = new KanbanUserProjectSetting() { ProjectId = column.ProjectId, ColumnId = column.ColumnId, ColumnColor = column.ColumnColor, UserId = Convert.ToInt64(user), CreatedBy = Convert.ToInt64(user), DateCreated = DateTime.Now, Hide = Convert.ToBoolean(HideorShow), OrdinalNumber = column.ColumnOrdinalNumber };
+                model = repoKanban.NewUserSettingForColumn(Convert.ToInt64(projectId), Convert.ToInt64(user), Convert.ToInt64(columnId), Convert.ToBoolean(HideorShow));
             }
 
             //CrudObject

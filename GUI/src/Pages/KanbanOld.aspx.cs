@@ -1910,9 +1910,7 @@ namespace GUI.Pages
             }
             else
             {
-                // The user's first setting of this column is made in the column's place on the board.
-                KanbanProjectSetting column = repoColumn.GetSettingsForProjectAndColumn(Convert.ToInt64(kanbanSettingId), Convert.ToInt64(columnId));
-                settings = new KanbanUserProjectSetting() { ProjectId = column.ProjectId, ColumnId = column.ColumnId, ColumnColor = column.ColumnColor, UserId = Convert.ToInt64(userId), CreatedBy = Convert.ToInt64(userId), DateCreated = DateTime.Now, Hide = Convert.ToBoolean(hide), OrdinalNumber = column.ColumnOrdinalNumber };
+                settings = repoColumn.NewUserSettingForColumn(Convert.ToInt64(kanbanSettingId), Convert.ToInt64(userId), Convert.ToInt64(columnId), Convert.ToBoolean(hide));
             }
 
             bool final = false;

@@ -369,7 +369,7 @@ namespace GUI.Pages
                 }
                 ltrUser.Text = (query.User != null ? query.User.Name : "Nepoznato");
                 ltrDate.Text = query.DateCreated.ToShortDateString() + " " + query.DateCreated.ToShortTimeString();
-                ltrUpdate.Text = new Ganss.Xss.HtmlSanitizer().Sanitize(query.ProblemUpdate1);
+                ltrUpdate.Text = NoteSanitizer.Sanitize(query.ProblemUpdate1);
                 lnkDelete.Attributes.Add("updateId", query.Id.ToString());
                 ltrFiles.Text = strFiles.ToString();
                 if (query.User != null && query.User.Id != LoggedUser.Id)

@@ -169,6 +169,9 @@ namespace GUI.Shared
             return new RolePermissionRepository().GetRolePermissions(roleId).UserHasPermissions(permissions);
         }
 
+        /// <summary>Cleans the stored rich text of notes for display; one shared instance, as its Sanitize is thread-safe.</summary>
+        protected static readonly Ganss.Xss.HtmlSanitizer NoteSanitizer = new Ganss.Xss.HtmlSanitizer();
+
         /// <summary>True when the logged user wrote the update; its page shows the delete link to the author alone.</summary>
         protected static bool IsSessionUserAuthor(long createdBy)
         {
